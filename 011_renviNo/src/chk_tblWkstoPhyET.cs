@@ -1,0 +1,127 @@
+using System.Collections.Generic;
+using System.Data;
+
+
+namespace renviNo
+{
+
+
+	/// <summary>
+	/// Static description of the tblWkstoPhyET table, whose key holds at most 5 characters.
+	/// </summary>
+	public static class chk_tblWkstoPhyET
+	{
+
+		/// <summary>
+		/// Builds "Select tblWkstoPhyET.ID_PhyET, tblWkstoPhyET.Beschreibung from tblWkstoPhyET ";
+		/// neither parameter is read.
+		/// </summary>
+		public static string fktGetSqlQuery (bool addAufGwWhere = true, sqlQueryParameter param = null)
+		{
+			string strRet = "";
+			DataSet ds = fktGetTableDef();
+			List<string> cols = new List<string>(new string[] {"*"});
+			if (ds.Tables.Contains("Col")) {
+				cols = new List<string>();
+				for (int i = 0; i < ds.Tables["Col"].Rows.Count; i++) {
+					string colName = ds.Tables["Col"].Rows[i]["ColumnName"].ToString();
+					if (!cols.Contains(colName)) {
+						cols.Add(colName);
+					}
+				}
+			}
+			
+			strRet = "Select tblWkstoPhyET." + string.Join(", tblWkstoPhyET.", cols);
+			strRet = strRet ?? "";
+			strRet = strRet + " from tblWkstoPhyET ";
+			strRet = strRet ?? "";
+			
+			return strRet;
+		}
+		
+		
+		/// <summary>
+		/// Returns exactly the same text as fktGetSqlQuery.
+		/// </summary>
+		public static string fktGetAlternateSqlQuery (bool addAufGwWhere = true, sqlQueryParameter param = null)
+		{
+			string strRet = "";
+			DataSet ds = fktGetTableDef();
+			List<string> cols = new List<string>(new string[] {"*"});
+			if (ds.Tables.Contains("Col")) {
+				cols = new List<string>();
+				for (int i = 0; i < ds.Tables["Col"].Rows.Count; i++) {
+					string colName = ds.Tables["Col"].Rows[i]["ColumnName"].ToString();
+					if (!cols.Contains(colName)) {
+						cols.Add(colName);
+					}
+				}
+			}
+			
+			strRet = "Select tblWkstoPhyET." + string.Join(", tblWkstoPhyET.", cols);
+			strRet = strRet ?? "";
+			strRet = strRet + " from tblWkstoPhyET ";
+			strRet = strRet ?? "";
+			
+			return strRet;
+		}
+	
+	
+		public static DataSet fktGetTableDef()
+		{
+		
+	
+			DataSet dsEmpty = new zClassDsEmptyTableDef();
+			
+			DataRow drTab = dsEmpty.Tables["Tab"].NewRow();
+			
+			
+			drTab["TableName"] = "tblWkstoPhyET";
+			
+			dsEmpty.Tables["Tab"].Rows.Add(drTab);
+			
+			DataRow drCol;
+			
+			
+			drCol = dsEmpty.Tables["Col"].NewRow();
+			drCol["ColumnName"] = "ID_PhyET";
+			drCol["isPK"] = "True";
+			drCol["PKname"] = "PK_tblWkstoPhyET";
+			drCol["ColumnType"] = "VARCHAR";
+			drCol["Tables_ID"] = drTab["ID_Tables"];
+			// Keys are capped at 5 characters, shorter than the 10 allowed in tblWkstoPhyEi.
+			drCol["ColumnLength"] = 5;
+			drCol["isNullable"] = "False";
+			dsEmpty.Tables["Col"].Rows.Add(drCol);
+			
+			drCol = dsEmpty.Tables["Col"].NewRow();
+			drCol["ColumnName"] = "Beschreibung";
+			drCol["ColumnType"] = "VARCHAR";
+			drCol["Tables_ID"] = drTab["ID_Tables"];
+			drCol["ColumnLength"] = 100;
+			drCol["isNullable"] = "True";
+			dsEmpty.Tables["Col"].Rows.Add(drCol);
+			
+			return dsEmpty;
+
+		}
+
+		/// <summary>
+		/// A single empty entry here means the table holds no foreign keys; no Ref rows are added.
+		/// </summary>
+		public static List<string> eeListReferenceTables = new List<string>(new string[] {
+			""
+		});
+
+		public static string eeAufGwPlaceholder = "@AufGwID";
+
+		public static string eeTableNameUserDescription = null;
+		
+		public static string eeColumnDefinition = null;
+	}
+	
+	
+	
+	
+	
+}
