@@ -94,7 +94,7 @@ namespace RenbeZa.norviRia
             {
                 try
                 {
-                    string szFile = paPfadConnectnsd + zClassDbsSecValues.FileName;
+                    string szFile = string.IsNullOrEmpty(paPfadConnectnsd) ? zClassDbsSecValues.FileName : paPfadConnectnsd;
                     string[] szRead = new string[7];
                     //0: Data Source
                     //1: Initial Catalog
@@ -175,7 +175,9 @@ namespace RenbeZa.norviRia
                     byte[] plainTextBytes = new byte[cipherTextBytes.Length];
 
                     // retrieve the decrypted value as a byte count
-                    int decryptedByteCount = cryptoStream.Read(plainTextBytes, 0, plainTextBytes.Length);
+                    int decryptedByteCount = 0, iRead;
+                    while ((iRead = cryptoStream.Read(plainTextBytes, decryptedByteCount, plainTextBytes.Length - decryptedByteCount)) > 0)
+                        decryptedByteCount += iRead;
 
                     memoryStream.Close();
                     cryptoStream.Close();

@@ -10,7 +10,7 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Xml;
 using System.Xml.Linq;
-using RenbeZa.melnobexDbsSQL;
+using RenbeZa.norviRia;
 using zClassUNCConnect;
 using valriRex;
 

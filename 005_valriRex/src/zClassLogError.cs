@@ -1,7 +1,7 @@
 using System;
 using System.Text;
 using System.Diagnostics;
-using RenbeZa.melnobexDbsSQL;
+using RenbeZa.norviRia;
 
 
 namespace valriRex
@@ -74,7 +74,7 @@ namespace valriRex
                 // Frame 1 is whoever called this overload. The name is stored first so the inner
                 // overload, seeing a non-empty value, keeps it instead of recording this class's
                 // own method.
-                StackTrace st = new StackTrace(System.Threading.Thread.CurrentThread, true);
+                StackTrace st = new StackTrace(true);
                 zSzFkt = st.GetFrame(1).GetMethod().Name;
             }
             zFktLogError(paEx.ToString(), paSchwereGrad, paPersoID, paScanrID, paZusatz);
@@ -88,7 +88,7 @@ namespace valriRex
                 // overload, the outer caller's name is already set.
                 if (zSzFkt.Length == 0)
                 {
-                    StackTrace st = new StackTrace(System.Threading.Thread.CurrentThread, true);
+                    StackTrace st = new StackTrace(true);
                     zSzFkt = st.GetFrame(1).GetMethod().Name;
                 }
 
@@ -152,7 +152,7 @@ namespace valriRex
         {
             if (zSzFkt.Length == 0)
             {
-                StackTrace st = new StackTrace(System.Threading.Thread.CurrentThread, true);
+                StackTrace st = new StackTrace(true);
                 zSzFkt = st.GetFrame(1).GetMethod().Name;
             }
             zFktLogError(paEx.ToString(), paSchwereGrad, null, null, paZusatz);
@@ -162,7 +162,7 @@ namespace valriRex
         {
             if (zSzFkt.Length == 0)
             {
-                StackTrace st = new StackTrace(System.Threading.Thread.CurrentThread, true);
+                StackTrace st = new StackTrace(true);
                 zSzFkt = st.GetFrame(1).GetMethod().Name;
             }
             zFktLogError(paMeldung, paSchwereGrad, null, null, paZusatz);
@@ -174,7 +174,7 @@ namespace valriRex
         {
             if (zSzFkt.Length == 0)
             {
-                StackTrace st = new StackTrace(System.Threading.Thread.CurrentThread, true);
+                StackTrace st = new StackTrace(true);
                 zSzFkt = st.GetFrame(1).GetMethod().Name;
             }
             zFktLogError(paEx.ToString(), paSchwereGrad, null, null, null);
@@ -184,7 +184,7 @@ namespace valriRex
         {
             if (zSzFkt.Length == 0)
             {
-                StackTrace st = new StackTrace(System.Threading.Thread.CurrentThread, true);
+                StackTrace st = new StackTrace(true);
                 zSzFkt = st.GetFrame(1).GetMethod().Name;
             }
             zFktLogError(paMeldung, paSchwereGrad, null, null, null);
@@ -195,7 +195,7 @@ namespace valriRex
         {
             if (zSzFkt.Length == 0)
             {
-                StackTrace st = new StackTrace(System.Threading.Thread.CurrentThread, true);
+                StackTrace st = new StackTrace(true);
                 zSzFkt = st.GetFrame(1).GetMethod().Name;
             }
             zFktLogError(paEx.ToString(), 3, null, null, null);
@@ -205,7 +205,7 @@ namespace valriRex
         {
             if (zSzFkt.Length == 0)
             {
-                StackTrace st = new StackTrace(System.Threading.Thread.CurrentThread, true);
+                StackTrace st = new StackTrace(true);
                 zSzFkt = st.GetFrame(1).GetMethod().Name;
             }
             zFktLogError(paMeldung, 3, null, null, null);
