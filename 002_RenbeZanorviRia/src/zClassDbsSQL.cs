@@ -879,7 +879,20 @@ namespace RenbeZa.norviRia
 
         public int zFktGetReturnFromProc(string paProzedur, string paSQLParam)
         {
-            throw new Exception("zFktGetReturnFromProc - wird mit dem falschen Parameter-Datentyp aufgerufen");
+            try
+            {
+                SqlCommand cmd = new SqlCommand("exec @RETVAL = " + paProzedur + " " + paSQLParam, con);
+                cmd.Parameters.Add("@RETVAL", SqlDbType.Int).Direction = ParameterDirection.Output;
+
+                this.zFktVerbindungOeffnen();
+                cmd.ExecuteNonQuery();
+                return (int)cmd.Parameters["@RETVAL"].Value;
+            }
+            finally
+            {
+                try { this.zFktVerbindungSchliessen(); }
+                catch { }
+            }
         }
 
         public object zFktGetSkalarFromSQL(string SQLCommand)
@@ -988,6 +1001,7 @@ namespace RenbeZa.norviRia
             if (paTransaction != null && paTransaction.Length > 0)
             {
                 //Start local transaction 
+                this.zFktVerbindungOeffnen();
                 InsTrans = con.BeginTransaction(paTransaction);
             }
             
@@ -1008,10 +1022,13 @@ namespace RenbeZa.norviRia
                     cmd.Transaction = paTrans;
                 }
 
-                szreturn = cmd.ExecuteNonQuery();
-
-                cmd.CommandText = "SELECT SCOPE_IDENTITY()";
-                Object scopeID = cmd.ExecuteScalar();
+                // SCOPE_IDENTITY() in the same batch: in a batch of its own it is always NULL.
+                cmd.CommandText = paSqlString + ";SELECT SCOPE_IDENTITY()";
+                SqlDataReader rdr = cmd.ExecuteReader();
+                rdr.Read();
+                Object scopeID = rdr[0];
+                rdr.Close();
+                szreturn = rdr.RecordsAffected;
                 if (scopeID != DBNull.Value)
                 {
                     paInsertedID = Convert.ToInt32(scopeID);
@@ -1289,6 +1306,7 @@ namespace RenbeZa.norviRia
             if (paTransaction != null && paTransaction.Length > 0)
             {
                 //Start local transaction 
+                this.zFktVerbindungOeffnen();
                 InsTrans = con.BeginTransaction(paTransaction);
             }
 
