@@ -67,7 +67,7 @@ namespace AsyncHandler
                     while (Listen)
                     {
                         Thread.Sleep(10);
-                        if (listener.Pending())
+                        if (Listen && listener.Pending())
                         {
                             Thread lis = new Thread(() =>
                             {
@@ -110,7 +110,7 @@ namespace AsyncHandler
                 {
                     if (!AllClients.Contains(sslStream))
                     {
-                        sslStream.AuthenticateAsServer(cert, clientCertificateRequired: false, enabledSslProtocols: System.Security.Authentication.SslProtocols.Tls, checkCertificateRevocation: false);
+                        sslStream.AuthenticateAsServer(cert, clientCertificateRequired: false, enabledSslProtocols: System.Security.Authentication.SslProtocols.None, checkCertificateRevocation: false);
 
                         AllClients.Add(sslStream);
                         OnClientsChanged?.Invoke(this, AllClients.Count);
@@ -189,6 +189,7 @@ namespace AsyncHandler
                     md5 = net.MD5Checksum;
                     net.NetPackID = 1;
                     var tempDir = Path.GetFullPath(AppDomain.CurrentDomain.BaseDirectory + "/TEMP/");
+                    Directory.CreateDirectory(tempDir);
                     tempPath = Path.GetFullPath(tempDir + fileName);
                     if (!tempPath.StartsWith(tempDir, StringComparison.OrdinalIgnoreCase))
                     {
