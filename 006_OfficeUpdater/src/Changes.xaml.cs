@@ -21,7 +21,7 @@ namespace Office_Updater
         {
             InitializeComponent();
             // Creates the changelog next to the executable when it is missing.
-            if (!File.Exists(changesXML)) File.Create(changesXML);
+            if (!File.Exists(changesXML)) File.WriteAllText(changesXML, "<CYRIBEXOffice />");
             ReadXML();
         }
 
@@ -72,9 +72,9 @@ namespace Office_Updater
 
                 }
             }
-            // Count is never zero here, so index 0 exists; on a new file it is the placeholder
-            // with fix "", which int.Parse rejects.
-            if (ListUpdates.Count > 0)
+            // Index 0 is a read entry only when there is more than the placeholder; on a new file
+            // the version boxes keep their defaults.
+            if (ListUpdates.Count > 1)
             {
                 vmain.Text = ListUpdates[0].main;
                 vsec.Text = ListUpdates[0].sec;

@@ -210,7 +210,7 @@ namespace Office_Updater
             SetProgressCur(0, 2, "Lade... einen Moment", 0, 2);
 
             string[] args = Environment.GetCommandLineArgs();
-            if (args.Length < 4)
+            if (args.Length < 5)
             {
                 SetProgressCur(1, 1, "Keine Argumente...", 1, 1);
 
@@ -708,7 +708,7 @@ namespace Office_Updater
 
                     FileInfo fileinfo = new FileInfo(baseDir + name);
 
-                    bool result = isMD5Correct(md, baseDir + name);
+                    bool result = isMD5Correct(md.ToLower(), baseDir + name);
                     if (!result || fileinfo.LastWriteTime.ToString("dd.MM.yyyy HH:mm:ss") != lastwrite)
                     {
                         patchfiles.Add(name, true);
