@@ -1189,6 +1189,7 @@ namespace RenbeZa.norviRia
                 string getparams = "SELECT PARAMETER_NAME FROM INFORMATION_SCHEMA.PARAMETERS WHERE SPECIFIC_NAME like @SpecificName ORDER BY ORDINAL_POSITION";
                 paramdata = new SqlDataAdapter(getparams, con);
                 paramdata.SelectCommand.Parameters.AddWithValue("@SpecificName", paProzedur);
+                paramdata.SelectCommand.Transaction = paTrans;
                 paramdata.Fill(dt);
 
                 SqlCommand cmd = new SqlCommand(paProzedur, con);

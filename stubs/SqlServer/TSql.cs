@@ -51,14 +51,17 @@ namespace SqlServerStandIn
             // SQL Server's INFORMATION_SCHEMA shows the current database only, parameter names with their @.
             code = Regex.Replace(code, @"\bINFORMATION_SCHEMA\.PARAMETERS\b", "(SELECT SPECIFIC_NAME, ORDINAL_POSITION, PARAMETER_MODE, " +
                 "CONCAT('@', PARAMETER_NAME) AS PARAMETER_NAME, DATA_TYPE FROM INFORMATION_SCHEMA.PARAMETERS WHERE SPECIFIC_SCHEMA = DATABASE()) AS PARAMETERS", I);
+            code = Regex.Replace(code, @"\bINFORMATION_SCHEMA\.(TABLES|COLUMNS)\b", "(SELECT * FROM INFORMATION_SCHEMA.$1 WHERE TABLE_SCHEMA = DATABASE()) AS $1", I);
             if (Regex.IsMatch(code, @"\b(CREATE|ALTER)\s+TABLE\b", I))
             {
                 code = Regex.Replace(code, @"\bIDENTITY\s*\(\s*\d+\s*,\s*\d+\s*\)", "AUTO_INCREMENT", I);
                 code = Regex.Replace(code, @"\bN?VARCHAR\s*\(\s*MAX\s*\)|\bN?TEXT\b", "LONGTEXT", I);
                 code = Regex.Replace(code, @"\bVARBINARY\s*\(\s*MAX\s*\)|\bIMAGE\b", "LONGBLOB", I);
                 code = Regex.Replace(code, @"\bUNIQUEIDENTIFIER\b", "CHAR(36)", I);
-                code = Regex.Replace(code, @"\bDATETIME2?\b(?!\s*\()", "DATETIME(3)", I);
+                code = Regex.Replace(code, @"\b(DATETIME2?|SMALLDATETIME)\b(?!\s*\()", "DATETIME(3)", I);
                 code = Regex.Replace(code, @"\bTINYINT\b", "TINYINT UNSIGNED", I);
+                code = Regex.Replace(code, @"\bXML\b", "LONGTEXT", I);
+                code = Regex.Replace(code, @"\b(FLOAT|REAL)\b(?!\s*\()", m => m.Value.ToUpperInvariant() == "REAL" ? "FLOAT" : "DOUBLE", I);
             }
             // SELECT TOP n ... -> SELECT ... LIMIT n (the statement's own TOP only).
             code = string.Join(";", code.Split(';').Select(s =>

@@ -488,7 +488,9 @@ namespace SqlServerStandIn
             identity = c.IsAutoIncrement ?? false;
             Type t = c.DataType ?? typeof(string);
             int size = c.ColumnSize ?? -1;
-            if (t == typeof(int) || t == typeof(ushort)) { type = 0x26; length = 4; }
+            // COUNT(*) and the like are BIGINT(21) expressions in MariaDB and int in T-SQL.
+            bool count = (t == typeof(long) || t == typeof(ulong)) && size == 21 && string.IsNullOrEmpty(c.BaseColumnName);
+            if (t == typeof(int) || t == typeof(ushort) || count) { type = 0x26; length = 4; }
             else if (t == typeof(ulong) && size == 1) { type = 0x68; length = 1; }     // BIT(1), SQL Server's bit
             else if (t == typeof(long) || t == typeof(uint) || t == typeof(ulong)) { type = 0x26; length = 8; }
             else if (t == typeof(short) || t == typeof(sbyte)) { type = 0x26; length = 2; }
