@@ -1,7 +1,6 @@
 #pragma warning disable 1591
 namespace renviNo
 {
-    using VELTEVIK.SQLserver;
     /// <summary>
     /// Static schema description for tblAnbTe: a select builder and a table definition dataset. The
     /// column list in the query is taken from the definition, so adding or renaming a column there

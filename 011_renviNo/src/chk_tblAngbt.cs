@@ -1,7 +1,6 @@
 #pragma warning disable 1591
 namespace renviNo
 {
-    using VELTEVIK.SQLserver;
     
     /// <summary>
     /// Static schema description for tblAngbt. The select columns are taken from the definition

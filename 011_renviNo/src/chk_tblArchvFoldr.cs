@@ -20,7 +20,7 @@ namespace renviNo
         {
             string sqlQuery = "";
 
-            System.Data.DataSet ds = renviNo.chk_tblArchvFoldr.fktGetTableDef();
+            System.Data.DataSet ds = chk_tblArchvFoldr.fktGetTableDef();
 
 
             // The "*" is only kept if the data set has no "Col" table. In that case the result is
@@ -69,7 +69,7 @@ namespace renviNo
 
 
 
-            var ds = renviNo.chk_tblArchvFoldr.fktGetTableDef();
+            var ds = chk_tblArchvFoldr.fktGetTableDef();
 
 
             List<string> lstCols = new List<string>() { "*" };

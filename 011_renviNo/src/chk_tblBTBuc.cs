@@ -19,7 +19,7 @@ namespace renviNo
         {
             string sqlQuery = "";
 
-            System.Data.DataSet ds = renviNo.chk_tblBTBuc.fktGetTableDef();
+            System.Data.DataSet ds = chk_tblBTBuc.fktGetTableDef();
 
 
             // The "*" fallback applies only when "Col" is missing. An empty "Col" table produces
@@ -63,7 +63,7 @@ namespace renviNo
 
 
 
-            var ds = renviNo.chk_tblBTBuc.fktGetTableDef();
+            var ds = chk_tblBTBuc.fktGetTableDef();
 
 
             List<string> lstCols = new List<string>() { "*" };

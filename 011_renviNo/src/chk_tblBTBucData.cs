@@ -19,7 +19,7 @@ namespace renviNo
         {
             string sqlQuery = "";
 
-            System.Data.DataSet ds = renviNo.chk_tblBTBucData.fktGetTableDef();
+            System.Data.DataSet ds = chk_tblBTBucData.fktGetTableDef();
 
 
             List<string> lstCols = new List<string>() { "*" };
@@ -61,7 +61,7 @@ namespace renviNo
 
 
 
-            var ds = renviNo.chk_tblBTBucData.fktGetTableDef();
+            var ds = chk_tblBTBucData.fktGetTableDef();
 
 
             List<string> lstCols = new List<string>() { "*" };

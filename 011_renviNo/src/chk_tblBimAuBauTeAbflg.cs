@@ -25,7 +25,7 @@ namespace renviNo
         /// </summary>
         public static string eeAufGwPlaceholder = "@AufGwID";
 
-        public static string fktGetSqlQuery(bool addAufGwWhere = true, renviNo.sqlQueryParameter param = null)
+        public static string fktGetSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
         {
             string returnValue = "";
 
@@ -68,7 +68,7 @@ namespace renviNo
         /// <summary>
         /// Builds the same text as fktGetSqlQuery, so any change to one should be made in both.
         /// </summary>
-        public static string fktGetAlternateSqlQuery(bool addAufGwWhere = true, renviNo.sqlQueryParameter param = null)
+        public static string fktGetAlternateSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
         {
             string returnValue = "";
 

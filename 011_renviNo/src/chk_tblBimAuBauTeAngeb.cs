@@ -25,7 +25,7 @@ namespace renviNo
         /// Neither addAufGwWhere nor param is used here, so the query is never filtered by the
         /// project and returns every offer.
         /// </summary>
-        public static string fktGetSqlQuery(bool addAufGwWhere = true, renviNo.sqlQueryParameter param = null)
+        public static string fktGetSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
         {
             string returnValue = "";
 
@@ -59,7 +59,7 @@ namespace renviNo
         /// <summary>
         /// Produces exactly the same text as fktGetSqlQuery.
         /// </summary>
-        public static string fktGetAlternateSqlQuery(bool addAufGwWhere = true, renviNo.sqlQueryParameter param = null)
+        public static string fktGetAlternateSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
         {
             string returnValue = "";
 

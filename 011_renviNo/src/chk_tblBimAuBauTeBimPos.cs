@@ -29,7 +29,7 @@ namespace renviNo
         /// Always adds the project filter and the active filters, whatever addAufGwWhere says;
         /// param is not used.
         /// </summary>
-        public static string fktGetSqlQuery(bool addAufGwWhere = true, renviNo.sqlQueryParameter param = null)
+        public static string fktGetSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
         {
             string returnValue = "";
 
@@ -84,7 +84,7 @@ namespace renviNo
         /// Query mit nur Aufgw-Restriktion
         /// </summary>
         /// <returns></returns>
-        public static string fktGetAlternateSqlQuery(bool addAufGwWhere = true, renviNo.sqlQueryParameter param = null)
+        public static string fktGetAlternateSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
         {
             string returnValue = "";
 

@@ -36,7 +36,7 @@ namespace renviNo
         /// mit dieser Funktion erhält man immer den aktuellsten SQL_Query, vorbereiet für den Einsatz.
         /// </summary>
         /// <returns></returns>
-        public static string fktGetSqlQuery(bool addAufGwWhere = true, renviNo.sqlQueryParameter param = null)
+        public static string fktGetSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
         {
             string fktResult = "";
 
@@ -76,7 +76,7 @@ namespace renviNo
         /// Builds its column list the same way as fktGetSqlQuery and returns the same select text
         /// for this table.
         /// </summary>
-        public static string fktGetAlternateSqlQuery(bool addAufGwWhere = true, renviNo.sqlQueryParameter param = null)
+        public static string fktGetAlternateSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
         {
             string fktResult = "";
 

@@ -32,7 +32,7 @@ namespace renviNo
         /// mit dieser Funktion erhält man immer den aktuellsten SQL_Query, vorbereiet für den Einsatz.
         /// </summary>
         /// <returns></returns>
-        public static string fktGetSqlQuery(bool addAufGwWhere = true, renviNo.sqlQueryParameter param = null)
+        public static string fktGetSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
         {
             string fktResult = "";
 
@@ -68,7 +68,7 @@ namespace renviNo
         /// <summary>
         /// Produces the same text as fktGetSqlQuery for this table.
         /// </summary>
-        public static string fktGetAlternateSqlQuery(bool addAufGwWhere = true, renviNo.sqlQueryParameter param = null)
+        public static string fktGetAlternateSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
         {
             string fktResult = "";
 

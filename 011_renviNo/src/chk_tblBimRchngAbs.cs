@@ -4,9 +4,7 @@ using System.Linq;
 using System.Data;
 using System.Data.SqlClient;
 using System.Data.SqlTypes;
-using zikCoreBaseModule.DataSets;
 using renviNo;
-using zLaboratoryDBToolsModule;
 
 namespace renviNo
 {
@@ -113,7 +111,7 @@ namespace renviNo
         {
             // Starts from an empty definition dataset that supplies the "Tab", "Col" and "Ref"
             // tables filled below.
-            System.Data.DataSet dstDef = new renviNo.zClassDsEmptyTableDef();
+            System.Data.DataSet dstDef = new zClassDsEmptyTableDef();
 
             // table name
             System.Data.DataRow tabRow = dstDef.Tables["Tab"].NewRow();

@@ -4,9 +4,7 @@ using System.Linq;
 using System.Data;
 using System.Data.SqlClient;
 using System.Data.SqlTypes;
-using zikCoreBaseModule.DataSets;
 using renviNo;
-using zLaboratoryDBToolsModule;
 
 namespace renviNo
 {
@@ -96,7 +94,7 @@ namespace renviNo
         public static System.Data.DataSet fktGetTableDef()
         {
             // Empty definition dataset that supplies the "Tab", "Col" and "Ref" tables.
-            System.Data.DataSet dstDef = new renviNo.zClassDsEmptyTableDef();
+            System.Data.DataSet dstDef = new zClassDsEmptyTableDef();
 
             // table name
             System.Data.DataRow tabRow = dstDef.Tables["Tab"].NewRow();

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using System.Data.SqlClient;
-using zappWriteProto;
 namespace renviNo {
   // Class for sql query chk_tblBtbStnAuf
   //

@@ -81,7 +81,7 @@ namespace renviNo
         /// </summary>
         public static System.Data.DataSet fktGetTableDef()
         {
-            System.Data.DataSet ds = new renviNo.zClassDsEmptyTableDef();
+            System.Data.DataSet ds = new zClassDsEmptyTableDef();
             
             // The table row is added before any column row. Every column and reference row copies
             // its ID_Tables afterwards, so they all carry the table row's value.

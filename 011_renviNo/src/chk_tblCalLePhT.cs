@@ -75,7 +75,7 @@ namespace renviNo
         /// </summary>
         public static System.Data.DataSet fktGetTableDef()
         {
-            System.Data.DataSet ds = new renviNo.zClassDsEmptyTableDef();
+            System.Data.DataSet ds = new zClassDsEmptyTableDef();
             
             // Added first so that every later row can copy this row's ID_Tables.
             System.Data.DataRow dr = ds.Tables["Tab"].NewRow();

@@ -79,7 +79,7 @@ namespace renviNo
         /// </summary>
         public static System.Data.DataSet fktGetTableDef()
         {
-            System.Data.DataSet ds = new renviNo.zClassDsEmptyTableDef();
+            System.Data.DataSet ds = new zClassDsEmptyTableDef();
             
             // Must be added before the columns, because each column copies this row's ID_Tables.
             System.Data.DataRow dr = ds.Tables["Tab"].NewRow();

@@ -141,7 +141,7 @@ namespace renviNo
         {
             // zClassDsEmptyTableDef supplies the "Tab", "Col" and "Ref" tables that the rows below
             // are written into.
-            DataSet ds = new renviNo.zClassDsEmptyTableDef();
+            DataSet ds = new zClassDsEmptyTableDef();
             
             DataRow drTables = ds.Tables["Tab"].NewRow();
             drTables["TableName"] = "tblDwgPtFormt";

@@ -2,12 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using zModuleClassAdoc;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Linq;
 using System.Drawing.Text;
-using ZENVIRIAAuftragsmanagementAPP;
 
 namespace renviNo
 {

@@ -1,5 +1,4 @@
 using System.Data;
-using zClassConvert;
 using System.Collections.Generic;
 using System;
 

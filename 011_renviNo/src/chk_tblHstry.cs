@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using zTool.zFormatierungNS;
-using zKlassenLibraryNS;
-using zTool.zDatenbankNS.zClassDatabaseNS;
 
 namespace renviNo
 {

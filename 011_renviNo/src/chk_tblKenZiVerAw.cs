@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Data;
-using System.Windows.Forms;
 using System.Xml.Serialization;
 using System.Data.SqlClient;
-using System.Management;
 
 namespace renviNo
 {

@@ -2,13 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using static zExternFunctions;
-using static zGlobalVar;
-using static zSharedTabVar;
-using static zExternUiQuestionWithYesNo;
-using static zExternGetODBC_table_data;
-using static zExternRichText;
-using zClassDataTableExtension;
 
 namespace renviNo
 {

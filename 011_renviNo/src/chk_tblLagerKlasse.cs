@@ -10,7 +10,7 @@ namespace renviNo
    public static class chk_tblLagerKlasse
    {
       /// <summary> Gibt den SqlQuery für diese Tabelle passend zu kOpt zurück.
-      /// Wird wird aus diesem Query der Select generiert ==> dort können mehr Tabellen verwendet werden, als hier im Dataset new sellaRiaDsEmptyTableDef() angegeben sind.
+      /// Wird wird aus diesem Query der Select generiert ==> dort können mehr Tabellen verwendet werden, als hier im Dataset new zClassDsEmptyTableDef() angegeben sind.
       /// Es darf halt nur nicht in eine andere Tabelle geschrieben werden.
       /// </summary>              
       public static string fktGetSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
@@ -19,7 +19,7 @@ namespace renviNo
          DataSet td = fktGetTableDef();
 		 List<string> lCol = new List<string>() { "*" };
 
-          //generelle Columns aus dem Dataset new sellaRiaDsEmptyTableDef()
+          //generelle Columns aus dem Dataset new zClassDsEmptyTableDef()
           if (td.Tables.Contains("Col"))
 		 {
 			  lCol = new List<string>();
@@ -54,7 +54,7 @@ namespace renviNo
          DataSet td = fktGetTableDef();
 		 List<string> lCol = new List<string>() { "*" };
 
-		//generelle Columns aus dem Dataset new sellaRiaDsEmptyTableDef()
+		//generelle Columns aus dem Dataset new zClassDsEmptyTableDef()
 		 if (td.Tables.Contains("Col"))
 		 {
 			  lCol = new List<string>();
@@ -97,7 +97,7 @@ namespace renviNo
 		{
 			DataRow dr;
 			// zuerst der Inhalt von der Tabelle "Traduction.dsEmptyTableDef_CH"
-			DataSet tdef = new sellaRiaDsEmptyTableDef();
+			DataSet tdef = new zClassDsEmptyTableDef();
 
 
 

@@ -74,7 +74,7 @@ namespace renviNo
         public static DataSet fktGetTableDef()
         {
             // tblLnkTp connecting table
-            DataSet dsStru = new renviNo.zClassDsEmptyTableDef();
+            DataSet dsStru = new zClassDsEmptyTableDef();
 
             DataRow drT;
             drT = dsStru.Tables["Tab"].NewRow();

@@ -66,7 +66,7 @@ namespace renviNo
         public static DataSet fktGetTableDef()
         {
             // tblLock
-            DataSet dsStru = new renviNo.zClassDsEmptyTableDef();
+            DataSet dsStru = new zClassDsEmptyTableDef();
 
             DataRow drT;
             drT = dsStru.Tables["Tab"].NewRow();

@@ -65,7 +65,7 @@ namespace renviNo
         public static DataSet fktGetTableDef()
         {
             // tblLogError
-            DataSet dsStru = new renviNo.zClassDsEmptyTableDef();
+            DataSet dsStru = new zClassDsEmptyTableDef();
 
             DataRow drT;
             drT = dsStru.Tables["Tab"].NewRow();

@@ -107,7 +107,7 @@ namespace renviNo
         public static DataSet fktGetTableDef()
         {
             // tblLogin
-            DataSet dsStru = new renviNo.zClassDsEmptyTableDef();
+            DataSet dsStru = new zClassDsEmptyTableDef();
 
             DataRow drT;
             drT = dsStru.Tables["Tab"].NewRow();

@@ -2,11 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
-using AdvancedForms;
-using zTable;
-using zUFile = zUtilities.UtilitiesFile;
-using zUSql = zUtilities.UtilitiesSql;
-using static zUtilities.UtilitiesString;
 using System.Linq;
 using renviNo;
 

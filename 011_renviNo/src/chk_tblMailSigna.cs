@@ -161,7 +161,7 @@ namespace renviNo
         /// </summary>
         public static DataSet fktGetTableDef()
         {
-            DataSet ds = new renviNo.zClassDsEmptyTableDef();
+            DataSet ds = new zClassDsEmptyTableDef();
 
             //	Tabellen
             DataRow dr;

@@ -124,7 +124,7 @@ namespace renviNo
 
         public static DataSet fktGetTableDef()
         {
-            DataSet ds = new renviNo.zClassDsEmptyTableDef();
+            DataSet ds = new zClassDsEmptyTableDef();
 
             //	Tabellen
             DataRow dr;

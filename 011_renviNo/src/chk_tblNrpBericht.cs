@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Xml.Schema;
-using zGlobalFunctions;
-using zGlobalFunctions.Extensions;
 
 namespace renviNo
 {

@@ -25,7 +25,7 @@ namespace renviNo
         public static string fktGetSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
         {
             string sqlquery = "";
-            System.Data.DataSet dsTableDef = renviNo.chk_tblNrpBerichtDataHistory.fktGetTableDef();
+            System.Data.DataSet dsTableDef = chk_tblNrpBerichtDataHistory.fktGetTableDef();
             // If the definition has no "Col" table, "*" stays in place and the select becomes
             // "tblNrpBerichtDataHistory.*".
             List<string> xtlCols = new List<string> { "*" };
@@ -65,7 +65,7 @@ namespace renviNo
         public static string fktGetAlternateSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
         {
             string sqlquery = "";
-            System.Data.DataSet dsTableDef = renviNo.chk_tblNrpBerichtDataHistory.fktGetTableDef();
+            System.Data.DataSet dsTableDef = chk_tblNrpBerichtDataHistory.fktGetTableDef();
             List<string> xtlCols = new List<string> { "*" };
             if (dsTableDef.Tables.Contains("Col"))
             {

@@ -20,7 +20,7 @@ namespace renviNo
         public static string fktGetSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
         {
             string sqlquery = "";
-            System.Data.DataSet dsTableDef = renviNo.chk_tblNrpBerichtDataValue.fktGetTableDef();
+            System.Data.DataSet dsTableDef = chk_tblNrpBerichtDataValue.fktGetTableDef();
             // With no "Col" table in the definition, the select falls back to
             // "tblNrpBerichtDataValue.*".
             List<string> xtlCols = new List<string> { "*" };
@@ -54,7 +54,7 @@ namespace renviNo
         public static string fktGetAlternateSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
         {
             string sqlquery = "";
-            System.Data.DataSet dsTableDef = renviNo.chk_tblNrpBerichtDataValue.fktGetTableDef();
+            System.Data.DataSet dsTableDef = chk_tblNrpBerichtDataValue.fktGetTableDef();
             List<string> xtlCols = new List<string> { "*" };
             if (dsTableDef.Tables.Contains("Col"))
             {

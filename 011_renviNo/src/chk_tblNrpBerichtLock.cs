@@ -23,7 +23,7 @@ namespace renviNo
         public static string fktGetSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
         {
             string sqlquery = "";
-            System.Data.DataSet dsTableDef = renviNo.chk_tblNrpBerichtLock.fktGetTableDef();
+            System.Data.DataSet dsTableDef = chk_tblNrpBerichtLock.fktGetTableDef();
             // Falls back to "tblNrpBerichtLock.*" when the definition has no "Col" table.
             List<string> xtlCols = new List<string> { "*" };
             if (dsTableDef.Tables.Contains("Col"))
@@ -48,7 +48,7 @@ namespace renviNo
         public static string fktGetAlternateSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
         {
             string sqlquery = "";
-            System.Data.DataSet dsTableDef = renviNo.chk_tblNrpBerichtLock.fktGetTableDef();
+            System.Data.DataSet dsTableDef = chk_tblNrpBerichtLock.fktGetTableDef();
             List<string> xtlCols = new List<string> { "*" };
             if (dsTableDef.Tables.Contains("Col"))
             {

@@ -19,7 +19,7 @@ namespace renviNo
         public static string fktGetSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
         {
             string sqlquery = "";
-            System.Data.DataSet dsTableDef = renviNo.chk_tblNrpDataTemplate.fktGetTableDef();
+            System.Data.DataSet dsTableDef = chk_tblNrpDataTemplate.fktGetTableDef();
             // Falls back to "tblNrpDataTemplate.*" when the definition has no "Col" table.
             List<string> xtlCols = new List<string> { "*" };
             if (dsTableDef.Tables.Contains("Col"))
@@ -44,7 +44,7 @@ namespace renviNo
         public static string fktGetAlternateSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
         {
             string sqlquery = "";
-            System.Data.DataSet dsTableDef = renviNo.chk_tblNrpDataTemplate.fktGetTableDef();
+            System.Data.DataSet dsTableDef = chk_tblNrpDataTemplate.fktGetTableDef();
             List<string> xtlCols = new List<string> { "*" };
             if (dsTableDef.Tables.Contains("Col"))
             {

@@ -23,7 +23,7 @@ namespace renviNo
         public static string fktGetSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
         {
             string sqlquery = "";
-            System.Data.DataSet dsTableDef = renviNo.chk_tblNrpUiDataMapping.fktGetTableDef();
+            System.Data.DataSet dsTableDef = chk_tblNrpUiDataMapping.fktGetTableDef();
             // Falls back to "tblNrpUiDataMapping.*" when the definition has no "Col" table.
             List<string> xtlCols = new List<string> { "*" };
             if (dsTableDef.Tables.Contains("Col"))
@@ -55,7 +55,7 @@ namespace renviNo
         public static string fktGetAlternateSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
         {
             string sqlquery = "";
-            System.Data.DataSet dsTableDef = renviNo.chk_tblNrpUiDataMapping.fktGetTableDef();
+            System.Data.DataSet dsTableDef = chk_tblNrpUiDataMapping.fktGetTableDef();
             List<string> xtlCols = new List<string> { "*" };
             if (dsTableDef.Tables.Contains("Col"))
             {

@@ -1,8 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using nrpBibliothek;
-using nrpBibliothekDatabase;
+using static renviNo.zClassDsEmptyTableDef;
 
 namespace renviNo
 {
@@ -25,7 +24,7 @@ namespace renviNo
 		/// Neither parameter is read here; the query is never limited to one project because the
 		/// table has no AufGw_ID column.
 		/// </summary>
-		public static string fktGetSqlQuery(bool addAufGwWhere = true, zClassDatabase.sqlQueryParameter param = null)
+		public static string fktGetSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
 		{
 			string strSql = "";
 			System.Data.DataSet tableDef = fktGetTableDef();
@@ -33,12 +32,12 @@ namespace renviNo
 			List<string> allColumns = new List<string>() {"*"};
 			// If the definition has no column table, the list keeps "*" and the query becomes
 			// "Select tblNrpUiTemplate.*".
-			if(tableDef.Tables.Contains(zVariable.zClassDsEmptyTableDef.s_TableName_COl))
+			if(tableDef.Tables.Contains(zClassDsEmptyTableDef.s_TableName_COl))
 			{
 				allColumns = new List<string>();
-				for(int i=0;i< tableDef.Tables[ zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows.Count; i++)
+				for(int i=0;i< tableDef.Tables[ zClassDsEmptyTableDef.s_TableName_COl].Rows.Count; i++)
 				{
-					var c = tableDef.Tables[ zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows[i]["ColumnName"].ToString();
+					var c = tableDef.Tables[ zClassDsEmptyTableDef.s_TableName_COl].Rows[i]["ColumnName"].ToString();
 					// Duplicate column names are skipped so the select list never names a column
 					// twice.
 					if(!allColumns.Contains(c))allColumns.Add(c);
@@ -61,18 +60,18 @@ namespace renviNo
 		/// <summary>
 		/// Builds the same text as fktGetSqlQuery; both parameters are ignored here as well.
 		/// </summary>
-		public static string fktGetAlternateSqlQuery(bool addAufGwWhere = true, zClassDatabase.sqlQueryParameter param = null)
+		public static string fktGetAlternateSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
 		{
 			string strSql = "";
 			System.Data.DataSet tableDef = fktGetTableDef();
 	
 			List<string> allColumns = new List<string>() {"*"};
-			if(tableDef.Tables.Contains(zVariable.zClassDsEmptyTableDef.s_TableName_COl))
+			if(tableDef.Tables.Contains(zClassDsEmptyTableDef.s_TableName_COl))
 			{
 				allColumns = new List<string>();
-				for(int i=0;i< tableDef.Tables[ zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows.Count; i++)
+				for(int i=0;i< tableDef.Tables[ zClassDsEmptyTableDef.s_TableName_COl].Rows.Count; i++)
 				{
-					var c = tableDef.Tables[ zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows[i]["ColumnName"].ToString();
+					var c = tableDef.Tables[ zClassDsEmptyTableDef.s_TableName_COl].Rows[i]["ColumnName"].ToString();
 					if(!allColumns.Contains(c))allColumns.Add(c);
 				}
 			}
@@ -97,12 +96,12 @@ namespace renviNo
 			System.Data.DataSet tableDef = new zClassDsEmptyTableDef() ;
 	
 			// Table UNIQUEIDENTIFIER
-			System.Data.DataRow drTAB = tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_TAB].NewRow();
+			System.Data.DataRow drTAB = tableDef.Tables[zClassDsEmptyTableDef.s_TableName_TAB].NewRow();
 			drTAB["TableName"] = "tblNrpUiTemplate";
-			tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_TAB].Rows.Add(drTAB);
+			tableDef.Tables[zClassDsEmptyTableDef.s_TableName_TAB].Rows.Add(drTAB);
 	
 			// Column ID
-			System.Data.DataRow drCOL = tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].NewRow();
+			System.Data.DataRow drCOL = tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].NewRow();
 			drCOL[chk_COL.ColumnName] = "ID_UiTemplate";
 			drCOL[chk_COL.isPK] = "TRUE";
 			drCOL[chk_COL.PKname] = "PK_tblNrpUiTemplate";
@@ -112,32 +111,32 @@ namespace renviNo
 			drCOL[chk_COL.Tables_ID] = drTAB["ID_Tables"];
 			drCOL[chk_COL.ColumnLength] = 0 ;
 			drCOL[chk_COL.isNullable] = "FALSE";
-			tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
+			tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
 			// Column Bezeichnung
-			drCOL = tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].NewRow();
+			drCOL = tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].NewRow();
 			drCOL[chk_COL.ColumnName] = "Bezeichnung";
 			drCOL[chk_COL.ColumnType] = "VARCHAR";
 			drCOL[chk_COL.Tables_ID] = drTAB["ID_Tables"];
 			// A length of -1 marks a VARCHAR without a fixed length.
 			drCOL[chk_COL.ColumnLength] = -1 ;
 			drCOL[chk_COL.isNullable] = "FALSE";
-			tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
+			tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
 			// Column Client
-			drCOL = tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].NewRow();
+			drCOL = tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].NewRow();
 			drCOL[chk_COL.ColumnName] = "Client";
 			drCOL[chk_COL.ColumnType] = "INT";
 			drCOL[chk_COL.Tables_ID] = drTAB["ID_Tables"];
 			drCOL[chk_COL.ColumnLength] = 10 ;
 			drCOL[chk_COL.isNullable] = "FALSE";
-			tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
+			tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
 			// Column Template
-			drCOL = tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].NewRow();
+			drCOL = tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].NewRow();
 			drCOL[chk_COL.ColumnName] = "Template";
 			drCOL[chk_COL.ColumnType] = "VARCHAR";
 			drCOL[chk_COL.Tables_ID] = drTAB["ID_Tables"];
 			drCOL[chk_COL.ColumnLength] = -1 ;
 			drCOL[chk_COL.isNullable] = "FALSE";
-			tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
+			tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
 			return tableDef  ;
 		}
 

@@ -1,8 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using nrpBibliothek;
-using nrpBibliothekDatabase;
+using static renviNo.zClassDsEmptyTableDef;
 
 namespace renviNo {
     /// <summary>
@@ -27,17 +26,17 @@ namespace renviNo {
         /// <summary>
         /// param is not read; addAufGwWhere alone decides whether the project filter is appended.
         /// </summary>
-        public static string fktGetSqlQuery(bool addAufGwWhere = true, zClassDatabase.sqlQueryParameter param = null) {
+        public static string fktGetSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null) {
             // Query to be executed relative to the table 'tblNrpView'
             string strSql = "";
             System.Data.DataSet tableDef = fktGetTableDef();
     
             List<string> allColumns = new List<string>() { "*" };
             // Without a column table the query falls back to selecting "tblNrpView.*".
-            if(tableDef.Tables.Contains(zVariable.zClassDsEmptyTableDef.s_TableName_COl)) {
+            if(tableDef.Tables.Contains(zClassDsEmptyTableDef.s_TableName_COl)) {
                 allColumns = new List<string>();
-                for(int i=0; i < tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows.Count; i++) {
-                    var currentColumnName = tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows[i]["ColumnName"].ToString();
+                for(int i=0; i < tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].Rows.Count; i++) {
+                    var currentColumnName = tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].Rows[i]["ColumnName"].ToString();
                     if(!allColumns.Contains(currentColumnName)) {
                         allColumns.Add(currentColumnName);
                     }
@@ -67,16 +66,16 @@ namespace renviNo {
         /// Produces exactly the same statement as fktGetSqlQuery, including the optional project
         /// filter.
         /// </summary>
-        public static string fktGetAlternateSqlQuery(bool addAufGwWhere = true, zClassDatabase.sqlQueryParameter param = null) {
+        public static string fktGetAlternateSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null) {
             // Query to be executed relative to the table 'tblNrpView'
             string strSql = "";
             System.Data.DataSet tableDef = fktGetTableDef();
     
             List<string> allColumns = new List<string>() { "*" };
-            if(tableDef.Tables.Contains(zVariable.zClassDsEmptyTableDef.s_TableName_COl)) {
+            if(tableDef.Tables.Contains(zClassDsEmptyTableDef.s_TableName_COl)) {
                 allColumns = new List<string>();
-                for(int i=0; i < tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows.Count; i++) {
-                    var currentColumnName = tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows[i]["ColumnName"].ToString();
+                for(int i=0; i < tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].Rows.Count; i++) {
+                    var currentColumnName = tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].Rows[i]["ColumnName"].ToString();
                     if(!allColumns.Contains(currentColumnName)) {
                         allColumns.Add(currentColumnName);
                     }
@@ -105,12 +104,12 @@ namespace renviNo {
         System.Data.DataSet tableDef = new zClassDsEmptyTableDef() ;
 
         // **** Table UNIQUEIDENTIFIER
-        System.Data.DataRow drTAB = tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_TAB].NewRow();
+        System.Data.DataRow drTAB = tableDef.Tables[zClassDsEmptyTableDef.s_TableName_TAB].NewRow();
         drTAB["TableName"] = "tblNrpView";
-        tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_TAB].Rows.Add(drTAB);
+        tableDef.Tables[zClassDsEmptyTableDef.s_TableName_TAB].Rows.Add(drTAB);
 
         // ** Column ID
-        System.Data.DataRow drCOL = tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].NewRow();
+        System.Data.DataRow drCOL = tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].NewRow();
         drCOL[chk_COL.ColumnName] = "ID_View";
         drCOL[chk_COL.isPK] = "TRUE";
         drCOL[chk_COL.PKname] = "PK_tblNrpView";
@@ -120,17 +119,17 @@ namespace renviNo {
         drCOL[chk_COL.Tables_ID] = drTAB["ID_Tables"];
         drCOL[chk_COL.ColumnLength] = 0 ;
         drCOL[chk_COL.isNullable] = "FALSE";
-        tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
+        tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
         // ** Column Mapping_ID
-        drCOL = tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].NewRow();
+        drCOL = tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].NewRow();
         drCOL[chk_COL.ColumnName] = "Mapping_ID";
         drCOL[chk_COL.ColumnType] = "UNIQUEIDENTIFIER";
         drCOL[chk_COL.Tables_ID] = drTAB["ID_Tables"];
         drCOL[chk_COL.ColumnLength] = 0 ;
         drCOL[chk_COL.isNullable] = "FALSE";
-        tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
+        tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
         // ** Column AufGw_ID
-        drCOL = tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].NewRow();
+        drCOL = tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].NewRow();
         // This column is what the optional where clause in the query methods filters on, so it
         // must keep this name.
         drCOL[chk_COL.ColumnName] = "AufGw_ID";
@@ -138,17 +137,17 @@ namespace renviNo {
         drCOL[chk_COL.Tables_ID] = drTAB["ID_Tables"];
         drCOL[chk_COL.ColumnLength] = 10 ;
         drCOL[chk_COL.isNullable] = "FALSE";
-        tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
+        tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
         // ** Column Client
-        drCOL = tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].NewRow();
+        drCOL = tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].NewRow();
         drCOL[chk_COL.ColumnName] = "Client";
         drCOL[chk_COL.ColumnType] = "INT";
         drCOL[chk_COL.Tables_ID] = drTAB["ID_Tables"];
         drCOL[chk_COL.ColumnLength] = 10 ;
         drCOL[chk_COL.isNullable] = "FALSE";
-        tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
+        tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
         // ** Column ViewDetails_ID
-        drCOL = tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].NewRow();
+        drCOL = tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].NewRow();
         drCOL[chk_COL.ColumnName] = "ViewDetails_ID";
         drCOL[chk_COL.ColumnType] = "UNIQUEIDENTIFIER";
         drCOL[chk_COL.Tables_ID] = drTAB["ID_Tables"];
@@ -156,33 +155,33 @@ namespace renviNo {
         // ViewDetails_ID, Group_ID, Firma_ID and FilePath are nullable, so a view may exist
         // without details, group, company or file.
         drCOL[chk_COL.isNullable] = "TRUE";
-        tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
+        tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
         // ** Column Group_ID
-        drCOL = tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].NewRow();
+        drCOL = tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].NewRow();
         drCOL[chk_COL.ColumnName] = "Group_ID";
         drCOL[chk_COL.ColumnType] = "INT";
         drCOL[chk_COL.Tables_ID] = drTAB["ID_Tables"];
         drCOL[chk_COL.ColumnLength] = 10 ;
         drCOL[chk_COL.isNullable] = "TRUE";
-        tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
+        tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
         // ** Column Firma_ID
-        drCOL = tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].NewRow();
+        drCOL = tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].NewRow();
         drCOL[chk_COL.ColumnName] = "Firma_ID";
         drCOL[chk_COL.ColumnType] = "INT";
         drCOL[chk_COL.Tables_ID] = drTAB["ID_Tables"];
         drCOL[chk_COL.ColumnLength] = 10 ;
         drCOL[chk_COL.isNullable] = "TRUE";
-        tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
+        tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
         // ** Column Bezeichnung
-        drCOL = tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].NewRow();
+        drCOL = tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].NewRow();
         drCOL[chk_COL.ColumnName] = "Bezeichnung";
         drCOL[chk_COL.ColumnType] = "VARCHAR";
         drCOL[chk_COL.Tables_ID] = drTAB["ID_Tables"];
         drCOL[chk_COL.ColumnLength] = -1 ;
         drCOL[chk_COL.isNullable] = "FALSE";
-        tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
+        tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
         // ** Column FilePath
-        drCOL = tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].NewRow();
+        drCOL = tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].NewRow();
         drCOL[chk_COL.ColumnName] = "FilePath";
         drCOL[chk_COL.ColumnType] = "VARCHAR";
         drCOL[chk_COL.Tables_ID] = drTAB["ID_Tables"];
@@ -190,49 +189,49 @@ namespace renviNo {
         // Written as "True" while the other flags use "TRUE"; whatever reads isNullable must
         // compare without regard to case.
         drCOL[chk_COL.isNullable] = "True";
-        tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
+        tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
 
         // **Referenz FK_tblFirma_tblNrpView
-        System.Data.DataRow drREF = tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_REF].NewRow();
+        System.Data.DataRow drREF = tableDef.Tables[zClassDsEmptyTableDef.s_TableName_REF].NewRow();
         drREF[chk_REF.Tables_ID] = drTAB[chk_TAB.ID_Tables];
         drREF[chk_REF.ConstraintName] = "FK_tblFirma_tblNrpView";
         drREF[chk_REF.ColumnName] = "Firma_ID";
         drREF[chk_REF.RefTableName] = "tblFirma";
         drREF[chk_REF.RefColumnName] = "ID_Firma";
-        tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_REF].Rows.Add(drREF);
+        tableDef.Tables[zClassDsEmptyTableDef.s_TableName_REF].Rows.Add(drREF);
         // **Referenz FK_tblGroup_tblNrpView
-        drREF = tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_REF].NewRow();
+        drREF = tableDef.Tables[zClassDsEmptyTableDef.s_TableName_REF].NewRow();
         drREF[chk_REF.Tables_ID] = drTAB[chk_TAB.ID_Tables];
         drREF[chk_REF.ConstraintName] = "FK_tblGroup_tblNrpView";
         drREF[chk_REF.ColumnName] = "Group_ID";
         drREF[chk_REF.RefTableName] = "tblGroup";
         drREF[chk_REF.RefColumnName] = "ID_Group";
-        tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_REF].Rows.Add(drREF);
+        tableDef.Tables[zClassDsEmptyTableDef.s_TableName_REF].Rows.Add(drREF);
         // **Referenz tblAuftrGwerk_tblNrpView
-        drREF = tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_REF].NewRow();
+        drREF = tableDef.Tables[zClassDsEmptyTableDef.s_TableName_REF].NewRow();
         drREF[chk_REF.Tables_ID] = drTAB[chk_TAB.ID_Tables];
         // Unlike the other references, this constraint name has no "FK_" prefix.
         drREF[chk_REF.ConstraintName] = "tblAuftrGwerk_tblNrpView";
         drREF[chk_REF.ColumnName] = "AufGw_ID";
         drREF[chk_REF.RefTableName] = "tblAuftrGwerk";
         drREF[chk_REF.RefColumnName] = "ID_AufGw";
-        tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_REF].Rows.Add(drREF);
+        tableDef.Tables[zClassDsEmptyTableDef.s_TableName_REF].Rows.Add(drREF);
         // **Referenz FK_tblNrpUiDataMapping_tblNrpView
-        drREF = tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_REF].NewRow();
+        drREF = tableDef.Tables[zClassDsEmptyTableDef.s_TableName_REF].NewRow();
         drREF[chk_REF.Tables_ID] = drTAB[chk_TAB.ID_Tables];
         drREF[chk_REF.ConstraintName] = "FK_tblNrpUiDataMapping_tblNrpView";
         drREF[chk_REF.ColumnName] = "Mapping_ID";
         drREF[chk_REF.RefTableName] = "tblNrpUiDataMapping";
         drREF[chk_REF.RefColumnName] = "ID_Mapping";
-        tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_REF].Rows.Add(drREF);
+        tableDef.Tables[zClassDsEmptyTableDef.s_TableName_REF].Rows.Add(drREF);
         // **Referenz FK_tblNrpViewDetails_tblNrpView
-        drREF = tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_REF].NewRow();
+        drREF = tableDef.Tables[zClassDsEmptyTableDef.s_TableName_REF].NewRow();
         drREF[chk_REF.Tables_ID] = drTAB[chk_TAB.ID_Tables];
         drREF[chk_REF.ConstraintName] = "FK_tblNrpViewDetails_tblNrpView";
         drREF[chk_REF.ColumnName] = "ViewDetails_ID";
         drREF[chk_REF.RefTableName] = "tblNrpViewDetails";
         drREF[chk_REF.RefColumnName] = "ID_ViewDetails";
-        tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_REF].Rows.Add(drREF);
+        tableDef.Tables[zClassDsEmptyTableDef.s_TableName_REF].Rows.Add(drREF);
         return tableDef;
     }
 

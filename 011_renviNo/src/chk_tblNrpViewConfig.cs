@@ -1,8 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using nrpBibliothek;
-using nrpBibliothekDatabase;
+using static renviNo.zClassDsEmptyTableDef;
 
 namespace renviNo
 {
@@ -24,19 +23,19 @@ namespace renviNo
 		/// Both parameters are ignored; the query always returns every row because the table has no
 		/// AufGw_ID column.
 		/// </summary>
-		public static string fktGetSqlQuery(bool addAufGwWhere = true, zClassDatabase.sqlQueryParameter param = null)
+		public static string fktGetSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
 		{
 			string strSql = "";
 			System.Data.DataSet tableDef = fktGetTableDef();
 	
 			List<string> allColumns = new List<string>() {"*"};
 			// Without a column table the select list falls back to "*".
-			if(tableDef.Tables.Contains(zVariable.zClassDsEmptyTableDef.s_TableName_COl))
+			if(tableDef.Tables.Contains(zClassDsEmptyTableDef.s_TableName_COl))
 			{
 				allColumns = new List<string>();
-				for(int i=0;i< tableDef.Tables[ zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows.Count; i++)
+				for(int i=0;i< tableDef.Tables[ zClassDsEmptyTableDef.s_TableName_COl].Rows.Count; i++)
 				{
-					var c = tableDef.Tables[ zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows[i]["ColumnName"].ToString();
+					var c = tableDef.Tables[ zClassDsEmptyTableDef.s_TableName_COl].Rows[i]["ColumnName"].ToString();
 					if(!allColumns.Contains(c))allColumns.Add(c);
 				}
 			}
@@ -56,18 +55,18 @@ namespace renviNo
 		/// <summary>
 		/// Returns the same text as fktGetSqlQuery.
 		/// </summary>
-		public static string fktGetAlternateSqlQuery(bool addAufGwWhere = true, zClassDatabase.sqlQueryParameter param = null)
+		public static string fktGetAlternateSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
 		{
 			string strSql = "";
 			System.Data.DataSet tableDef = fktGetTableDef();
 	
 			List<string> allColumns = new List<string>() {"*"};
-			if(tableDef.Tables.Contains(zVariable.zClassDsEmptyTableDef.s_TableName_COl))
+			if(tableDef.Tables.Contains(zClassDsEmptyTableDef.s_TableName_COl))
 			{
 				allColumns = new List<string>();
-				for(int i=0;i< tableDef.Tables[ zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows.Count; i++)
+				for(int i=0;i< tableDef.Tables[ zClassDsEmptyTableDef.s_TableName_COl].Rows.Count; i++)
 				{
-					var c = tableDef.Tables[ zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows[i]["ColumnName"].ToString();
+					var c = tableDef.Tables[ zClassDsEmptyTableDef.s_TableName_COl].Rows[i]["ColumnName"].ToString();
 					if(!allColumns.Contains(c))allColumns.Add(c);
 				}
 			}
@@ -91,12 +90,12 @@ namespace renviNo
 			System.Data.DataSet tableDef = new zClassDsEmptyTableDef() ;
 
 			// Table UNIQUEIDENTIFIER
-			System.Data.DataRow drTAB = tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_TAB].NewRow();
+			System.Data.DataRow drTAB = tableDef.Tables[zClassDsEmptyTableDef.s_TableName_TAB].NewRow();
 			drTAB["TableName"] = "tblNrpViewConfig";
-			tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_TAB].Rows.Add(drTAB);
+			tableDef.Tables[zClassDsEmptyTableDef.s_TableName_TAB].Rows.Add(drTAB);
 
 			// Column ID
-			System.Data.DataRow drCOL = tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].NewRow();
+			System.Data.DataRow drCOL = tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].NewRow();
 			drCOL[chk_COL.ColumnName] = "ID_ViewConfig";
 			drCOL[chk_COL.isPK] = "TRUE";
 			drCOL[chk_COL.PKname] = "PK_tblNrpViewConfig";
@@ -104,50 +103,50 @@ namespace renviNo
 			drCOL[chk_COL.Tables_ID] = drTAB["ID_Tables"];
 			drCOL[chk_COL.ColumnLength] = 0 ;
 			drCOL[chk_COL.isNullable] = "FALSE";
-			tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
+			tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
 			// Column View_ID
-			drCOL = tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].NewRow();
+			drCOL = tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].NewRow();
 			drCOL[chk_COL.ColumnName] = "View_ID";
 			drCOL[chk_COL.ColumnType] = "UNIQUEIDENTIFIER";
 			drCOL[chk_COL.Tables_ID] = drTAB["ID_Tables"];
 			drCOL[chk_COL.ColumnLength] = 0 ;
 			drCOL[chk_COL.isNullable] = "FALSE";
-			tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
+			tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
 			// Column Perso_ID
-			drCOL = tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].NewRow();
+			drCOL = tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].NewRow();
 			drCOL[chk_COL.ColumnName] = "Perso_ID";
 			drCOL[chk_COL.ColumnType] = "INT";
 			drCOL[chk_COL.Tables_ID] = drTAB["ID_Tables"];
 			drCOL[chk_COL.ColumnLength] = 10 ;
 			// A null Perso_ID leaves the setting without a person.
 			drCOL[chk_COL.isNullable] = "TRUE";
-			tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
+			tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
 			// Column Config
-			drCOL = tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].NewRow();
+			drCOL = tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].NewRow();
 			drCOL[chk_COL.ColumnName] = "Config";
 			drCOL[chk_COL.ColumnType] = "VARCHAR";
 			drCOL[chk_COL.Tables_ID] = drTAB["ID_Tables"];
 			// Config has no fixed length (-1) and must not be null.
 			drCOL[chk_COL.ColumnLength] = -1 ;
 			drCOL[chk_COL.isNullable] = "FALSE";
-			tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
+			tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
 
 			//Referenz FK_tblPerso_tblNrpViewConfig
-			System.Data.DataRow drREF = tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_REF].NewRow();
+			System.Data.DataRow drREF = tableDef.Tables[zClassDsEmptyTableDef.s_TableName_REF].NewRow();
 			drREF[chk_REF.Tables_ID] = drTAB[chk_TAB.ID_Tables];
 			drREF[chk_REF.ConstraintName] = "FK_tblPerso_tblNrpViewConfig";
 			drREF[chk_REF.ColumnName] = "Perso_ID";
 			drREF[chk_REF.RefTableName] = "tblPerso";
 			drREF[chk_REF.RefColumnName] = "ID_Perso";
-			tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_REF].Rows.Add(drREF);
+			tableDef.Tables[zClassDsEmptyTableDef.s_TableName_REF].Rows.Add(drREF);
 			// Referenz FK_tblNrpView_tblNrpViewConfig
-			drREF = tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_REF].NewRow();
+			drREF = tableDef.Tables[zClassDsEmptyTableDef.s_TableName_REF].NewRow();
 			drREF[chk_REF.Tables_ID] = drTAB[chk_TAB.ID_Tables];
 			drREF[chk_REF.ConstraintName] = "FK_tblNrpView_tblNrpViewConfig";
 			drREF[chk_REF.ColumnName] = "View_ID";
 			drREF[chk_REF.RefTableName] = "tblNrpView";
 			drREF[chk_REF.RefColumnName] = "ID_View";
-			tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_REF].Rows.Add(drREF);
+			tableDef.Tables[zClassDsEmptyTableDef.s_TableName_REF].Rows.Add(drREF);
 
 			return tableDef  ;
 		}

@@ -1,8 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using nrpBibliothek;
-using nrpBibliothekDatabase;
+using static renviNo.zClassDsEmptyTableDef;
 
 namespace renviNo
 {
@@ -24,19 +23,19 @@ namespace renviNo
 		/// <summary>
 		/// Neither parameter is read; there is no project column to filter on.
 		/// </summary>
-		public static string fktGetSqlQuery(bool addAufGwWhere = true, zClassDatabase.sqlQueryParameter param = null)
+		public static string fktGetSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
 		{
 			string strSql = "";
 			System.Data.DataSet tableDef = fktGetTableDef();
 	
 			List<string> allColumns = new List<string>() {"*"};
 			// Falls back to "tblNrpViewDetails.*" if the definition lacks a column table.
-			if(tableDef.Tables.Contains(zVariable.zClassDsEmptyTableDef.s_TableName_COl))
+			if(tableDef.Tables.Contains(zClassDsEmptyTableDef.s_TableName_COl))
 			{
 				allColumns = new List<string>();
-				for(int i=0;i< tableDef.Tables[ zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows.Count; i++)
+				for(int i=0;i< tableDef.Tables[ zClassDsEmptyTableDef.s_TableName_COl].Rows.Count; i++)
 				{
-					var c = tableDef.Tables[ zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows[i]["ColumnName"].ToString();
+					var c = tableDef.Tables[ zClassDsEmptyTableDef.s_TableName_COl].Rows[i]["ColumnName"].ToString();
 					if(!allColumns.Contains(c))allColumns.Add(c);
 				}
 			}
@@ -55,18 +54,18 @@ namespace renviNo
 		/// <summary>
 		/// Identical in output to fktGetSqlQuery.
 		/// </summary>
-		public static string fktGetAlternateSqlQuery(bool addAufGwWhere = true, zClassDatabase.sqlQueryParameter param = null)
+		public static string fktGetAlternateSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
 		{
 			string strSql = "";
 			System.Data.DataSet tableDef = fktGetTableDef();
 	
 			List<string> allColumns = new List<string>() {"*"};
-			if(tableDef.Tables.Contains(zVariable.zClassDsEmptyTableDef.s_TableName_COl))
+			if(tableDef.Tables.Contains(zClassDsEmptyTableDef.s_TableName_COl))
 			{
 				allColumns = new List<string>();
-				for(int i=0;i< tableDef.Tables[ zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows.Count; i++)
+				for(int i=0;i< tableDef.Tables[ zClassDsEmptyTableDef.s_TableName_COl].Rows.Count; i++)
 				{
-					var c = tableDef.Tables[ zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows[i]["ColumnName"].ToString();
+					var c = tableDef.Tables[ zClassDsEmptyTableDef.s_TableName_COl].Rows[i]["ColumnName"].ToString();
 					if(!allColumns.Contains(c))allColumns.Add(c);
 				}
 			}
@@ -90,12 +89,12 @@ namespace renviNo
 			System.Data.DataSet tableDef = new zClassDsEmptyTableDef() ;
 	
 			// Table UNIQUEIDENTIFIER
-			System.Data.DataRow drTAB = tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_TAB].NewRow();
+			System.Data.DataRow drTAB = tableDef.Tables[zClassDsEmptyTableDef.s_TableName_TAB].NewRow();
 			drTAB["TableName"] = "tblNrpViewDetails";
-			tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_TAB].Rows.Add(drTAB);
+			tableDef.Tables[zClassDsEmptyTableDef.s_TableName_TAB].Rows.Add(drTAB);
 	
 			// Column ID
-			System.Data.DataRow drCOL = tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].NewRow();
+			System.Data.DataRow drCOL = tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].NewRow();
 			drCOL[chk_COL.ColumnName] = "ID_ViewDetails";
 			drCOL[chk_COL.isPK] = "TRUE";
 			drCOL[chk_COL.PKname] = "PK_tblNrpViewDetails";
@@ -103,15 +102,15 @@ namespace renviNo
 			drCOL[chk_COL.Tables_ID] = drTAB["ID_Tables"];
 			drCOL[chk_COL.ColumnLength] = 0 ;
 			drCOL[chk_COL.isNullable] = "FALSE";
-			tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
+			tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
 			// Column Details
-			drCOL = tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].NewRow();
+			drCOL = tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].NewRow();
 			drCOL[chk_COL.ColumnName] = "Details";
 			drCOL[chk_COL.ColumnType] = "VARCHAR";
 			drCOL[chk_COL.Tables_ID] = drTAB["ID_Tables"];
 			drCOL[chk_COL.ColumnLength] = -1 ;
 			drCOL[chk_COL.isNullable] = "FALSE";
-			tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
+			tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
 			return tableDef  ;
 		}
 

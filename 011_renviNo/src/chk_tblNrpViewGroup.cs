@@ -1,8 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using nrpBibliothek;
-using nrpBibliothekDatabase;
+using static renviNo.zClassDsEmptyTableDef;
 
 namespace renviNo
 {
@@ -20,18 +19,18 @@ namespace renviNo
 		/// <summary>
 		/// param is not read; addAufGwWhere controls the project filter.
 		/// </summary>
-		public static string fktGetSqlQuery(bool addAufGwWhere = true, zClassDatabase.sqlQueryParameter param = null)
+		public static string fktGetSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
 		{
 			string strSql = "";
 			System.Data.DataSet tableDef = fktGetTableDef();
 	
 			List<string> allColumns = new List<string>() {"*"};
-			if(tableDef.Tables.Contains(zVariable.zClassDsEmptyTableDef.s_TableName_COl))
+			if(tableDef.Tables.Contains(zClassDsEmptyTableDef.s_TableName_COl))
 			{
 				allColumns = new List<string>();
-				for(int i=0;i< tableDef.Tables[ zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows.Count; i++)
+				for(int i=0;i< tableDef.Tables[ zClassDsEmptyTableDef.s_TableName_COl].Rows.Count; i++)
 				{
-					var c = tableDef.Tables[ zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows[i]["ColumnName"].ToString();
+					var c = tableDef.Tables[ zClassDsEmptyTableDef.s_TableName_COl].Rows[i]["ColumnName"].ToString();
 					if(!allColumns.Contains(c))allColumns.Add(c);
 				}
 			}
@@ -55,18 +54,18 @@ namespace renviNo
 		/// <summary>
 		/// Builds the same joined statement as fktGetSqlQuery.
 		/// </summary>
-		public static string fktGetAlternateSqlQuery(bool addAufGwWhere = true, zClassDatabase.sqlQueryParameter param = null)
+		public static string fktGetAlternateSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
 		{
 			string strSql = "";
 			System.Data.DataSet tableDef = fktGetTableDef();
 	
 			List<string> allColumns = new List<string>() {"*"};
-			if(tableDef.Tables.Contains(zVariable.zClassDsEmptyTableDef.s_TableName_COl))
+			if(tableDef.Tables.Contains(zClassDsEmptyTableDef.s_TableName_COl))
 			{
 				allColumns = new List<string>();
-				for(int i=0;i< tableDef.Tables[ zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows.Count; i++)
+				for(int i=0;i< tableDef.Tables[ zClassDsEmptyTableDef.s_TableName_COl].Rows.Count; i++)
 				{
-					var c = tableDef.Tables[ zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows[i]["ColumnName"].ToString();
+					var c = tableDef.Tables[ zClassDsEmptyTableDef.s_TableName_COl].Rows[i]["ColumnName"].ToString();
 					if(!allColumns.Contains(c))allColumns.Add(c);
 				}
 			}
@@ -90,12 +89,12 @@ namespace renviNo
 			System.Data.DataSet tableDef = new zClassDsEmptyTableDef() ;
 	
 			// Table INT IDENTITY (1,1) Aut. Einh.
-			System.Data.DataRow drTAB = tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_TAB].NewRow();
+			System.Data.DataRow drTAB = tableDef.Tables[zClassDsEmptyTableDef.s_TableName_TAB].NewRow();
 			drTAB["TableName"] = "tblNrpViewGroup";
-			tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_TAB].Rows.Add(drTAB);
+			tableDef.Tables[zClassDsEmptyTableDef.s_TableName_TAB].Rows.Add(drTAB);
 	
 			// Column ID
-			System.Data.DataRow drCOL = tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].NewRow();
+			System.Data.DataRow drCOL = tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].NewRow();
 			drCOL[chk_COL.ColumnName] = "ID_ViwGr";
 			drCOL[chk_COL.isPK] = "TRUE";
 			drCOL[chk_COL.PKname] = "PK_tblNrpViewGroup";
@@ -106,9 +105,9 @@ namespace renviNo
 			// Identity starts at 1 and grows by 1.
 			drCOL[chk_COL.AutoIncStart] = 1 ; 
 			drCOL[chk_COL.AutoInc] = 1 ; 
-			tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
+			tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
 			// Column View_ID
-			drCOL = tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].NewRow();
+			drCOL = tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].NewRow();
 			drCOL[chk_COL.ColumnName] = "View_ID";
 			drCOL[chk_COL.ColumnType] = "UNIQUEIDENTIFIER";
 			drCOL[chk_COL.Tables_ID] = drTAB["ID_Tables"];
@@ -116,32 +115,32 @@ namespace renviNo
 			// use 0.
 			drCOL[chk_COL.ColumnLength] = -1 ;
 			drCOL[chk_COL.isNullable] = "TRUE";
-			tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
+			tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
 			// Column Group_ID
-			drCOL = tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].NewRow();
+			drCOL = tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].NewRow();
 			drCOL[chk_COL.ColumnName] = "Group_ID";
 			drCOL[chk_COL.ColumnType] = "INT";
 			drCOL[chk_COL.Tables_ID] = drTAB["ID_Tables"];
 			drCOL[chk_COL.ColumnLength] = 10 ;
 			drCOL[chk_COL.isNullable] = "TRUE";
-			tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
+			tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
 
 			// Referenz FK_tblNrpViewGroup_tblGroup
-			System.Data.DataRow drREF = tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_REF].NewRow();
+			System.Data.DataRow drREF = tableDef.Tables[zClassDsEmptyTableDef.s_TableName_REF].NewRow();
 			drREF[chk_REF.Tables_ID] = drTAB[chk_TAB.ID_Tables];
 			drREF[chk_REF.ConstraintName] = "FK_tblNrpViewGroup_tblGroup";
 			drREF[chk_REF.ColumnName] = "Group_ID";
 			drREF[chk_REF.RefTableName] = "tblGroup";
 			drREF[chk_REF.RefColumnName] = "ID_Group";
-			tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_REF].Rows.Add(drREF);
+			tableDef.Tables[zClassDsEmptyTableDef.s_TableName_REF].Rows.Add(drREF);
 			// Referenz FK_tblNrpViewGroup_tblNrpView
-			drREF = tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_REF].NewRow();
+			drREF = tableDef.Tables[zClassDsEmptyTableDef.s_TableName_REF].NewRow();
 			drREF[chk_REF.Tables_ID] = drTAB[chk_TAB.ID_Tables];
 			drREF[chk_REF.ConstraintName] = "FK_tblNrpViewGroup_tblNrpView";
 			drREF[chk_REF.ColumnName] = "View_ID";
 			drREF[chk_REF.RefTableName] = "tblNrpView";
 			drREF[chk_REF.RefColumnName] = "ID_View";
-			tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_REF].Rows.Add(drREF);
+			tableDef.Tables[zClassDsEmptyTableDef.s_TableName_REF].Rows.Add(drREF);
 
 			return tableDef  ;
 		}

@@ -1,8 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using nrpBibliothek;
-using nrpBibliothekDatabase;
+using static renviNo.zClassDsEmptyTableDef;
 
 namespace renviNo
 {
@@ -22,18 +21,18 @@ namespace renviNo
 		/// <summary>
 		/// param is not read; the project filter depends on columns reached through the joins.
 		/// </summary>
-		public static string fktGetSqlQuery(bool addAufGwWhere = true, zClassDatabase.sqlQueryParameter param = null)
+		public static string fktGetSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
 		{
 			string strSql = "";
 			System.Data.DataSet tableDef = fktGetTableDef();
 	
 			List<string> allColumns = new List<string>() {"*"};
-			if(tableDef.Tables.Contains(zVariable.zClassDsEmptyTableDef.s_TableName_COl))
+			if(tableDef.Tables.Contains(zClassDsEmptyTableDef.s_TableName_COl))
 			{
 				allColumns = new List<string>();
-				for(int i=0;i< tableDef.Tables[ zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows.Count; i++)
+				for(int i=0;i< tableDef.Tables[ zClassDsEmptyTableDef.s_TableName_COl].Rows.Count; i++)
 				{
-					var c = tableDef.Tables[ zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows[i]["ColumnName"].ToString();
+					var c = tableDef.Tables[ zClassDsEmptyTableDef.s_TableName_COl].Rows[i]["ColumnName"].ToString();
 					if(!allColumns.Contains(c))allColumns.Add(c);
 				}
 			}
@@ -58,18 +57,18 @@ namespace renviNo
 		/// Unlike fktGetSqlQuery, this variant has no joins, no ID_PdfFo and never adds the project
 		/// filter, whatever addAufGwWhere says.
 		/// </summary>
-		public static string fktGetAlternateSqlQuery(bool addAufGwWhere = true, zClassDatabase.sqlQueryParameter param = null)
+		public static string fktGetAlternateSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
 		{
 			string strSql = "";
 			System.Data.DataSet tableDef = fktGetTableDef();
 	
 			List<string> allColumns = new List<string>() {"*"};
-			if(tableDef.Tables.Contains(zVariable.zClassDsEmptyTableDef.s_TableName_COl))
+			if(tableDef.Tables.Contains(zClassDsEmptyTableDef.s_TableName_COl))
 			{
 				allColumns = new List<string>();
-				for(int i=0;i< tableDef.Tables[ zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows.Count; i++)
+				for(int i=0;i< tableDef.Tables[ zClassDsEmptyTableDef.s_TableName_COl].Rows.Count; i++)
 				{
-					var c = tableDef.Tables[ zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows[i]["ColumnName"].ToString();
+					var c = tableDef.Tables[ zClassDsEmptyTableDef.s_TableName_COl].Rows[i]["ColumnName"].ToString();
 					if(!allColumns.Contains(c))allColumns.Add(c);
 				}
 			}
@@ -93,12 +92,12 @@ namespace renviNo
 			System.Data.DataSet tableDef = new zClassDsEmptyTableDef() ;
 
 			// Table INT IDENTITY (400000000,1) Aut. Einh.
-			System.Data.DataRow drTAB = tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_TAB].NewRow();
+			System.Data.DataRow drTAB = tableDef.Tables[zClassDsEmptyTableDef.s_TableName_TAB].NewRow();
 			drTAB["TableName"] = "tblPAdFl";
-			tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_TAB].Rows.Add(drTAB);
+			tableDef.Tables[zClassDsEmptyTableDef.s_TableName_TAB].Rows.Add(drTAB);
 
 			// Column ID
-			System.Data.DataRow drCOL = tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].NewRow();
+			System.Data.DataRow drCOL = tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].NewRow();
 			drCOL[chk_COL.ColumnName] = "ID_PAdFl";
 			drCOL[chk_COL.isPK] = "True";
 			drCOL[chk_COL.PKname] = "PK_tblPAdFl";
@@ -110,58 +109,58 @@ namespace renviNo
 			// next 400000001.
 			drCOL[chk_COL.AutoIncStart] = 400000000;
 			drCOL[chk_COL.AutoInc] = 1 ;
-			tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
+			tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
 			// Column PdfFl_ID
-			drCOL = tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].NewRow();
+			drCOL = tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].NewRow();
 			drCOL[chk_COL.ColumnName] = "PdfFl_ID";
 			drCOL[chk_COL.ColumnType] = "INT";
 			drCOL[chk_COL.Tables_ID] = drTAB["ID_Tables"];
 			drCOL[chk_COL.ColumnLength] = 10 ;
 			drCOL[chk_COL.isNullable] = "False";
-			tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
+			tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
 			// Column FileName
-			drCOL = tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].NewRow();
+			drCOL = tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].NewRow();
 			drCOL[chk_COL.ColumnName] = "FileName";
 			drCOL[chk_COL.ColumnType] = "VARCHAR";
 			drCOL[chk_COL.Tables_ID] = drTAB["ID_Tables"];
 			// FileName is limited to 255 characters.
 			drCOL[chk_COL.ColumnLength] = 255 ;
 			drCOL[chk_COL.isNullable] = "False";
-			tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
+			tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
 			// Column FileMD5
-			drCOL = tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].NewRow();
+			drCOL = tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].NewRow();
 			drCOL[chk_COL.ColumnName] = "FileMD5";
 			drCOL[chk_COL.ColumnType] = "VARCHAR";
 			drCOL[chk_COL.Tables_ID] = drTAB["ID_Tables"];
 			// FileMD5 holds up to 50 characters; an MD5 hex string takes 32 of them.
 			drCOL[chk_COL.ColumnLength] = 50 ;
 			drCOL[chk_COL.isNullable] = "False";
-			tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
+			tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
 			// Column FileDate
-			drCOL = tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].NewRow();
+			drCOL = tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].NewRow();
 			drCOL[chk_COL.ColumnName] = "FileDate";
 			drCOL[chk_COL.ColumnType] = "DATETIME";
 			drCOL[chk_COL.Tables_ID] = drTAB["ID_Tables"];
 			drCOL[chk_COL.ColumnLength] = 0 ;
 			drCOL[chk_COL.isNullable] = "False";
-			tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
+			tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
 			// Column ImportDate
-			drCOL = tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].NewRow();
+			drCOL = tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].NewRow();
 			drCOL[chk_COL.ColumnName] = "ImportDate";
 			drCOL[chk_COL.ColumnType] = "DATETIME";
 			drCOL[chk_COL.Tables_ID] = drTAB["ID_Tables"];
 			drCOL[chk_COL.ColumnLength] = 0 ;
 			drCOL[chk_COL.isNullable] = "False";
-			tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
+			tableDef.Tables[zClassDsEmptyTableDef.s_TableName_COl].Rows.Add(drCOL);
 
 			// Referenz FK_tblPAdFl_tblPdfFl
-			System.Data.DataRow drREF = tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_REF].NewRow();
+			System.Data.DataRow drREF = tableDef.Tables[zClassDsEmptyTableDef.s_TableName_REF].NewRow();
 			drREF[chk_REF.Tables_ID] = drTAB[chk_TAB.ID_Tables];
 			drREF[chk_REF.ConstraintName] = "FK_tblPAdFl_tblPdfFl";
 			drREF[chk_REF.ColumnName] = "PdfFl_ID";
 			drREF[chk_REF.RefTableName] = "tblPdfFl";
 			drREF[chk_REF.RefColumnName] = "ID_PdfFl";
-			tableDef.Tables[zVariable.zClassDsEmptyTableDef.s_TableName_REF].Rows.Add(drREF);
+			tableDef.Tables[zClassDsEmptyTableDef.s_TableName_REF].Rows.Add(drREF);
 
 			return tableDef;
 		}

@@ -2,11 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using System.Runtime.Remoting.Channels;
-using System.Runtime.Remoting.Messaging;
-using z;
 
-using static renviNo.classDatabaseHelper;
 
 namespace renviNo
 {

@@ -72,7 +72,7 @@ namespace renviNo
         {
             // The new DataSet must already hold the "Tab", "Col" and "Ref" tables, because the
             // rows below are added to them by name.
-            System.Data.DataSet dtableDef = new sellaRiaDsEmptyTableDef();
+            System.Data.DataSet dtableDef = new zClassDsEmptyTableDef();
             System.Data.DataRow drT = dtableDef.Tables["Tab"].NewRow();
             drT["TableName"] = "tblPImSt";
             // Each column and reference row below copies drT["ID_Tables"] after this Add. Any

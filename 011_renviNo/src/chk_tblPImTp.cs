@@ -60,7 +60,7 @@ namespace renviNo
 
         public static System.Data.DataSet fktGetTableDef()
         {
-            System.Data.DataSet dtableDef = new sellaRiaDsEmptyTableDef();
+            System.Data.DataSet dtableDef = new zClassDsEmptyTableDef();
             System.Data.DataRow drT = dtableDef.Tables["Tab"].NewRow();
             drT["TableName"] = "tblPImTp";
             dtableDef.Tables["Tab"].Rows.Add(drT);

@@ -67,7 +67,7 @@ namespace renviNo
 
         public static System.Data.DataSet fktGetTableDef()
         {
-            System.Data.DataSet dtableDef = new sellaRiaDsEmptyTableDef();
+            System.Data.DataSet dtableDef = new zClassDsEmptyTableDef();
             System.Data.DataRow drT = dtableDef.Tables["Tab"].NewRow();
             drT["TableName"] = "tblPImVl";
             dtableDef.Tables["Tab"].Rows.Add(drT);

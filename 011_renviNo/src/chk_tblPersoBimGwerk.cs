@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Data;
-using static renviNo.functions;
 
 namespace renviNo {
     /// <summary>

@@ -81,7 +81,7 @@ namespace renviNo
 	    {
 		    // Tab, Col and Ref are expected to exist in zClassDsEmptyTableDef; each row links to
 		    // the table row through ID_Tables.
-		    DataSet ds = new renviNo.zClassDsEmptyTableDef();
+		    DataSet ds = new zClassDsEmptyTableDef();
 		    DataRow drTab = ds.Tables["Tab"].NewRow();
 		    drTab["TableName"] = "tblPrJobVerLs";
 		    ds.Tables["Tab"].Rows.Add(drTab);

@@ -70,7 +70,7 @@ namespace renviNo
 	    
         public static DataSet fktGetTableDef()
 	    {
-		    DataSet ds = new renviNo.zClassDsEmptyTableDef();
+		    DataSet ds = new zClassDsEmptyTableDef();
 		    DataRow drTab = ds.Tables["Tab"].NewRow();
 		    drTab["TableName"] = "tblPrMat";
 		    ds.Tables["Tab"].Rows.Add(drTab);

@@ -69,7 +69,7 @@ namespace renviNo
 	    
         public static DataSet fktGetTableDef()
 	    {
-		    DataSet ds = new renviNo.zClassDsEmptyTableDef();
+		    DataSet ds = new zClassDsEmptyTableDef();
 		    DataRow drTab = ds.Tables["Tab"].NewRow();
 		    drTab["TableName"] = "tblPrMed";
 		    ds.Tables["Tab"].Rows.Add(drTab);

@@ -1,22 +1,14 @@
 using System;
-using System.Windows.Controls;
 using System.Windows;
-using zClassAppEtzConfig;
 using System.Collections.Generic;
 
 using System.Reflection;  //für Assembly
 
 
-using zAppContextLib;
 using renviNo;
-using zClassNSEntity;
 using System.Data;
-using zClassNSHandleWindows;
-using zClassNSFkt;
-using zMultilanguage;
 
 
-using zClassChkTableAddContext;
 
 namespace renviNo
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using renviNo;
-using static renviNo.zClassCreateDemoData;
 
 namespace renviNo
 {

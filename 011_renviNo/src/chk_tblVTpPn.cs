@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Data;
-using zModule;
 
 namespace renviNo
 {
@@ -27,7 +26,7 @@ namespace renviNo
         /// <summary>
         /// liefern den Sql für eine Tabellenabfrage
         /// </summary>
-        public static string fktGetSqlQuery(bool addAufGwWhere = true, topLib.sqlQueryParameter param = null)
+        public static string fktGetSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
         {
             string sql = "";
 
@@ -63,7 +62,7 @@ namespace renviNo
         /// <summary>
         /// Returns the same text as fktGetSqlQuery.
         /// </summary>
-        public static string fktGetAlternateSqlQuery(bool addAufGwWhere = true, topLib.sqlQueryParameter param = null)
+        public static string fktGetAlternateSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
         {
             string sql = "";
             DataSet dsTable = fktGetTableDef();

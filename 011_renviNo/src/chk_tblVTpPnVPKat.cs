@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Data;
-using zModule;
 
 namespace renviNo
 {
@@ -26,7 +25,7 @@ namespace renviNo
     /// <summary>
     /// Returns the category assignments for one AufGw_ID. The filter is always appended.
     /// </summary>
-    public static string fktGetSqlQuery(bool addAufGwWhere = true,  topLib.sqlQueryParameter param = null)
+    public static string fktGetSqlQuery(bool addAufGwWhere = true,  sqlQueryParameter param = null)
     {
         string sql = "";
 
@@ -60,7 +59,7 @@ namespace renviNo
     /// <summary>
     /// Returns the same text as fktGetSqlQuery.
     /// </summary>
-    public static string fktGetAlternateSqlQuery(bool addAufGwWhere = true, topLib.sqlQueryParameter param = null)
+    public static string fktGetAlternateSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
     {
         string sql = "";
         DataSet dsTable = fktGetTableDef();

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Data;
-using zModule;
 
 namespace renviNo
 {
@@ -33,7 +32,7 @@ namespace renviNo
     /// Builds a plain SELECT over every column of the definition, with no join and no filter, so
     /// all rows are returned. The AufGwID placeholder and both parameters are not used here.
     /// </summary>
-    public static string fktGetSqlQuery(bool addAufGwWhere = true, topLib.sqlQueryParameter param = null)
+    public static string fktGetSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
     {
         string sql = "";
 
@@ -65,7 +64,7 @@ namespace renviNo
     /// <summary>
     /// Returns the same text as fktGetSqlQuery.
     /// </summary>
-    public static string fktGetAlternateSqlQuery(bool addAufGwWhere = true, topLib.sqlQueryParameter param = null)
+    public static string fktGetAlternateSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
     {
         string sql = "";
         DataSet dsTable = fktGetTableDef();

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Data;
-using zModule;
 
 
 namespace renviNo
@@ -30,7 +29,7 @@ namespace renviNo
         /// liefern den Sql für eine Tabellenabfrage
         /// </summary>
         /// <param name="addAufGwWhere">fügt die Nebenbedingung "AufgGw_ID" in der jeweiligen Abfrage hinzu</param>
-        public static string fktGetSqlQuery(bool addAufGwWhere = true, topLib.sqlQueryParameter param = null)
+        public static string fktGetSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
         {
             string sql = "";
 
@@ -69,7 +68,7 @@ namespace renviNo
         /// <summary>
         /// Returns the same text as fktGetSqlQuery, except for one trailing space after Person.
         /// </summary>
-        public static string fktGetAlternateSqlQuery(bool addAufGwWhere = true, topLib.sqlQueryParameter param = null)
+        public static string fktGetAlternateSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
         {
             string sql = "";
             DataSet dsTable = fktGetTableDef();

@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using zTestSystemDb.zClassNSSqLib;
-using zTestSystemDb._globalObjects;
 using System.Data.SqlClient;
-using System.Windows.Forms;
 
 namespace renviNo
 {

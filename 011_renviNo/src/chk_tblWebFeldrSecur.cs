@@ -1,6 +1,4 @@
 using System;
-using renviNo.zFactoryDB;
-using renviNo.zFactoryDB.zFactoryMSSql;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;

@@ -4,8 +4,6 @@ using System.Data;
 using System.ComponentModel;
 using System.Linq;
 using System.Net.NetworkInformation;
-using Newtonsoft.Json;
-using Newtonsoft.Json.Converters;
 
 
 

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Net.NetworkInformation;
-using Newtonsoft.Json;
-using Newtonsoft.Json.Converters;
 
 
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Data;
 using System.Linq;
-using System.Windows.Controls;
 using System.ComponentModel;
 
 using System.Data.SqlClient;
@@ -11,7 +10,6 @@ using System.Data.SqlClient;
 namespace renviNo
 {
     using sReferenceStringList = System.Collections.Generic.List<string>;
-    using static renviNo.zDBtableProps;
 
     /// <summary>
     /// Describes tblZusTe: builds its select statement and returns its column, key, default and

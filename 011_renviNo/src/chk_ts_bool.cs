@@ -3,14 +3,12 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Data;
 using System.Linq;
-using System.Windows.Controls;
 
 using System.Data.SqlClient;
 
 namespace renviNo
 {
     using sReferenceStringList = System.Collections.Generic.List<string>;
-    using static renviNo.zDBtableProps;
 
     /// <summary>
     /// Describes the time-series table ts_bool: its select statement and its column and foreign-key

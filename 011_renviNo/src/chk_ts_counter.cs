@@ -16,7 +16,7 @@ namespace renviNo
         public static string eeTableNameUserDescription = null;
         public static string eeColumnDefinition = null;
 
-        public static string fktGetSqlQuery(bool addAufGwWhere = true, renviNo.sqlQueryParameter param = null)
+        public static string fktGetSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
         {
             string strQuery = "";
 
@@ -60,7 +60,7 @@ namespace renviNo
         /// <summary>
         /// Builds exactly the same text as fktGetSqlQuery, and its parameters are ignored as well.
         /// </summary>
-        public static string fktGetAlternateSqlQuery(bool addAufGwWhere = true, renviNo.sqlQueryParameter param = null)
+        public static string fktGetAlternateSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
         {
             string strQuery = "";
 

@@ -18,7 +18,7 @@ namespace renviNo
         /// <summary>
         /// Both parameters are ignored, so every call returns the same unfiltered select.
         /// </summary>
-        public static string fktGetSqlQuery(bool addAufGwWhere = true, renviNo.sqlQueryParameter param = null)
+        public static string fktGetSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
         {
             string strQuery = "";
 
@@ -57,7 +57,7 @@ namespace renviNo
         /// <summary>
         /// Identical output to fktGetSqlQuery.
         /// </summary>
-        public static string fktGetAlternateSqlQuery(bool addAufGwWhere = true, renviNo.sqlQueryParameter param = null)
+        public static string fktGetAlternateSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
         {
             string strQuery = "";
 
