@@ -17,7 +17,7 @@ namespace renviNo {
    /// </summary>
    public static List<string> eeListReferenceTables = new List<string>() { "tblFnzKosten", "tblVmEinheit" };
       //  [csphBvStart(SQLS)]
-      public static string fktGetSqlQuery(bool addAufGwWhere = true, object persoId = null, object firmaID = null) {
+      public static string fktGetSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null) {
          string cmdText = "";
          DataSet ds = fktGetTableDef();
          List<string> colLst = new List<string>{ "*" };

@@ -260,9 +260,9 @@ namespace renviNo
         private static string fktGetCtlTextTableDef(DataTable columnsDataTable, DataTable referenceDataTable, string TableName, ref List<string> referenceTable)
         {
             string txtDef =
-                "\t\tpublic static DataSet fktGetTableDef(ClassDbConnect zInsDbsSQL) \r\n" +
+                "\t\tpublic static DataSet fktGetTableDef() \r\n" +
                 "\t\t{ \r\n" +
-                "\t\t\tDataSet tables = zInsDbsSQL.fktGetDbUpdateEmptyDataSet(); \r\n" +
+                "\t\t\tDataSet tables = new zClassDsEmptyTableDef(); \r\n" +
                 "\t\t\t\r\n";
 
             // The first emitted col and refr statements declare their variable, and later ones
@@ -373,10 +373,10 @@ namespace renviNo
         {
             //fkt return query with Placeholders
             string txtDef =
-                "\t\tpublic static string fktGetSqlQuery(ClassDbConnect zInsDbsSQL, bool addAufGwWhere = true, sqlQueryParameter param = null) \r\n" +
+                "\t\tpublic static string fktGetSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null) \r\n" +
                 "\t\t{ \r\n" +
                 "\t\t\tstring query = \"\"; \r\n" +
-                "\t\t\tDataSet ds = fktGetTableDef(zInsDbsSQL); \r\n" +
+                "\t\t\tDataSet ds = fktGetTableDef(); \r\n" +
                 "\t\t\tList<string> colm = new List<string>() { \"*\"}; \r\n" +
                 "\t\t\tif (ds.Tables.Contains(\"Col\")) \r\n" +
                 "\t\t\t{ \r\n" +
@@ -403,10 +403,10 @@ namespace renviNo
 
             //Alternativ Query
             txtDef +=
-                "\t\tpublic static string fktGetAlternateSqlQuery(ClassDbConnect zInsDbsSQL, bool addAufGwWhere = true, sqlQueryParameter param = null) \r\n" +
+                "\t\tpublic static string fktGetAlternateSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null) \r\n" +
                 "\t\t{ \r\n" +
                 "\t\t\tstring query = \"\"; \r\n" +
-                "\t\t\tDataSet ds = fktGetTableDef(zInsDbsSQL); \r\n" +
+                "\t\t\tDataSet ds = fktGetTableDef(); \r\n" +
                 "\t\t\tList<string> colm = new List<string>() { \"*\"}; \r\n" +
                 "\t\t\tif (ds.Tables.Contains(\"Col\")) \r\n" +
                 "\t\t\t{ \r\n" +
