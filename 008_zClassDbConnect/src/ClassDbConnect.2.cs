@@ -5,9 +5,7 @@ using System.IO.Ports;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Reflection;
-using zClassDbConvert;
 using renviNo;
-using zNSDatabase;
 
 namespace zClassDbConnect
 {
@@ -45,9 +43,8 @@ namespace zClassDbConnect
                 bool newTable = false;
                 var chgTableRows = new List<string>();
                 string chkTableClass = "renviNo.chk_" + tabName;
-                // Type.GetType with a bare name only looks in the calling assembly and mscorlib,
-                // so a reference class in another assembly counts as missing.
-                Type tClass = Type.GetType(chkTableClass);
+                // The chk_ classes are looked up in renviNo's assembly, where zClassDsEmptyTableDef is.
+                Type tClass = typeof(zClassDsEmptyTableDef).Assembly.GetType(chkTableClass);
                 DataSet checkedDS = null;
                 if (tClass == null) // Tabelle nicht im Modul renviNo vorhanden.
                 {
@@ -62,7 +59,7 @@ namespace zClassDbConnect
                     var method = tClass.GetMethod("fktGetTableDef", BindingFlags.Static | BindingFlags.Public); // Static-Methode suchen
                     // The result is only used when it is a DataSet; any other return value leaves
                     // checkedDS null and every column is reported as missing in the reference.
-                    dynamic CfkGetTableDef = method.Invoke(null, new object[] { this });
+                    dynamic CfkGetTableDef = method.Invoke(null, null);
                     if (CfkGetTableDef is DataSet)
                         checkedDS = (DataSet)CfkGetTableDef;
                 }

@@ -5,6 +5,7 @@ using System.Data.SqlClient;
 using System.Data;
 using System.IO;
 using System.Security.AccessControl;
+using zClassDbConnect;
 
 namespace zClassMsSqlHdl 
 {

@@ -6,6 +6,7 @@ using System.IO;
 using MySql.Data.MySqlClient;
 using System.Text.RegularExpressions;
 using System.Reflection;
+using zClassDbConnect;
 
 namespace zClassMySqlHdl
 {
@@ -378,11 +379,11 @@ namespace zClassMySqlHdl
                     }
 
                     connectionIsOpen = false;
-                    // Port, Encrypt, ConnectTimeout and the other option fields are read from the
-                    // file but not put into this string, so the server's default port is used.
+                    // Port goes after the server when it is set; Encrypt, ConnectTimeout and the
+                    // other option fields are read from the file but not put into this string.
                     string conString = string.Format(
                         "server={0};user id={1}; password={2}; database={3}; pooling=false; convert zero datetime=True"
-                        , listMySqlCon[i].Server
+                        , listMySqlCon[i].Server + (string.IsNullOrEmpty(listMySqlCon[i].Port) ? "" : ";port=" + listMySqlCon[i].Port)
                         , listMySqlCon[i].User
                         , listMySqlCon[i].Passwort
                         , listMySqlCon[i].DataBase);
