@@ -176,7 +176,7 @@ namespace zClassDbConnect
                                 {
                                     //vorhandene Spalte soll nachtäglich einen Default erhalten
                                     //spätestens wenn alle eingefügt sind (tempCol update)
-                                    string alterStatement = mark == "fehlt" ? " ADD " : " ALTER  COLUMN";
+                                    string alterStatement = mark == "fehlt in DB" ? " ADD " : " ALTER  COLUMN";
                                     sqlForAlterItem = sqlAlter + alterStatement + " [" + colName + "] " + CTypSql + " NULL ";
                                     resUpdateSqlItem = "update " + tName + " set " + colName + " = " + vDef + " where " + colName + " is null ";
                                     mark = ""; //nicht als   noch zu ändern behandeln
@@ -268,9 +268,9 @@ namespace zClassDbConnect
 
                                 if (bemerkung == "")
                                 {
-                                    if (mark == "fehlt")
+                                    if (mark == "fehlt in DB")
                                     {
-                                        if (isMySql) sbSql.Append("ADD COLUMN  `" + colName + "` " + CTypSql + sqlNullable + vDef);
+                                        if (isMySql) sbSql.Append("ADD COLUMN  `" + colName + "` " + CTypSql + sqlNullable + (Auto != "" ? " AUTO_INCREMENT" : "") + vDef);
                                         else sbSql.Append(sqlAlter + " ADD [" + colName + "] " + CTypSql + Auto + sqlNullable + vDef);
                                     }
                                     else if (mark.StartsWith(colName + ":PK") && isPk)
@@ -281,14 +281,14 @@ namespace zClassDbConnect
                                     }
                                     else
                                     {
-                                        if (isMySql) sbSql.Append("CHANGE COLUMN  `" + colName + "` `" + colName + "` " + CTypSql + sqlNullable + vDef);
+                                        if (isMySql) sbSql.Append("CHANGE COLUMN  `" + colName + "` `" + colName + "` " + CTypSql + sqlNullable + (Auto != "" ? " AUTO_INCREMENT" : "") + vDef);
                                         else sbSql.Append(sqlAlter + "ALTER COLUMN [" + colName + "] " + CTypSql + Auto + sqlNullable + vDef);
                                     }
 
                                 }
                                 else
                                 {
-                                    if (isMySql) sbSql.Append("`" + colName + "` " + CTypSql + sqlNullable + vDef);
+                                    if (isMySql) sbSql.Append("`" + colName + "` " + CTypSql + sqlNullable + (Auto != "" ? " AUTO_INCREMENT" : "") + vDef);
                                     else sbSql.Append("[" + colName + "] " + CTypSql + Auto + sqlNullable + vDef);
                                 }
 

@@ -25,6 +25,8 @@ namespace zClassDbConnect
 			// Identity seed and increment are fetched once for all tables here, then filtered per
 			// table below instead of queried each loop.
 			String _Sql = @"SELECT IDENT_SEED(TABLE_NAME) AS Seed,  IDENT_INCR(TABLE_NAME) AS Increment,  TABLE_NAME as Tabelle  FROM INFORMATION_SCHEMA.TABLES  WHERE OBJECTPROPERTY(OBJECT_ID(TABLE_NAME), 'TableHasIdentity') = 1 ";
+			if (connection.defaultConnectionTyp == ConnectType.MySql)
+				_Sql = "SELECT @@auto_increment_offset AS Seed, @@auto_increment_increment AS Increment, TABLE_NAME AS Tabelle FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_SCHEMA = DATABASE() AND EXTRA LIKE '%auto_increment%'";
 			DataTable tbAut = connection.zFktGetDataFromSQL(_Sql, 120, null);
 
 			List<String> lstTables = connection.fktGetTables();
