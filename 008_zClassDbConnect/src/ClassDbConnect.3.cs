@@ -165,14 +165,14 @@ namespace zClassDbConnect
                                     else if (CTyp == "CHAR" && CLen == 36) GuidCols.Add(colName);
                                     if (CTyp.Contains("DATETIME"))
                                     {
-                                        if (Def == "getdate()") vDef = "CURRENT_TIMESTAMP";
+                                        if (Def == "getdate()" || vDef == "getdate()") vDef = "CURRENT_TIMESTAMP";
                                     }
                                 }
                                 string CTypSql = fktGetDbTyp(CTyp, CLen, isMySql);
                                 string sqlNullable = " NULL ";
                                 if (!isNullable) sqlNullable = " NOT NULL ";
 
-                                if (bemerkung == "" && vDef != "")
+                                if (bemerkung == "" && vDef != "" && !isMySql)
                                 {
                                     //vorhandene Spalte soll nachtäglich einen Default erhalten
                                     //spätestens wenn alle eingefügt sind (tempCol update)

@@ -1,0 +1,77 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+namespace Tests
+{
+    public class Part011Tests
+    {
+        [Fact]
+        public void DefinitionAndSelectOfATableGivenByName()
+        {
+            DataSet def = renviNo.renviNo.fktGetCheckDataSet("tblLogError");
+            Assert.Equal("tblLogError", def.Tables["Tab"].Rows[0]["TableName"]);
+            DataRow id = def.Tables["Col"].Select("ColumnName = 'ID_ErrLo'").Single();
+            Assert.True((bool)id["isPK"]);
+            Assert.False((bool)id["isNullable"]);
+            Assert.Equal("1", id["AutoIncStart"]);
+            Assert.Equal("tblLogKateg", def.Tables["Ref"].Rows[0]["RefTableName"]);
+            Assert.StartsWith("tblLogError.`ID_ErrLo`, tblLogError.`Datum`", renviNo.renviNo.fktGetAllColumnForSelect("tblLogError", true));
+            Assert.StartsWith("Select tblLogError.ID_ErrLo, tblLogError.Datum,", renviNo.renviNo.fktGetTableSqlQuery("tblLogError"));
+
+            Assert.Equal(0, renviNo.renviNo.fktGetCheckDataSet("tblGibtEsNicht").Tables.Count);
+            Assert.Equal("*", renviNo.renviNo.fktGetAllColumnForSelect("tblGibtEsNicht"));
+            Assert.Equal("", renviNo.renviNo.fktGetTableSqlQuery("tblGibtEsNicht"));
+        }
+
+        [Fact]
+        public void EveryDefinitionAnswersTheLookupByItsTableName()
+        {
+            var tables = typeof(renviNo.zClassDsEmptyTableDef).Assembly.GetTypes()
+                .Where(t => t.Namespace == "renviNo" && !t.IsNested && t.Name.StartsWith("chk_")).Select(t => t.Name.Substring(4)).ToList();
+            Assert.Equal(648, tables.Count);
+            foreach (string table in tables)
+            {
+                Assert.Equal(table, renviNo.renviNo.fktGetCheckDataSet(table).Tables["Tab"].Rows[0]["TableName"]);
+                Assert.NotEqual("", renviNo.renviNo.fktGetTableSqlQuery(table, false));
+                renviNo.renviNo.fktGetTableAlternateSqlQuery(table, false);
+            }
+        }
+
+        [Fact]
+        public void GeneratorWritesADefinitionFileOnlyForATableWithoutOne()
+        {
+            DataSet ds = new DataSet();
+            DataTable firma = ds.Tables.Add("tblFirma");
+            firma.PrimaryKey = new[] { firma.Columns.Add("ID_Firma", typeof(int)) };
+            DataTable dt = ds.Tables.Add("tblTestGen");
+            DataColumn id = dt.Columns.Add("ID_TestGen", typeof(int));
+            id.AutoIncrement = true;
+            dt.PrimaryKey = new[] { id };
+            dt.Columns.Add("Name", typeof(string)).MaxLength = 40;
+            dt.Columns.Add("Aktiv", typeof(bool)).DefaultValue = true;
+            ds.Relations.Add("FK_tblTestGen_tblFirma", firma.Columns["ID_Firma"], dt.Columns.Add("Firma_ID", typeof(int)));
+            string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ctlFiles", "chk_tblTestGen.cs");
+            if (File.Exists(file)) File.Delete(file);
+
+            DataSet def = renviNo.renviNo.fktGetTableCheck(dt, new List<string>(), true);
+
+            Assert.Equal(new[] { "ID_TestGen", "Name", "Aktiv", "Firma_ID" }, def.Tables["Col"].Rows.Cast<DataRow>().Select(r => r["ColumnName"].ToString()));
+            string text = File.ReadAllText(file);
+            Assert.Contains("public static DataSet fktGetTableDef()", text);
+            Assert.Contains("public static string fktGetSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)", text);
+            Assert.Contains("col[\"ColumnName\"] = \"Name\"; \r\n\t\t\tcol[\"ColumnType\"] = \"VARCHAR\"; \r\n\t\t\tcol[\"Tables_ID\"] = tr[\"ID_Tables\"]; \r\n\t\t\tcol[\"ColumnLength\"] = 40;", text);
+            Assert.Contains("col[\"DefaultValue\"] = \"((1))\";", text);
+            Assert.Contains("refr[\"RefTableName\"] = \"tblFirma\";", text);
+
+            DataTable known = new DataTable("tblLogError");
+            known.Columns.Add("ID_ErrLo", typeof(int));
+            string knownFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ctlFiles", "chk_tblLogError.cs");
+            renviNo.renviNo.fktGetTableCheck(known, new List<string>() { "tblLogError" }, true);
+            Assert.False(File.Exists(knownFile));
+        }
+    }
+}
