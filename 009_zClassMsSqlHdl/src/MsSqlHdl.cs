@@ -1196,6 +1196,7 @@ namespace zClassMsSqlHdl
             SqlTransaction trans = null;
             if (paTransaction != null && paTransaction.Length > 0)
             {
+                zFktVerbindungOeffnen();
                 trans = con.BeginTransaction(paTransaction); //Provider.SQL
 
             }
@@ -1219,10 +1220,13 @@ namespace zClassMsSqlHdl
                     sqlComm.Transaction = paTrans;
                 }
 
-                intReturn = sqlComm.ExecuteNonQuery();
-
-                sqlComm.CommandText = "SELECT SCOPE_IDENTITY()";
-                object insertedID = sqlComm.ExecuteScalar();
+                // SCOPE_IDENTITY() in the same batch: in a batch of its own it is always NULL.
+                sqlComm.CommandText = paSqlString + ";SELECT SCOPE_IDENTITY()";
+                SqlDataReader reader = sqlComm.ExecuteReader();
+                reader.Read();
+                object insertedID = reader[0];
+                reader.Close();
+                intReturn = reader.RecordsAffected;
 
                 if (insertedID != DBNull.Value)
                     paInsertedID = Convert.ToInt32(insertedID);
@@ -1336,10 +1340,12 @@ namespace zClassMsSqlHdl
 
 
 
-                intReturnValue = sqlComm.ExecuteNonQuery();
-
-                sqlComm.CommandText = "SELECT SCOPE_IDENTITY()";
-                object insertedID = sqlComm.ExecuteScalar();
+                sqlComm.CommandText = paSqlString + ";SELECT SCOPE_IDENTITY()";
+                SqlDataReader reader = sqlComm.ExecuteReader();
+                reader.Read();
+                object insertedID = reader[0];
+                reader.Close();
+                intReturnValue = reader.RecordsAffected;
 
                 if (insertedID != DBNull.Value)
                 {
@@ -1508,6 +1514,7 @@ namespace zClassMsSqlHdl
             SqlTransaction trans = null;
             if (paTransaction != null && paTransaction.Length > 0)
             {
+                zFktVerbindungOeffnen();
                 trans = con.BeginTransaction(paTransaction);
             }
 
