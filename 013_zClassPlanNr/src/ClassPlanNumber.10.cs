@@ -104,7 +104,7 @@ namespace zClassPlanNr
 
             // The newest revision comes first, with revisions compared as text.
             zsel += " order by dc.Revision desc";
-            DataTable zGet = (DataTable)zFktGetDataFromSQL(dbConnect, zsel);
+            DataTable zGet = (DataTable)dbConnect.zFktGetDataFromSQL(zsel);
 
             if (zGet.Rows.Count > 0)
             {

@@ -22,7 +22,7 @@ namespace zClassPlanNr
             var protDCCN1 = false;
             var protDCCA4 = false;
             var HiTyArt = new List<object>();
-            for (var iEntry = 0, loopTo = planVal.Count - 1; iEntry <= loopTo; iEntry++)
+            for (int iEntry = 0, loopTo = planVal.Count - 1; iEntry <= loopTo; iEntry++)
             {
                 var pVal = planVal[iEntry];
                 string strSQL = "";

@@ -57,7 +57,7 @@ namespace zClassPlanNr
             // This writes the text as planVal holds it after _setDefinitionText, not the raw
             // integer, so the row matches the plan value.
             dbConnect.zFktSetData("update tblDvConNumer set " +
-                                                                "DokNum = '" + planVal.getValue(planDefinitions.CurrentNumber, planWsKatTyp.Empty).entryValue + "' " +
+                                                                "DokNum = '" + planVal.getValue(planDefinitions.CurrentNumber, planWsKatTyp.Empty, 0, 0).entryValue + "' " +
                                                             "where " +
                                                                 "DvCon_ID = '" + fktGetSqlText(conID) + "'");
         }
@@ -81,7 +81,7 @@ namespace zClassPlanNr
             for (int i = 0; i < sourceValues.Count; i++)
             {
                 planValue pV = sourceValues[i];
-                if (pV.entryDefinition != planDefinitions.Empty && pV.entryDefinition != planDefinitions.Splitter && pV.entryDefinition != planDefinitions.Revision)
+                if (pV.entryDefinition != planDefinitions.FreeText && pV.entryDefinition != planDefinitions.Splitter && pV.entryDefinition != planDefinitions.Revision)
                 {
 
                     if (targetValues._containsDefinition(pV.entryDefinition, pV.entryWebStatusTyp, pV.entryHiearchyTypId, pV.entryHiearchyLevel))
@@ -127,7 +127,7 @@ namespace zClassPlanNr
             return (int.TryParse(entry?.ToString(), out int rv)) ? rv : defaultValue;
         }
 
-        public static string fktGetStringEntry(object entry, bool allowEmpty, string defaultValue = "")
+        public static string fktGetStringEntry(object entry, bool allowEmpty = true, string defaultValue = "")
         {
             // entry must not be null. An empty string is returned as is only when allowEmpty is
             // set; otherwise defaultValue replaces it.

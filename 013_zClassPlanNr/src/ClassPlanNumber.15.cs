@@ -75,7 +75,9 @@ namespace zClassPlanNr
             DCCA2,
             DCCA3,
             DCCN1,
-            DCCA4
+            DCCA4,
+            // 003's name for a fixed-text part: a scheme row without a type flag
+            defFixText = FreeText
         }
 
         /// <summary>

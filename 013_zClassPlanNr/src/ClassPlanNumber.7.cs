@@ -18,9 +18,11 @@ namespace zClassPlanNr
         /// Matches a plan number against the numbering schemes loaded for AufGwID and returns the
         /// first scheme whose structure regex matches and whose parts can be split out. Errors are
         /// logged through setPlanEvent and swallowed, so the caller gets an empty planValues
-        /// instead of an exception.
+        /// instead of an exception. The four check flags (named by 003) stand for checks this version
+        /// does not hold; 003 passes them off.
         /// </summary>
-        public static planValues fktTestPlanNumber(dynamic dbConnect, string planNumber, object AufGwID = null, bool searchOnlyInProjectDefinitions = false, bool searchOnlyInExternalDefinitions = false, bool returnError = false, bool returnAufGwIfEmpty = false)
+        public static planValues fktTestPlanNumber(dynamic dbConnect, string planNumber, object AufGwID = null, bool searchOnlyInProjectDefinitions = false, bool searchOnlyInExternalDefinitions = false, bool returnError = false, bool returnAufGwIfEmpty = false,
+            bool checkGwMax = false, bool checkSheetPx = false, bool checkPlanPx = false, bool checkAllToRefObjYes = false)
         {
             planValues retVal = new planValues();
 

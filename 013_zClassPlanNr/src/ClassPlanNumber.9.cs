@@ -1,4 +1,3 @@
-using myTypeDefs;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
