@@ -151,9 +151,10 @@ namespace zClassChkVals
             }
 
             // Holds one score per character of the first string and stays readable through
-            // LastMatrix after the call. An empty first string gives an empty matrix, and the
-            // final division is then 0/0.
+            // LastMatrix after the call. An empty string matches only an empty string.
             _lastmatrix = new float[var1.Length];
+            if (var1.Length == 0 || var2.Length == 0)
+                return var1.Length == var2.Length ? 1.0f : 0.0f;
             j = 0;
             gestimmt = 0.0f;
             pbv = 0;
@@ -163,7 +164,7 @@ namespace zClassChkVals
                 char zeichenJ;
 
                 zeichenI = var1[i];
-                // j is kept below var2.Length, but an empty second string has no index 0 to read.
+                // j is kept below var2.Length.
                 zeichenJ = var2[j];
                 if (var1[i] == var2[j])
                 {

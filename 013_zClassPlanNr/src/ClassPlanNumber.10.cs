@@ -133,7 +133,7 @@ namespace zClassPlanNr
         /// </summary>
         public static string fktConvertRevision(string IndexText, int RevisionLength)
         {
-            string rtRev = IndexText;
+            string rtRev = IndexText.ToUpper();
             string retVal = "";
             if (Regex.IsMatch(rtRev.ToUpper(), "^[A-Z][A-Z]?$"))
             {

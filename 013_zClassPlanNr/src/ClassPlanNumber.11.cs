@@ -95,13 +95,13 @@ namespace zClassPlanNr
                     " left outer join tblHobBaute on tblHobBaute.ID_Hbaut = tblHobBaAbs.Hbaut_ID " +
                     " where tblHobBaute.AufGw_ID = " + znStr.eeDefinitionAufGw + " and tblHobRaume.Nr = '" + lzText.Replace("'", "''") + "'");
                 }
-                lzText = znStr._getDefinitionText(planDefinitions.HobNutzE, planWsKatTyp.Empty, 0, 0, null);
+                lzText = znStr._getDefinitionText(planDefinitions.HobFlche, planWsKatTyp.Empty, 0, 0, null);
                 DataTable lzDbTableHobFlche = new DataTable();
                 if (lzText != null)
                 {
                     lzDbTableHobFlche = dbConnect.zFktGetDataFromSQL("SELECT tblHobFlche.* FROM" +
                     " tblHobFlche  " +
-                    " left outer join tblHobEtage on tblHobEtage.ID_HEtag = tblHobNutzE.HEtag_ID " +
+                    " left outer join tblHobEtage on tblHobEtage.ID_HEtag = tblHobFlche.HEtag_ID " +
                     " left outer join tblHobBaAbs on tblHobBaAbs.ID_HBaAb = tblHobEtage.HBaAb_ID " +
                     " left outer join tblHobBaute on tblHobBaute.ID_Hbaut = tblHobBaAbs.Hbaut_ID " +
                     " where tblHobBaute.AufGw_ID = " + znStr.eeDefinitionAufGw + " and tblHobFlche.Nr = '" + lzText.Replace("'", "''") + "'");

@@ -48,7 +48,7 @@ namespace zClassPlanNr
             bool isCached;
             // Rows for the order are cached under "allAgDat" and shared with the A2 check.
             string tabStr2 = "SELECT * FROM tblAuftrGwerk where ID_AufGw = " + fktSqlId(aufGwId);  //z107b
-            string findString2 = " and reduceDCCA1 = 1";
+            string findString2 = "reduceDCCA1 = 1";
 
             DataTable allAgDat = fktCheckCache(dbConnect, tabStr2, aufGwId, "allAgDat");
 
@@ -90,7 +90,7 @@ namespace zClassPlanNr
         private static bool fktIsAufGwDCCA2(dynamic dbConnect, string testA2Txt, string aufGwId)
         {   //35.2.1
             string tabStr2 = "SELECT * FROM tblAuftrGwerk where ID_AufGw = " + fktSqlId(aufGwId);
-            string findString2 = " and reduceDCCA2 = 1";
+            string findString2 = "reduceDCCA2 = 1";
 
             DataTable allAgDat = fktCheckCache(dbConnect, tabStr2, aufGwId, "allAgDat");
 

@@ -29,10 +29,7 @@ namespace zClassPlanNr
                     string checkFilter;
                     DataTable dbCache;
                     strTcQuery = @"SELECT * FROM tblAuftrGwerk where ID_AufGw = " + aufGwSql + "";
-                    // The leading " and" is part of the filter text handed to
-                    // fktCacheContainsEntry, so removing it changes the filter that helper
-                    // receives.
-                    checkFilter = " and reduceDCCA3 = 1";
+                    checkFilter = "reduceDCCA3 = 1";
                     dbCache = fktCheckCache(dbConnect, strTcQuery, aufGwId, "allAgDat");
                     if (fktCacheContainsEntry(dbCache, checkFilter))
                     {
@@ -82,7 +79,7 @@ namespace zClassPlanNr
                     string checkFilter;
                     DataTable dbCache;
                     strTcQuery = @"SELECT * FROM tblAuftrGwerk where ID_AufGw = " + aufGwSql + "";
-                    checkFilter = " and reduceDCCN1 = 1";
+                    checkFilter = "reduceDCCN1 = 1";
                     dbCache = fktCheckCache(dbConnect, strTcQuery, aufGwId, "allAgDat");
                     if (fktCacheContainsEntry(dbCache, checkFilter))
                     {

@@ -13,7 +13,7 @@ namespace zClassPlanNr
             if (IsDccN1LinkedToOrder(dbConnect, n1Nr, a2Nr, a3Nr, aufGwId))
             {
                 String selA4Nr = "SELECT * FROM tblAuftrGwerk where ID_AufGw = " + NumericSqlId(aufGwId);
-                String restGw = " and reduceDCCA4 = 1";
+                String restGw = "reduceDCCA4 = 1";
                 DataTable allA4 = fktCheckCache(dbConnect, selA4Nr, aufGwId, "allAgDat");
                 // An assignment flagged reduceDCCA4 = 1 accepts only the A4 codes linked to it;
                 // any other assignment accepts every code in tblDccA4.

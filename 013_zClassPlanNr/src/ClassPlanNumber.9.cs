@@ -32,10 +32,11 @@ namespace zClassPlanNr
             // check hir.Types Table in Cache
             DataTable pnHirTy = fktCheckCache(dbConnect, sqlStatement, hirTypID.ToString(), "pnHirTy");
 
-            if (pnHirTy?.Rows.Count > 0)
+            DataRow[] pnHirTyRows = pnHirTy == null ? new DataRow[0] : pnHirTy.Select(where);
+            if (pnHirTyRows.Length > 0)
             {
-                int levTiefe = (int)pnHirTy.Rows[0]["LevelTiefe"];
-                var parentGwId = pnHirTy.Rows[0]["AufGw_ID"];
+                int levTiefe = (int)pnHirTyRows[0]["LevelTiefe"];
+                var parentGwId = pnHirTyRows[0]["AufGw_ID"];
                 object parentHirId = 0;
 
                 sqlStatement = $"Select * from tblPNHir where PNHTy_ID = {hirTypID}";
@@ -103,7 +104,7 @@ namespace zClassPlanNr
                     
                 } // end for (i...
 
-            } // End if (pnHirTy?.Rows.Count > 0)
+            } // End if (pnHirTyRows.Length > 0)
 
             return pnHirIds;
         } // end function fktSetPnHierIds
