@@ -19,7 +19,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using zClassPDFExport;
-using static zClassPDFExport.PDFVorlageJson;
+using static zClassPDFExport.zClassPDFExport.PDFVorlageJson;
 using ImageDataFactory = iText.IO.Image.ImageDataFactory;
 using Image = iText.Layout.Element.Image;
 using Color = System.Drawing.Color;

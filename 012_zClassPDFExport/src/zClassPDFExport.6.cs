@@ -1,4 +1,3 @@
-using dkoDbsSQL.Database;
 using GenCode128;
 using iText.IO.Font;
 using iText.IO.Image;

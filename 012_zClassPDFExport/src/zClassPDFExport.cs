@@ -11,14 +11,12 @@ using iText.Kernel.Font;
 using iText.Kernel.Pdf;
 using iText.Kernel.Pdf.Canvas;
 using iText.Kernel.Geom;
-using iText.Kernel.Events;
 using iText.Layout;
 using iText.Layout.Element;
 using iText.Layout.Renderer;
 using iText.Layout.Properties;
 using iText.Layout.Layout;
 using Document = iText.Layout.Document;
-using iText.Kernel.Mac;
 using static zClassPDFExport.zClassPDFExport;
 using Image = iText.Layout.Element.Image;
 using Newtonsoft.Json.Serialization;
@@ -357,15 +355,15 @@ namespace zClassPDFExport
                             // null, which throws here and is not caught inside the loop.
                             Image image = new Image(ImageDataFactory.Create(Convert.FromBase64String(vorlage.ListImagesPDF.Find(x => x.Name == e.ImgName).B64)));
                             image.SetMarginTop(0);
-                            image.SetHeight(e.Size.Y);
-                            image.SetWidth(e.Size.X);
+                            image.SetHeight((float)e.Size.Y);
+                            image.SetWidth((float)e.Size.X);
                             var xPos = e.Position.X + (linkeSeite == true ? distLinks : distLinks + pageBreite);
                             // Y is flipped from top-based element coordinates. Example: with
                             // pageHoehe 842, element Y 10, height 20 and row 3, this gives
                             // 842-10-20-(35+2*96) = 585.
                             var yPos = pageHoehe - e.Position.Y - e.Size.Y - (rowHoehe + ((stickerReihe - 1) * PageHoehe));
                             var breite = e.Size.X;
-                            image.SetFixedPosition(e.Page, xPos, yPos, breite);
+                            image.SetFixedPosition(e.Page, (float)xPos, (float)yPos, (float)breite);
                             canvas.Add(image);
                         }
                         else
@@ -431,12 +429,12 @@ namespace zClassPDFExport
                             {
                                 Image _image = new Image(ImageDataFactory.Create(barcode));
                                 _image.SetMarginTop(0);
-                                _image.SetHeight(e.Size.Y);
-                                _image.SetWidth(e.Size.X);
+                                _image.SetHeight((float)e.Size.Y);
+                                _image.SetWidth((float)e.Size.X);
                                 var xPos = e.Position.X + (linkeSeite == true ? distLinks : distLinks + pageBreite);
                                 var yPos = pageHoehe - e.Position.Y - e.Size.Y - (rowHoehe + ((stickerReihe - 1) * PageHoehe));
                                 var breite = e.Size.X;
-                                _image.SetFixedPosition(e.Page, xPos, yPos, breite);
+                                _image.SetFixedPosition(e.Page, (float)xPos, (float)yPos, (float)breite);
                                 canvas.Add(_image);
 
                             }
@@ -449,12 +447,12 @@ namespace zClassPDFExport
                                     _paragraph.SetBold();
                                 }
                                 _paragraph.SetMarginTop(0);
-                                _paragraph.SetHeight( e.Size.Y);
-                                _paragraph.SetWidth(e.Size.X);
+                                _paragraph.SetHeight( (float)e.Size.Y);
+                                _paragraph.SetWidth((float)e.Size.X);
                                 var xPos = e.Position.X + (linkeSeite == true ? distLinks : distLinks + pageBreite);
                                 var yPos = pageHoehe - e.Position.Y - e.Size.Y - (rowHoehe + ((stickerReihe - 1) * PageHoehe));
                                 var breite = e.Size.X;
-                                _paragraph.SetFixedPosition(e.Page, xPos, yPos, breite);
+                                _paragraph.SetFixedPosition(e.Page, (float)xPos, (float)yPos, (float)breite);
                                 canvas.Add(_paragraph);
                             }
 
@@ -517,12 +515,12 @@ namespace zClassPDFExport
                         {
                             Image image = new Image(ImageDataFactory.Create(Convert.FromBase64String(vorlage.ListImagesPDF.Find(x => x.Name == e.ImgName).B64)));
                             image.SetMarginTop(0);
-                            image.SetHeight(e.Size.Y);
-                            image.SetWidth(e.Size.X);
+                            image.SetHeight((float)e.Size.Y);
+                            image.SetWidth((float)e.Size.X);
                             var xPos = e.Position.X;
                             var yPos = pageHoehe - e.Position.Y - e.Size.Y;
                             var breite = e.Size.X;
-                            image.SetFixedPosition(e.Page, xPos, yPos, breite);
+                            image.SetFixedPosition(e.Page, (float)xPos, (float)yPos, (float)breite);
                             canvas.Add(image);
                         }
                         else
@@ -579,12 +577,12 @@ namespace zClassPDFExport
                             {
                                 Image _image = new Image(ImageDataFactory.Create(barcode));
                                 _image.SetMarginTop(0);
-                                _image.SetHeight(e.Size.Y);
-                                _image.SetWidth(e.Size.X);
+                                _image.SetHeight((float)e.Size.Y);
+                                _image.SetWidth((float)e.Size.X);
                                 var xPos = e.Position.X;
                                 var yPos = pageHoehe - e.Position.Y - e.Size.Y;
                                 var breite = e.Size.X;
-                                _image.SetFixedPosition(e.Page, xPos, yPos, breite);
+                                _image.SetFixedPosition(e.Page, (float)xPos, (float)yPos, (float)breite);
                                 canvas.Add(_image);
 
                             }
@@ -597,12 +595,12 @@ namespace zClassPDFExport
                                     _paragraph.SetBold();
                                 }
                                 _paragraph.SetMarginTop(0);
-                                _paragraph.SetHeight(e.Size.Y);
-                                _paragraph.SetWidth(e.Size.X);
+                                _paragraph.SetHeight((float)e.Size.Y);
+                                _paragraph.SetWidth((float)e.Size.X);
                                 var xPos = e.Position.X;
                                 var yPos = pageHoehe - e.Position.Y - e.Size.Y;
                                 var breite = e.Size.X;
-                                _paragraph.SetFixedPosition(e.Page, xPos, yPos, breite);
+                                _paragraph.SetFixedPosition(e.Page, (float)xPos, (float)yPos, (float)breite);
                                 canvas.Add(_paragraph);
                             }
 

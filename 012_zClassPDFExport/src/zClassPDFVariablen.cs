@@ -1,4 +1,4 @@
-using RenbeZa.melnobexDbsSQL;
+using RenbeZa.norviRia;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
