@@ -961,9 +961,9 @@ namespace zClassPDFExport
 
                                                             iText.Layout.Element.Paragraph chParagraph = new iText.Layout.Element.Paragraph(Paratext).SetTextAlignment(chElement.align).SetUnderline(chElement.Underline ? 1 : 0, -2).SetFontSize(chElement.FontSize);
                                                             chParagraph.SetFont(font);
-                                                            // Fully transparent white as the color string means
-                                                            // no background is set.
-                                                            if (chElement.BackgroundColor.ToString() != "#00FFFFFF")
+                                                            // A fully transparent colour means no background is
+                                                            // set.
+                                                            if (chElement.BackgroundColor.A != 0)
                                                             {
                                                                 chParagraph.SetBackgroundColor(new iText.Kernel.Colors.DeviceRgb(System.Drawing.Color.FromArgb(chElement.BackgroundColor.A, chElement.BackgroundColor.R, chElement.BackgroundColor.G, chElement.BackgroundColor.B)));
                                                             }
@@ -1372,13 +1372,12 @@ namespace zClassPDFExport
                                                         canvas.Add(p1);
 
                                                         // Each ticket object gets its page and position for
-                                                        // a later contents index. JObject.Add throws if the
-                                                        // key already exists, so the same ticket objects can
-                                                        // go through this pass only once.
-                                                        ObjChildVorlage.Add("InhaltsVerzeichnisSeite", (Newtonsoft.Json.Linq.JToken)i);
-                                                        ObjChildVorlage.Add("InhaltsVerzeichnisPosY", (Newtonsoft.Json.Linq.JToken)posXFak);
-                                                        ObjChildVorlage.Add("InhaltsVerzeichnisPosX", (Newtonsoft.Json.Linq.JToken)((float)element.Size.X - (float)25));
-                                                        ObjChildVorlage.Add("InhaltsVerzeichnisSizeY", (Newtonsoft.Json.Linq.JToken)(float)25);
+                                                        // a later contents index, replacing those of an
+                                                        // earlier export of the same objects.
+                                                        ObjChildVorlage["InhaltsVerzeichnisSeite"] = (Newtonsoft.Json.Linq.JToken)i;
+                                                        ObjChildVorlage["InhaltsVerzeichnisPosY"] = (Newtonsoft.Json.Linq.JToken)posXFak;
+                                                        ObjChildVorlage["InhaltsVerzeichnisPosX"] = (Newtonsoft.Json.Linq.JToken)((float)element.Size.X - (float)25);
+                                                        ObjChildVorlage["InhaltsVerzeichnisSizeY"] = (Newtonsoft.Json.Linq.JToken)(float)25;
 
                                                         // A row advances at least 22 points. A room code
                                                         // taller than 15 points advances by its measured

@@ -885,7 +885,7 @@ namespace zClassPDFExport
 
                                                     innerElement.SetFont(contentFont);
 
-                                                    if (ele.BackgroundColor.ToString()!= "#00FFFFFF")
+                                                    if (ele.BackgroundColor.A != 0)
                                                     {
                                                         element.SetBackgroundColor(new DeviceRgb(Color.FromArgb(
                                                                         ele.BackgroundColor.A,
@@ -1355,12 +1355,11 @@ namespace zClassPDFExport
 
                                                 // Each ticket's page and position are stored back
                                                 // into its data. CreateInnerPDF can use these later
-                                                // for the page column. Add throws if a key is
-                                                // already there.
-                                                ticketSingle.Add("InhaltsVerzeichnisSeite", setupPage);
-                                                ticketSingle.Add("InhaltsVerzeichnisPosY", y);
-                                                ticketSingle.Add("InhaltsVerzeichnisPosX", (float)eleSingle.Size.X - 25);
-                                                ticketSingle.Add("InhaltsVerzeichnisSizeY", (float)25);
+                                                // for the page column.
+                                                ticketSingle["InhaltsVerzeichnisSeite"] = setupPage;
+                                                ticketSingle["InhaltsVerzeichnisPosY"] = y;
+                                                ticketSingle["InhaltsVerzeichnisPosX"] = (float)eleSingle.Size.X - 25;
+                                                ticketSingle["InhaltsVerzeichnisSizeY"] = (float)25;
 
                                                 // A page ends after the last ticket or once a row
                                                 // falls below 80 pt. The closing border is drawn 40

@@ -110,10 +110,8 @@ namespace zClassPDFExport
                         // image width is passed here.
                         float SizeYImg = imageWidth2;
 
-                        // Element.Page is used here, while text elements use currentPageIndex. An
-                        // image therefore lands on the page stored in the template, no matter how
-                        // far earlier records have moved on.
-                        img.SetFixedPosition(Element.Page, PosXImg, PosYImg, SizeYImg);
+                        // Like the text elements, the image goes on the record's current page.
+                        img.SetFixedPosition(currentPageIndex, PosXImg, PosYImg, SizeYImg);
 
                         canvas.Add(img);
                         img = null;
@@ -345,10 +343,8 @@ namespace zClassPDFExport
                                             .SetFontSize(InnerElement.FontSize);
                                         TextElementListe.SetFont(font);
 
-                                        // This comparison is against the string form of the colour
-                                        // rather than Color.Transparent as above. Both forms must
-                                        // stay in step if the colour type changes.
-                                        if (InnerElement.BackgroundColor.ToString() != "#00FFFFFF")
+                                        // A fully transparent colour (alpha 0) sets no background.
+                                        if (InnerElement.BackgroundColor.A != 0)
                                         {
                                             TextElementListe.SetBackgroundColor(new DeviceRgb(System.Drawing.Color.FromArgb(InnerElement.BackgroundColor.A, InnerElement.BackgroundColor.R, InnerElement.BackgroundColor.G, InnerElement.BackgroundColor.B)));
                                         }
