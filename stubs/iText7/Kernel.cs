@@ -276,7 +276,7 @@ namespace iText.Kernel.Pdf
         {
             if (reader != null)
                 throw new InvalidOperationException("The document is opened for reading only.");
-            SP.PdfTemplate vorlage = Schreiber.DirectContent.CreateTemplate(box.GetWidth(), box.GetHeight());
+            SP.PdfTemplate vorlage = SP.PdfTemplate.CreateTemplate(Schreiber, box.GetWidth(), box.GetHeight());
             return vorlage;
         }
 
@@ -441,7 +441,7 @@ namespace iText.Kernel.Pdf.Xobject
         {
             if (Vorlage == null)
             {
-                Vorlage = dokument.Schreiber.DirectContent.CreateTemplate(BBox.GetWidth(), BBox.GetHeight());
+                Vorlage = SP.PdfTemplate.CreateTemplate(dokument.Schreiber, BBox.GetWidth(), BBox.GetHeight());
                 dokument.Vorlagen.Add(Vorlage);
             }
             return Vorlage;
