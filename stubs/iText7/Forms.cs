@@ -55,11 +55,8 @@ namespace iText.IO.Font
 
 namespace iText.IO.Font.Constants
 {
-    /// <summary>Named by 003 in a using; PdfFontFactory.CreateFont takes these names.</summary>
-    public static class StandardFonts
-    {
-        public const string HELVETICA = "Helvetica";
-    }
+    /// <summary>Named by 003 in a using; nothing of it is called.</summary>
+    public static class StandardFonts { }
 }
 
 namespace iText.Forms

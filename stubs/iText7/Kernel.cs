@@ -26,7 +26,6 @@ namespace iText.Kernel.Geom
         public float GetY() { return y; }
         public float GetWidth() { return width; }
         public float GetHeight() { return height; }
-        public float GetLeft() { return x; }
         public float GetBottom() { return y; }
         public float GetRight() { return x + width; }
         public float GetTop() { return y + height; }
@@ -78,12 +77,6 @@ namespace iText.Kernel.Colors
     public static class ColorConstants
     {
         public static readonly Color BLACK = new DeviceRgb(0, 0, 0);
-        public static readonly Color WHITE = new DeviceRgb(255, 255, 255);
-        public static readonly Color RED = new DeviceRgb(255, 0, 0);
-        public static readonly Color GREEN = new DeviceRgb(0, 255, 0);
-        public static readonly Color BLUE = new DeviceRgb(0, 0, 255);
-        public static readonly Color GRAY = new DeviceRgb(128, 128, 128);
-        public static readonly Color LIGHT_GRAY = new DeviceRgb(192, 192, 192);
     }
 }
 
@@ -130,14 +123,6 @@ namespace iText.Kernel.Font
                 throw new ArgumentException("Font is not registered: " + fontName);
             string encoding = name == SP.BaseFont.SYMBOL || name == SP.BaseFont.ZAPFDINGBATS ? SP.BaseFont.CP1252 : SP.BaseFont.WINANSI;
             return new PdfFont(SP.BaseFont.CreateFont(name, encoding, SP.BaseFont.NOT_EMBEDDED));
-        }
-
-        /// <summary>A standard font by its name (StandardFonts) or a font file by its path.</summary>
-        public static PdfFont CreateFont(string fontProgram)
-        {
-            if (Registriert.Any(n => string.Equals(n, fontProgram, StringComparison.OrdinalIgnoreCase)))
-                return CreateRegisteredFont(fontProgram);
-            return CreateFont(File.ReadAllBytes(fontProgram), EmbeddingStrategy.PREFER_EMBEDDED);
         }
 
         /// <summary>A TrueType font from its bytes, with Unicode (Identity-H) encoding.</summary>
@@ -411,19 +396,12 @@ namespace iText.Kernel.Pdf.Canvas
         internal PdfCanvas(SP.PdfContentByte inhalt) { Inhalt = inhalt; }
 
         public PdfCanvas SetStrokeColor(Colors.Color color) { Inhalt.SetColorStroke(color.Farbe); return this; }
-        public PdfCanvas SetFillColor(Colors.Color color) { Inhalt.SetColorFill(color.Farbe); return this; }
         public PdfCanvas SetLineWidth(float lineWidth) { Inhalt.SetLineWidth(lineWidth); return this; }
         public PdfCanvas MoveTo(double x, double y) { Inhalt.MoveTo((float)x, (float)y); return this; }
         public PdfCanvas LineTo(double x, double y) { Inhalt.LineTo((float)x, (float)y); return this; }
-        public PdfCanvas Rectangle(double x, double y, double width, double height) { Inhalt.Rectangle((float)x, (float)y, (float)width, (float)height); return this; }
-        public PdfCanvas Rectangle(Geom.Rectangle rectangle) { return Rectangle(rectangle.GetX(), rectangle.GetY(), rectangle.GetWidth(), rectangle.GetHeight()); }
+        public PdfCanvas Rectangle(Geom.Rectangle rectangle) { Inhalt.Rectangle(rectangle.GetX(), rectangle.GetY(), rectangle.GetWidth(), rectangle.GetHeight()); return this; }
         public PdfCanvas Circle(double x, double y, double r) { Inhalt.Circle((float)x, (float)y, (float)r); return this; }
         public PdfCanvas Stroke() { Inhalt.Stroke(); return this; }
-        public PdfCanvas Fill() { Inhalt.Fill(); return this; }
-        public PdfCanvas FillStroke() { Inhalt.FillStroke(); return this; }
-        public PdfCanvas ClosePathStroke() { Inhalt.ClosePathStroke(); return this; }
-        public PdfCanvas SaveState() { Inhalt.SaveState(); return this; }
-        public PdfCanvas RestoreState() { Inhalt.RestoreState(); return this; }
     }
 }
 

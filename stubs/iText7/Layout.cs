@@ -43,18 +43,14 @@ namespace iText.Layout.Borders
     public abstract class Border
     {
         internal float Breite;
-        internal Color Farbe = ColorConstants.BLACK;
 
         protected Border(float width) { Breite = width; }
 
-        public float GetWidth() { return Breite; }
     }
 
     public class SolidBorder : Border
     {
         public SolidBorder(float width) : base(width) { }
-
-        public SolidBorder(Color color, float width) : base(width) { Farbe = color; }
     }
 }
 
@@ -177,7 +173,7 @@ namespace iText.Layout.Element
         static void Linie(SP.PdfContentByte cb, Border b, float xa, float ya, float xe, float ye)
         {
             if (b == null || b.Breite <= 0) return;
-            cb.SetColorStroke(b.Farbe.Farbe);
+            cb.SetColorStroke(ColorConstants.BLACK.Farbe);
             cb.SetLineWidth(b.Breite);
             cb.MoveTo(xa, ya);
             cb.LineTo(xe, ye);
@@ -266,8 +262,6 @@ namespace iText.Layout.Element
         public T SetMargin(float commonMargin) { AbstandOben = AbstandUnten = AbstandLinks = AbstandRechts = commonMargin; return Ich; }
         public T SetMarginTop(float value) { AbstandOben = value; return Ich; }
         public T SetMarginBottom(float value) { AbstandUnten = value; return Ich; }
-        public T SetMarginLeft(float value) { AbstandLinks = value; return Ich; }
-        public T SetMarginRight(float value) { AbstandRechts = value; return Ich; }
         public T SetPaddingLeft(float value) { InnenLinks = value; return Ich; }
         public T SetWidth(float width) { Breite = new UnitValue(width); return Ich; }
         public T SetHeight(float height) { Hoehe = new UnitValue(height); return Ich; }
@@ -335,8 +329,6 @@ namespace iText.Layout.Element
         internal S.IElement Html;
 
         public Div() { }
-
-        public Div Add(IBlockElement element) { Kinder.Add(element); ((PropertyContainer)element).Eltern = this; return this; }
 
         public Div Add(Image element) { Kinder.Add(element); element.Eltern = this; return this; }
 
@@ -432,8 +424,6 @@ namespace iText.Layout.Layout
         internal readonly LayoutArea Bereich;
 
         public LayoutContext(LayoutArea area) { Bereich = area; }
-
-        public LayoutArea GetArea() { return Bereich; }
     }
 
     public class LayoutResult
@@ -545,8 +535,6 @@ namespace iText.Layout
     {
         readonly PdfDocument pdf;
         int seite;
-
-        public Document(PdfDocument pdfDoc) : this(pdfDoc, pdfDoc.GetDefaultPageSize()) { }
 
         public Document(PdfDocument pdfDoc, PageSize pageSize)
         {
