@@ -1,6 +1,8 @@
 using System;
+using System.Data;
 using System.Data.SqlClient;
 using System.IO;
+using Examples;
 using RenbeZa.norviRia;
 using Xunit;
 
@@ -27,22 +29,44 @@ namespace Tests
             finally { File.Delete(path); }
         }
 
+        /// <summary>002 on the SQL Server stand-in, as examples/Part002.cs runs it (tblCnfigCnect from 011).</summary>
         [Fact]
         public void SelectInsertProcedureAndTransactionRunOnTheServer()
         {
-            var db = new zClassDbsSQL(PrivateSqlServer.WriteConnectionFile("part002"));
+            zClassDbsSQL db = Part002.Database(PrivateSqlServer.WriteConnectionFile("part002"));
             Assert.True(db.zFktVerbindungTesten());
             Assert.InRange(db.zFktGetSQLDateTime(), DateTime.Now.AddMinutes(-1), DateTime.Now.AddMinutes(1));
 
-            db.zFktSetData("CREATE TABLE tblTest002 (ID int IDENTITY(1,1) PRIMARY KEY, Name nvarchar(50) NOT NULL, Menge int NULL)");
-            int id = 0;
-            Assert.Equal(1, db.zFktSetData("INSERT INTO tblTest002 (Name, Menge) VALUES (N'Kran', 2)", null, ref id, 30));
-            Assert.Equal(1, id);
-            Assert.Equal(1, db.zFktSetData("INSERT INTO tblTest002 (Name, Menge) VALUES (N'Bagger', 5)", "einfuegen", ref id, 30));
-            Assert.Equal(2, id);
+            // The IDs come back from SCOPE_IDENTITY(), the counts were raised in a named transaction.
+            Assert.Equal(1, Part002.Eintragen(db, @"\\nas01\plaene"));
+            Assert.Equal(2, Part002.Eintragen(db, @"\\nas01\o'brien"));
+            DataTable rows = db.zFktGetDataFromSQL("SELECT ID_CfgCo, ConnID, Zähler FROM tblCnfigCnect ORDER BY ID_CfgCo");
+            Assert.Equal(new object[] { 2, @"\\nas01\o'brien", 2 }, rows.Rows[1].ItemArray);
 
-            var rows = db.zFktGetDataFromSQL("SELECT ID, Name, Menge FROM tblTest002 ORDER BY ID");
-            Assert.Equal(new object[] { 2, "Bagger", 5 }, rows.Rows[1].ItemArray);
+            Assert.Equal(2, db.zFktGetDataFromProc("prcCnfigCnectSuche", new object[] { Environment.UserName, 2 }).Rows.Count);
+            Assert.Equal(0, db.zFktGetDataFromProc("prcCnfigCnectSuche", new object[] { Environment.UserName, 3 }).Rows.Count);
+            Assert.Equal(2, db.zFktGetReturnFromProc("prcCnfigCnectSuche", new object[] { Environment.UserName, 2 }));
+            Assert.Equal(2, db.zFktGetReturnFromProc("prcCnfigCnectSuche", "'" + Environment.UserName + "', 2"));
+        }
+
+        /// <summary>
+        /// zFktSetData(procedure, arguments, transaction name) opens the connection before it begins the
+        /// transaction and commits; a statement the server refuses comes back as SqlException and writes nothing.
+        /// </summary>
+        [Fact]
+        public void ProcedureRunsInANamedTransactionAndARefusedInsertWritesNothing()
+        {
+            zClassDbsSQL db = Part002.Database(PrivateSqlServer.WriteConnectionFile("part002b"));
+            db.zFktSetData("CREATE PROCEDURE prcCnfigCnectNeu(IN ConnIdNeu VARCHAR(1000), IN Anzahl INT) BEGIN "
+                + "INSERT INTO tblCnfigCnect (ConnID, Zähler) VALUES (ConnIdNeu, Anzahl); END");
+            Assert.Equal(1, db.zFktSetData("prcCnfigCnectNeu", new object[] { "archiv", 4 }, "neu"));
+            Assert.Equal(4, db.zFktGetDataFromSQL("SELECT Zähler FROM tblCnfigCnect WHERE ConnID = 'archiv'").Rows[0][0]);
+
+            int id = 0;
+            var e = Assert.Throws<SqlException>(() => db.zFktSetData("INSERT INTO tblCnfigCnect (ConnID, Zähler) VALUES (NULL, 1)", "neu", ref id, 30));
+            Assert.Equal(515, e.Number);
+            Assert.Equal(0, id);
+            Assert.Equal(1, db.zFktGetDataFromSQL("SELECT COUNT(*) AS n FROM tblCnfigCnect").Rows[0][0]);
         }
     }
 }
