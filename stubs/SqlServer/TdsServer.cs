@@ -93,16 +93,27 @@ namespace SqlServerStandIn
             {
                 while (Read(out byte type, out byte status, out byte[] data))
                 {
-                    if ((status & 0x08) != 0) ResetSession();
-                    switch (type)
+                    try
                     {
-                        case 0x12: PreLogin(); break;
-                        case 0x10: Login(data); break;
-                        case 0x01: Batch(data); break;
-                        case 0x03: Rpc(data); break;
-                        case 0x0E: TransactionRequest(data); break;
-                        case 0x06: WriteDone(Done, Attention, CmdOther, 0); break;
-                        default: WriteError(50000, "TDS message type " + type + " is not supported by the stand-in"); WriteDone(Done, Error, CmdOther, 0); break;
+                        if ((status & 0x08) != 0) ResetSession();
+                        switch (type)
+                        {
+                            case 0x12: PreLogin(); break;
+                            case 0x10: Login(data); break;
+                            case 0x01: Batch(data); break;
+                            case 0x03: Rpc(data); break;
+                            case 0x0E: TransactionRequest(data); break;
+                            case 0x06: WriteDone(Done, Attention, CmdOther, 0); break;
+                            default: throw new NotSupportedException("TDS message type " + type + " is not supported by the stand-in");
+                        }
+                    }
+                    catch (Exception e) when (!(e is IOException))
+                    {
+                        // Whatever else goes wrong answers this request with an error instead of half a result.
+                        w.Flush();
+                        output.SetLength(0);
+                        WriteError(50000, e.GetType().Name + ": " + e.Message);
+                        WriteDone(Done, Error, CmdOther, 0);
                     }
                     Send();
                 }
@@ -215,11 +226,6 @@ namespace SqlServerStandIn
             catch (MySqlException e)
             {
                 WriteError(e);
-                n = null;
-            }
-            catch (Exception e) when (e is NotSupportedException || e is InvalidCastException || e is ArgumentException)
-            {
-                WriteError(50000, e.Message);
                 n = null;
             }
             if (n != null)
