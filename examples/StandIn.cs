@@ -26,7 +26,7 @@ namespace Examples
         public static string ConnectionFile(int mariaDbPort, string database)
         {
             string path = Path.Combine(Path.GetTempPath(), "connect-" + database + "-" + Environment.ProcessId + ".sec");
-            Examples.ConnectionFile.Write(path, "127.0.0.1," + Server(mariaDbPort).Port, database, "sa", "stand-in", "False", "False", "True");
+            Tests.ConnectionFile.Write(path, "127.0.0.1," + Server(mariaDbPort).Port, database, "sa", "stand-in", "False", "False", "True");
             return path;
         }
 
