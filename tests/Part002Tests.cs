@@ -42,6 +42,9 @@ namespace Tests
             Assert.Equal(2, Part002.Eintragen(db, @"\\nas01\o'brien"));
             DataTable rows = db.zFktGetDataFromSQL("SELECT ID_CfgCo, ConnID, Zähler FROM tblCnfigCnect ORDER BY ID_CfgCo");
             Assert.Equal(new object[] { 2, @"\\nas01\o'brien", 2 }, rows.Rows[1].ItemArray);
+            SqlDataAdapter adapter = new SqlDataAdapter("SELECT ConnID FROM tblCnfigCnect WHERE ID_CfgCo = @id", db.Connection);
+            adapter.SelectCommand.Parameters.AddWithValue("@id", 1);
+            Assert.Equal(@"\\nas01\plaene", db.zFktGetDataFromSQL(ref adapter).Rows[0][0]);
 
             Assert.Equal(2, db.zFktGetDataFromProc("prcCnfigCnectSuche", new object[] { Environment.UserName, 2 }).Rows.Count);
             Assert.Equal(0, db.zFktGetDataFromProc("prcCnfigCnectSuche", new object[] { Environment.UserName, 3 }).Rows.Count);

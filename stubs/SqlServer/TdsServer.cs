@@ -201,8 +201,10 @@ namespace SqlServerStandIn
                 while (r.More && r.Peek() != 0xFF && r.Peek() != 0x80) args.Add(r.Argument());
                 if (proc.Equals("sp_executesql", StringComparison.OrdinalIgnoreCase))
                 {
-                    // OUTPUT parameters live as MariaDB session variables of the same name while the batch runs.
-                    string sql = TSql.Rewrite((string)args[0].Value, ref fmtOnly, out bool schemaOnly);
+                    // SET options inside sp_executesql end with it. OUTPUT parameters live as MariaDB session
+                    // variables of the same name while the statement runs.
+                    bool scoped = fmtOnly;
+                    string sql = TSql.Rewrite((string)args[0].Value, ref scoped, out bool schemaOnly);
                     var prms = new List<MySqlParameter>();
                     foreach (var a in args.Skip(2))
                     {
