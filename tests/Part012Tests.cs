@@ -3,13 +3,15 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using Newtonsoft.Json.Linq;
+using RenbeZa.norviRia;
 using Xunit;
 using S = iTextSharp.text;
 using SP = iTextSharp.text.pdf;
 
 namespace Tests
 {
-    /// <summary>012_zClassPDFExport: marks drawn onto a plan and a form filled, read back from the PDF.</summary>
+    /// <summary>012_zClassPDFExport: marks drawn onto a plan and a form filled, read back from the PDF; the form
+    /// values read from the SQL Server stand-in.</summary>
     public class Part012Tests
     {
         readonly string ordner = Directory.CreateTempSubdirectory("part012-").FullName;
@@ -102,6 +104,23 @@ namespace Tests
             string plan = Pdf("ohne.pdf", 1, false);
 
             Assert.Null(new zClassPDFExport.zClassPDFExport().zGetPDFStreamDynFo(new List<JObject>(), plan));
+        }
+
+        [Fact]
+        public void Variablen_KommenAusDerDatenbankUndAlsKonstanten()
+        {
+            Examples.Part012.Setup(PrivateSqlServer.ConnectionString("part012"));
+            zClassDbsSQL db = new zClassDbsSQL(PrivateSqlServer.WriteConnectionFile("part012"));
+            List<JObject> variablen = new List<JObject>();
+            foreach (string v in new[] { "Firma", "DatumErstell", "Polier", "Unbekannt" })
+                variablen.Add(new JObject { ["Variable"] = v });
+
+            JObject werte = zClassPDFExport.zClassPDFVariablen.zFillVariables(variablen, "Variable", db, 7, 1);
+
+            Assert.Equal("Muster Bau GmbH", werte["Firma"].ToString());
+            Assert.StartsWith(DateTime.Now.ToString("dd.MM.yyyy"), werte["DatumErstell"].ToString());
+            Assert.Equal("", werte["Polier"].ToString());
+            Assert.Equal(3, werte.Count);
         }
     }
 }
