@@ -17,10 +17,10 @@ namespace Examples
     ///     FontSize, Text}, positions in points from the top left.
     ///   formular &lt;vorlage.pdf&gt; &lt;ziel.pdf&gt; Feld=Wert ...: fills the form (zGetPDFStreamDynFo) on a copy
     ///     of the template (the method deletes the file it fills).
-    ///   variablen &lt;port&gt; setup | variablen &lt;port&gt; &lt;AufGw_ID&gt; &lt;Firma_ID&gt; Variable ...: the form values
-    ///     (zClassPDFVariablen.zFillVariables) from a SQL Server (here the stand-in of stubs/SqlServer) on
-    ///     127.0.0.1:&lt;port&gt;, database beispiel012; setup makes tblFirma and tblWettr from 011's definitions
-    ///     with firm 1 and yesterday's weather of AufGw_ID 7.
+    ///   variablen &lt;port&gt; setup | variablen &lt;port&gt; &lt;AufGw_ID&gt; &lt;Firma_ID&gt; [Begehung=&lt;ID_Beghg&gt;] Variable ...:
+    ///     the form values (zClassPDFVariablen.zFillVariables) from a SQL Server (here the stand-in of
+    ///     stubs/SqlServer) on 127.0.0.1:&lt;port&gt;, database beispiel012; setup makes the tables they read from
+    ///     011's definitions with the data of Setup.
     /// </summary>
     public static class Part012
     {
@@ -57,41 +57,69 @@ namespace Examples
                 if (args[2] == "setup")
                 {
                     Setup("Data Source=127.0.0.1," + args[1] + ";Initial Catalog=beispiel012;User ID=sa;Password=stand-in;Encrypt=False");
-                    Console.WriteLine("tblFirma (1: Muster Bau GmbH) und tblWettr (AufGw_ID 7, gestern) angelegt");
+                    Console.WriteLine("Firma 1, AufGw_ID 7, Begehung " + Begehung + " angelegt");
                     return 0;
                 }
                 List<JObject> variablen = args.Skip(4).Select(v => new JObject { ["Variable"] = v }).ToList();
-                Console.WriteLine(zClassPDFVariablen.zFillVariables(variablen, "Variable", new zClassDbsSQL(file), int.Parse(args[2]), int.Parse(args[3])));
+                string begehung = args.Where(a => a.StartsWith("Begehung=")).Select(a => a.Substring(9)).FirstOrDefault() ?? "";
+                Console.WriteLine(zClassPDFVariablen.zFillVariables(variablen, "Variable", new zClassDbsSQL(file), int.Parse(args[2]), int.Parse(args[3]), begehung));
                 return 0;
             }
             Console.Error.WriteLine("usage: 012 bemassung <plan.pdf> <ziel.pdf> <overlays JSON or file>");
             Console.Error.WriteLine("       012 formular <vorlage.pdf> <ziel.pdf> Feld=Wert ...");
-            Console.Error.WriteLine("       012 variablen <port> setup | 012 variablen <port> <AufGw_ID> <Firma_ID> Variable ...");
+            Console.Error.WriteLine("       012 variablen <port> setup | 012 variablen <port> <AufGw_ID> <Firma_ID> [Begehung=<ID_Beghg>] Variable ...");
             return 2;
         }
 
-        /// <summary>tblFirma and tblWettr with 011's columns (all but the key nullable), one firm and two
-        /// readings of yesterday: -2.5 °C with wind 5, 8.4 °C with 1.2 mm rain and wind 15.</summary>
+        public const string Begehung = "b0000000-0000-0000-0000-000000000001";
+
+        /// <summary>
+        /// The tables zFillVariables reads, with 011's columns (all nullable, no keys): firm 1 Muster Bau GmbH
+        /// with its subcontractor 2 Elektro Kaya KG on AufGw_ID 7 (project 2026-014 Neubau Halle 4, site manager
+        /// Muster, Anna; logo document d0000000-…-000000000002); yesterday Maier and Huber of firm 1 and Kaya of
+        /// firm 2 scanned in, the inspection Rohbauabnahme from 13:00, and three weather readings: 6:00 -2.5 °C
+        /// wind 5, 14:00 8.4 °C 1.2 mm rain wind 15, 15:00 6 °C wind 8.
+        /// </summary>
         public static void Setup(string connectionString)
         {
             using SqlConnection con = new SqlConnection(connectionString);
             con.Open();
-            foreach (string table in new[] { "tblFirma", "tblWettr" })
+            foreach (string table in new[] { "tblFirma", "tblFirmaFirma", "tblPerso", "tblProje", "tblAuftr", "tblAuftrGwerk", "tblVerEi", "tblVerEiPerso",
+                "tblDynFo", "tblDynFoTempl", "tblCnfigVario", "tblDvDok", "tblScanrAuftr", "tblStatu", "tblStatuKateg", "tblStatuPlanDetail", "tblStatuVrlau", "tblBeghg", "tblWettr" })
             {
                 IEnumerable<string> spalten = renviNo.renviNo.fktGetCheckDataSet(table).Tables["Col"].Rows.Cast<DataRow>().Select(c => "[" + c["ColumnName"] + "] "
-                    + c["ColumnType"] + (c["ColumnType"].ToString() == "VARCHAR" ? "(" + ((int)c["ColumnLength"] < 0 ? "max" : c["ColumnLength"]) + ")" : "")
-                    + (true.Equals(c["isPK"]) ? " PRIMARY KEY" : " NULL"));
+                    + c["ColumnType"] + (c["ColumnType"].ToString() == "VARCHAR" ? "(" + ((int)c["ColumnLength"] < 1 ? "max" : c["ColumnLength"]) + ")" : "") + " NULL");
                 new SqlCommand("DROP TABLE IF EXISTS [" + table + "]; CREATE TABLE [" + table + "] (" + string.Join(", ", spalten) + ")", con).ExecuteNonQuery();
             }
-            new SqlCommand("INSERT INTO tblFirma (ID_Firma, Name) VALUES (1, 'Muster Bau GmbH')", con).ExecuteNonQuery();
             DateTime gestern = DateTime.Today.AddDays(-1);
-            foreach (object[] w in new[] { new object[] { 6, -2.5, 0.0, 5.0 }, new object[] { 14, 8.4, 1.2, 15.0 } })
+            SqlCommand daten = new SqlCommand(@"INSERT INTO tblFirma (ID_Firma, Name) VALUES (1, 'Muster Bau GmbH'), (2, 'Elektro Kaya KG');
+                INSERT INTO tblFirmaFirma (ID_FirFi, AufGw_ID, Firma_ID, Firma_ID_sub) VALUES (1, 7, 1, 2);
+                INSERT INTO tblPerso (ID_Perso, Firma_ID, Name, Vorname) VALUES (11, 1, 'Muster', 'Anna'), (12, 1, 'Maier', 'Paul'), (13, 1, 'Huber', 'Eva'), (21, 2, 'Kaya', 'Deniz');
+                INSERT INTO tblProje (ID_Proje, ProjektNr, Bezeichnung) VALUES (3, '2026-014', 'Neubau Halle 4');
+                INSERT INTO tblAuftr (ID_Auftr, Proje_ID) VALUES (5, 3);
+                INSERT INTO tblAuftrGwerk (ID_AufGw, Auftr_ID) VALUES (7, 5);
+                INSERT INTO tblVerEi (ID_VerEi, AufGw_ID, info) VALUES (4, 7, 0);
+                INSERT INTO tblVerEiPerso (ID_VEPer, VerEi_ID, Perso_ID, Email, BaultrAN) VALUES (1, 4, 11, 'a.muster@example.org', 1);
+                INSERT INTO tblCnfigVario (ID_CfgVa, Firma_ID, TableName, Kennung, DvCon_ID) VALUES (1, 1, 'tblFirmaDvCon', 'FirmaDokFirmaLogo', 'c0000000-0000-0000-0000-000000000001');
+                INSERT INTO tblDvDok (ID_DvDok, DvCon_ID) VALUES ('d0000000-0000-0000-0000-000000000002', 'c0000000-0000-0000-0000-000000000001');
+                INSERT INTO tblScanrAuftr (Scanr_ID, AufGw_ID) VALUES (9, 7);
+                INSERT INTO tblStatu (ID_Statu, StaKa_ID, StaFo_ID) VALUES (8, 1, 250000012);
+                INSERT INTO tblStatuKateg (ID_StaKa) VALUES (1);
+                INSERT INTO tblStatuPlanDetail (ID_StaDe, Statu_ID) VALUES (6, 8);
+                INSERT INTO tblStatuVrlau (ID_StaVr, Scanr_ID, StaDe_ID, Perso_ID, Zeitwert) VALUES (1, 9, 6, 12, @h7), (2, 9, 6, 13, @h7), (3, 9, 6, 21, @h7), (4, 9, 6, 12, @h13);
+                INSERT INTO tblBeghg (ID_Beghg, Titel, ZeitwertStart, AufGw_ID, Perso_ID) VALUES (@begehung, 'Rohbauabnahme', @h13, 7, 11)", con);
+            daten.Parameters.AddWithValue("@h7", gestern.AddHours(7));
+            daten.Parameters.AddWithValue("@h13", gestern.AddHours(13));
+            daten.Parameters.AddWithValue("@begehung", Begehung);
+            daten.ExecuteNonQuery();
+            foreach (object[] w in new[] { new object[] { 6, -2.5, 0.0, 5.0, "klar" }, new object[] { 14, 8.4, 1.2, 15.0, "Regen" }, new object[] { 15, 6.0, 0.0, 8.0, "bewölkt" } })
             {
-                SqlCommand cmd = new SqlCommand("INSERT INTO tblWettr (ID_Wettr, AufGw_ID, Zeitwert, Temperatur, Regenmenge, Schneemenge, WindGeschw) VALUES (NEWID(), 7, @z, @t, @r, 0, @w)", con);
+                SqlCommand cmd = new SqlCommand("INSERT INTO tblWettr (ID_Wettr, AufGw_ID, Zeitwert, Temperatur, Regenmenge, Schneemenge, WindGeschw, Beschreibung) VALUES (NEWID(), 7, @z, @t, @r, 0, @w, @b)", con);
                 cmd.Parameters.AddWithValue("@z", gestern.AddHours((int)w[0]));
                 cmd.Parameters.AddWithValue("@t", w[1]);
                 cmd.Parameters.AddWithValue("@r", w[2]);
                 cmd.Parameters.AddWithValue("@w", w[3]);
+                cmd.Parameters.AddWithValue("@b", w[4]);
                 cmd.ExecuteNonQuery();
             }
         }

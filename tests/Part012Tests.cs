@@ -112,15 +112,25 @@ namespace Tests
             Examples.Part012.Setup(PrivateSqlServer.ConnectionString("part012"));
             zClassDbsSQL db = new zClassDbsSQL(PrivateSqlServer.WriteConnectionFile("part012"));
             List<JObject> variablen = new List<JObject>();
-            foreach (string v in new[] { "Firma", "DatumErstell", "Polier", "Unbekannt" })
+            foreach (string v in new[] { "Firma", "Temperatur", "Baustelle", "Bauleiter", "ArAnzahl1", "BegehungErsteller", "DatumErstell", "Polier", "Unbekannt" })
                 variablen.Add(new JObject { ["Variable"] = v });
 
-            JObject werte = zClassPDFExport.zClassPDFVariablen.zFillVariables(variablen, "Variable", db, 7, 1);
+            JObject werte = zClassPDFExport.zClassPDFVariablen.zFillVariables(variablen, "Variable", db, 7, 1, Examples.Part012.Begehung);
 
             Assert.Equal("Muster Bau GmbH", werte["Firma"].ToString());
+            // yesterday's readings, and the last one of the inspection from 13:00 to 16:00
+            Assert.Equal("-2 bis 8", werte["Temperatur"].ToString());
+            Assert.Equal("True", werte["Regen"].ToString());
+            Assert.Equal("bewölkt", werte["BegehungWetter2"].ToString());
+            Assert.Equal("2026-014 - Neubau Halle 4", werte["Baustelle"].ToString());
+            Assert.Equal("Muster, Anna", werte["Bauleiter"].ToString());
+            Assert.Equal("Muster, Anna", werte["BegehungErsteller"].ToString());
+            // own staff counted per firm (Maier twice, Huber), the subcontractor by name
+            Assert.Equal("2", werte["ArAnzahl1"].ToString());
+            Assert.Equal("Elektro Kaya KG", werte["SubFirma1"].ToString());
             Assert.StartsWith(DateTime.Now.ToString("dd.MM.yyyy"), werte["DatumErstell"].ToString());
             Assert.Equal("", werte["Polier"].ToString());
-            Assert.Equal(3, werte.Count);
+            Assert.Equal(23, werte.Count);
         }
     }
 }

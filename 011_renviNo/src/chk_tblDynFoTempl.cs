@@ -113,6 +113,16 @@ namespace renviNo {
             rr["isNullable"] = "FALSE";
             ret.Tables["Col"].Rows.Add(rr);
 
+            // the template used by default (012's Bauleiter query, 003's template choice)
+            rr = ret.Tables["Col"].NewRow();
+            rr["ColumnName"] = "Standard";
+            rr["ColumnType"] = "BIT";
+            rr["Tables_ID"] = C["ID_Tables"];
+            rr["ColumnLength"] = 0;
+            rr["isNullable"] = "FALSE";
+            rr["DefaultValue"] = "((0))";
+            ret.Tables["Col"].Rows.Add(rr);
+
             // foreignkeys
             rr = ret.Tables["Ref"].NewRow();
             rr["Tables_ID"] = C["ID_Tables"];

@@ -272,9 +272,8 @@ namespace zClassPDFExport
 
         private static void GetBegehung(zClassDbsSQL sqlClass, JObject results, int firma, int aufgw, string begehung)
         {
-            // Both weather loaders write TemperaturMin and TemperaturMax. This method adds them
-            // without checking, while GetWitterung checks first. If Begehung runs first, its
-            // inspection-window values are kept.
+            // Both weather loaders write TemperaturMin and TemperaturMax, and each keeps a value
+            // already written: if Begehung runs first, its inspection-window values are kept.
             if (results.ContainsKey(zPDFVariable.BegehungErsteller.ToString()) ||
                 results.ContainsKey(zPDFVariable.BegehungBez.ToString()))
             { return; }
@@ -297,8 +296,8 @@ namespace zClassPDFExport
                 results.Add(zPDFVariable.BegehungWetter2.ToString(), "-");
                 results.Add(zPDFVariable.BegehungTag1.ToString(), "-");
                 results.Add(zPDFVariable.BegehungTag2.ToString(), "-");
-                results.Add(zPDFVariable.TemperaturMin.ToString(), "-");
-                results.Add(zPDFVariable.TemperaturMax.ToString(), "-");
+                results[zPDFVariable.TemperaturMin.ToString()] ??= "-";
+                results[zPDFVariable.TemperaturMax.ToString()] ??= "-";
                 return;
             }
 
@@ -341,15 +340,15 @@ namespace zClassPDFExport
                 // Temperatures are cut toward zero, not rounded. For example, 7.8 becomes 7 and
                 // -2.6 becomes -2. When there are no rows, MinTemp is never read because this
                 // branch is skipped.
-                results.Add(zPDFVariable.TemperaturMin.ToString(), (int)double.Parse(tableSQL2.Rows[0]["MinTemp"].ToString()));
-                results.Add(zPDFVariable.TemperaturMax.ToString(), (int)double.Parse(tableSQL2.Rows[0]["MaxTemp"].ToString()));
+                results[zPDFVariable.TemperaturMin.ToString()] ??= (int)double.Parse(tableSQL2.Rows[0]["MinTemp"].ToString());
+                results[zPDFVariable.TemperaturMax.ToString()] ??= (int)double.Parse(tableSQL2.Rows[0]["MaxTemp"].ToString());
             }
             else
             {
                 results.Add(zPDFVariable.BegehungWetter1.ToString(), "-");
                 results.Add(zPDFVariable.BegehungWetter2.ToString(), "-");
-                results.Add(zPDFVariable.TemperaturMin.ToString(),"-");
-                results.Add(zPDFVariable.TemperaturMax.ToString(),"-");
+                results[zPDFVariable.TemperaturMin.ToString()] ??= "-";
+                results[zPDFVariable.TemperaturMax.ToString()] ??= "-";
             }
         }
 
@@ -427,7 +426,7 @@ namespace zClassPDFExport
                 left join tblPerso on ID_Perso = Perso_ID
                 left join tblfirma on ID_Firma = tblPerso.Firma_ID
                 left join tblFirmaFirma on ID_Firma = tblFirmaFirma.Firma_ID_sub
-                where tblScanrAuftr.AufGw_ID ='{0}' and StaFo_ID = 250000012  and (Zeitwert between '{1} 00:00:00' and '{2} 23:59:59') and (ID_Firma = '{3}' or Firma_ID_sub = '{4}')",
+                where tblScanrAuftr.AufGw_ID ='{0}' and StaFo_ID = 250000012  and (Zeitwert between '{1} 00:00:00' and '{2} 23:59:59') and (ID_Firma = '{3}' or tblFirmaFirma.Firma_ID = '{4}')",
                 aufgw, datum, datum, erstellfirma, erstellfirma);
 
             DataTable table = sqlClass.zFktGetDataFromSQL(sql);

@@ -1,7 +1,7 @@
 // Part of the SQL Server stand-in (see TdsServer.cs): turns the T-SQL that the project's jobs send into
 // MariaDB's dialect. MariaDB's sql_mode MSSQL already takes [bracketed] and "quoted" names and N'...'
 // literals; NO_BACKSLASH_ESCAPES keeps a backslash in a literal as it is, as on SQL Server. Only what the
-// jobs use is rewritten; string literals, bracketed names and comments are never touched.
+// jobs use is rewritten; string literals (but German dates), bracketed names and comments are never touched.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,15 +15,17 @@ namespace SqlServerStandIn
 
         /// <summary>
         /// The MariaDB text for a T-SQL batch. fmtOnly carries SET FMTONLY (sent by SqlClient for FillSchema)
-        /// from batch to batch; schemaOnly tells that this batch asks for column metadata only.
+        /// from batch to batch; schemaOnly tells that this batch asks for column metadata only; tables are the
+        /// database's tables, which T-SQL names in any case and MariaDB on Linux in their own only.
         /// </summary>
-        public static string Rewrite(string sql, ref bool fmtOnly, out bool schemaOnly)
+        public static string Rewrite(string sql, ref bool fmtOnly, out bool schemaOnly, string[] tables)
         {
             var kept = new List<string>();
             string code = Regex.Replace(sql, @"N?'(?:[^']|'')*'|\[[^\]]*\]|""[^""]*""|--[^\n]*|/\*.*?\*/", m =>
             {
                 if (m.Value.StartsWith("--") || m.Value.StartsWith("/*")) return " ";
-                kept.Add(m.Value);
+                // '13.12.2026 08:00:00', as SQL Server reads it in a German session  ->  '2026-12-13 08:00:00'.
+                kept.Add(Regex.Replace(m.Value, @"^'(\d\d)\.(\d\d)\.(\d{4})( \d\d:\d\d(?::\d\d)?)?'$", "'$3-$2-$1$4'"));
                 return "\u0001" + (kept.Count - 1) + "\u0002";
             }, RegexOptions.Singleline);
 
@@ -63,6 +65,10 @@ namespace SqlServerStandIn
                 code = Regex.Replace(code, @"\bXML\b", "LONGTEXT", I);
                 code = Regex.Replace(code, @"\b(FLOAT|REAL)\b(?!\s*\()", m => m.Value.ToUpperInvariant() == "REAL" ? "FLOAT" : "DOUBLE", I);
             }
+            // a + ', ' + b (a string literal among the operands)  ->  CONCAT(a, ', ', b), NULL if one is NULL.
+            const string operand = @"(?<![@\w.])(?:\w+|\u0001\d+\u0002)(?:\.(?:\w+|\u0001\d+\u0002))*";
+            code = Regex.Replace(code, operand + @"(?:\s*\+\s*" + operand + ")+", m => Regex.Matches(m.Value, "\u0001(\\d+)\u0002")
+                .Any(l => Regex.IsMatch(kept[int.Parse(l.Groups[1].Value)], "^N?'")) ? "CONCAT(" + string.Join(", ", m.Value.Split('+').Select(o => o.Trim())) + ")" : m.Value);
             // SELECT TOP n ... -> SELECT ... LIMIT n (the statement's own TOP only).
             code = string.Join(";", code.Split(';').Select(s =>
             {
@@ -70,6 +76,8 @@ namespace SqlServerStandIn
                 return top.Success ? top.Groups[1].Value + s.Substring(top.Length) + " LIMIT " + top.Groups[2].Value : s;
             }));
 
+            // Table names in any case, as SQL Server takes them: tblfirma -> tblFirma.
+            code = Regex.Replace(code, @"\w+", m => tables.FirstOrDefault(t => t.Equals(m.Value, StringComparison.OrdinalIgnoreCase)) ?? m.Value);
             code = Regex.Replace(code, @";[\s;]*;", ";").Trim();
             code = Regex.Replace(code, @"^;\s*", "");
             if (scope) code = "DO LAST_INSERT_ID(0); " + code;

@@ -181,7 +181,7 @@ namespace SqlServerStandIn
         private void Batch(byte[] d)
         {
             int start = BitConverter.ToInt32(d, 0);          // after ALL_HEADERS
-            string sql = TSql.Rewrite(Encoding.Unicode.GetString(d, start, d.Length - start), ref fmtOnly, out bool schemaOnly);
+            string sql = TSql.Rewrite(Encoding.Unicode.GetString(d, start, d.Length - start), ref fmtOnly, out bool schemaOnly, Tables());
             long? n = Execute(sql, null, Done, schemaOnly);
             WriteDone(Done, (ushort)(n == null ? Error : n >= 0 ? Count : 0), CmdOther, n ?? 0);
         }
@@ -204,7 +204,7 @@ namespace SqlServerStandIn
                     // SET options inside sp_executesql end with it. OUTPUT parameters live as MariaDB session
                     // variables of the same name while the statement runs.
                     bool scoped = fmtOnly;
-                    string sql = TSql.Rewrite((string)args[0].Value, ref scoped, out bool schemaOnly);
+                    string sql = TSql.Rewrite((string)args[0].Value, ref scoped, out bool schemaOnly, Tables());
                     var prms = new List<MySqlParameter>();
                     foreach (var a in args.Skip(2))
                     {
@@ -337,6 +337,8 @@ namespace SqlServerStandIn
         // ---- running on MariaDB ----
 
         private void Exec(string sql) => new MySqlCommand(sql, db).ExecuteNonQuery();
+
+        private string[] Tables() => (new MySqlCommand("SELECT GROUP_CONCAT(TABLE_NAME) FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_SCHEMA = DATABASE()", db).ExecuteScalar() as string ?? "").Split(',');
 
         /// <summary>
         /// Runs the statements, writes each result set (COLMETADATA, ROWs, DONE with its row count) and returns
