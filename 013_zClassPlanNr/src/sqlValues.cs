@@ -3,7 +3,7 @@ using System.Linq;
 
 namespace zClassPlanNr
 {
-    class sqlValues
+    public class sqlValues
     {
         /// <summary>
         /// The SQL texts contain this marker in place of the id. The caller must replace it with a

@@ -196,7 +196,7 @@ namespace zClassPlanNumber
                             "tblPNEin",
                             "tblPNStr"
                         });
-                        bool isMasterDb = zInsSqlCon.defaultConnectionTyp == ClassDbConnect.ConnectType.Master;
+                        bool isMasterDb = zInsSqlCon.defaultConnectionTyp == ClassDbConnect.ConnectType.MySql;
                         DataSet guiChangeDataSet = zInsSqlCon.fktGetChangeTables(guiDataSet, isMasterDb, zInsSqlCon, false);
                         for (int i = 0; i < guiChangeDataSet.Tables["Tab"].Rows.Count; i++)
                         {

@@ -1,0 +1,43 @@
+using System;
+using System.Data;
+using System.IO;
+using Xunit;
+using zClassMsSqlHdl;
+
+namespace Tests
+{
+    public class Part009Tests
+    {
+        [Fact]
+        public void SelectExecuteWithInsertedIdAndProcedureOnTheServer()
+        {
+            MsSqlHdl writer = new MsSqlHdl((MsSqlValues)null);
+            DataTable table = writer.hFktGetNewConnectDataTable();
+            table.Rows.Add("nsb", "sa", "stand-in", "127.0.0.1", "part009", "MSSql", "2024-05-01", PrivateSqlServer.Server.Port.ToString());
+            DataSet ds = new DataSet();
+            ds.Tables.Add(table);
+            StringWriter xml = new StringWriter();
+            ds.WriteXml(xml);
+            string file = Path.Combine(Path.GetTempPath(), "backend-tests-" + Path.GetRandomFileName(), "connect.nsb");
+            writer.hFktSaveCryptedFile(file, xml.ToString(), Part010Tests.Key, Part010Tests.InitVector);
+
+            using MsSqlHdl sql = new MsSqlHdl(new MsSqlValues() { ConnectFile = file, Key = Part010Tests.Key, InitVector = Part010Tests.InitVector, ConnectionName = "nsb" });
+            Assert.True(sql.connectionIsOpen);
+            Assert.Equal(new DateTime(2024, 5, 1), sql.lastDbCheck);
+            sql.zFktSetData("CREATE TABLE tblTest009 (ID int IDENTITY(1,1) PRIMARY KEY, Name nvarchar(50) NOT NULL, Menge int NULL)");
+            sql.zFktSetData("CREATE PROCEDURE prcTest009(IN Mindestens INT) BEGIN SELECT Name FROM tblTest009 WHERE Menge >= Mindestens; SET @return_status = 7; END");
+
+            int id = 0;
+            Assert.Equal(1, sql.zFktSetData("INSERT INTO tblTest009 (Name, Menge) VALUES (N'Kran', 2)", "einfuegen", ref id, 30));
+            Assert.Equal(1, id);
+            object newId = null;
+            Assert.Equal(1, sql.zFktSetData("INSERT INTO tblTest009 (Name, Menge) VALUES (N'Bagger', 5)", null, ref newId, 30));
+            Assert.Equal(2, Convert.ToInt32(newId));
+
+            Assert.Equal(new object[] { 2, "Bagger", 5 }, sql.zFktGetDataFromSQL("SELECT ID, Name, Menge FROM tblTest009 ORDER BY ID").Rows[1].ItemArray);
+            Assert.Equal("Bagger", sql.zFktGetDataFromProc("prcTest009", new object[] { 3 }).Rows[0]["Name"]);
+            Assert.Equal(7, sql.zFktGetReturnFromProc("prcTest009", new object[] { 3 }));
+            Assert.Equal(2, Convert.ToInt32(sql.zFktGetSkalarFromSQL("SELECT COUNT(*) FROM tblTest009")));
+        }
+    }
+}
