@@ -1,5 +1,5 @@
 using RenbeZa.norviRia;
-using KostenberechnungWPF.PDF.PDFCreatorSite;
+using static KostenberechnungWPF.PDF.PDFCreatorSite;
 using KostenberechnungWPF.PDF.PDFTemplates;
 using Newtonsoft.Json.Linq;
 using System;

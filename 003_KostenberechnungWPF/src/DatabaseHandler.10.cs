@@ -1,5 +1,5 @@
 using RenbeZa.norviRia;
-using KostenberechnungWPF.PDF.PDFCreatorSite;
+using static KostenberechnungWPF.PDF.PDFCreatorSite;
 using Newtonsoft.Json.Linq;
 using System.Media;
 
@@ -8,7 +8,6 @@ namespace KostenberechnungWPF
     public static partial class DatabaseHandler
     {
         public static zClassDbsSQL sqlClass;
-        public static User ActualUser;
         private static string mangelNrSql = "";
     }
 }

@@ -7,18 +7,13 @@ using System.Linq;
 using System.Text;
 using Newtonsoft.Json.Linq;
 using ExtensionMethods;
-using static PlanNrWPF.OrdnerSysMap;
 using System.Windows.Documents;
 using System.Windows.Media.Converters;
-using Beldavik_Basic.Data.FCAC;
 using System.Data;
 using System.Windows.Ink;
-using Kalender;
 using Microsoft.Win32;
 using System.Windows;
-using IronSoftware.Drawing;
 using System.Data.SqlClient;
-using Beldavik.zClassPlanNr;
 using System.Security.Cryptography;
 
 namespace KostenberechnungWPF
@@ -677,17 +672,6 @@ namespace KostenberechnungWPF
 
             return sqlClass.zFktGetDataFromSQL(sql).toListJObject();
         }
-
-        /// <summary>
-        /// Doubles single quotes so a value can sit inside a T-SQL '...' literal. A null input
-        /// gives null, and interpolating null yields an empty string, so the literal becomes ''
-        /// rather than the word NULL.
-        /// </summary>
-        private static string EscapeSqlLiteral(string value)
-        {
-            return value?.Replace("'", "''");
-        }
-
     }
 
 }

@@ -10,14 +10,12 @@ using System.Windows.Threading;
 using System.Security.Cryptography;
 using System.Data.SqlClient;
 using ExtensionMethods;
-using static KostenberechnungWPF.Main;
 using System.Security.Principal;
 using System.Net.Mail;
-using RenbeZa.melnobexDbsSQL;
 
 namespace KostenberechnungWPF
 {
-    public static class DatabaseHandler
+    public static partial class DatabaseHandler
     {
         #region Versioning
         public class Versioning
@@ -103,10 +101,6 @@ namespace KostenberechnungWPF
         #endregion
         #endregion
 
-        public static RenbeZa.melnobexDbsSQL.zClassDbsSQL sqlClass;
-
-
-        private static string mangelNrSql = "";
 
         private static string SqlText(object value)
         {

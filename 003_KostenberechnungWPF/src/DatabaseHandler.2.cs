@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
-using static RenbeZa.norviRia;
+using RenbeZa.norviRia;
 using System.Windows;
 using RenbeZa;
 using ExtensionMethods;

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Windows;
-using static RenbeZa.norviRia;
+using RenbeZa.norviRia;
 using GenCode128;
 using ExtensionMethods;
 

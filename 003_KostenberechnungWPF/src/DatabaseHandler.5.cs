@@ -11,13 +11,8 @@ using System.Text;
 
 namespace KostenberechnungWPF
 {
-    public static class DatabaseHandler
+    public static partial class DatabaseHandler
     {
-        /// <summary>
-        /// Must be assigned before any method here runs. Only GetVzRoh checks it for null.
-        /// </summary>
-        public static zClassDbsSQL sqlClass;
-
         private static string SqlText(string value)
         {
             // Doubles single quotes so the value can sit inside a '…' literal. Null stays null,

@@ -13,10 +13,6 @@ namespace KostenberechnungWPF
 {
     public static partial class DatabaseHandler
     {
-        private static string EscapeSql(object value)
-        {
-            return value == null ? "" : value.ToString().Replace("'", "''");
-        }
         public static bool UpdatePerson(int perso, string name, string vorname, string anrede, string kürzel, string position, List<JObject> mail, string tele, string tele2, string austritt, System.Collections.Generic.Dictionary<int, bool>  gewerke, List<JObject> loglst)
         {
             bool ret = false;

@@ -607,15 +607,5 @@ select tblHobBaute.ID_Hbaut, tblHobBaute.Bez Gebaeude, tblHobBaute.Barcode GebBa
                   where  AufGw_ID = '" + SqlText(aufgw) + "'";
 
             return sqlClass.zFktGetDataFromSQL(sql).toListJObject();
-        }
-
-        /// <summary>
-        /// Doubles single quotes so that a value can sit inside a quoted SQL string literal. Null
-        /// passes through as null.
-        /// </summary>
-        private static string SqlText(string value)
-        {
-            return value?.Replace("'", "''");
-        }
-    }
+        }    }
 }

@@ -5,18 +5,13 @@ using ExtensionMethods;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using KostenberechnungWPF.Controls.CustomTreeView;
+using static KostenberechnungWPF.Controls.CustomTreeView;
 using Newtonsoft.Json.Linq;
 
 namespace KostenberechnungWPF
 {
     public static partial class DatabaseHandler
     {
-        private static string EscapeSqlLiteral(string value)
-        {
-            return value?.Replace("'", "''");
-        }
-
         public static List<JObject> GetFolderStruktur(string aufgwid, string UIKatManagement)
         {
 

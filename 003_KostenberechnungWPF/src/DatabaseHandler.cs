@@ -12,16 +12,14 @@ using System.Xml;
 using RenbeZa.norviRia;
 using ExtensionMethods;
 using KostenberechnungWPF.Properties;
-using KostenberechnungWPF.Sites.Json2DBSeite;
-using TaskCreator;
+using static KostenberechnungWPF.Sites.Json2DBSeite;
 using static KostenberechnungWPF.Globals;
-using KostenberechnungWPF.Controls.CustomCombobox;
+using static KostenberechnungWPF.Controls.CustomCombobox;
 
 namespace KostenberechnungWPF
 {
     public static partial class DatabaseHandler
     {
-        static public zClassDbsSQL sqlClass;
         static public List<Update> ListUpdates;
 
       

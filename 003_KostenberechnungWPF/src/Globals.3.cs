@@ -644,7 +644,7 @@ namespace KostenberechnungWPF
             public string LagerKlasse { get; set; }
             public string Verpackungseinheit { get; set; }
         }
-        public class TicketSerializable
+        public partial class TicketSerializable
         {
             public string ID_Mngel { get; set; }
             public string Bezeichnung { get; set; }

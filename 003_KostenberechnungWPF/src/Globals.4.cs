@@ -7,27 +7,8 @@ namespace KostenberechnungWPF
     using ExtensionMethods;
     public static partial class Globals
     {
-        public class TicketSerializable
+        public partial class TicketSerializable
         {
-            public string ID_Mngel { get; set; }
-            public string Bezeichnung { get; set; }
-            public string Beschreibung { get; set; }
-            public string NSB_ID { get; set; }
-            public string Typ { get; set; }
-            public string Status { get; set; }
-            public string Aufnahmedatum { get; set; }
-            public string Nummer { get; set; }
-            public string Gebäude { get; set; }
-            public string Bauabschnitt { get; set; }
-            public string Ebene { get; set; }
-            public string Nutzungseinheit { get; set; }
-            public string Raum { get; set; }
-            public string Fläche { get; set; }
-            public string Erledigt { get; set; }
-            public string Ersteller { get; set; }
-            public string Gewerk { get; set; }
-            public string Vergabe { get; set; }
-
             public static string TicketAbfrageBegehung = @"SELECT ID_Mngel, lfdNr as 'NSB_ID', tblMngelTypen.Typ as Typ, tblWebStatu.Text as Status, tblMngel.MangelBez as Bezeichnung, tblMngel.MangelBeschr as Beschreibung,
                 tblMngel.Zeitwert as Aufnahmedatum, tblMngel.Kennziffer as 'Nummer',
                 tblHobBaute.Bez as 'Gebäude', tblHobBaAbs.Bez as 'Bauabschnitt', tblHobEtage.Bez as 'Ebene' , tblHobNutzE.Bez as 'Nutzungseinheit', tblHobRaume.Bez as 'Raum', tblHobFlche.Bez as 'Fläche',
@@ -230,7 +211,7 @@ public static partial class Globals
             public string ID { get; set; }
             public int Anzahl { get; set; }
         }
-        public class RechnungsExcelWriteObject {
+        public partial class RechnungsExcelWriteObject {
             public string ZahlungsZielText;
             public string ZahlungSkontoText;
             public string SkontoZielDatum;

@@ -1,10 +1,10 @@
 using System;
 using System.IO;
 using System.Net.Sockets;
-using DatabaseHandler;
+using static KostenberechnungWPF.DatabaseHandler;
 using AsyncHandler;
 using Newtonsoft.Json.Linq;
-using KostenberechnungWPF.Sites.PlanungskennwerteSeite;
+using static KostenberechnungWPF.Sites.PlanungskennwerteSeite;
 
 namespace KostenberechnungWPF
 {

@@ -28,7 +28,6 @@ using System.Windows.Threading;
 using System.Windows.Media;
 using ExcelDataReader;
 using System.Windows.Media.TextFormatting;
-using System.Runtime.Remoting.Lifetime;
 using static KostenberechnungWPF.Properties.Settings;
 using System.Runtime.InteropServices;
 
