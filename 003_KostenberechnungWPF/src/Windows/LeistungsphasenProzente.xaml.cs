@@ -39,9 +39,9 @@ namespace KostenberechnungWPF.Windows
 
         /// <summary>
         /// Shows the panel for phase LPH, binds its sub-task list and fills the checkboxes. Rows
-        /// beyond the stored list get a new entry whose share is the checkbox percentage divided by
-        /// 100. With isZero every box is shown unchecked, while the stored IsChecked flags of
-        /// existing entries are left as they are.
+        /// beyond the stored list get a new entry whose share is the checkbox percentage, in the
+        /// same percent of the whole fee as zLeiPhnPro. With isZero every box is shown unchecked,
+        /// while the stored IsChecked flags of existing entries are left as they are.
         /// </summary>
         public void SetupLPH(int LPH, bool isZero = false)
         {
@@ -111,7 +111,7 @@ namespace KostenberechnungWPF.Windows
                     lphAuft.Add(new AuftragSettings.LeistungsphasenAufteilung()
                     {
                         IsChecked = isZero ? false : true,
-                        Percent = chk.GetPercentage/100
+                        Percent = chk.GetPercentage
                     });
                     chk.IsChecked = true;
                     tempProz += lphAuft[iLph].Percent;
@@ -148,7 +148,7 @@ namespace KostenberechnungWPF.Windows
                     lphAuft.Add(new AuftragSettings.LeistungsphasenAufteilung()
                     {
                         IsChecked = true,
-                        Percent = chk.GetPercentage / 100
+                        Percent = chk.GetPercentage
                     });
                     chk.IsChecked = true;
                     tempProz += lphAuft[iLph].Percent;
