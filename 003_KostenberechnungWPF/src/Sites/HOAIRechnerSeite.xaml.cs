@@ -480,7 +480,7 @@ namespace KostenberechnungWPF.Sites {
             SummeNachlasse();
         }
 
-        private void ExcelVorlageAngebot() {
+        public void ExcelVorlageAngebot() {
             Globals.LoadingScreen(true);
             // The write object is built and serialized here on the calling thread. The export
             // therefore holds the values at the moment of the click, not later edits.
