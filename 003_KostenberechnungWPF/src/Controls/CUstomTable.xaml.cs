@@ -839,6 +839,20 @@ namespace KostenberechnungWPF.Controls
             e.Handled = true;
         }
 
+        /// <summary>
+        /// The filter icon in a column header (style DatagridFilterTextColumn) toggles that
+        /// column's filter list.
+        /// </summary>
+        private void FilterIcon_MouseUp(object sender, MouseButtonEventArgs e)
+        {
+            DependencyObject element = (DependencyObject)sender;
+            while (element != null && !(element is DataGridColumnHeader))
+                element = VisualTreeHelper.GetParent(element);
+            if (element is DataGridColumnHeader header && header.Column != null)
+                FilterColumnClicked(sender, header.Column);
+            e.Handled = true;
+        }
+
         private bool HasFilter = false;
         private bool NeedsReboundFilter = false;
 

@@ -144,8 +144,8 @@ namespace KostenberechnungWPF.Controls
         {
             if (item == null)
                 return "";
-            if (item is ComboBoxItem cbItem)
-                return cbItem.Content?.ToString() ?? "";
+            if (item is ListBoxItem lbItem)
+                return lbItem.Content?.ToString() ?? "";
             if (_binding == "")
                 return item.ToString();
             if (item is JObject jo)

@@ -1,4 +1,4 @@
-using KostenberechnungWPF.PDF.PDFCreatorSite;
+using KostenberechnungWPF.PDF;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

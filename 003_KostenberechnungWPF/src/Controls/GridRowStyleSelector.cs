@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Windows.Controls;
 using System.Windows;
-using KostenberechnungWPF.Models;
 using System.Reflection;
 
 namespace KostenberechnungWPF.Controls

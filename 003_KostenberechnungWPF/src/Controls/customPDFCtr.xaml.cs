@@ -1,5 +1,4 @@
 using iText.Layout;
-using KostenberechnungWPF.Helpers;
 using System.Windows;
 using System.Windows.Controls;
 using iText.Layout.Properties;

@@ -1,4 +1,3 @@
-using KostenberechnungWPF.Helpers;
 using System;
 using System.ComponentModel;
 using System.Windows;

@@ -1,7 +1,5 @@
 using RenbeZa.norviRia;
 using KostenberechnungWPF.Controls;
-using KostenberechnungWPF.Dashboards.Einstellungen;
-using KostenberechnungWPF.Model;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

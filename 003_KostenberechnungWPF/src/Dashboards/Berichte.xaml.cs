@@ -15,7 +15,7 @@ using iText.Layout.Element;
 using iText.Layout.Properties;
 using iText.Kernel.Font;
 using iText.IO.Font.Constants;
-using static Globals;
+using static KostenberechnungWPF.Globals;
 using System.Linq;
 using System.Windows;
 using KostenberechnungWPF;

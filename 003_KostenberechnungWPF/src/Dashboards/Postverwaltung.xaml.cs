@@ -1,7 +1,6 @@
 using ExcelDataReader;
-using Globals;
+using static KostenberechnungWPF.Globals;
 using KostenberechnungWPF.Controls;
-using KostenberechnungWPF.Styles;
 using Microsoft.Win32;
 using Newtonsoft.Json.Linq;
 using System;

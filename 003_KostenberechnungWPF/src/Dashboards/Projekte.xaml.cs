@@ -2,12 +2,9 @@ using KostenberechnungWPF.Sites;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using System.Windows.Shapes;
-using jalvelor;
 using KostenberechnungWPF.Windows;
 using System.Threading;
 using KostenberechnungWPF.Controls;
-using static KostenberechnungWPF.Dashboards.Project;
 using System.IO;
 
 namespace KostenberechnungWPF.Dashboards

@@ -1,5 +1,5 @@
 using KostenberechnungWPF.Controls;
-using KostenberechnungWPF.Globals;
+using static KostenberechnungWPF.Globals;
 using KostenberechnungWPF.Windows;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

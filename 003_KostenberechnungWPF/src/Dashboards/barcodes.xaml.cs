@@ -9,7 +9,7 @@ using iText.Kernel.Font;
 using iText.Layout.Element;
 using iText.Layout;
 using KostenberechnungWPF.Controls;
-using KostenberechnungWPF.PDF.PDFCreatorSite;
+using static KostenberechnungWPF.PDF.PDFCreatorSite;
 using KostenberechnungWPF.Windows;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
