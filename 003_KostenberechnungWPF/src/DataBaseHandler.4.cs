@@ -6,6 +6,7 @@ using System.Linq;
 using System.Security.Principal;
 using System.Text;
 using System.Windows.Documents;
+using ExtensionMethods;
 
 namespace KostenberechnungWPF
 {

@@ -219,7 +219,7 @@ select tblHobBaute.ID_Hbaut, tblHobBaute.Bez Gebaeude, tblHobBaute.Barcode GebBa
                                            END
                                 ";
 
-            sqlClass.zFktSetData(unsql, "", ref ID_HauTe);
+            sqlClass.zFktSetData(unsql, "", ref ID_HauTe, 30);
             // The barcode, the single part and the room link are built only for a newly inserted
             // part. A part that already existed gets no extra barcode or room link, even when
             // hraumID is passed.
@@ -236,7 +236,7 @@ select tblHobBaute.ID_Hbaut, tblHobBaute.Bez Gebaeude, tblHobBaute.Barcode GebBa
                 //Barcode machen
                 int ID_BarC = -1;
                 unsql = $"INSERT INTO tblBarCo (Barcode,EinTe_ID,AufGw_ID) VALUES ('{SqlText(barc)}','{ID_EinTe}','{SqlText(aufgw)}') ";
-                sqlClass.zFktSetData(unsql, "", ref ID_BarC);
+                sqlClass.zFktSetData(unsql, "", ref ID_BarC, 30);
 
                 //Link Einteil - Barcode
                 if (ID_BarC > 0)
@@ -273,7 +273,7 @@ select tblHobBaute.ID_Hbaut, tblHobBaute.Bez Gebaeude, tblHobBaute.Barcode GebBa
         {
             int ID_EinTe = -1;
             var unsql = $"INSERT INTO tblEinte (Sammelteil,LfdNr,AufGw_ID) VALUES ('{0}','{1}','{SqlText(aufgw)}')";
-            sqlClass.zFktSetData(unsql, "", ref ID_EinTe);
+            sqlClass.zFktSetData(unsql, "", ref ID_EinTe, 30);
 
             return ID_EinTe;
         }
@@ -323,7 +323,7 @@ select tblHobBaute.ID_Hbaut, tblHobBaute.Bez Gebaeude, tblHobBaute.Barcode GebBa
                                           @"END
                                         ";
 
-            sqlClass.zFktSetData(unsql, "", ref ID_HBau);
+            sqlClass.zFktSetData(unsql, "", ref ID_HBau, 30);
             if (ID_HBau > 0)
             {
                 unsql = $" INSERT INTO tblHobBaAbs(Bez,Hbaut_ID,Nr,CodeText) VALUES ('Abschnitt 1','{ID_HBau}','{SqlText(Nr)}','{SqlText(CodeText)}')";
@@ -366,7 +366,7 @@ select tblHobBaute.ID_Hbaut, tblHobBaute.Bez Gebaeude, tblHobBaute.Barcode GebBa
                                           @"END
                                         ";
 
-            sqlClass.zFktSetData(unsql, "", ref ID_Etage);
+            sqlClass.zFktSetData(unsql, "", ref ID_Etage, 30);
             // A negative id means the IF NOT EXISTS skipped the insert, so the existing floor is
             // read back.
             if (ID_Etage < 0)
@@ -400,7 +400,7 @@ select tblHobBaute.ID_Hbaut, tblHobBaute.Bez Gebaeude, tblHobBaute.Barcode GebBa
                                           @"END
                                         ";
 
-            sqlClass.zFktSetData(unsql, "", ref ID_Raum);
+            sqlClass.zFktSetData(unsql, "", ref ID_Raum, 30);
 
             // When the room already exists no second floor link is written; only a newly created
             // room gets linked to Etage.

@@ -28,7 +28,7 @@ namespace KostenberechnungWPF
                 return false;
             System.IO.FileInfo inf = new System.IO.FileInfo(file);
 
-            LoadingScreen(on: true, getAnz: 1, getMax: 10000, text: "Berechne Chunks");
+            LoadingScreen(show: true, getAnz: 1, getMax: 10000, text: "Berechne Chunks");
             float width = float.NaN;
             float height = float.NaN;
             if (picture)
@@ -255,7 +255,7 @@ namespace KostenberechnungWPF
             System.IO.FileInfo inf = new System.IO.FileInfo(file);
 
             // Unlike the drone upload, the failure path below does not close the connection.
-            LoadingScreen(on: true, getAnz: 1, getMax: 10000, text: "Berechne Chunks");
+            LoadingScreen(show: true, getAnz: 1, getMax: 10000, text: "Berechne Chunks");
 
             ser.resultClass = new AsyncHandler.NetPackClass();
             SendToServerClass.FileUpload f = new SendToServerClass.FileUpload();

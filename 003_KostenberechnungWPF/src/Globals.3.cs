@@ -58,6 +58,11 @@ namespace KostenberechnungWPF
             public string Beschreibung { get; set; }
             public List<RechnungAuflistung> Auflistung = new List<RechnungAuflistung>();
             public string Ersteller { get; set; }
+
+            public static List<Newtonsoft.Json.Linq.JObject> ToJtokenList(List<RechnungObj> list)
+            {
+                return list.Select(x => Newtonsoft.Json.Linq.JObject.Parse(Newtonsoft.Json.JsonConvert.SerializeObject(x))).ToList();
+            }
             public string Zusatztext { get; set; }
             public string Signatur { get; set; }
        }

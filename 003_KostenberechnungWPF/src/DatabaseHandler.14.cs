@@ -1,0 +1,331 @@
+using ExtensionMethods;
+using Newtonsoft.Json.Linq;
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using System.Linq;
+
+namespace KostenberechnungWPF
+{
+    /// <summary>
+    /// Firmen, Adressen und Personen (tblFirma, tblAdres, tblPerso, tblPersoEmail, tblLogin, ...).
+    /// </summary>
+    public static partial class DatabaseHandler
+    {
+        /// <summary>
+        /// Führt sql mit den Werten als Parameter @p0, @p1, ... aus und gibt die gelesenen Zeilen zurück
+        /// (auch für INSERT/UPDATE/DELETE; ein anschließendes SELECT liefert z. B. die neue ID).
+        /// </summary>
+        private static DataTable SqlWithParams(string sql, params object[] values)
+        {
+            SqlDataAdapter da = new SqlDataAdapter(sql, sqlClass.Connection);
+            for (int i = 0; i < values.Length; i++)
+            {
+                da.SelectCommand.Parameters.AddWithValue("@p" + i, values[i] ?? DBNull.Value);
+            }
+            return sqlClass.zFktGetDataFromSQL(ref da, 30, null, false);
+        }
+
+        #region Personen
+
+        public static DataTable GetPersonFromID(int perso)
+        {
+            return SqlWithParams("SELECT * from tblPerso WHERE ID_Perso = @p0", perso);
+        }
+
+        /// <summary>
+        /// Login der Person; ohne mitGesperrten nur ein nicht gesperrter.
+        /// </summary>
+        public static DataTable GetPersoLogin(int perso, bool mitGesperrten = true)
+        {
+            return SqlWithParams("SELECT * from tblLogin WHERE Perso_ID = @p0" + (mitGesperrten ? "" : " and Gesperrt = 0"), perso);
+        }
+
+        public static void UpdatePersoLogin(int perso, string login)
+        {
+            SqlWithParams("UPDATE tblLogin SET Login = @p0 WHERE Perso_ID = @p1", login, perso);
+        }
+
+        public static DataTable GetPersoMails(int perso)
+        {
+            return SqlWithParams("SELECT * from tblPersoEmail WHERE Perso_ID = @p0", perso);
+        }
+
+        public static int InsertPersoMail(int perso, string mail, bool sendSysMsg, bool useAsSender)
+        {
+            DataTable dt = SqlWithParams(@"INSERT INTO tblPersoEmail (Perso_ID, Email, Bezeichnung, SendSysMsg, UseAsSender) VALUES (@p0, @p1, @p1, @p2, @p3);
+                SELECT CAST(SCOPE_IDENTITY() as int) as ID_PMail", perso, mail, sendSysMsg, useAsSender);
+            return dt.Rows[0].RowIntByColumnName("ID_PMail");
+        }
+
+        public static void EditPersoMail(int perso, int idMail, string mail, bool sendSysMsg, bool useAsSender)
+        {
+            SqlWithParams("UPDATE tblPersoEmail SET Email = @p0, Bezeichnung = @p0, SendSysMsg = @p1, UseAsSender = @p2 WHERE ID_PMail = @p3 and Perso_ID = @p4", mail, sendSysMsg, useAsSender, idMail, perso);
+        }
+
+        public static void DeletePersoMail(int perso, int idMail)
+        {
+            SqlWithParams("DELETE from tblPersoEmail WHERE ID_PMail = @p0 and Perso_ID = @p1", idMail, perso);
+        }
+
+        public static DataTable GetPersoBGewerke(int perso)
+        {
+            return SqlWithParams("SELECT * from tblPersoBimGwerk WHERE Perso_ID = @p0", perso);
+        }
+
+        /// <summary>
+        /// Die im Haus vergebenen Positionen, für die Vorschläge beim Anlegen einer Person.
+        /// </summary>
+        public static List<JObject> HolePersoPositionenPerso()
+        {
+            return SqlWithParams("SELECT distinct Position from tblPerso WHERE Position is not null and Position <> '' order by Position").toListJObject();
+        }
+
+        /// <summary>
+        /// Die Aufträge der Firma der Person; Aktiv, wo die Person zugeordnet ist.
+        /// </summary>
+        public static List<JObject> GetPersoAufGw(int perso)
+        {
+            return SqlWithParams(@"SELECT ID_AufGw, Vorhaben,
+                    (case when exists(SELECT * from tblPersoAufGw WHERE Perso_ID = @p0 and AufGw_ID = ID_AufGw) then 'True' else 'False' end) as Aktiv
+                from tblAuftrGwerk
+                left join tblAuftr on ID_Auftr = Auftr_ID
+                WHERE ID_AufGw in (SELECT AufGw_ID from tblFirmaAufGw WHERE Firma_ID = (SELECT Firma_ID from tblPerso WHERE ID_Perso = @p0))
+                order by Vorhaben", perso).toListJObject();
+        }
+
+        public static bool SetPersoAufgw(int perso, string aufgw, bool aktiv)
+        {
+            try
+            {
+                if (aktiv)
+                {
+                    SqlWithParams("IF NOT EXISTS(SELECT * from tblPersoAufGw WHERE Perso_ID = @p0 and AufGw_ID = @p1) INSERT INTO tblPersoAufGw (Perso_ID, AufGw_ID) VALUES (@p0, @p1)", perso, aufgw);
+                }
+                else
+                {
+                    SqlWithParams("DELETE from tblPersoAufGw WHERE Perso_ID = @p0 and AufGw_ID = @p1", perso, aufgw);
+                }
+                return true;
+            }
+            catch (Exception ex)
+            {
+                Globals.WriteToLog(ex, "SetPersoAufgw");
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Telefon, Position im Auftrag und Mailadressen einer Person, eine Zeile je Adresse.
+        /// </summary>
+        public static List<JObject> GetCompletePersoInfo(string perso, string aufgw)
+        {
+            return SqlWithParams(@"SELECT tblPerso.Telefon1, tblPerso.Telefon2, tblPersoPosit.Rang, tblPosit.Bez, tblPersoPosit.Bemerkung, tblPersoPosit.ProjAnspPart,
+                    tblPersoEmail.Email, tblPersoEmail.Bezeichnung, tblPersoEmail.SendSysMsg as SensSysMsg, tblPersoEmail.UseAsSender
+                from tblPerso
+                left join tblPersoPosit on tblPersoPosit.Perso_ID = ID_Perso and tblPersoPosit.AufGw_ID = @p1
+                left join tblPosit on ID_Posit = tblPersoPosit.Posit_ID
+                left join tblPersoEmail on tblPersoEmail.Perso_ID = ID_Perso
+                WHERE ID_Perso = @p0", perso, aufgw).toListJObject();
+        }
+
+        public static List<JObject> GetPersoFromName(string firma, string vorname, string name)
+        {
+            return SqlWithParams(@"SELECT tblPerso.* from tblPerso join tblFirma on ID_Firma = Firma_ID
+                WHERE tblFirma.Name = @p0 and Vorname = @p1 and tblPerso.Name = @p2", firma, vorname, name).toListJObject();
+        }
+
+        /// <summary>
+        /// Die Sendelisten, auf denen der Login noch auf den Versand wartet.
+        /// </summary>
+        public static List<JObject> GetPersoLoginOnSendList(int login)
+        {
+            return SqlWithParams("SELECT * from tblLoginListsPerso WHERE Login_ID = @p0 and DatumVersendet is null", login).toListJObject();
+        }
+
+        public static string GetPersoLoginSendListName(int lolst)
+        {
+            DataTable dt = SqlWithParams("SELECT Name from tblLoginLists WHERE ID_LoLst = @p0", lolst);
+            return dt.Rows.Count > 0 ? dt.Rows[0]["Name"].ToString() : "";
+        }
+
+        #endregion
+
+        #region Firmen
+
+        public static DataTable GetFirmaFromID(string firma)
+        {
+            return SqlWithParams("SELECT * from tblFirma WHERE ID_Firma = @p0", firma);
+        }
+
+        public static List<JObject> GetFirmaFromName(string name)
+        {
+            return SqlWithParams("SELECT * from tblFirma WHERE Name = @p0", name).toListJObject();
+        }
+
+        /// <summary>
+        /// Die Firma mit ihren Adressen, eine Zeile je Adresse.
+        /// </summary>
+        public static DataTable GetFirmenInfo(string firma)
+        {
+            return SqlWithParams("SELECT tblFirma.*, tblAdres.* from tblFirma left join tblAdres on tblAdres.Firma_ID = ID_Firma WHERE ID_Firma = @p0 order by Hauptsitz desc", firma);
+        }
+
+        /// <summary>
+        /// Alle BIM-Gewerke; Aktiv, wo die Firma (wenn angegeben) sie führt.
+        /// </summary>
+        public static List<JObject> HoleFirmaBgwerke(int firma = 0)
+        {
+            return SqlWithParams(@"SELECT ID_BGwrk as BGwrk_ID, Bezeichnung,
+                    (case when exists(SELECT * from tblFirmaBGwrk WHERE Firma_ID = @p0 and BGwrk_ID = ID_BGwrk) then 'True' else 'False' end) as Aktiv
+                from tblBimGwerk order by ID_BGwrk", firma).toListJObject();
+        }
+
+        /// <summary>
+        /// Alle Firmenkategorien; Aktiv, wo die Firma (wenn angegeben) ihnen zugeordnet ist.
+        /// </summary>
+        public static List<JObject> HoleFirmaKategs(int firma = 0)
+        {
+            return SqlWithParams(@"SELECT ID_FiKat, Bezeichnung,
+                    (case when exists(SELECT * from tblFirmaFiKat WHERE Firma_ID = @p0 and FiKat_ID = ID_FiKat) then 'True' else 'False' end) as Aktiv
+                from tblFiKat order by Bezeichnung", firma).toListJObject();
+        }
+
+        /// <summary>
+        /// Die Vergabeeinheiten des Auftrags; ohneGesperrte nur die nicht gesperrten (für die Auswahl an Tickets).
+        /// </summary>
+        public static List<JObject> GetVergabeAufgw(string aufgw, bool ohneGesperrte = false)
+        {
+            return SqlWithParams(@"SELECT ID_VerEi, VeNr, Bezeichnung, VeNr + ' - ' + Bezeichnung as VergabeName, 'False' as Aktiv
+                from tblVerEi WHERE AufGw_ID = @p0" + (ohneGesperrte ? " and (gesperrt = 0 or gesperrt is null)" : "") + " order by VeNr", aufgw).toListJObject();
+        }
+
+        public static List<JObject> GetVergabeFromFirma(string aufgw, string firma)
+        {
+            return SqlWithParams("SELECT tblVerEi.* from tblVerEiFirma join tblVerEi on ID_VerEi = VerEi_ID WHERE AufGw_ID = @p0 and Firma_ID = @p1", aufgw, firma).toListJObject();
+        }
+
+        #endregion
+
+        #region Adressen
+
+        public static List<JObject> GetAdresseFromName(string firma, string strasse)
+        {
+            return SqlWithParams("SELECT tblAdres.* from tblAdres join tblFirma on ID_Firma = Firma_ID WHERE tblFirma.Name = @p0 and Strasse = @p1", firma, strasse).toListJObject();
+        }
+
+        /// <summary>
+        /// Legt eine Adresse der Firma an; gibt ihre ID zurück, -1 bei einem Fehler.
+        /// </summary>
+        public static int InsertNewFirmaAdress(int firma, string zweigstelle, bool hauptsitz, string strasse, string ort, string plz, string land, string tel, string fax, string mail, string web, string beschreibung, string branche)
+        {
+            try
+            {
+                DataTable dt = SqlWithParams(@"INSERT INTO tblAdres (Firma_ID, Zweigstellenname, Hauptsitz, Strasse, Ort, PLZ, Land, Telefon, Telefax, Email, Internet, Beschreibung, Branche)
+                    VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8, @p9, @p10, @p11, @p12);
+                    SELECT CAST(SCOPE_IDENTITY() as int) as ID_Adres", firma, zweigstelle, hauptsitz, strasse, ort, plz, land, tel, fax, mail, web, beschreibung, branche);
+                return dt.Rows[0].RowIntByColumnName("ID_Adres");
+            }
+            catch (Exception ex)
+            {
+                Globals.WriteToLog(ex, "InsertNewFirmaAdress");
+                return -1;
+            }
+        }
+
+        public static bool UpdateFirmaAdress(int adresse, int firma, string zweigstelle, bool hauptsitz, string strasse, string ort, string plz, string land, string tel, string fax, string mail, string web, string beschreibung, string branche)
+        {
+            try
+            {
+                SqlWithParams(@"UPDATE tblAdres SET Zweigstellenname = @p2, Hauptsitz = @p3, Strasse = @p4, Ort = @p5, PLZ = @p6, Land = @p7, Telefon = @p8, Telefax = @p9,
+                    Email = @p10, Internet = @p11, Beschreibung = @p12, Branche = @p13 WHERE ID_Adres = @p0 and Firma_ID = @p1",
+                    adresse, firma, zweigstelle, hauptsitz, strasse, ort, plz, land, tel, fax, mail, web, beschreibung, branche);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                Globals.WriteToLog(ex, "UpdateFirmaAdress");
+                return false;
+            }
+        }
+
+        #endregion
+
+        #region Excel-Import (ImportExcelFirma)
+
+        private static object ImportWert(JObject row, string spalte)
+        {
+            string wert = row.RowStringByColumnName(spalte).Trim();
+            return wert.Length > 0 ? wert : null;
+        }
+
+        private static bool ImportKreuz(JObject row, string spalte)
+        {
+            return row.RowStringByColumnName(spalte).Trim().ToUpper() == "X";
+        }
+
+        /// <summary>
+        /// Legt die Firmen des Blatts "Firmen" an und ordnet sie dem geöffneten Auftrag zu; gibt die Anzahl zurück.
+        /// </summary>
+        public static int InsertFirmaBulk(List<JObject> firmen)
+        {
+            int anzahl = 0;
+            foreach (JObject f in firmen)
+            {
+                SqlWithParams(@"INSERT INTO tblFirma (Name, FirmaKuerzel, LieferantenNr, hasGlobalSearch, hasKKS, hasDCC, hasChaosCloud, hasDashBoard, hasVE, hasProtocol, hasAnalyse, isAllianceBase)
+                    VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8, @p9, @p10, @p11);
+                    INSERT INTO tblFirmaAufGw (Firma_ID, AufGw_ID) VALUES (SCOPE_IDENTITY(), @p12)",
+                    ImportWert(f, "Firma"), ImportWert(f, "FirmaKuerzel"), ImportWert(f, "LieferantenNr"), ImportKreuz(f, "GlobaleSuche"), ImportKreuz(f, "KKS"), ImportKreuz(f, "DCC"),
+                    ImportKreuz(f, "Chaos"), ImportKreuz(f, "DashBoard"), ImportKreuz(f, "VE"), ImportKreuz(f, "Protokoll"), ImportKreuz(f, "Analyse"), ImportKreuz(f, "AllianzBasis"),
+                    Globals.auftragSettings.AufGw_ID);
+                anzahl++;
+            }
+            return anzahl;
+        }
+
+        /// <summary>
+        /// Legt die Adressen des Blatts "Adressen" bei der Firma gleichen Namens an; gibt die Anzahl zurück.
+        /// </summary>
+        public static int InsertFirmaAdressBulk(List<JObject> adressen)
+        {
+            int anzahl = 0;
+            foreach (JObject a in adressen)
+            {
+                anzahl += SqlWithParams(@"INSERT INTO tblAdres (Firma_ID, Zweigstellenname, Hauptsitz, Strasse, Postfach, PLZ, Ort, Land, Telefon, Telefax, Email, Internet)
+                    SELECT TOP 1 ID_Firma, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8, @p9, @p10, @p11 from tblFirma WHERE Name = @p0;
+                    SELECT @@ROWCOUNT as Anzahl",
+                    ImportWert(a, "Firma"), ImportWert(a, "Zweigstellenname"), ImportKreuz(a, "Hauptsitz (X)"), ImportWert(a, "Strasse"), ImportWert(a, "Postfach"), ImportWert(a, "Postleitzahl"),
+                    ImportWert(a, "Ort"), ImportWert(a, "Land"), ImportWert(a, "Telefon"), ImportWert(a, "Telefax"), ImportWert(a, "E-Mail"), ImportWert(a, "Internet")).Rows[0].RowIntByColumnName("Anzahl");
+            }
+            return anzahl;
+        }
+
+        /// <summary>
+        /// Legt die Personen des Blatts "Personen" bei der Firma gleichen Namens an, mit Mailadresse und
+        /// Zuordnung zum geöffneten Auftrag; gibt die Anzahl zurück.
+        /// </summary>
+        public static int InsertFirmaPersoBulk(List<JObject> personen)
+        {
+            int anzahl = 0;
+            foreach (JObject p in personen)
+            {
+                DataTable dt = SqlWithParams(@"INSERT INTO tblPerso (Firma_ID, Name, Vorname, Anrede, Telefon1, Telefon2, Position)
+                    SELECT TOP 1 ID_Firma, @p1, @p2, @p3, @p4, @p5, @p6 from tblFirma WHERE Name = @p0;
+                    SELECT CAST(SCOPE_IDENTITY() as int) as ID_Perso",
+                    ImportWert(p, "Firma"), ImportWert(p, "Name"), ImportWert(p, "Vorname"), ImportWert(p, "Anrede"), ImportWert(p, "Telefon 1"), ImportWert(p, "Telefon 2"), ImportWert(p, "Projektfunktion"));
+                int perso = dt.Rows[0].RowIntByColumnName("ID_Perso");
+                if (perso <= 0) continue;
+                SqlWithParams("INSERT INTO tblPersoAufGw (Perso_ID, AufGw_ID) VALUES (@p0, @p1)", perso, Globals.auftragSettings.AufGw_ID);
+                if (ImportWert(p, "E-Mail") != null)
+                {
+                    SqlWithParams("INSERT INTO tblPersoEmail (Perso_ID, Email, Bezeichnung) VALUES (@p0, @p1, @p2)", perso, ImportWert(p, "E-Mail"), ImportWert(p, "MailBezeichnung") ?? ImportWert(p, "E-Mail"));
+                }
+                anzahl++;
+            }
+            return anzahl;
+        }
+
+        #endregion
+    }
+}
