@@ -165,6 +165,55 @@ namespace KostenberechnungWPF
         }
 
         /// <summary>
+        /// Legt eine Firma an, mit den angehakten (Aktiv) Kategorien im Auftrag und BIM-Gewerken; gibt ihre ID zurück, -1 bei einem Fehler.
+        /// </summary>
+        public static int InsertNewFirma(string name, string kuerzel, string aufgw, List<JObject> kategs, List<JObject> bgwerke)
+        {
+            try
+            {
+                int firma = SqlWithParams("INSERT INTO tblFirma (Name, FirmaKuerzel) VALUES (@p0, @p1); SELECT CAST(SCOPE_IDENTITY() as int) as ID_Firma", name, kuerzel).Rows[0].RowIntByColumnName("ID_Firma");
+                SetFirmaKategsBgwerke(firma, aufgw, kategs, bgwerke);
+                return firma;
+            }
+            catch (Exception ex)
+            {
+                Globals.WriteToLog(ex, "InsertNewFirma");
+                return -1;
+            }
+        }
+
+        public static bool UpdateFirma(int firma, string name, string kuerzel, string aufgw, List<JObject> kategs, List<JObject> bgwerke)
+        {
+            try
+            {
+                SqlWithParams("UPDATE tblFirma SET Name = @p0, FirmaKuerzel = @p1 WHERE ID_Firma = @p2", name, kuerzel, firma);
+                SetFirmaKategsBgwerke(firma, aufgw, kategs, bgwerke);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                Globals.WriteToLog(ex, "UpdateFirma");
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Setzt die Kategorien (im Auftrag) und BIM-Gewerke der Firma auf die angehakten Zeilen.
+        /// </summary>
+        private static void SetFirmaKategsBgwerke(int firma, string aufgw, List<JObject> kategs, List<JObject> bgwerke)
+        {
+            SqlWithParams("DELETE from tblFirmaFiKat WHERE Firma_ID = @p0 and AufGw_ID = @p1; DELETE from tblFirmaBGwrk WHERE Firma_ID = @p0", firma, aufgw);
+            foreach (JObject k in kategs.FindAll(x => x.HasValues && x["Aktiv"]?.ToString() == "True"))
+            {
+                SqlWithParams("INSERT INTO tblFirmaFiKat (Firma_ID, FiKat_ID, AufGw_ID) VALUES (@p0, @p1, @p2)", firma, k["ID_FiKat"].ToString(), aufgw);
+            }
+            foreach (JObject b in bgwerke.FindAll(x => x.HasValues && x["Aktiv"]?.ToString() == "True"))
+            {
+                SqlWithParams("INSERT INTO tblFirmaBGwrk (Firma_ID, BGwrk_ID) VALUES (@p0, @p1)", firma, b["BGwrk_ID"].ToString());
+            }
+        }
+
+        /// <summary>
         /// Die Firma mit ihren Adressen, eine Zeile je Adresse.
         /// </summary>
         public static DataTable GetFirmenInfo(string firma)

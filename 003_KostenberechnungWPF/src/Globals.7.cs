@@ -824,7 +824,7 @@ namespace KostenberechnungWPF
             List<CustomComboboxItem> liste = new List<CustomComboboxItem>();
             foreach (var prop in typeof(Colors).GetProperties())
             {
-                liste.Add(new CustomComboboxItem { Color = (Color)prop.GetValue(null), ColorName = prop.Name });
+                liste.Add(new CustomComboboxItem { Name = prop.Name, Color = (Color)prop.GetValue(null), ColorName = prop.Name });
             }
             return liste;
         }
