@@ -90,7 +90,9 @@ namespace KostenberechnungWPF
 
            
             Updatetimer.Interval = TimeSpan.FromSeconds( 60);
+            Updatetimer.Tick -= Updatetimer_Tick;
             Updatetimer.Tick += Updatetimer_Tick;
+            Updatetimer.Start();
 
 
 
@@ -163,7 +165,7 @@ namespace KostenberechnungWPF
                 KostenberechnungWPF.Sites.Json2DBSeite.jsonSite.SetcurrentVersion(CurrentVersion);
                 MainWindow.MainView.userstate.SetCurrentVersion();
 
-                if (newmain > CurrentVersion.Main || newsec > CurrentVersion.Sub || newfix > CurrentVersion.Fix)
+                if (new Version(newmain, newsec, newfix) > new Version(CurrentVersion.Main, CurrentVersion.Sub, CurrentVersion.Fix))
                 {
                     UpdateRelevant();
                 }
