@@ -1783,7 +1783,7 @@ namespace KostenberechnungWPF.Dashboards
                     continue;
                 }
 
-                System.Drawing.Image img = Wetter.StringToImage(item.Imagestring);
+                var img = Wetter.StringToImage(item.Imagestring);
                 var imgData = ImageDataFactory.Create(Wetter.BitmapImage2Byte(img));
                 var pgimg = new iText.Layout.Element.Image(imgData).SetMarginTop(0f).SetHeight(col).SetWidth(col);
                 float posimg = (float)fm.Position.X + col * posnr;

@@ -385,9 +385,9 @@ namespace KostenberechnungWPF.Dashboards
                         iText.Layout.Element.Image img = new iText.Layout.Element.Image(iText.IO.Image.ImageDataFactory.Create(System.Convert.FromBase64String(chosenVorlage.ListImagesPDF.Find(x => x.Name == fm.ImgName).B64)));
 
                         img.SetMarginTop(0);
-                        img.SetHeight(fm.Size.Y);
-                        img.SetWidth(fm.Size.X);
-                        img.SetFixedPosition(fm.Page, fm.Position.X, ((one_y - fm.Position.Y) - fm.Size.Y), fm.Size.X);
+                        img.SetHeight((float)fm.Size.Y);
+                        img.SetWidth((float)fm.Size.X);
+                        img.SetFixedPosition(fm.Page, (float)fm.Position.X, ((one_y - (float)fm.Position.Y) - (float)fm.Size.Y), (float)fm.Size.X);
                         canvas.Add(img);
                     }
                     else
@@ -435,10 +435,10 @@ namespace KostenberechnungWPF.Dashboards
                         {
                             iText.Layout.Element.Paragraph p = new iText.Layout.Element.Paragraph("");
                             p.SetHeight(addToHeight);
-                            p.SetWidth(fm.Size.X);
+                            p.SetWidth((float)fm.Size.X);
                             p.SetBorderTop(new iText.Layout.Borders.SolidBorder(1));
                             p.SetBorderBottom(new iText.Layout.Borders.SolidBorder(1));
-                            p.SetFixedPosition(fm.Page, fm.Position.X, ((one_y - fm.Position.Y) - addToHeight), fm.Size.X);
+                            p.SetFixedPosition(fm.Page, (float)fm.Position.X, ((one_y - (float)fm.Position.Y) - addToHeight), (float)fm.Size.X);
                             canvas.Add(p);
 
                             // Starting at -2 lifts the header row by 2 points, since this offset
@@ -467,7 +467,7 @@ namespace KostenberechnungWPF.Dashboards
                                         pCircle.SetMarginTop(0);
                                         pCircle.SetHeight(25);
                                         pCircle.SetWidth(column.Width);
-                                        float addYP = (one_y - fm.Position.Y) - pCircle.GetHeight().GetValue();
+                                        float addYP = (one_y - (float)fm.Position.Y) - pCircle.GetHeight().GetValue();
                                         addYP -= (float)addInHeight;
                                         float addXP = (float)fm.Position.X; addXP += (float)addInWidth;
                                         float sizeXP = (float)column.Width;
@@ -508,7 +508,7 @@ namespace KostenberechnungWPF.Dashboards
                                             pCircle.SetMarginTop(0);
                                             pCircle.SetHeight(25);
                                             pCircle.SetWidth(column.Width);
-                                            float addYP = (one_y - fm.Position.Y) - pCircle.GetHeight().GetValue();
+                                            float addYP = (one_y - (float)fm.Position.Y) - pCircle.GetHeight().GetValue();
                                             addYP -= (float)addInHeight;
                                             float addXP = (float)fm.Position.X; addXP += (float)addInWidth;
                                             float sizeXP = column.Width;
@@ -532,18 +532,18 @@ namespace KostenberechnungWPF.Dashboards
                             pCircleU.SetMarginTop(0);
                             pCircleU.SetHeight(25);
                             pCircleU.SetHeight(addToHeight);
-                            pCircleU.SetWidth(fm.Size.X);
+                            pCircleU.SetWidth((float)fm.Size.X);
                             pCircleU.SetBorderBottom(new iText.Layout.Borders.SolidBorder(1));
-                            float addYPU = (one_y - fm.Position.Y) - pCircleU.GetHeight().GetValue();
+                            float addYPU = (one_y - (float)fm.Position.Y) - pCircleU.GetHeight().GetValue();
                             addYPU -= (float)addInHeight;
                             float addXPU = (float)fm.Position.X; addXPU += (float)addInWidth;
-                            pCircleU.SetFixedPosition(fm.Page, addXPU, addYPU, fm.Size.X);
+                            pCircleU.SetFixedPosition(fm.Page, addXPU, addYPU, (float)fm.Size.X);
                             canvas.Add(pCircleU);
 
 
                             usedLastMax = (float)SetupSummePDF(canvas, addInHeight, fm, addToHeight);
 
-                            if (usedLastMax > fm.Size.Y) { usedLastMax = ((one_y - fm.Position.Y) - fm.Size.Y) + (usedLastMax - fm.Size.Y); }
+                            if (usedLastMax > (float)fm.Size.Y) { usedLastMax = ((one_y - (float)fm.Position.Y) - (float)fm.Size.Y) + (usedLastMax - (float)fm.Size.Y); }
                             else { usedLastMax = 0; }
                         }
                         #endregion
@@ -561,8 +561,8 @@ namespace KostenberechnungWPF.Dashboards
                             pCircle.SetFontColor(new iText.Kernel.Colors.DeviceRgb(System.Drawing.Color.FromArgb(fm.TextColor.A, fm.TextColor.R, fm.TextColor.G, fm.TextColor.B)));
                             if (fm.Bold) { pCircle.SetBold(); }
                             pCircle.SetMarginTop(0);
-                            pCircle.SetHeight(fm.Size.Y);
-                            pCircle.SetWidth(fm.Size.X);
+                            pCircle.SetHeight((float)fm.Size.Y);
+                            pCircle.SetWidth((float)fm.Size.X);
                             float addXP = (float)fm.Position.X;
                             float addYP = one_y - (float)fm.Position.Y - (float)fm.Size.Y;
                             float sizeXP = (float)fm.Size.X;
@@ -620,7 +620,7 @@ namespace KostenberechnungWPF.Dashboards
             iText.Layout.Element.Paragraph pSumme = new iText.Layout.Element.Paragraph("Summe").SetTextAlignment(iText.Layout.Properties.TextAlignment.LEFT).SetUnderline(fm.Underline ? 1 : 0, -2).SetFontSize(fm.FontSize);
             pSumme.SetMarginTop(0);
             pSumme.SetHeight(25); pSumme.SetWidth(fm.ListColumns[0].Width + 20);
-            float addYP1 = (one_y - fm.Position.Y) - pSumme.GetHeight().GetValue();
+            float addYP1 = (one_y - (float)fm.Position.Y) - pSumme.GetHeight().GetValue();
             addYP1 -= (float)h;
             float addXP1 = (float)fm.Position.X; addXP1 += (float)add;
             float sizeXP1 = fm.ListColumns[0].Width + 20;
@@ -633,7 +633,7 @@ namespace KostenberechnungWPF.Dashboards
             iText.Layout.Element.Paragraph pNetto = new iText.Layout.Element.Paragraph("netto").SetTextAlignment(iText.Layout.Properties.TextAlignment.LEFT).SetUnderline(fm.Underline ? 1 : 0, -2).SetFontSize(fm.FontSize);
             pNetto.SetMarginTop(0);
             pNetto.SetHeight(25); pNetto.SetWidth(fm.ListColumns[3].Width + 20);
-            addYP1 = (one_y - fm.Position.Y) - pSumme.GetHeight().GetValue();
+            addYP1 = (one_y - (float)fm.Position.Y) - pSumme.GetHeight().GetValue();
             addYP1 -= (float)h;
             addXP1 = (float)fm.Position.X; addXP1 += (float)add;
             sizeXP1 = fm.ListColumns[3].Width + 20;
@@ -644,7 +644,7 @@ namespace KostenberechnungWPF.Dashboards
             iText.Layout.Element.Paragraph pNettoEur = new iText.Layout.Element.Paragraph("EUR").SetTextAlignment(iText.Layout.Properties.TextAlignment.LEFT).SetUnderline(fm.Underline ? 1 : 0, -2).SetFontSize(fm.FontSize);
             pNettoEur.SetMarginTop(0);
             pNettoEur.SetHeight(25); pNettoEur.SetWidth(fm.ListColumns[0].Width + 20);
-            addYP1 = (one_y - fm.Position.Y) - pSumme.GetHeight().GetValue();
+            addYP1 = (one_y - (float)fm.Position.Y) - pSumme.GetHeight().GetValue();
             addYP1 -= (float)h;
             addXP1 = (float)fm.Position.X; addXP1 += (float)add;
             sizeXP1 = fm.ListColumns[3].Width + 20;
@@ -656,7 +656,7 @@ namespace KostenberechnungWPF.Dashboards
             iText.Layout.Element.Paragraph pNettoV = new iText.Layout.Element.Paragraph(betragString).SetTextAlignment(iText.Layout.Properties.TextAlignment.RIGHT).SetUnderline(fm.Underline ? 1 : 0, -2).SetFontSize(fm.FontSize);
             pNettoV.SetMarginTop(0);
             pNettoV.SetHeight(25); pNettoV.SetWidth(fm.ListColumns[6].Width);
-            addYP1 = (one_y - fm.Position.Y) - pSumme.GetHeight().GetValue();
+            addYP1 = (one_y - (float)fm.Position.Y) - pSumme.GetHeight().GetValue();
             addYP1 -= (float)h;
             addXP1 = (float)fm.Position.X; addXP1 += (float)add;
             sizeXP1 = fm.ListColumns[6].Width;
@@ -670,7 +670,7 @@ namespace KostenberechnungWPF.Dashboards
             iText.Layout.Element.Paragraph pMwst = new iText.Layout.Element.Paragraph("Mehrwertsteuer").SetTextAlignment(iText.Layout.Properties.TextAlignment.LEFT).SetUnderline(fm.Underline ? 1 : 0, -2).SetFontSize(fm.FontSize);
             pMwst.SetMarginTop(0);
             pMwst.SetHeight(25); pMwst.SetWidth(fm.ListColumns[0].Width + 80);
-            float addYPx = (one_y - fm.Position.Y) - pSumme.GetHeight().GetValue();
+            float addYPx = (one_y - (float)fm.Position.Y) - pSumme.GetHeight().GetValue();
             addYPx -= (float)h;
             float addXPx = (float)fm.Position.X; addXPx += (float)add;
             float sizeXPx = fm.ListColumns[0].Width + 80;
@@ -683,7 +683,7 @@ namespace KostenberechnungWPF.Dashboards
             iText.Layout.Element.Paragraph pMwstPerc = new iText.Layout.Element.Paragraph("19,00%").SetTextAlignment(iText.Layout.Properties.TextAlignment.RIGHT).SetUnderline(fm.Underline ? 1 : 0, -2).SetFontSize(fm.FontSize);
             pMwstPerc.SetMarginTop(0);
             pMwstPerc.SetHeight(25); pMwstPerc.SetWidth(fm.ListColumns[3].Width);
-            addYPx = (one_y - fm.Position.Y) - pSumme.GetHeight().GetValue();
+            addYPx = (one_y - (float)fm.Position.Y) - pSumme.GetHeight().GetValue();
             addYPx -= (float)h;
             addXPx = (float)fm.Position.X; addXPx += (float)add;
             sizeXPx = fm.ListColumns[3].Width;
@@ -694,7 +694,7 @@ namespace KostenberechnungWPF.Dashboards
             iText.Layout.Element.Paragraph pMwstEur = new iText.Layout.Element.Paragraph("EUR").SetTextAlignment(iText.Layout.Properties.TextAlignment.LEFT).SetUnderline(fm.Underline ? 1 : 0, -2).SetFontSize(fm.FontSize);
             pMwstEur.SetMarginTop(0);
             pMwstEur.SetHeight(25); pMwstEur.SetWidth(fm.ListColumns[0].Width + 20);
-            addYPx = (one_y - fm.Position.Y) - pSumme.GetHeight().GetValue();
+            addYPx = (one_y - (float)fm.Position.Y) - pSumme.GetHeight().GetValue();
             addYPx -= (float)h;
             addXPx = (float)fm.Position.X; addXPx += (float)add;
             sizeXPx = fm.ListColumns[3].Width + 20;
@@ -706,7 +706,7 @@ namespace KostenberechnungWPF.Dashboards
             iText.Layout.Element.Paragraph pMwstV = new iText.Layout.Element.Paragraph(mwstString).SetTextAlignment(iText.Layout.Properties.TextAlignment.RIGHT).SetUnderline(fm.Underline ? 1 : 0, -2).SetFontSize(fm.FontSize);
             pMwstV.SetMarginTop(0);
             pMwstV.SetHeight(25); pMwstV.SetWidth(fm.ListColumns[6].Width);
-            addYPx = (one_y - fm.Position.Y) - pSumme.GetHeight().GetValue();
+            addYPx = (one_y - (float)fm.Position.Y) - pSumme.GetHeight().GetValue();
             addYPx -= (float)h;
             addXPx = (float)fm.Position.X; addXPx += (float)add;
             sizeXPx = fm.ListColumns[6].Width;
@@ -714,8 +714,8 @@ namespace KostenberechnungWPF.Dashboards
             canvas.Add(pMwstV);
 
             iText.Layout.Element.Paragraph pCircleU2 = new iText.Layout.Element.Paragraph("");
-            pCircleU2.SetHeight(distanceLines); pCircleU2.SetWidth(fm.Size.X);  pCircleU2.SetBorderBottom(new iText.Layout.Borders.SolidBorder(1));
-            float addYPU2 = (one_y - fm.Position.Y) - pSumme.GetHeight().GetValue();
+            pCircleU2.SetHeight(distanceLines); pCircleU2.SetWidth((float)fm.Size.X);  pCircleU2.SetBorderBottom(new iText.Layout.Borders.SolidBorder(1));
+            float addYPU2 = (one_y - (float)fm.Position.Y) - pSumme.GetHeight().GetValue();
             // Subtracting h - 10 places this rule 10 points above the VAT row's offset, between
             // VAT and gross. The rule under the gross row is 2 points thick.
             addYPU2 -= (float)h - 10;
@@ -732,7 +732,7 @@ namespace KostenberechnungWPF.Dashboards
             iText.Layout.Element.Paragraph pSummeB = new iText.Layout.Element.Paragraph("Summe").SetBold().SetTextAlignment(iText.Layout.Properties.TextAlignment.LEFT).SetUnderline(fm.Underline ? 1 : 0, -2).SetFontSize(fm.FontSize);
             pSummeB.SetMarginTop(0);
             pSummeB.SetHeight(25); pSummeB.SetWidth(fm.ListColumns[0].Width + 20);
-            float addYP = (one_y - fm.Position.Y) - pSumme.GetHeight().GetValue();
+            float addYP = (one_y - (float)fm.Position.Y) - pSumme.GetHeight().GetValue();
             addYP -= (float)h;
             float addXP = (float)fm.Position.X; addXP += (float)add;
             float sizeXP = fm.ListColumns[0].Width + 20;
@@ -745,7 +745,7 @@ namespace KostenberechnungWPF.Dashboards
             iText.Layout.Element.Paragraph pNettoB = new iText.Layout.Element.Paragraph("brutto").SetBold().SetTextAlignment(iText.Layout.Properties.TextAlignment.LEFT).SetUnderline(fm.Underline ? 1 : 0, -2).SetFontSize(fm.FontSize);
             pNettoB.SetMarginTop(0);
             pNettoB.SetHeight(25); pNettoB.SetWidth(fm.ListColumns[3].Width + 20);
-            addYP1 = (one_y - fm.Position.Y) - pSumme.GetHeight().GetValue();
+            addYP1 = (one_y - (float)fm.Position.Y) - pSumme.GetHeight().GetValue();
             addYP1 -= (float)h;
             addXP1 = (float)fm.Position.X; addXP1 += (float)add;
             sizeXP1 = fm.ListColumns[3].Width + 20;
@@ -756,7 +756,7 @@ namespace KostenberechnungWPF.Dashboards
             iText.Layout.Element.Paragraph pNettoEurB = new iText.Layout.Element.Paragraph("EUR").SetBold().SetTextAlignment(iText.Layout.Properties.TextAlignment.LEFT).SetUnderline(fm.Underline ? 1 : 0, -2).SetFontSize(fm.FontSize);
             pNettoEurB.SetMarginTop(0);
             pNettoEurB.SetHeight(25); pNettoEurB.SetWidth(fm.ListColumns[0].Width + 20);
-            addYP1 = (one_y - fm.Position.Y) - pSumme.GetHeight().GetValue();
+            addYP1 = (one_y - (float)fm.Position.Y) - pSumme.GetHeight().GetValue();
             addYP1 -= (float)h;
             addXP1 = (float)fm.Position.X; addXP1 += (float)add;
             sizeXP1 = fm.ListColumns[3].Width + 20;
@@ -768,7 +768,7 @@ namespace KostenberechnungWPF.Dashboards
             iText.Layout.Element.Paragraph pNettoVB = new iText.Layout.Element.Paragraph(sumString).SetBold().SetTextAlignment(iText.Layout.Properties.TextAlignment.RIGHT).SetUnderline(fm.Underline ? 1 : 0, -2).SetFontSize(fm.FontSize);
             pNettoVB.SetMarginTop(0);
             pNettoVB.SetHeight(25); pNettoVB.SetWidth(fm.ListColumns[6].Width);
-            addYP1 = (one_y - fm.Position.Y) - pSumme.GetHeight().GetValue();
+            addYP1 = (one_y - (float)fm.Position.Y) - pSumme.GetHeight().GetValue();
             addYP1 -= (float)h;
             addXP1 = (float)fm.Position.X; addXP1 += (float)add;
             sizeXP1 = fm.ListColumns[6].Width;
@@ -776,8 +776,8 @@ namespace KostenberechnungWPF.Dashboards
             canvas.Add(pNettoVB);
 
             iText.Layout.Element.Paragraph pCircleU3 = new iText.Layout.Element.Paragraph("");
-            pCircleU3.SetHeight(distanceLines); pCircleU3.SetWidth(fm.Size.X); pCircleU3.SetBorderBottom(new iText.Layout.Borders.SolidBorder(2));
-            float addYPU3 = (one_y - fm.Position.Y) - pSumme.GetHeight().GetValue();
+            pCircleU3.SetHeight(distanceLines); pCircleU3.SetWidth((float)fm.Size.X); pCircleU3.SetBorderBottom(new iText.Layout.Borders.SolidBorder(2));
+            float addYPU3 = (one_y - (float)fm.Position.Y) - pSumme.GetHeight().GetValue();
             addYPU3 -= (float)h - 10;
             float addXPU3 = (float)fm.Position.X;
             float sizeXPU3 = (float)fm.Size.X;

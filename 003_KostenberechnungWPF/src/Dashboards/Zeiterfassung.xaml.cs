@@ -58,7 +58,7 @@ namespace KostenberechnungWPF.Dashboards
             {
                 lastDate = DatePicker.currentDate.ToString("MM.yyyy");
 
-                Globals.Globals.LoadingScreen(true, 0, 0, "");
+                Globals.LoadingScreen(true, 0, 0, "");
 
                 Thread thread = new Thread(() =>
                 {
@@ -79,7 +79,7 @@ namespace KostenberechnungWPF.Dashboards
                             if (!found) { cbxFirma.Items.Add(user.firma); }
                         }
                     });
-                    Globals.Globals.LoadingScreen(false);
+                    Globals.LoadingScreen(false);
                 });
                 thread.Start();
 
@@ -150,7 +150,7 @@ namespace KostenberechnungWPF.Dashboards
 
         public string GetResponse(string urls)
         {
-            string date = Globals.Globals.SHA1StringHash(DateTime.Now.ToString("dd.MM.yyyy") + "TOKEN_SALT_PLACEHOLDER");
+            string date = Globals.SHA1StringHash(DateTime.Now.ToString("dd.MM.yyyy") + "TOKEN_SALT_PLACEHOLDER");
 
             urls = urls.Replace("%TOK%", date);
             string Response = "";
@@ -310,7 +310,7 @@ namespace KostenberechnungWPF.Dashboards
         {
             if (cbxFirma.SelectedIndex < 0) { return; }
             cbxMitarbeiter.SelectedIndex = -1;
-            Globals.Globals.LoadingScreen(true, 0, 0, "");
+            Globals.LoadingScreen(true, 0, 0, "");
             
             Thread thread = new Thread(() =>
             {
@@ -335,7 +335,7 @@ namespace KostenberechnungWPF.Dashboards
                 {
                     dataArbeitszeit.SetData(TableArbeitszeit.ToJtokenList(tblData), true);
                 });
-                Globals.Globals.LoadingScreen(false);
+                Globals.LoadingScreen(false);
             });
             thread.Start();
         }
@@ -353,7 +353,7 @@ namespace KostenberechnungWPF.Dashboards
             {
                 lastDate = DatePicker.currentDate.ToString("MM.yyyy");
 
-                Globals.Globals.LoadingScreen(true, 0, 0, "");
+                Globals.LoadingScreen(true, 0, 0, "");
 
                 Thread thread = new Thread(() =>
                 {
@@ -369,7 +369,7 @@ namespace KostenberechnungWPF.Dashboards
             }
 
 
-            Globals.Globals.LoadingScreen(false);
+            Globals.LoadingScreen(false);
             UserData user = ListeUserData.Find(x => (x.vorname + " " + x.name) == cbxMitarbeiter.SelectedItem.ToString());
             if (user == null) { return; }
 
@@ -450,7 +450,7 @@ namespace KostenberechnungWPF.Dashboards
 
             zSoll.Text = isPaid ? "0,0" : "8,0";
             zArbeitszeit.Text = betrag.ToString().Replace(".",",");
-            zProjektzeit.Text = Globals.Globals.KommataStunden(Math.Round(projectTime/60/60, 2)).ToString().Replace(".", ",");
+            zProjektzeit.Text = Globals.KommataStunden(Math.Round(projectTime/60/60, 2)).ToString().Replace(".", ",");
 
             dataArbeitszeit.SetData(TableArbeitszeit.ToJtokenList(tblData), true);
             dataProjektzeit.SetData(TableProjektZeit.ToJtokenList(tblData2), true);

@@ -605,14 +605,14 @@ namespace KostenberechnungWPF.Dashboards
                         // name.
                         Image image = new Image(ImageDataFactory.Create(Convert.FromBase64String(pDFVorlageJson.ListImagesPDF.Find((PDFVorlageJson.ImagesPDF x) => x.Name == item.ImgName).B64)));
                         image.SetMarginTop(0f);
-                        image.SetHeight(item.Size.Y);
-                        image.SetWidth(item.Size.X);
-                        float left2 = item.Position.X;
+                        image.SetHeight((float)item.Size.Y);
+                        image.SetWidth((float)item.Size.X);
+                        float left2 = (float)item.Position.X;
                         // Template positions are measured from the top edge, while iText places
                         // elements from the bottom edge, so the bottom is h − Y − height. Example:
                         // page height 153, Y 20, height 30 gives 103.
-                        float field2 = h - item.Position.Y - item.Size.Y;
-                        float width2 = item.Size.X;
+                        float field2 = h - (float)item.Position.Y - (float)item.Size.Y;
+                        float width2 = (float)item.Size.X;
                         image.SetFixedPosition(item.Page, left2, field2, width2);
                         canvas.Add(image);
                         continue;
@@ -647,11 +647,11 @@ namespace KostenberechnungWPF.Dashboards
                     {
                         Image image2 = new Image(ImageDataFactory.Create(barcode));
                         image2.SetMarginTop(0f);
-                        image2.SetHeight(item.Size.Y);
-                        image2.SetWidth(item.Size.X);
-                        float left3 = item.Position.X;
-                        float field3 = h - item.Position.Y - item.Size.Y;
-                        float width3 = item.Size.X;
+                        image2.SetHeight((float)item.Size.Y);
+                        image2.SetWidth((float)item.Size.X);
+                        float left3 = (float)item.Position.X;
+                        float field3 = h - (float)item.Position.Y - (float)item.Size.Y;
+                        float width3 = (float)item.Size.X;
                         image2.SetFixedPosition(item.Page, left3, field3, width3);
                         canvas.Add(image2);
                         continue;
@@ -664,11 +664,11 @@ namespace KostenberechnungWPF.Dashboards
                         paragraph.SetBold();
                     }
                     paragraph.SetMarginTop(0f);
-                    paragraph.SetHeight(item.Size.Y);
-                    paragraph.SetWidth(item.Size.X);
-                    float left4 = item.Position.X;
-                    float field4 = h - item.Position.Y - item.Size.Y;
-                    float width4 = item.Size.X;
+                    paragraph.SetHeight((float)item.Size.Y);
+                    paragraph.SetWidth((float)item.Size.X);
+                    float left4 = (float)item.Position.X;
+                    float field4 = h - (float)item.Position.Y - (float)item.Size.Y;
+                    float width4 = (float)item.Size.X;
                     paragraph.SetFixedPosition(item.Page, left4, field4, width4);
                     canvas.Add(paragraph);
                 }
