@@ -47,6 +47,22 @@ namespace KostenberechnungWPF
             SqlWithParams("UPDATE tblLogin SET Login = @p0 WHERE Perso_ID = @p1", login, perso);
         }
 
+        /// <summary>
+        /// Telefonnummern und Mailadressen einer Person (Zeilen wie GetCompletePersoInfo: Email, Bezeichnung, SensSysMsg, UseAsSender).
+        /// </summary>
+        public static void UpdatePerson(int perso, string tele1, string tele2, List<JObject> mails)
+        {
+            SqlWithParams("UPDATE tblPerso SET Telefon1 = @p0, Telefon2 = @p1 WHERE ID_Perso = @p2", tele1, tele2, perso);
+            foreach (JObject m in mails.FindAll(x => x.HasValues && x["Email"]?.ToString().Length > 0))
+            {
+                SqlWithParams(@"IF EXISTS(SELECT * from tblPersoEmail WHERE Perso_ID = @p0 and Email = @p1)
+                        UPDATE tblPersoEmail SET Bezeichnung = @p2, SendSysMsg = @p3, UseAsSender = @p4 WHERE Perso_ID = @p0 and Email = @p1
+                    ELSE
+                        INSERT INTO tblPersoEmail (Perso_ID, Email, Bezeichnung, SendSysMsg, UseAsSender) VALUES (@p0, @p1, @p2, @p3, @p4)",
+                    perso, m["Email"].ToString(), m["Bezeichnung"]?.ToString() ?? m["Email"].ToString(), m["SensSysMsg"]?.ToString() == "True", m["UseAsSender"]?.ToString() == "True");
+            }
+        }
+
         public static DataTable GetPersoMails(int perso)
         {
             return SqlWithParams("SELECT * from tblPersoEmail WHERE Perso_ID = @p0", perso);
