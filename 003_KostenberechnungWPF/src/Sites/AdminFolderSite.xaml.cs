@@ -9,8 +9,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using ExcelDataReader;
 using ExtensionMethods;
-using KostenberechnungWPF.Abfragedesigner;
-using KostenberechnungWPF.Auftrag;
 using KostenberechnungWPF.Controls;
 using KostenberechnungWPF.Windows;
 using Microsoft.Win32;

@@ -1,3 +1,4 @@
+using ExtensionMethods;
 using KostenberechnungWPF.Controls;
 using KostenberechnungWPF.Windows;
 using Newtonsoft.Json.Linq;
@@ -11,7 +12,7 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
-using static Globals;
+using static KostenberechnungWPF.Globals;
 
 namespace KostenberechnungWPF.Sites
 {

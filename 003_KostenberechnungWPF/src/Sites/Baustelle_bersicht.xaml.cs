@@ -3,7 +3,7 @@ using System.Windows;
 using System.Windows.Automation;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
-using static Globals;
+using static KostenberechnungWPF.Globals;
 using KostenberechnungWPF.Controls;
 using System.Net.Mime;
 using Newtonsoft.Json;
@@ -13,7 +13,6 @@ using KostenberechnungWPF.Windows;
 using System.Management;
 using ExcelDataReader;
 using Microsoft.Win32;
-using System.Windows.Controls.DataVisualization.Charting;
 using GenCode128;
 
 namespace KostenberechnungWPF.Sites

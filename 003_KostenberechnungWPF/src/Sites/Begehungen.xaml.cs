@@ -11,7 +11,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Imaging;
-using static Globals;
+using static KostenberechnungWPF.Globals;
 using static KostenberechnungWPF.Controls.CustomTreeView;
 using Image = System.Drawing.Image;
 using Point = System.Windows.Point;

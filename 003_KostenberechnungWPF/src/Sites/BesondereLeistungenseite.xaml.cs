@@ -1,6 +1,5 @@
 using ExtensionMethods;
 using KostenberechnungWPF.Controls;
-using KostenberechnungWPF.CYRIBEX_Classes;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -17,14 +16,12 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
-using jalvelor;
 using Style = System.Windows.Style;
 using MenuItem = System.Windows.Controls.MenuItem;
 
 using System.Xml.Linq;
 using System.Windows.Markup;
 using Path = System.IO.Path;
-using KostenberechnungWPF.AllplanBauteile;
 using CheckBox = System.Windows.Controls.CheckBox;
 using KostenberechnungWPF.Sites;
 using System.Windows.Media.Animation;

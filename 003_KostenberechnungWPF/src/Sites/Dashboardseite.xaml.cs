@@ -1,6 +1,5 @@
 using ExtensionMethods;
 using KostenberechnungWPF.Controls;
-using KostenberechnungWPF.CYRIBEX_Classes;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -16,13 +15,11 @@ using System.Timers;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using jalvelor;
 using Style = System.Windows.Style;
 using MenuItem = System.Windows.Controls.MenuItem;
 
 using System.Windows.Markup;
 using Path = System.IO.Path;
-using KostenberechnungWPF.AllplanBauteile;
 using CheckBox = System.Windows.Controls.CheckBox;
 using KostenberechnungWPF.Sites;
 using System.Windows.Media.Animation;

@@ -4,23 +4,17 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using ExtensionMethods;
 using Newtonsoft.Json.Linq;
-using KostenberechnungWPF.Fenster;
 using System.Windows.Interop;
 using Newtonsoft.Json;
-using IronSoftware.Drawing;
 using Window = System.Windows.Window;
 using System.Windows.Documents;
 using System.Windows.Markup.Localizer;
 using zClassPDFExport;
 using KostenberechnungWPF;
 using System.Net.NetworkInformation;
-using KostenberechnungWPF.Loader;
 using System.Windows.Forms.Layout;
-using System.Runtime.Hosting;
-using System.Windows.Controls.DataVisualization;
 using Microsoft.Win32;
 using KostenberechnungWPF.Sites;
-using IronXL.Styles;
 
 namespace KostenberechnungWPF.Sites
 {

@@ -1,4 +1,3 @@
-using KostenberechnungWPF.Controls.dataGridRechnungsgrundlage;
 using KostenberechnungWPF.Windows;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -11,6 +10,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Microsoft.Office.Interop.Excel;
+using Range = Microsoft.Office.Interop.Excel.Range;
 
 namespace KostenberechnungWPF.Sites {
     public partial class HOAIRechnerSeite : UserControl {

@@ -1,5 +1,5 @@
 using KostenberechnungWPF.Controls;
-using KostenberechnungWPF.PDF.PDFCreatorSite;
+using static KostenberechnungWPF.PDF.PDFCreatorSite;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Collections.Generic;

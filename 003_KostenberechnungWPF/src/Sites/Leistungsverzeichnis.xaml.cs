@@ -1,5 +1,5 @@
 using ExtensionMethods;
-using static Globals;
+using static KostenberechnungWPF.Globals;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;

@@ -7,7 +7,7 @@ using System.Threading;
 using System.ComponentModel;
 using Microsoft.Win32;
 using ExcelDataReader;
-using static Globals;
+using static KostenberechnungWPF.Globals;
 using Newtonsoft.Json.Linq;
 using System.Data;
 
@@ -142,7 +142,7 @@ namespace KostenberechnungWPF.Sites
             //Da exclRePr im UI Thread ist, müssen wir dispatchen 
             MainWindow.MainView.Dispatcher.Invoke(() =>
             {
-                exclRePr.SetData(listeObj, debug: true);
+                exclRePr.SetData(listeObj);
             });
         }
     }

@@ -1,12 +1,8 @@
 using ExtensionMethods;
-using GemBoxStuff;
 using IronXL;
-using Globals;
+using static KostenberechnungWPF.Globals;
 using KostenberechnungWPF.Controls;
-using KostenberechnungWPF.Extensions;
 using KostenberechnungWPF.Windows;
-using jalvelor;
-using jalvelor.nsOffice.ExcelDataExtract;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

@@ -1,5 +1,5 @@
-using IronSoftware.Drawing;
 using Microsoft.Office.Interop.Excel;
+using Range = Microsoft.Office.Interop.Excel.Range;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;

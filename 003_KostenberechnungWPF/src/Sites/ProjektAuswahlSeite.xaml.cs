@@ -8,7 +8,7 @@ using System.Windows.Input;
 using System.Windows.Media.Animation;
 using System.Windows.Threading;
 using KostenberechnungWPF.Windows;
-using KostenberechnungWPF.Dashboards.Zeiterfassung;
+using static KostenberechnungWPF.Dashboards.Zeiterfassung;
 using KostenberechnungWPF.PDF;
 using System.IO;
 

@@ -8,8 +8,8 @@ using System.Windows.Input;
 using KostenberechnungWPF.Controls;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using static Globals;
-using static Globals.AuftragSettings;
+using static KostenberechnungWPF.Globals;
+using static KostenberechnungWPF.Globals.AuftragSettings;
 
 namespace KostenberechnungWPF.Sites
 {

@@ -1,7 +1,6 @@
 using ExtensionMethods;
 using KostenberechnungWPF.Controls;
-using KostenberechnungWPF.PDF.PDFCreatorSite;
-using KostenberechnungWPF.Views;
+using static KostenberechnungWPF.PDF.PDFCreatorSite;
 using KostenberechnungWPF.Windows;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -1449,7 +1448,7 @@ namespace KostenberechnungWPF.Sites
                     // Every subfile element gets its child template by its Variable name. The same
                     // full data list is attached so the subtemplate can iterate all tickets.
                     // Elements whose child template has no elements are left unchanged.
-                    foreach (var item in vor.ListeElements.Where(x => x.EleType == zClassPDFExport.zClassPDFExport.PDFElementType.CreatorSubfile))
+                    foreach (var item in vor.ListeElements.Where(x => x.EleType == zClassPDFExport.zClassPDFExport.PDFElementType.ObjektListe))
                     {
                         string var = item.Variable;
                         var child = DatabaseHandler.GetPDFCreatorVorlageByAufGW(Globals.auftragSettings.AufGw_ID.ToString(), var);

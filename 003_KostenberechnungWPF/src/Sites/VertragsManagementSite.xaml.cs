@@ -197,7 +197,7 @@ namespace KostenberechnungWPF.Sites
             var verantPerso = Persos.Find(x => x["ID_Perso"].ToString() == idPVerant);
 
             cbxVerant.SetItemsWithBinding(Persos, "PersoName", false);
-            cbxVerant.SetSelectedItem(verantPerso, false);
+            cbxVerant.SetSelectedItem(idPVerant, false);
 
             //Status
             cbxStatus.SetItemsWithBinding(result[4], "Text", false);
@@ -253,7 +253,7 @@ namespace KostenberechnungWPF.Sites
             jsonData.Add(abschlagVertrag);
 
             //Persons
-            var persoAN = ExtensionMethods.ExtensionClass.toListJObject(DatabaseHandler.GetPersoZuFirma(Vertrag["Firma_ID_AG"].ToString(), dontShowAngebotsnehmer: false, dontShowGaeste: false)); //2
+            var persoAN = ExtensionMethods.ExtensionClass.toListJObject(DatabaseHandler.GetPersoZuFirma(Vertrag["Firma_ID_AG"].ToString())); //2
             jsonData.Add(persoAN);
 
             //Vertragspersonen

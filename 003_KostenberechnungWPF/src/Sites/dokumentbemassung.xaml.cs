@@ -1,12 +1,8 @@
 using ExtensionMethods;
 using IronXL.Styles;
 using KostenberechnungWPF.Controls;
-using KostenberechnungWPF.Fenster;
-using KostenberechnungWPF.Loader;
 using Microsoft.Win32;
 using Newtonsoft.Json.Linq;
-using CYRIBEX.Logger;
-using CYRIBEX_Office.Chat;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -146,7 +146,7 @@ namespace KostenberechnungWPF.Windows
         private void CustomButton_MouseDown(object sender, MouseButtonEventArgs e)
         {
             Globals.MailConfig mailConfig = new Globals.MailConfig();
-            mailConfig = DatabaseHandler.GetMailConfigFromAufgw(aufgw);
+            mailConfig = DatabaseHandler.GetMailConfigFromAufgw(aufgw, true);
             if (mailConfig is null)
             {
                 MessageBox.Show("Es wurde keine Konfiguration für die Mails gefunden, bitte prüfen!", "Mails nicht versendet");

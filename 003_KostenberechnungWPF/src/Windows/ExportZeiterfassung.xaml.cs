@@ -8,7 +8,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using KostenberechnungWPF.Controls;
-using KostenberechnungWPF.Dashboards.Zeiterfassung;
+using static KostenberechnungWPF.Dashboards.Zeiterfassung;
 using KostenberechnungWPF.PDF;
 using System.Threading;
 using Microsoft.Win32;

@@ -10,7 +10,6 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Shapes;
 using static KostenberechnungWPF.Globals;
-using static KostenberechnungWPF.Windows.Annahme_vor_Ort;
 using Path = System.IO.Path;
 
 namespace KostenberechnungWPF.Windows

@@ -1,4 +1,4 @@
-using static Globals;
+using static KostenberechnungWPF.Globals;
 using KostenberechnungWPF.Controls;
 using KostenberechnungWPF.Sites;
 using System;

@@ -1,12 +1,8 @@
-using System.Runtime.Remoting.Activation;
 using System.Windows;
 using System.Windows.Controls;
-using dkoDbsSQL;
-using dkoDbsSQL.DataSetExtensions;
 using ExtensionMethods;
 using KostenberechnungWPF.Controls;
 using KostenberechnungWPF.Windows;
-using cyribexDiagram.Extensions;
 
 namespace KostenberechnungWPF.Windows
 {

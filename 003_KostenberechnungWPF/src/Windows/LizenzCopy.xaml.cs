@@ -1,15 +1,9 @@
-using dkoDbsSQL;
-using dkoDbsSQL.DataSetExtensions;
 using ExtensionMethods;
 using KostenberechnungWPF.Controls;
-using KostenberechnungWPF.Extensions;
-using KostenberechnungWPF.Handlers;
 using KostenberechnungWPF.Windows;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using cyribexDiagram.Extensions;
-using cyribexDiagram.Windows;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,3 +1,4 @@
+using ExtensionMethods;
 using KostenberechnungWPF.Controls;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -8,7 +9,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
-using static Globals;
+using static KostenberechnungWPF.Globals;
 
 namespace KostenberechnungWPF.Windows
 {

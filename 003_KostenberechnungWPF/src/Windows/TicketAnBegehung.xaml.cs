@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using Globals;
+using static KostenberechnungWPF.Globals;
 using Newtonsoft.Json.Linq;
-using static Globals.ExtensionMethods;
-using static Globals.Classes;
 using KostenberechnungWPF.Controls;
 using ExtensionMethods;
 

@@ -10,11 +10,10 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Threading;
 using static KostenberechnungWPF.Controls.CustomTreeView;
-using Globals;
+using static KostenberechnungWPF.Globals;
 using ExtensionMethods;
 using System.Collections.Generic;
 using KostenberechnungWPF.Controls;
-using GC_Dialogs;
 
 namespace KostenberechnungWPF.Windows
 {
@@ -274,7 +273,7 @@ namespace KostenberechnungWPF.Windows
 
 
             // AufGw must hold an integer, otherwise int.Parse throws.
-            List<JObject> teilnehmer = DatabaseHandler.zFktLoadProjectMember(int.Parse(AufGw)).toListJObject();
+            List<JObject> teilnehmer = DatabaseHandler.zFktLoadProjectMember(int.Parse(AufGw), false).toListJObject();
             // An empty member list leaves this empty, so it is loaded again on the next visit.
             if (alleFirmen.Count == 0)
             {

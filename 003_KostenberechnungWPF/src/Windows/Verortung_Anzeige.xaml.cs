@@ -1,7 +1,4 @@
 using System.Windows;
-using GC_Dialogs;
-using zHelper;
-using static zHelper.zDB;
 using ExcelDataReader;
 using Microsoft.Win32;
 using Newtonsoft.Json.Linq;
