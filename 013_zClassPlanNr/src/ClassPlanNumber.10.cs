@@ -104,7 +104,7 @@ namespace zClassPlanNr
 
             // The newest revision comes first, with revisions compared as text.
             zsel += " order by dc.Revision desc";
-            DataTable zGet = (DataTable)zFktGetDataFromSQL(dbConnect, zsel);
+            DataTable zGet = (DataTable)dbConnect.zFktGetDataFromSQL(zsel);
 
             if (zGet.Rows.Count > 0)
             {
@@ -133,7 +133,7 @@ namespace zClassPlanNr
         /// </summary>
         public static string fktConvertRevision(string IndexText, int RevisionLength)
         {
-            string rtRev = IndexText;
+            string rtRev = IndexText.ToUpper();
             string retVal = "";
             if (Regex.IsMatch(rtRev.ToUpper(), "^[A-Z][A-Z]?$"))
             {

@@ -93,16 +93,27 @@ namespace SqlServerStandIn
             {
                 while (Read(out byte type, out byte status, out byte[] data))
                 {
-                    if ((status & 0x08) != 0) ResetSession();
-                    switch (type)
+                    try
                     {
-                        case 0x12: PreLogin(); break;
-                        case 0x10: Login(data); break;
-                        case 0x01: Batch(data); break;
-                        case 0x03: Rpc(data); break;
-                        case 0x0E: TransactionRequest(data); break;
-                        case 0x06: WriteDone(Done, Attention, CmdOther, 0); break;
-                        default: WriteError(50000, "TDS message type " + type + " is not supported by the stand-in"); WriteDone(Done, Error, CmdOther, 0); break;
+                        if ((status & 0x08) != 0) ResetSession();
+                        switch (type)
+                        {
+                            case 0x12: PreLogin(); break;
+                            case 0x10: Login(data); break;
+                            case 0x01: Batch(data); break;
+                            case 0x03: Rpc(data); break;
+                            case 0x0E: TransactionRequest(data); break;
+                            case 0x06: WriteDone(Done, Attention, CmdOther, 0); break;
+                            default: throw new NotSupportedException("TDS message type " + type + " is not supported by the stand-in");
+                        }
+                    }
+                    catch (Exception e) when (!(e is IOException))
+                    {
+                        // Whatever else goes wrong answers this request with an error instead of half a result.
+                        w.Flush();
+                        output.SetLength(0);
+                        WriteError(50000, e.GetType().Name + ": " + e.Message);
+                        WriteDone(Done, Error, CmdOther, 0);
                     }
                     Send();
                 }
@@ -190,8 +201,10 @@ namespace SqlServerStandIn
                 while (r.More && r.Peek() != 0xFF && r.Peek() != 0x80) args.Add(r.Argument());
                 if (proc.Equals("sp_executesql", StringComparison.OrdinalIgnoreCase))
                 {
-                    // OUTPUT parameters live as MariaDB session variables of the same name while the batch runs.
-                    string sql = TSql.Rewrite((string)args[0].Value, ref fmtOnly, out bool schemaOnly);
+                    // SET options inside sp_executesql end with it. OUTPUT parameters live as MariaDB session
+                    // variables of the same name while the statement runs.
+                    bool scoped = fmtOnly;
+                    string sql = TSql.Rewrite((string)args[0].Value, ref scoped, out bool schemaOnly);
                     var prms = new List<MySqlParameter>();
                     foreach (var a in args.Skip(2))
                     {
@@ -215,11 +228,6 @@ namespace SqlServerStandIn
             catch (MySqlException e)
             {
                 WriteError(e);
-                n = null;
-            }
-            catch (Exception e) when (e is NotSupportedException || e is InvalidCastException || e is ArgumentException)
-            {
-                WriteError(50000, e.Message);
                 n = null;
             }
             if (n != null)
@@ -657,7 +665,7 @@ namespace SqlServerStandIn
                         case 0x6E: return n == 4 ? BitConverter.ToInt32(b, 0) / 10000m : ((long)BitConverter.ToInt32(b, 0) << 32 | BitConverter.ToUInt32(b, 4)) / 10000m;
                         case 0x6F:
                             return n == 4 ? new DateTime(1900, 1, 1).AddDays(BitConverter.ToUInt16(b, 0)).AddMinutes(BitConverter.ToUInt16(b, 2))
-                                : new DateTime(1900, 1, 1).AddDays(BitConverter.ToInt32(b, 0)).AddTicks((long)Math.Round(BitConverter.ToUInt32(b, 4) * (TimeSpan.TicksPerSecond / 300.0)));
+                                : new DateTime(1900, 1, 1).AddDays(BitConverter.ToInt32(b, 0)).AddMilliseconds(Math.Round(BitConverter.ToUInt32(b, 4) / 0.3));
                         default: return new Guid(b);
                     }
                 }
