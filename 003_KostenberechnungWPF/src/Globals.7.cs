@@ -713,6 +713,14 @@ namespace KostenberechnungWPF
         }
 
         /// <summary>
+        /// Ob date in den Kalendermonat month (1 bis 12) fällt, gleich in welchem Jahr.
+        /// </summary>
+        public static bool IsSameMonth(DateTime date, int month)
+        {
+            return date.Month == month;
+        }
+
+        /// <summary>
         /// Ob ein Termin, der alle months Monate am Tag von date fällt, auf current fällt.
         /// </summary>
         private static bool IsIntervalDate(DateTime date, DateTime current, int months)

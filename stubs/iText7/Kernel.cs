@@ -276,6 +276,16 @@ namespace iText.Kernel.Pdf
             return seite;
         }
 
+        /// <summary>A new page of the given size (003's table export).</summary>
+        public PdfPage AddNewPage(Geom.PageSize pageSize)
+        {
+            Geom.PageSize vorher = standardGroesse;
+            standardGroesse = pageSize;
+            PdfPage seite = AddNewPage();
+            standardGroesse = vorher;
+            return seite;
+        }
+
         public int GetNumberOfPages() { return seiten.Count; }
 
         public PdfPage GetPage(int pageNum)
