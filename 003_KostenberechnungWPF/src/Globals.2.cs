@@ -593,7 +593,7 @@ namespace KostenberechnungWPF
                 eePlanNrType = cfgDt.Rows[0]["Value"].ToString();
             }
 
-            _planValues = clPlannumer.fktGetPlanValues(aufgw, eePlanNrType);
+            _planValues = clPlannumer.fktGetPlanValues((object)aufgw, eePlanNrType);
             string getNext = "";
             if (zClassPlanNr.ClassPlanNumber.fktTestPlanNumber(DatabaseHandler.sqlClass, fileKz, aufgw, checkGwMax: false, checkSheetPx: false, checkPlanPx: false, checkAllToRefObjYes: false).Count == 0)
             {
