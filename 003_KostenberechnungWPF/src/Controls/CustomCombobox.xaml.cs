@@ -45,6 +45,8 @@ namespace KostenberechnungWPF.Controls
         public CustomCombobox()
         {
             InitializeComponent();
+            // The clear menu is offered only after SetItemsWithBinding(…, canDelete: true).
+            ContextMenu = null;
             // Registered first, so it runs before any handler added by the page and can stop them
             // for a selection set with fireEvent false.
             SelectionChanged += CustomCombobox_SelectionChanged;
@@ -69,7 +71,7 @@ namespace KostenberechnungWPF.Controls
             _binding = binding;
             DisplayMemberPath = binding;
             ItemsSource = list;
-            ContextM.Visibility = canDelete ? Visibility.Visible : Visibility.Collapsed;
+            ContextMenu = canDelete ? ContextM : null;
         }
 
         /// <summary>
