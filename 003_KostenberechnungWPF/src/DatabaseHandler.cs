@@ -12,16 +12,14 @@ using System.Xml;
 using RenbeZa.norviRia;
 using ExtensionMethods;
 using KostenberechnungWPF.Properties;
-using KostenberechnungWPF.Sites.Json2DBSeite;
-using TaskCreator;
+using static KostenberechnungWPF.Sites.Json2DBSeite;
 using static KostenberechnungWPF.Globals;
-using KostenberechnungWPF.Controls.CustomCombobox;
+using static KostenberechnungWPF.Controls.CustomCombobox;
 
 namespace KostenberechnungWPF
 {
     public static partial class DatabaseHandler
     {
-        static public zClassDbsSQL sqlClass;
         static public List<Update> ListUpdates;
 
       
@@ -92,7 +90,9 @@ namespace KostenberechnungWPF
 
            
             Updatetimer.Interval = TimeSpan.FromSeconds( 60);
+            Updatetimer.Tick -= Updatetimer_Tick;
             Updatetimer.Tick += Updatetimer_Tick;
+            Updatetimer.Start();
 
 
 
@@ -165,7 +165,7 @@ namespace KostenberechnungWPF
                 KostenberechnungWPF.Sites.Json2DBSeite.jsonSite.SetcurrentVersion(CurrentVersion);
                 MainWindow.MainView.userstate.SetCurrentVersion();
 
-                if (newmain > CurrentVersion.Main || newsec > CurrentVersion.Sub || newfix > CurrentVersion.Fix)
+                if (new Version(newmain, newsec, newfix) > new Version(CurrentVersion.Main, CurrentVersion.Sub, CurrentVersion.Fix))
                 {
                     UpdateRelevant();
                 }

@@ -1,4 +1,3 @@
-using KostenberechnungWPF.Controls.dataGridRechnungsgrundlage;
 using KostenberechnungWPF.Windows;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -11,6 +10,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Microsoft.Office.Interop.Excel;
+using Range = Microsoft.Office.Interop.Excel.Range;
 
 namespace KostenberechnungWPF.Sites {
     public partial class HOAIRechnerSeite : UserControl {
@@ -480,7 +480,7 @@ namespace KostenberechnungWPF.Sites {
             SummeNachlasse();
         }
 
-        private void ExcelVorlageAngebot() {
+        public void ExcelVorlageAngebot() {
             Globals.LoadingScreen(true);
             // The write object is built and serialized here on the calling thread. The export
             // therefore holds the values at the moment of the click, not later edits.
