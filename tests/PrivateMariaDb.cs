@@ -34,7 +34,14 @@ namespace Tests
             }
             AppDomain.CurrentDomain.ProcessExit += (s, e) =>
             {
-                try { Process.GetProcessById(int.Parse(File.ReadAllText(Path.Combine(folder, "mariadbd.pid")).Trim())).Kill(); } catch { }
+                try
+                {
+                    var server = Process.GetProcessById(int.Parse(File.ReadAllText(Path.Combine(folder, "mariadbd.pid")).Trim()));
+                    server.Kill();
+                    server.WaitForExit(10000);
+                    Directory.Delete(folder, true);
+                }
+                catch { }
             };
             return free;
         }

@@ -4,6 +4,7 @@
 # SQL Server stand-in. Usage: stubs/mariadb/start.sh <folder> <port>
 # It returns once the server answers; stop it with: kill $(cat <folder>/mariadbd.pid)
 set -euo pipefail
+export PATH="$PATH:/usr/sbin:/sbin"
 dir=$(mkdir -p "$1" && cd "$1" && pwd); port=$2
 if [ -f "$dir/mariadbd.pid" ] && kill -0 "$(cat "$dir/mariadbd.pid")" 2>/dev/null; then exit 0; fi
 if [ ! -d "$dir/data/mysql" ]; then
