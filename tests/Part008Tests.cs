@@ -1,4 +1,6 @@
+using System;
 using System.Data;
+using System.IO;
 using System.Linq;
 using Xunit;
 using zClassDbConnect;
@@ -49,6 +51,42 @@ namespace Tests
             Assert.Equal(new[] { "tblTest" }, ziel.fktGetTables());
             Assert.Equal(1, ziel.zFktSetData("INSERT INTO tblTest (Name) VALUES ('ohne ID')"));
             Assert.Equal(1, ziel.zFktGetDataFromSQL("SELECT ID_Test FROM tblTest").Rows[0][0]);
+        }
+
+        [Fact]
+        public void OnSqlServerTheSchemaIsComparedAndTheTablesAreUpdated()
+        {
+            string file = Examples.Part008.WriteMsSqlConnectFile(Path.Combine(Path.GetTempPath(), "backend-tests-" + Path.GetRandomFileName()), PrivateSqlServer.Server.Port, "quelle008s", "ziel008s");
+            ClassDbConnect Open(string name) => new ClassDbConnect(new MsSqlValues() { ConnectFile = file, Key = Examples.Part010.Key, InitVector = Examples.Part010.InitVector, ConnectionName = name });
+            using ClassDbConnect quelle = Open("quelle008s");
+            using ClassDbConnect ziel = Open("ziel008s");
+            Assert.Equal(ClassDbConnect.ConnectType.MSSql, quelle.defaultConnectionTyp);
+            foreach (string sql in new[] { "CREATE TABLE tblLogError (ID_ErrLo INT IDENTITY(1,1) NOT NULL, ErKat_ID INT NOT NULL DEFAULT 0, Msg VARCHAR(max) NOT NULL, Notiz VARCHAR(20) NULL, CONSTRAINT PK_tblLogError PRIMARY KEY (ID_ErrLo))",
+                "INSERT INTO tblLogError (Msg) VALUES ('alt')", "CREATE TABLE tblTestArt (ID_TestArt INT IDENTITY(1,1) NOT NULL PRIMARY KEY)",
+                "CREATE TABLE tblTest (ID_Test INT IDENTITY(1,1) NOT NULL PRIMARY KEY, Name VARCHAR(50) NULL, TestArt_ID INT NULL, CONSTRAINT FK_tblTest_tblTestArt FOREIGN KEY (TestArt_ID) REFERENCES tblTestArt (ID_TestArt))" })
+                quelle.zFktSetData(sql);
+
+            DataSet schema = quelle.fktGetBaseTableDefinition(quelle, null);
+            DataRow id = schema.Tables["Col"].Select("ColumnName = 'ID_Test'").Single();
+            Assert.True((bool)id["isPK"]);
+            Assert.Equal("1", id["AutoIncStart"]);
+            Assert.Equal("tblTestArt", schema.Tables["Ref"].Rows.Cast<DataRow>().Single()["RefTableName"]);
+            DataSet changes = quelle.fktGetChangeTablesFromClass(schema, quelle, false);
+            Assert.Equal("fehlt", changes.Tables["Tab"].Select("TableName = 'tblTest'").Single()["Bemerkung"]);
+            string[] Remarks(DataSet ds) => ds.Tables["Col"].Select("Tables_ID = " + ds.Tables["Tab"].Select("TableName = 'tblLogError'").Single()["ID_Tables"], "ColumnName")
+                .Select(r => r["ColumnName"] + " " + r["Bemerkung"]).ToArray();
+            Assert.Equal(new[] { "Datum fehlt in DB", "ErKat_ID ErKat_ID:DEF(|0)", "Funktion fehlt in DB", "Notiz fehlt in CNF", "Perso_ID fehlt in DB",
+                "Scanr_ID fehlt in DB", "Schweregrad fehlt in DB", "Zusatz fehlt in DB" }, Remarks(changes));
+
+            foreach (DataRow tab in changes.Tables["Tab"].Rows)
+                quelle.fktUpdateTable(ref changes, tab, -1, false, tab["Bemerkung"].ToString() == "fehlt" ? ziel : quelle, false);
+
+            Assert.Equal(new[] { "ErKat_ID ErKat_ID:DEF(|0)", "Notiz fehlt in CNF" }, Remarks(quelle.fktGetChangeTablesFromClass(quelle.fktGetBaseTableDefinition(quelle, null), quelle, false)));
+            quelle.zFktSetData("INSERT INTO tblLogError (Msg) VALUES ('neu')");
+            Assert.Equal(new[] { 3, 3 }, quelle.zFktGetDataFromSQL("SELECT Schweregrad FROM tblLogError ORDER BY ID_ErrLo").Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r[0])));
+            Assert.Equal(new[] { "tblTest", "tblTestArt" }, ziel.fktGetTables());
+            Assert.Equal("FK_tblTest_tblTestArt", ziel.fktGetTableReference("tblTest").Rows.Cast<DataRow>().Single()["CONSTRAINT_NAME"]);
+            Assert.Equal(1, ziel.zFktSetData("INSERT INTO tblTest (Name) VALUES ('ohne ID')"));
         }
     }
 }

@@ -50,12 +50,29 @@ namespace SqlServerStandIn
             code = Regex.Replace(code, @"\bEXEC(?:UTE)?\s+(?:(@\w+)\s*=\s*)?((?:\w+|\u0001\d+\u0002)(?:\.(?:\w+|\u0001\d+\u0002))*)([^;]*)", m =>
                 "SET @return_status = 0; CALL `" + ProcedureName(Restore(m.Groups[2].Value, kept)) + "`(" + m.Groups[3].Value.Trim() + ")" +
                 (m.Groups[1].Success ? "; SET " + m.Groups[1].Value + " = @return_status" : ""), I);
-            // SQL Server's INFORMATION_SCHEMA shows the current database only, parameter names with their @.
-            code = Regex.Replace(code, @"\bINFORMATION_SCHEMA\.PARAMETERS\b", "(SELECT SPECIFIC_NAME, ORDINAL_POSITION, PARAMETER_MODE, " +
-                "CONCAT('@', PARAMETER_NAME) AS PARAMETER_NAME, DATA_TYPE FROM INFORMATION_SCHEMA.PARAMETERS WHERE SPECIFIC_SCHEMA = DATABASE()) AS PARAMETERS", I);
-            code = Regex.Replace(code, @"\bINFORMATION_SCHEMA\.(TABLES|COLUMNS)\b", "(SELECT * FROM INFORMATION_SCHEMA.$1 WHERE TABLE_SCHEMA = DATABASE()) AS $1", I);
+            // Catalog views (Views), keeping the alias the query gives them. An object's id is its name.
+            code = Regex.Replace(code, @"\b(INFORMATION_SCHEMA|sys)\.(\w+)\b(\s+(?:AS\s+)?(?!(?:WHERE|JOIN|INNER|LEFT|ON|ORDER|GROUP)\b)\w+)?", m =>
+                Views.TryGetValue(m.Groups[1].Value + "." + m.Groups[2].Value, out string view) ? "(" + view + ")" + (m.Groups[3].Success ? m.Groups[3].Value : " AS " + m.Groups[2].Value) : m.Value, I);
+            code = Regex.Replace(code, @"\bOBJECT_ID\s*\(([^(),]*)\)", "$1", I);
+            code = Regex.Replace(code, @"\bOBJECTPROPERTY\s*\(([^(),]*),\s*\u0001(\d+)\u0002\s*\)", m => kept[int.Parse(m.Groups[2].Value)] != "'TableHasIdentity'" ? m.Value :
+                "(" + m.Groups[1].Value + " IN (SELECT TABLE_NAME FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_SCHEMA = DATABASE() AND EXTRA LIKE '%auto_increment%'))", I);
+            // An identity column (AUTO_INCREMENT) counts from MariaDB's offset by its increment.
+            code = Regex.Replace(code, @"\bIDENT_SEED\s*\([^()]*\)", "@@auto_increment_offset", I);
+            code = Regex.Replace(code, @"\bIDENT_INCR\s*\([^()]*\)", "@@auto_increment_increment", I);
             if (Regex.IsMatch(code, @"\b(CREATE|ALTER)\s+TABLE\b", I))
             {
+                // Index options and filegroup: [NON]CLUSTERED, WITH (PAD_INDEX = OFF, ...), ON [PRIMARY].
+                code = Regex.Replace(code, @"\b(NON)?CLUSTERED\b|\bWITH\s*\((\s*\w+\s*=\s*\w+\s*,?)+\)", "", I);
+                code = Regex.Replace(code, @"\bON\s+\u0001(\d+)\u0002", m => kept[int.Parse(m.Groups[1].Value)].ToUpperInvariant() == "[PRIMARY]" ? "" : m.Value, I);
+                // ALTER COLUMN c type  ->  MODIFY COLUMN c type; a default constraint (named df_<table>_<column>,
+                // see Views) is the column's DEFAULT: ADD CONSTRAINT n DEFAULT v FOR c, DROP CONSTRAINT n.
+                code = Regex.Replace(code, @"\bALTER\s+COLUMN\b", "MODIFY COLUMN", I);
+                code = Regex.Replace(code, @"\bADD\s+CONSTRAINT\s+\S+\s+DEFAULT\s+(.+?)\s+FOR\s+(\S+?)\s*(?=;|$)", "ALTER COLUMN $2 SET DEFAULT ($1)", I);
+                code = Regex.Replace(code, @"\b(ALTER\s+TABLE\s+(\S+)\s+)DROP\s+CONSTRAINT\s+(\w+)", m =>
+                {
+                    string prefix = "df_" + Restore(m.Groups[2].Value, kept).Trim('[', ']', '`') + "_";
+                    return m.Groups[3].Value.StartsWith(prefix, StringComparison.OrdinalIgnoreCase) ? m.Groups[1].Value + "ALTER COLUMN " + m.Groups[3].Value.Substring(prefix.Length) + " DROP DEFAULT" : m.Value;
+                }, I);
                 code = Regex.Replace(code, @"\bIDENTITY\s*\(\s*\d+\s*,\s*\d+\s*\)", "AUTO_INCREMENT", I);
                 code = Regex.Replace(code, @"\bN?VARCHAR\s*\(\s*MAX\s*\)|\bN?TEXT\b", "LONGTEXT", I);
                 code = Regex.Replace(code, @"\bVARBINARY\s*\(\s*MAX\s*\)|\bIMAGE\b", "LONGBLOB", I);
@@ -83,6 +100,32 @@ namespace SqlServerStandIn
             if (scope) code = "DO LAST_INSERT_ID(0); " + code;
             return Restore(code, kept);
         }
+
+        /// <summary>
+        /// SQL Server's catalog views as MariaDB's information_schema answers them: the current database only;
+        /// parameter names with their @; the types that CREATE TABLE rewrites read back as T-SQL's (LONGTEXT as
+        /// varchar, length -1), defaults as SQL Server gives them (NOW() as (getdate()), none as NULL); primary
+        /// keys, all named PRIMARY in MariaDB, as PK_&lt;table&gt;; the default of a column as the constraint
+        /// df_&lt;table&gt;_&lt;column&gt;. Only the columns the jobs read.
+        /// </summary>
+        private static readonly Dictionary<string, string> Views = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
+        {
+            ["INFORMATION_SCHEMA.PARAMETERS"] = "SELECT SPECIFIC_NAME, ORDINAL_POSITION, PARAMETER_MODE, CONCAT('@', PARAMETER_NAME) AS PARAMETER_NAME, DATA_TYPE FROM INFORMATION_SCHEMA.PARAMETERS WHERE SPECIFIC_SCHEMA = DATABASE()",
+            ["INFORMATION_SCHEMA.TABLES"] = "SELECT * FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_SCHEMA = DATABASE()",
+            ["INFORMATION_SCHEMA.COLUMNS"] = "SELECT TABLE_NAME, COLUMN_NAME, ORDINAL_POSITION, IS_NULLABLE, NUMERIC_PRECISION, " +
+                "CASE DATA_TYPE WHEN 'longtext' THEN 'varchar' WHEN 'longblob' THEN 'varbinary' ELSE DATA_TYPE END AS DATA_TYPE, " +
+                "IF(DATA_TYPE IN ('longtext', 'longblob'), -1, CHARACTER_MAXIMUM_LENGTH) AS CHARACTER_MAXIMUM_LENGTH, " +
+                "IF(COLUMN_DEFAULT LIKE 'current_timestamp%', '(getdate())', NULLIF(COLUMN_DEFAULT, 'NULL')) AS COLUMN_DEFAULT FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_SCHEMA = DATABASE()",
+            ["INFORMATION_SCHEMA.TABLE_CONSTRAINTS"] = "SELECT IF(CONSTRAINT_NAME = 'PRIMARY', CONCAT('PK_', TABLE_NAME), CONSTRAINT_NAME) AS CONSTRAINT_NAME, TABLE_SCHEMA, TABLE_NAME, CONSTRAINT_TYPE " +
+                "FROM INFORMATION_SCHEMA.TABLE_CONSTRAINTS WHERE TABLE_SCHEMA = DATABASE()",
+            ["INFORMATION_SCHEMA.KEY_COLUMN_USAGE"] = "SELECT IF(CONSTRAINT_NAME = 'PRIMARY', CONCAT('PK_', TABLE_NAME), CONSTRAINT_NAME) AS CONSTRAINT_NAME, TABLE_SCHEMA, TABLE_NAME, COLUMN_NAME, ORDINAL_POSITION " +
+                "FROM INFORMATION_SCHEMA.KEY_COLUMN_USAGE WHERE TABLE_SCHEMA = DATABASE()",
+            ["INFORMATION_SCHEMA.REFERENTIAL_CONSTRAINTS"] = "SELECT CONSTRAINT_NAME, IF(UNIQUE_CONSTRAINT_NAME = 'PRIMARY', CONCAT('PK_', REFERENCED_TABLE_NAME), UNIQUE_CONSTRAINT_NAME) AS UNIQUE_CONSTRAINT_NAME " +
+                "FROM INFORMATION_SCHEMA.REFERENTIAL_CONSTRAINTS WHERE CONSTRAINT_SCHEMA = DATABASE()",
+            ["sys.columns"] = "SELECT COLUMN_NAME AS name, TABLE_NAME AS object_id, ORDINAL_POSITION AS column_id FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_SCHEMA = DATABASE()",
+            ["sys.default_constraints"] = "SELECT CONCAT('df_', TABLE_NAME, '_', COLUMN_NAME) AS name, TABLE_NAME AS parent_object_id, ORDINAL_POSITION AS parent_column_id " +
+                "FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_SCHEMA = DATABASE() AND IFNULL(COLUMN_DEFAULT, 'NULL') <> 'NULL'",
+        };
 
         /// <summary>A procedure's name as MariaDB knows it: without brackets and without the schema dbo.</summary>
         public static string ProcedureName(string name)
