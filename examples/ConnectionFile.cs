@@ -4,7 +4,7 @@ using System.Security.Cryptography;
 using System.Text;
 using RenbeZa.norviRia;
 
-namespace Tests
+namespace Examples
 {
     /// <summary>
     /// Writes 002's seven-line connection file the way zClassDbsSQL's Decrypt reads it: each line

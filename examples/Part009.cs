@@ -6,28 +6,21 @@ using zClassMsSqlHdl;
 namespace Examples
 {
     /// <summary>
-    /// 009 MsSqlHdl on a SQL Server (here the stand-in of stubs/SqlServer) on 127.0.0.1:&lt;port&gt;: writes
+    /// 009 MsSqlHdl on the SQL Server stand-in, itself on a MariaDB server on 127.0.0.1:&lt;port&gt;: writes
     /// connect.nsb with MsSqlHdl's own encryption, opens it, creates tblBeispiel and a procedure, inserts with
     /// the inserted ID, selects, and runs the procedure for rows and for its return value.
-    /// Usage: 009 &lt;port&gt; [database]
+    /// Usage: 009 &lt;MariaDB port&gt; [database]
     /// </summary>
     public static class Part009
     {
         public static int Run(string[] args)
         {
-            if (args.Length < 1) { Console.Error.WriteLine("usage: 009 <port> [database]"); return 2; }
-            MsSqlHdl writer = new MsSqlHdl((MsSqlValues)null);
-            DataTable table = writer.hFktGetNewConnectDataTable();
-            table.Rows.Add("nsb", "sa", "stand-in", "127.0.0.1", args.Length > 1 ? args[1] : "beispiel009", "MSSql", DateTime.Now.ToString("s"), args[0]);
-            DataSet ds = new DataSet();
-            ds.Tables.Add(table);
-            StringWriter xml = new StringWriter();
-            ds.WriteXml(xml);
-            string file = Path.Combine(Path.GetTempPath(), "beispiel009", "connect.nsb");
-            writer.hFktSaveCryptedFile(file, xml.ToString(), Part010.Key, Part010.InitVector);
+            if (args.Length < 1) { Console.Error.WriteLine("usage: 009 <MariaDB port> [database]"); return 2; }
+            string database = args.Length > 1 ? args[1] : "beispiel009";
+            string file = Part008.WriteMsSqlConnectFile(Path.Combine(Path.GetTempPath(), "beispiel009"), StandIn.Server(int.Parse(args[0])).Port, database);
             Console.WriteLine("connect.nsb: " + file);
 
-            using (MsSqlHdl sql = new MsSqlHdl(new MsSqlValues() { ConnectFile = file, Key = Part010.Key, InitVector = Part010.InitVector, ConnectionName = "nsb" }))
+            using (MsSqlHdl sql = new MsSqlHdl(new MsSqlValues() { ConnectFile = file, Key = Part010.Key, InitVector = Part010.InitVector, ConnectionName = database }))
             {
                 Console.WriteLine("connection open: " + sql.connectionIsOpen + ", test: " + sql.zFktVerbindungTesten() + ", server time " + sql.zFktGetSQLDateTime().ToString("s"));
                 if (!sql.connectionIsOpen) return 1;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
@@ -17,9 +16,9 @@ namespace Examples
     ///     FontSize, Text}, positions in points from the top left.
     ///   formular &lt;vorlage.pdf&gt; &lt;ziel.pdf&gt; Feld=Wert ...: fills the form (zGetPDFStreamDynFo) on a copy
     ///     of the template (the method deletes the file it fills).
-    ///   variablen &lt;port&gt; setup | variablen &lt;port&gt; &lt;AufGw_ID&gt; &lt;Firma_ID&gt; [Begehung=&lt;ID_Beghg&gt;] Variable ...:
-    ///     the form values (zClassPDFVariablen.zFillVariables) from a SQL Server (here the stand-in of
-    ///     stubs/SqlServer) on 127.0.0.1:&lt;port&gt;, database beispiel012; setup makes the tables they read from
+    ///   variablen &lt;MariaDB port&gt; setup | variablen &lt;MariaDB port&gt; &lt;AufGw_ID&gt; &lt;Firma_ID&gt; [Begehung=&lt;ID_Beghg&gt;] Variable ...:
+    ///     the form values (zClassPDFVariablen.zFillVariables) from the SQL Server stand-in, itself on a MariaDB
+    ///     server on 127.0.0.1:&lt;port&gt;, database beispiel012; setup makes the tables they read from
     ///     011's definitions with the data of Setup.
     /// </summary>
     public static class Part012
@@ -52,45 +51,43 @@ namespace Examples
             }
             if (args.Length >= 3 && args[0] == "variablen")
             {
-                string file = Path.Combine(Path.GetTempPath(), "beispiel012.sec");
-                Tests.ConnectionFile.Write(file, "127.0.0.1," + args[1], "beispiel012", "sa", "stand-in", "False", "False", "True");
+                zClassDbsSQL db = new zClassDbsSQL(StandIn.ConnectionFile(int.Parse(args[1]), "beispiel012"));
                 if (args[2] == "setup")
                 {
-                    Setup("Data Source=127.0.0.1," + args[1] + ";Initial Catalog=beispiel012;User ID=sa;Password=stand-in;Encrypt=False");
+                    Setup(db);
                     Console.WriteLine("Firma 1, AufGw_ID 7, Begehung " + Begehung + " angelegt");
                     return 0;
                 }
                 List<JObject> variablen = args.Skip(4).Select(v => new JObject { ["Variable"] = v }).ToList();
                 string begehung = args.Where(a => a.StartsWith("Begehung=")).Select(a => a.Substring(9)).FirstOrDefault() ?? "";
-                Console.WriteLine(zClassPDFVariablen.zFillVariables(variablen, "Variable", new zClassDbsSQL(file), int.Parse(args[2]), int.Parse(args[3]), begehung));
+                Console.WriteLine(zClassPDFVariablen.zFillVariables(variablen, "Variable", db, int.Parse(args[2]), int.Parse(args[3]), begehung));
                 return 0;
             }
             Console.Error.WriteLine("usage: 012 bemassung <plan.pdf> <ziel.pdf> <overlays JSON or file>");
             Console.Error.WriteLine("       012 formular <vorlage.pdf> <ziel.pdf> Feld=Wert ...");
-            Console.Error.WriteLine("       012 variablen <port> setup | 012 variablen <port> <AufGw_ID> <Firma_ID> [Begehung=<ID_Beghg>] Variable ...");
+            Console.Error.WriteLine("       012 variablen <MariaDB port> setup | 012 variablen <MariaDB port> <AufGw_ID> <Firma_ID> [Begehung=<ID_Beghg>] Variable ...");
             return 2;
         }
 
         public const string Begehung = "b0000000-0000-0000-0000-000000000001";
 
         /// <summary>
-        /// The tables zFillVariables reads, with 011's columns (all nullable, no keys): firm 1 Muster Bau GmbH
+        /// The tables zFillVariables reads, with 011's columns (all nullable, no foreign keys): firm 1 Muster Bau GmbH
         /// with its subcontractor 2 Elektro Kaya KG on AufGw_ID 7 (project 2026-014 Neubau Halle 4, site manager
         /// Muster, Anna; logo document d0000000-…-000000000002); yesterday Maier and Huber of firm 1 and Kaya of
         /// firm 2 scanned in, the inspection Rohbauabnahme from 13:00, and three weather readings: 6:00 -2.5 °C
         /// wind 5, 14:00 8.4 °C 1.2 mm rain wind 15, 15:00 6 °C wind 8.
         /// </summary>
-        public static void Setup(string connectionString)
+        public static void Setup(zClassDbsSQL db)
         {
-            using SqlConnection con = new SqlConnection(connectionString);
-            con.Open();
             foreach (string table in new[] { "tblFirma", "tblFirmaFirma", "tblPerso", "tblProje", "tblAuftr", "tblAuftrGwerk", "tblVerEi", "tblVerEiPerso",
                 "tblDynFo", "tblDynFoTempl", "tblCnfigVario", "tblDvDok", "tblScanrAuftr", "tblStatu", "tblStatuKateg", "tblStatuPlanDetail", "tblStatuVrlau", "tblBeghg", "tblWettr" })
             {
-                IEnumerable<string> spalten = renviNo.renviNo.fktGetCheckDataSet(table).Tables["Col"].Rows.Cast<DataRow>().Select(c => "[" + c["ColumnName"] + "] "
-                    + c["ColumnType"] + (c["ColumnType"].ToString() == "VARCHAR" ? "(" + ((int)c["ColumnLength"] < 1 ? "max" : c["ColumnLength"]) + ")" : "") + " NULL");
-                new SqlCommand("DROP TABLE IF EXISTS [" + table + "]; CREATE TABLE [" + table + "] (" + string.Join(", ", spalten) + ")", con).ExecuteNonQuery();
+                db.zFktSetData("DROP TABLE IF EXISTS [" + table + "]");
+                StandIn.CreateTables(db, foreignKeys: false, allNullable: true, renviNo.renviNo.fktGetCheckDataSet(table));
             }
+            SqlConnection con = db.Connection;
+            con.Open();
             DateTime gestern = DateTime.Today.AddDays(-1);
             SqlCommand daten = new SqlCommand(@"INSERT INTO tblFirma (ID_Firma, Name) VALUES (1, 'Muster Bau GmbH'), (2, 'Elektro Kaya KG');
                 INSERT INTO tblFirmaFirma (ID_FirFi, AufGw_ID, Firma_ID, Firma_ID_sub) VALUES (1, 7, 1, 2);
@@ -122,6 +119,7 @@ namespace Examples
                 cmd.Parameters.AddWithValue("@b", w[4]);
                 cmd.ExecuteNonQuery();
             }
+            con.Close();
         }
     }
 }

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
-using System.IO;
 using System.Linq;
 using RenbeZa.norviRia;
 using zClassPlanNr;
@@ -9,13 +7,13 @@ using zClassPlanNr;
 namespace Examples
 {
     /// <summary>
-    /// 013_zClassPlanNr: plan numbers on 002's zClassDbsSQL, the connection 003 hands in, on a SQL Server
-    /// (here the stand-in of stubs/SqlServer) on 127.0.0.1:&lt;port&gt;, database beispiel013 (002's connection
+    /// 013_zClassPlanNr: plan numbers on 002's zClassDbsSQL, the connection 003 hands in, on the SQL Server
+    /// stand-in, itself on a MariaDB server on 127.0.0.1:&lt;port&gt;, database beispiel013 (002's connection
     /// file is written for it). "setup" builds the tables 013 reads from 011's definitions and fills one
     /// order (100200, trade 32) with the numbering scheme
     /// Projekt_Gewerk_BauGrCube_DccA1_GebäudeGeschoss_Fläche_PLlfdNr_Revision, e.g.
     /// 100200_32_0105_B_B02_F01_PL001_00.
-    /// Usage: 013 revision &lt;text&gt; &lt;length&gt;   or   013 &lt;port&gt; setup |
+    /// Usage: 013 revision &lt;text&gt; &lt;length&gt;   or   013 &lt;MariaDB port&gt; setup |
     /// schemes &lt;AufGw_ID&gt; | test &lt;AufGw_ID&gt; &lt;plan number&gt; | search &lt;text&gt; [AufGw_ID] |
     /// new &lt;AuftragNr&gt; &lt;GewerkNr&gt; &lt;BauGr&gt; &lt;Cube&gt; &lt;position&gt; | ids &lt;AufGw_ID&gt; &lt;plan number&gt;
     /// </summary>
@@ -30,13 +28,11 @@ namespace Examples
             }
             if (args.Length < 2)
             {
-                Console.Error.WriteLine("usage: 013 revision <text> <length> | 013 <port> setup | schemes <AufGw_ID> | test <AufGw_ID> <plan number>"
+                Console.Error.WriteLine("usage: 013 revision <text> <length> | 013 <MariaDB port> setup | schemes <AufGw_ID> | test <AufGw_ID> <plan number>"
                     + " | search <text> [AufGw_ID] | new <AuftragNr> <GewerkNr> <BauGr> <Cube> <position> | ids <AufGw_ID> <plan number>");
                 return 2;
             }
-            string file = Path.Combine(Path.GetTempPath(), "beispiel013.sec");
-            Tests.ConnectionFile.Write(file, "127.0.0.1," + args[0], "beispiel013", "sa", "stand-in", "False", "False", "True");
-            zClassDbsSQL db = new zClassDbsSQL(file);
+            zClassDbsSQL db = new zClassDbsSQL(StandIn.ConnectionFile(int.Parse(args[0]), "beispiel013"));
             ClassPlanNumber.evPlanEvent += (s, e) => Console.WriteLine("evPlanEvent " + e.MessageType + ": " + e.Message);
             ClassPlanNumber plan = new ClassPlanNumber(db);
             switch (args[1])
@@ -94,14 +90,8 @@ namespace Examples
             foreach (string table in new[] { "tblAuftr", "tblGwerk", "tblAuftrGwerk", "tblPNStr", "tblPNEin", "tblBauGr", "tblCuben", "tblDccA1", "tblDccA1AufGw",
                 "tblPNHTy", "tblPNHir", "tblHobBaute", "tblHobBaAbs", "tblHobEtage", "tblHobFlche" })
             {
-                DataTable cols = renviNo.renviNo.fktGetCheckDataSet(table).Tables["Col"];
                 db.zFktSetData("DROP TABLE IF EXISTS [" + table + "]");
-                db.zFktSetData("CREATE TABLE [" + table + "] (" + string.Join(", ", cols.Rows.Cast<DataRow>().Select(c => "[" + c["ColumnName"] + "] " + c["ColumnType"]
-                    + (c["ColumnType"].ToString() == "VARCHAR" ? "(" + ((int)c["ColumnLength"] < 0 ? "max" : c["ColumnLength"]) + ")" : "")
-                    + (c["AutoInc"].ToString() != "" ? " IDENTITY(" + c["AutoIncStart"] + "," + c["AutoInc"] + ")" : "")
-                    + (true.Equals(c["isNullable"]) ? " NULL" : " NOT NULL")
-                    + (c["DefaultValue"].ToString() != "" ? " DEFAULT " + c["DefaultValue"].ToString().Replace("newsequentialid()", "newid()") : "")
-                    + (true.Equals(c["isPK"]) ? " PRIMARY KEY" : ""))) + ")");
+                StandIn.CreateTables(db, foreignKeys: false, allNullable: false, renviNo.renviNo.fktGetCheckDataSet(table));
             }
             int auftr = Insert(db, "INSERT INTO tblAuftr (Proje_ID, AuftragNr, Vorhaben) VALUES (1, '100200', 'Wohnhaus Lindenweg')");
             int gwerk = Insert(db, "INSERT INTO tblGwerk (GewerkeNr, Beschreibung) VALUES ('32', 'Rohbau')");

@@ -1,5 +1,4 @@
 using System;
-using System.Data;
 using System.IO;
 using Xunit;
 using zClassMsSqlHdl;
@@ -11,19 +10,11 @@ namespace Tests
         [Fact]
         public void SelectExecuteWithInsertedIdAndProcedureOnTheServer()
         {
-            MsSqlHdl writer = new MsSqlHdl((MsSqlValues)null);
-            DataTable table = writer.hFktGetNewConnectDataTable();
-            table.Rows.Add("nsb", "sa", "stand-in", "127.0.0.1", "part009", "MSSql", "2024-05-01", PrivateSqlServer.Server.Port.ToString());
-            DataSet ds = new DataSet();
-            ds.Tables.Add(table);
-            StringWriter xml = new StringWriter();
-            ds.WriteXml(xml);
-            string file = Path.Combine(Path.GetTempPath(), "backend-tests-" + Path.GetRandomFileName(), "connect.nsb");
-            writer.hFktSaveCryptedFile(file, xml.ToString(), Part010Tests.Key, Part010Tests.InitVector);
+            string file = Examples.Part008.WriteMsSqlConnectFile(Path.Combine(Path.GetTempPath(), "backend-tests-" + Path.GetRandomFileName()), PrivateSqlServer.Server.Port, "part009");
 
-            using MsSqlHdl sql = new MsSqlHdl(new MsSqlValues() { ConnectFile = file, Key = Part010Tests.Key, InitVector = Part010Tests.InitVector, ConnectionName = "nsb" });
+            using MsSqlHdl sql = new MsSqlHdl(new MsSqlValues() { ConnectFile = file, Key = Part010Tests.Key, InitVector = Part010Tests.InitVector, ConnectionName = "part009" });
             Assert.True(sql.connectionIsOpen);
-            Assert.Equal(new DateTime(2024, 5, 1), sql.lastDbCheck);
+            Assert.InRange(sql.lastDbCheck, DateTime.Now.AddMinutes(-1), DateTime.Now);
             sql.zFktSetData("CREATE TABLE tblTest009 (ID int IDENTITY(1,1) PRIMARY KEY, Name nvarchar(50) NOT NULL, Menge int NULL)");
             sql.zFktSetData("CREATE PROCEDURE prcTest009(IN Mindestens INT) BEGIN SELECT Name FROM tblTest009 WHERE Menge >= Mindestens; SET @return_status = 7; END");
 

@@ -1,5 +1,4 @@
 using System;
-using System.Data;
 using System.IO;
 using Xunit;
 using zClassMySqlHdl;
@@ -8,34 +7,19 @@ namespace Tests
 {
     public class Part010Tests
     {
-        public static readonly byte[] Key = new MySqlHdl(null).hFktGetKeyBytes("Test-Schluessel1");
-        public static readonly byte[] InitVector = new MySqlHdl(null).hFktGetInitVectorBytes("5465737449563132");
+        public static readonly byte[] Key = Examples.Part010.Key;
+        public static readonly byte[] InitVector = Examples.Part010.InitVector;
 
-        /// <summary>
-        /// connect.nsb in a new folder, written with MySqlHdl's own encryption: one entry per name, ServerTyp
-        /// "MySql", the private MariaDB server, database = name ("server": none).
-        /// </summary>
-        public static string ConnectFile(params string[] names)
-        {
-            MySqlHdl writer = new MySqlHdl(null);
-            DataTable table = writer.hFktGetNewConnectDataTable();
-            foreach (string name in names)
-                table.Rows.Add(name, "root", "", "127.0.0.1", name == "server" ? "" : name, "MySql", "2024-05-01", PrivateMariaDb.Port.ToString());
-            DataSet ds = new DataSet();
-            ds.Tables.Add(table);
-            StringWriter xml = new StringWriter();
-            ds.WriteXml(xml);
-            string file = Path.Combine(Path.GetTempPath(), "backend-tests-" + Path.GetRandomFileName(), "connect.nsb");
-            writer.hFktSaveCryptedFile(file, xml.ToString(), Key, InitVector);
-            return file;
-        }
+        /// <summary>connect.nsb (examples/Part010.cs) in a new folder for the private MariaDB server.</summary>
+        public static string ConnectFile(params string[] names) =>
+            Examples.Part010.WriteConnectFile(Path.Combine(Path.GetTempPath(), "backend-tests-" + Path.GetRandomFileName()), PrivateMariaDb.Port.ToString(), names);
 
         [Fact]
         public void ConnectFromTheEncryptedFileThenReadAndWriteWithTSqlRewriting()
         {
             using MySqlHdl my = new MySqlHdl(new MySqlValues() { ConnectFile = ConnectFile("server"), Key = Key, InitVector = InitVector, ConnectionName = "server" });
             Assert.True(my.connectionIsOpen);
-            Assert.Equal(new DateTime(2024, 5, 1), my.lastDbCheck);
+            Assert.InRange(my.lastDbCheck, DateTime.Now.AddMinutes(-1), DateTime.Now);
             my.fktSetSqlData("CREATE DATABASE IF NOT EXISTS [test010]");
             Assert.Contains("test010", my.fktGetDatabases());
             Assert.True(my.fktChangeDataBase("test010"));

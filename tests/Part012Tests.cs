@@ -109,8 +109,8 @@ namespace Tests
         [Fact]
         public void Variablen_KommenAusDerDatenbankUndAlsKonstanten()
         {
-            Examples.Part012.Setup(PrivateSqlServer.ConnectionString("part012"));
             zClassDbsSQL db = new zClassDbsSQL(PrivateSqlServer.WriteConnectionFile("part012"));
+            Examples.Part012.Setup(db);
             List<JObject> variablen = new List<JObject>();
             foreach (string v in new[] { "Firma", "Temperatur", "Baustelle", "Bauleiter", "ArAnzahl1", "BegehungErsteller", "DatumErstell", "Polier", "Unbekannt" })
                 variablen.Add(new JObject { ["Variable"] = v });

@@ -12,9 +12,6 @@ namespace Tests
     {
         public static TdsServer Server => StandIn.Server(PrivateMariaDb.Port);
 
-        /// <summary>A System.Data.SqlClient connection string for the database on the stand-in.</summary>
-        public static string ConnectionString(string database) => Server.ConnectionString(database);
-
         /// <summary>Writes 002's seven-line connection file for the database on the stand-in; returns its path.</summary>
         public static string WriteConnectionFile(string database) => StandIn.ConnectionFile(PrivateMariaDb.Port, database);
     }
