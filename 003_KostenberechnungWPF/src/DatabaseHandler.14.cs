@@ -17,7 +17,7 @@ namespace KostenberechnungWPF
         /// Führt sql mit den Werten als Parameter @p0, @p1, ... aus und gibt die gelesenen Zeilen zurück
         /// (auch für INSERT/UPDATE/DELETE; ein anschließendes SELECT liefert z. B. die neue ID).
         /// </summary>
-        private static DataTable SqlWithParams(string sql, params object[] values)
+        internal static DataTable SqlWithParams(string sql, params object[] values)
         {
             SqlDataAdapter da = new SqlDataAdapter(sql, sqlClass.Connection);
             for (int i = 0; i < values.Length; i++)

@@ -20,7 +20,7 @@ namespace KostenberechnungWPF
             public bool Filter { get; set; }
         }
         
-        public static bool ExportExcel(ExcelFileFormat excelFormat, string fileName, List<ExcelColumnProperties> columns, List<JObject> rows, Dictionary<string, System.Drawing.Color> rowColor, int titleColSpan = -1, List<string> mergeCells = null, Dictionary<string,string> mergeList = null) {
+        public static bool ExportExcel(ExcelFileFormat excelFormat, string fileName, List<ExcelColumnProperties> columns, List<JObject> rows, Dictionary<string, System.Drawing.Color> rowColor, int freezePan = -1, List<string> grouping = null, Dictionary<string,string> mergeList = null) {
             try
             {
                 WorkBook wb = WorkBook.Create(excelFormat);
@@ -87,9 +87,9 @@ namespace KostenberechnungWPF
                     var column = columns.IndexOf(props);
                     sheet.AutoSizeColumn(column);
                 }
-                if (mergeCells != null)
+                if (grouping != null)
                 {
-                    foreach (string str in mergeCells)
+                    foreach (string str in grouping)
                     {
                         string[] args = str.Split('|');
 
@@ -115,9 +115,9 @@ namespace KostenberechnungWPF
                         sheet.Merge(cella.AddressString + ":" + cella2.AddressString);
                     }
                 }
-                if (titleColSpan > 0)
+                if (freezePan > 0)
                 {
-                    sheet.CreateFreezePane(titleColSpan, recordCounter);
+                    sheet.CreateFreezePane(freezePan, recordCounter);
                 }
 
                 wb.SaveAs(fileName);

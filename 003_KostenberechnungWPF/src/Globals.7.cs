@@ -587,8 +587,8 @@ namespace KostenberechnungWPF
             if (value == null || value == DBNull.Value) return 0;
             if (value is decimal || value is double || value is float || value is int || value is long) return Convert.ToDecimal(value);
             string text = value.ToString().Replace("€", "").Replace("%", "").Trim();
-            if (decimal.TryParse(text, NumberStyles.Number, CultureInfo.CurrentCulture, out decimal d)) return d;
-            if (decimal.TryParse(text, NumberStyles.Number, CultureInfo.InvariantCulture, out d)) return d;
+            if (decimal.TryParse(text, NumberStyles.AllowLeadingSign | NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out decimal d)) return d;
+            if (decimal.TryParse(text, NumberStyles.Number, CultureInfo.CurrentCulture, out d)) return d;
             return 0;
         }
 
@@ -677,11 +677,11 @@ namespace KostenberechnungWPF
         }
 
         /// <summary>
-        /// SHA1 als Hex-Text (Kleinbuchstaben), wie 004 ihn bildet.
+        /// SHA1 als Hex-Text (Kleinbuchstaben), gebildet von 004.
         /// </summary>
         public static string SHA1StringHash(string text)
         {
-            return string.Concat(System.Security.Cryptography.SHA1.HashData(System.Text.Encoding.ASCII.GetBytes(text)).Select(b => b.ToString("x2")));
+            return Archiv().zFktGetSHA1Hash(text);
         }
 
         /// <summary>
@@ -689,10 +689,8 @@ namespace KostenberechnungWPF
         /// </summary>
         public static string GetFirmaAdresseFromKürzel(string kürzel)
         {
-            System.Data.SqlClient.SqlDataAdapter da = new System.Data.SqlClient.SqlDataAdapter(@"SELECT TOP 1 tblFirma.Name, Strasse, PLZ, Ort from tblFirma
-                left join tblAdres on tblAdres.Firma_ID = ID_Firma WHERE FirmaKuerzel = @p0 order by Hauptsitz desc", DatabaseHandler.sqlClass.Connection);
-            da.SelectCommand.Parameters.AddWithValue("@p0", kürzel);
-            DataTable dt = DatabaseHandler.sqlClass.zFktGetDataFromSQL(ref da, 30, null, false);
+            DataTable dt = DatabaseHandler.SqlWithParams(@"SELECT TOP 1 tblFirma.Name, Strasse, PLZ, Ort from tblFirma
+                left join tblAdres on tblAdres.Firma_ID = ID_Firma WHERE FirmaKuerzel = @p0 order by Hauptsitz desc", kürzel);
             if (dt.Rows.Count == 0) return "";
             DataRow r = dt.Rows[0];
             return r["Name"] + Environment.NewLine + r["Strasse"] + Environment.NewLine + r["PLZ"] + " " + r["Ort"];
@@ -705,11 +703,6 @@ namespace KostenberechnungWPF
         public static bool IsCurrentDate(DateTime date, DateTime current)
         {
             return date.Date == current.Date;
-        }
-
-        public static bool IsSameMonth(DateTime date, DateTime current)
-        {
-            return date.Year == current.Year && date.Month == current.Month;
         }
 
         /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Data.SqlClient;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
@@ -67,9 +66,7 @@ namespace KostenberechnungWPF
         /// </summary>
         public static string DownloadPDFPlan(string dvcon)
         {
-            SqlDataAdapter da = new SqlDataAdapter("SELECT ID_DvDok from tblDvDok WHERE DvCon_ID = @p0 and MaxVersion = 1", DatabaseHandler.sqlClass.Connection);
-            da.SelectCommand.Parameters.AddWithValue("@p0", dvcon);
-            DataTable dt = DatabaseHandler.sqlClass.zFktGetDataFromSQL(ref da, 30, null, false);
+            DataTable dt = DatabaseHandler.SqlWithParams("SELECT ID_DvDok from tblDvDok WHERE DvCon_ID = @p0 and MaxVersion = 1", dvcon);
             if (dt.Rows.Count == 0) return "";
             return DocumentCheckout(DatabaseHandler.ActualUser.persoid, DatabaseHandler.sqlClass, dt.Rows[0]["ID_DvDok"].ToString(), Path.GetTempPath());
         }
@@ -81,9 +78,7 @@ namespace KostenberechnungWPF
         {
             if (thumb)
             {
-                SqlDataAdapter da = new SqlDataAdapter("SELECT Base64 from tblThumb WHERE DvDok_ID = @p0", DatabaseHandler.sqlClass.Connection);
-                da.SelectCommand.Parameters.AddWithValue("@p0", dvdok);
-                DataTable dt = DatabaseHandler.sqlClass.zFktGetDataFromSQL(ref da, 30, null, false);
+                DataTable dt = DatabaseHandler.SqlWithParams("SELECT Base64 from tblThumb WHERE DvDok_ID = @p0", dvdok);
                 if (dt.Rows.Count > 0 && dt.Rows[0]["Base64"].ToString().Length > 0)
                 {
                     return dt.Rows[0]["Base64"].ToString();
@@ -141,12 +136,7 @@ namespace KostenberechnungWPF
                 width = img.Width;
                 height = img.Height;
             }
-            SqlDataAdapter da = new SqlDataAdapter("INSERT INTO tblThumb (ID_Thumb, Base64, Width, Height, DvDok_ID) VALUES (NEWID(), @p0, @p1, @p2, @p3)", DatabaseHandler.sqlClass.Connection);
-            da.SelectCommand.Parameters.AddWithValue("@p0", Convert.ToBase64String(data));
-            da.SelectCommand.Parameters.AddWithValue("@p1", width);
-            da.SelectCommand.Parameters.AddWithValue("@p2", height);
-            da.SelectCommand.Parameters.AddWithValue("@p3", dvdok);
-            DatabaseHandler.sqlClass.zFktGetDataFromSQL(ref da, 30, null, false);
+            DatabaseHandler.SqlWithParams("INSERT INTO tblThumb (ID_Thumb, Base64, Width, Height, DvDok_ID) VALUES (NEWID(), @p0, @p1, @p2, @p3)", Convert.ToBase64String(data), width, height, dvdok);
         }
 
         #endregion
