@@ -8,7 +8,6 @@ namespace IronXL
 {
     public enum ExcelFileFormat
     {
-        XLS,
         XLSX
     }
 
@@ -119,18 +118,13 @@ namespace IronXL.Styles
 {
     public enum HorizontalAlignment
     {
-        General,
         Left,
-        Center,
         Right
     }
 
     public enum BorderType
     {
-        None,
-        Thin,
-        Medium,
-        Thick
+        Thin
     }
 
     public class Style
@@ -155,10 +149,7 @@ namespace IronXL.Styles
 
         public HorizontalAlignment HorizontalAlignment
         {
-            set => style.Alignment.Horizontal = value == HorizontalAlignment.Left ? XLAlignmentHorizontalValues.Left
-                : value == HorizontalAlignment.Center ? XLAlignmentHorizontalValues.Center
-                : value == HorizontalAlignment.Right ? XLAlignmentHorizontalValues.Right
-                : XLAlignmentHorizontalValues.General;
+            set => style.Alignment.Horizontal = value == HorizontalAlignment.Left ? XLAlignmentHorizontalValues.Left : XLAlignmentHorizontalValues.Right;
         }
 
         public void SetBackgroundColor(Color color)
@@ -215,10 +206,7 @@ namespace IronXL.Styles
         {
             set
             {
-                XLBorderStyleValues v = value == BorderType.Thin ? XLBorderStyleValues.Thin
-                    : value == BorderType.Medium ? XLBorderStyleValues.Medium
-                    : value == BorderType.Thick ? XLBorderStyleValues.Thick
-                    : XLBorderStyleValues.None;
+                XLBorderStyleValues v = XLBorderStyleValues.Thin;
                 if (side == XLBorder.Top) border.TopBorder = v;
                 if (side == XLBorder.Bottom) border.BottomBorder = v;
                 if (side == XLBorder.Left) border.LeftBorder = v;
