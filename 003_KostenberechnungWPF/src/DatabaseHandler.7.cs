@@ -607,5 +607,6 @@ select tblHobBaute.ID_Hbaut, tblHobBaute.Bez Gebaeude, tblHobBaute.Barcode GebBa
                   where  AufGw_ID = '" + SqlText(aufgw) + "'";
 
             return sqlClass.zFktGetDataFromSQL(sql).toListJObject();
-        }    }
+        }
+    }
 }
