@@ -1,5 +1,6 @@
 using Newtonsoft.Json.Linq;
 using System.Collections;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -75,8 +76,8 @@ namespace KostenberechnungWPF.Controls
         }
 
         /// <summary>
-        /// Selects the first item whose ID (IntID, or a JObject's "ID_" field) or shown text equals
-        /// value. No match clears the selection, so "-1" clears it.
+        /// Selects the first item whose ID (IntID, or a JObject's first "ID_" field) or shown text
+        /// equals value. No match clears the selection, so "-1" clears it.
         /// </summary>
         public void SetSelectedItem(string value, bool fireEvent = true)
         {
@@ -91,13 +92,8 @@ namespace KostenberechnungWPF.Controls
                 }
                 else if (item is JObject jo)
                 {
-                    foreach (JProperty prop in jo.Properties())
-                    {
-                        if (prop.Name.StartsWith("ID_") && prop.Value.ToString() == value)
-                        {
-                            found = true;
-                        }
-                    }
+                    JProperty id = jo.Properties().FirstOrDefault(x => x.Name.StartsWith("ID_"));
+                    found = found || (id != null && id.Value.ToString() == value);
                 }
                 if (found)
                 {
@@ -106,6 +102,14 @@ namespace KostenberechnungWPF.Controls
                 }
             }
             SetSelectedItemByIndex(index, fireEvent);
+        }
+
+        /// <summary>
+        /// Selects this row of the list; null or a row not in it clears the selection.
+        /// </summary>
+        public void SetSelectedItem(JObject item, bool fireEvent = true)
+        {
+            SetSelectedItemByIndex(item == null ? -1 : Items.IndexOf(item), fireEvent);
         }
 
         public void SetSelectedItemByIndex(int index, bool fireEvent = true)

@@ -225,15 +225,15 @@ namespace KostenberechnungWPF.Controls
         {
             if (part == null)
                 return;
-            if (fireEvent)
-            {
-                Click(part, true);
-                return;
-            }
             if (!multiSelected.Contains(part))
                 multiSelected.Add(part);
             CurrentSelect = part;
             MarkSelected();
+            if (fireEvent)
+            {
+                OnTreeClicked?.Invoke(this, new ClickedTreePart(part, part.viewPart));
+                OnTreeClickedMulti?.Invoke(this, new ClickedTreePartMulti(multiSelected));
+            }
         }
 
         /// <summary>

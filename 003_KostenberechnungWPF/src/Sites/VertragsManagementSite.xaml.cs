@@ -197,7 +197,7 @@ namespace KostenberechnungWPF.Sites
             var verantPerso = Persos.Find(x => x["ID_Perso"].ToString() == idPVerant);
 
             cbxVerant.SetItemsWithBinding(Persos, "PersoName", false);
-            cbxVerant.SetSelectedItem(idPVerant, false);
+            cbxVerant.SetSelectedItem(verantPerso, false);
 
             //Status
             cbxStatus.SetItemsWithBinding(result[4], "Text", false);
