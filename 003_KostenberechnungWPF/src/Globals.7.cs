@@ -677,11 +677,11 @@ namespace KostenberechnungWPF
         }
 
         /// <summary>
-        /// SHA1 als Hex-Text (Kleinbuchstaben), gebildet von 004.
+        /// SHA1 als Hex-Text (Kleinbuchstaben) des ASCII-Texts.
         /// </summary>
         public static string SHA1StringHash(string text)
         {
-            return Archiv().zFktGetSHA1Hash(text);
+            return string.Concat(System.Security.Cryptography.SHA1.HashData(System.Text.Encoding.ASCII.GetBytes(text)).Select(b => b.ToString("x2")));
         }
 
         /// <summary>
