@@ -71,7 +71,7 @@ namespace KostenberechnungWPF
             zClassDbsSecValues.saltValue = "<SALT_VALUE>";
             zClassDbsSecValues.hashAlgorithm = "SHA1";
             zClassDbsSecValues.passwordIterations = 4;
-            zClassDbsSecValues.initVector = "<INIT_VECTOR>";
+            zClassDbsSecValues.initVector = "<INIT_VECTOR_16>";
             zClassDbsSecValues.keySize = 256;
 
             try

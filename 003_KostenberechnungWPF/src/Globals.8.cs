@@ -6,6 +6,7 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Windows.Media.Imaging;
 using jalveLor;
+using RenbeZa.norviRia;
 
 namespace KostenberechnungWPF
 {
@@ -41,24 +42,37 @@ namespace KostenberechnungWPF
         }
 
         /// <summary>
-        /// Das Kennwort des Archivs ist verschlüsselt gespeichert; es wird hier nicht entschlüsselt.
+        /// Das Kennwort des Archivs ist mit 004s zFktEncryptString verschlüsselt gespeichert; 004 entschlüsselt es.
         /// </summary>
         public static string zFktDecryptString(string text)
         {
-            throw new NotSupportedException("Verschlüsselte Archivkennwörter werden nicht entschlüsselt.");
+            return Archiv().zFktDecryptString(text);
         }
 
         /// <summary>
-        /// Verschlüsselte Profile werden hier weder geschrieben noch gelesen.
+        /// Verschlüsselt Profile und Rechnungen (Base64) mit den Werten der Verbindungsdatei
+        /// (zClassDbsSecValues, gesetzt in DatabaseHandler.SetupDatabase), abgeleitet wie in 002.
         /// </summary>
         public static string EncryptString(string text)
         {
-            throw new NotSupportedException("Verschlüsselte Profile werden nicht unterstützt.");
+            byte[] plainTextBytes = System.Text.Encoding.UTF8.GetBytes(text);
+            return Convert.ToBase64String(ProfilSchluessel(true).TransformFinalBlock(plainTextBytes, 0, plainTextBytes.Length));
         }
 
         public static string DecryptStringFromBytes(string text)
         {
-            throw new NotSupportedException("Verschlüsselte Profile werden nicht unterstützt.");
+            byte[] cipherTextBytes = Convert.FromBase64String(text);
+            return System.Text.Encoding.UTF8.GetString(ProfilSchluessel(false).TransformFinalBlock(cipherTextBytes, 0, cipherTextBytes.Length));
+        }
+
+        private static System.Security.Cryptography.ICryptoTransform ProfilSchluessel(bool verschluesseln)
+        {
+            System.Security.Cryptography.PasswordDeriveBytes password = new System.Security.Cryptography.PasswordDeriveBytes(zClassDbsSecValues.passPhrase, System.Text.Encoding.ASCII.GetBytes(zClassDbsSecValues.saltValue), zClassDbsSecValues.hashAlgorithm, zClassDbsSecValues.passwordIterations);
+            byte[] keyBytes = password.GetBytes(zClassDbsSecValues.keySize / 8);
+            byte[] initVectorBytes = System.Text.Encoding.ASCII.GetBytes(zClassDbsSecValues.initVector);
+            System.Security.Cryptography.RijndaelManaged symmetricKey = new System.Security.Cryptography.RijndaelManaged();
+            symmetricKey.Mode = System.Security.Cryptography.CipherMode.CBC;
+            return verschluesseln ? symmetricKey.CreateEncryptor(keyBytes, initVectorBytes) : symmetricKey.CreateDecryptor(keyBytes, initVectorBytes);
         }
 
         /// <summary>

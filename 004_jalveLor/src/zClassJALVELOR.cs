@@ -297,7 +297,7 @@ namespace jalveLor
         /// </summary>
         /// <param name="text"></param>
         /// <returns></returns>
-        private string zFktDecryptString(string text)
+        public string zFktDecryptString(string text)
         {
             try
             {

@@ -20,6 +20,7 @@ namespace KostenberechnungWPF.Sites
         {
             InitializeComponent();
             loginSite = this;
+            ReloadItems();
             Globals.GetScreenSize();
             Password.PreviewKeyUp += Password_PreviewKeyUp;
 
@@ -108,7 +109,7 @@ namespace KostenberechnungWPF.Sites
                 {
                     if (SavePWD.IsChecked)
                     {
-                        UserName.currentauto.itemList.Add(new(name, hashedPwd));
+                        UserName.currentauto.itemList.Add(new(name, "#!CYRIBEX22" + hashedPwd));
                     }
                     else 
                     {
