@@ -21,7 +21,7 @@ namespace Tests
             {
                 Assert.Equal(ClassDbConnect.ConnectType.MySql, server.defaultConnectionTyp);
                 foreach (string sql in new[] { "CREATE DATABASE quelle008", "CREATE DATABASE ziel008",
-                    "CREATE TABLE quelle008.tblLogError (ID_ErrLo INT NOT NULL AUTO_INCREMENT PRIMARY KEY, ErKat_ID INT NOT NULL, Notiz VARCHAR(20) NULL)",
+                    "CREATE TABLE quelle008.tblLogError (ID_ErrLo INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Datum DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP, ErKat_ID INT NOT NULL, Notiz VARCHAR(20) NULL)",
                     "CREATE TABLE quelle008.tblTest (ID_Test INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Name VARCHAR(50) NULL)" })
                     server.zFktSetData(sql);
             }
@@ -48,6 +48,7 @@ namespace Tests
                 quelle.fktUpdateTable(ref changes, tab, -1, true, tab["Bemerkung"].ToString() == "fehlt" ? ziel : quelle, false);
 
             Assert.Contains("Msg", quelle.fktGetTableColumnInformation("tblLogError").Rows.Cast<DataRow>().Select(r => r["COLUMN_NAME"].ToString()));
+            Assert.Equal(1, quelle.zFktSetData("INSERT INTO tblLogError (ErKat_ID, Msg) VALUES (602, 'ohne Datum')"));
             Assert.Equal(new[] { "tblTest" }, ziel.fktGetTables());
             Assert.Equal(1, ziel.zFktSetData("INSERT INTO tblTest (Name) VALUES ('ohne ID')"));
             Assert.Equal(1, ziel.zFktGetDataFromSQL("SELECT ID_Test FROM tblTest").Rows[0][0]);

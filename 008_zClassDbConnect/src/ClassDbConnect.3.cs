@@ -148,9 +148,9 @@ namespace zClassDbConnect
                                 {
                                     vDef = System.Text.RegularExpressions.Regex.Match(vDef, "(?<=^\\().*(?=\\)$)").Value;
                                 }
-                                // On SQL Server a default without outer parentheses is kept
-                                // verbatim. On MySQL it stays empty and no DEFAULT is written.
-                                if (vDef == "" && Def != "" && !isMySql)
+                                // A default without outer parentheses is kept verbatim; on MySQL
+                                // it is the server's own (current_timestamp(), 3) of a changed column.
+                                if (vDef == "" && Def != "")
                                 {
                                     vDef = Def;
                                 }
