@@ -86,6 +86,7 @@ namespace Tests
             planValues pv = Plan.fktTestPlanNumber("100200_32_0105_B_B02_F01_PL001_00", AufGw);
             Dictionary<string, object> ids = Plan.fktGetIdObject(pv);
             Assert.Equal(db.zFktGetSkalarFromSQL("SELECT ID_BauGr FROM tblBauGr WHERE Nr = '01'"), ids["BauGr_ID"]);
+            Assert.Equal(310000000, Convert.ToInt32(ids["BauGr_ID"]));   // tblBauGr's first row: IDENTITY(310000000,1) starts at its seed
             Assert.Equal(db.zFktGetSkalarFromSQL("SELECT ID_Cuben FROM tblCuben WHERE Nr = '05'"), ids["Cuben_ID"]);
             Assert.Equal(db.zFktGetSkalarFromSQL("SELECT ID_HFlch FROM tblHobFlche WHERE Nr = 'F01'"), ids["HFlch_ID"]);
 

@@ -73,7 +73,12 @@ namespace SqlServerStandIn
                     string prefix = "df_" + Restore(m.Groups[2].Value, kept).Trim('[', ']', '`') + "_";
                     return m.Groups[3].Value.StartsWith(prefix, StringComparison.OrdinalIgnoreCase) ? m.Groups[1].Value + "ALTER COLUMN " + m.Groups[3].Value.Substring(prefix.Length) + " DROP DEFAULT" : m.Value;
                 }, I);
-                code = Regex.Replace(code, @"\bIDENTITY\s*\(\s*\d+\s*,\s*\d+\s*\)", "AUTO_INCREMENT", I);
+                // IDENTITY(s, i) -> AUTO_INCREMENT; a CREATE TABLE starts it at the seed (table option AUTO_INCREMENT = s).
+                code = string.Join(";", code.Split(';').Select(s =>
+                {
+                    Match seed = Regex.Match(s, @"\bCREATE\s+TABLE\b.*\bIDENTITY\s*\(\s*(\d+)", I | RegexOptions.Singleline);
+                    return Regex.Replace(s, @"\bIDENTITY\s*\(\s*\d+\s*,\s*\d+\s*\)", "AUTO_INCREMENT", I) + (seed.Success ? " AUTO_INCREMENT = " + seed.Groups[1].Value : "");
+                }));
                 code = Regex.Replace(code, @"\bN?VARCHAR\s*\(\s*MAX\s*\)|\bN?TEXT\b", "LONGTEXT", I);
                 code = Regex.Replace(code, @"\bVARBINARY\s*\(\s*MAX\s*\)|\bIMAGE\b", "LONGBLOB", I);
                 code = Regex.Replace(code, @"\bUNIQUEIDENTIFIER\b", "CHAR(36)", I);
