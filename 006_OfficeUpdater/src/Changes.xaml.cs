@@ -20,8 +20,8 @@ namespace Office_Updater
         public Changes()
         {
             InitializeComponent();
-            // Creates the changelog next to the executable when it is missing.
-            if (!File.Exists(changesXML)) File.WriteAllText(changesXML, "<CYRIBEXOffice />");
+            // Creates the changelog next to the executable when it is missing or empty (003's download of none).
+            if (!File.Exists(changesXML) || new FileInfo(changesXML).Length == 0) File.WriteAllText(changesXML, "<CYRIBEXOffice />");
             ReadXML();
         }
 

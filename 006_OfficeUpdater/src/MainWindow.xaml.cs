@@ -741,7 +741,7 @@ namespace Office_Updater
                 SetProgressCur(clean.ToList().IndexOf(entry) + 1, clean.Count(), "Prüfe Daten...", pos, max);
                 var finfo = new FileInfo(entry);
 
-                if (entry.Contains("Updater.exe") || entry.Contains("Office_Updates.exe"))
+                if (entry.Contains("Updater.exe") || entry.Contains("Office_Updates."))
                 {
                     continue;
                 }
