@@ -140,6 +140,14 @@ namespace renviNo
             dataRow["isNullable"] = "TRUE";
             tableDef.Tables["Col"].Rows.Add(dataRow);
 
+            dataRow = tableDef.Tables["Col"].NewRow();
+            dataRow["ColumnName"] = "Nummer";
+            dataRow["ColumnType"] = "VARCHAR";
+            dataRow["Tables_ID"] = dataRow_Tab["ID_Tables"];
+            dataRow["ColumnLength"] = 100;
+            dataRow["isNullable"] = "TRUE";
+            tableDef.Tables["Col"].Rows.Add(dataRow);
+
             DataRow dataRow_Ref;
             dataRow_Ref = tableDef.Tables["Ref"].NewRow();
             dataRow_Ref["Tables_ID"] = dataRow_Tab["ID_Tables"];

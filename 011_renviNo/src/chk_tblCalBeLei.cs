@@ -193,6 +193,67 @@ namespace renviNo
 
 
 
+			// Flags and order of Globals.AuftragSettings.BesondereLeistungenZahlung (DatabaseHandler.CreateBesondereLeistungen).
+			ColRow = tDef.Tables["Col"].NewRow();
+			ColRow["ColumnName"] = "Info";
+			ColRow["ColumnType"] = "BIT";
+			ColRow["Tables_ID"] = TabRow["ID_Tables"];
+			ColRow["ColumnLength"] = 0;
+			ColRow["isNullable"] = "TRUE";
+			tDef.Tables["Col"].Rows.Add(ColRow);
+
+
+
+			ColRow = tDef.Tables["Col"].NewRow();
+			ColRow["ColumnName"] = "Fett";
+			ColRow["ColumnType"] = "BIT";
+			ColRow["Tables_ID"] = TabRow["ID_Tables"];
+			ColRow["ColumnLength"] = 0;
+			ColRow["isNullable"] = "TRUE";
+			tDef.Tables["Col"].Rows.Add(ColRow);
+
+
+
+			ColRow = tDef.Tables["Col"].NewRow();
+			ColRow["ColumnName"] = "Kursiv";
+			ColRow["ColumnType"] = "BIT";
+			ColRow["Tables_ID"] = TabRow["ID_Tables"];
+			ColRow["ColumnLength"] = 0;
+			ColRow["isNullable"] = "TRUE";
+			tDef.Tables["Col"].Rows.Add(ColRow);
+
+
+
+			ColRow = tDef.Tables["Col"].NewRow();
+			ColRow["ColumnName"] = "Umbruch";
+			ColRow["ColumnType"] = "BIT";
+			ColRow["Tables_ID"] = TabRow["ID_Tables"];
+			ColRow["ColumnLength"] = 0;
+			ColRow["isNullable"] = "TRUE";
+			tDef.Tables["Col"].Rows.Add(ColRow);
+
+
+
+			ColRow = tDef.Tables["Col"].NewRow();
+			ColRow["ColumnName"] = "Unterstrich";
+			ColRow["ColumnType"] = "BIT";
+			ColRow["Tables_ID"] = TabRow["ID_Tables"];
+			ColRow["ColumnLength"] = 0;
+			ColRow["isNullable"] = "TRUE";
+			tDef.Tables["Col"].Rows.Add(ColRow);
+
+
+
+			ColRow = tDef.Tables["Col"].NewRow();
+			ColRow["ColumnName"] = "Sortierung";
+			ColRow["ColumnType"] = "INT";
+			ColRow["Tables_ID"] = TabRow["ID_Tables"];
+			ColRow["ColumnLength"] = 10;
+			ColRow["isNullable"] = "TRUE";
+			tDef.Tables["Col"].Rows.Add(ColRow);
+
+
+
 			//
 			// -----------------------------------------
 			//

@@ -230,6 +230,36 @@ namespace renviNo
             drColumn["isNullable"] = "FALSE";
             drColumn["DefaultValue"] = "((0))";
             ds.Tables["Col"].Rows.Add(drColumn);
+            // Payment terms of Globals.ProjektSettings (DatabaseHandler.UpdateProject, InsertNewProject).
+            drColumn = ds.Tables["Col"].NewRow();
+            drColumn["ColumnName"] = "ZahlungsZiel";
+            drColumn["ColumnType"] = "INT";
+            drColumn["Tables_ID"] = dr["ID_Tables"];
+            drColumn["ColumnLength"] = 10;
+            drColumn["isNullable"] = "TRUE";
+            ds.Tables["Col"].Rows.Add(drColumn);
+            drColumn = ds.Tables["Col"].NewRow();
+            drColumn["ColumnName"] = "ZahlungTyp";
+            drColumn["ColumnType"] = "INT";
+            drColumn["Tables_ID"] = dr["ID_Tables"];
+            drColumn["ColumnLength"] = 10;
+            drColumn["isNullable"] = "TRUE";
+            ds.Tables["Col"].Rows.Add(drColumn);
+            drColumn = ds.Tables["Col"].NewRow();
+            drColumn["ColumnName"] = "ZahlungSkonto";
+            drColumn["ColumnType"] = "BIT";
+            drColumn["Tables_ID"] = dr["ID_Tables"];
+            drColumn["ColumnLength"] = 0;
+            drColumn["isNullable"] = "FALSE";
+            drColumn["DefaultValue"] = "((0))";
+            ds.Tables["Col"].Rows.Add(drColumn);
+            drColumn = ds.Tables["Col"].NewRow();
+            drColumn["ColumnName"] = "ZahlungSkontoZiel";
+            drColumn["ColumnType"] = "INT";
+            drColumn["Tables_ID"] = dr["ID_Tables"];
+            drColumn["ColumnLength"] = 10;
+            drColumn["isNullable"] = "TRUE";
+            ds.Tables["Col"].Rows.Add(drColumn);
 
             // Proje_ID references tblProje.ID_Proje. Unlike the other three tables, the parent
             // here is tblProje, not tblCalAuftr.

@@ -201,6 +201,16 @@ namespace renviNo
 
             refs.Tables["Col"].Rows.Add(cRow);
 
+            // Line width or font size of the mark, read by zClassPDFExport.zGetPdfBemassung.
+            cRow = refs.Tables["Col"].NewRow();
+            cRow["ColumnName"] = "FontSize";
+            cRow["ColumnType"] = "INT";
+            cRow["Tables_ID"] = tRow["ID_Tables"];
+            cRow["ColumnLength"] = 10;
+            cRow["isNullable"] = "TRUE";
+
+            refs.Tables["Col"].Rows.Add(cRow);
+
 
             rRow = refs.Tables["Ref"].NewRow();
             rRow["Tables_ID"] = tRow["ID_Tables"];

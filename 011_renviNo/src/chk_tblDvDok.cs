@@ -435,6 +435,24 @@ namespace renviNo
             dr_FileSize["isNullable"] = "True";
             d.Tables["Col"].Rows.Add(dr_FileSize);
 
+            // Spaltenname Width (picture size in pixels; NULL for videos, see Globals.SendToArchiv)
+            DataRow dr_Width = d.Tables["Col"].NewRow();
+            dr_Width["ColumnName"] = "Width";
+            dr_Width["ColumnType"] = "FLOAT";
+            dr_Width["Tables_ID"] = dr["ID_Tables"];
+            dr_Width["ColumnLength"] = 0;
+            dr_Width["isNullable"] = "True";
+            d.Tables["Col"].Rows.Add(dr_Width);
+
+            // Spaltenname Height
+            DataRow dr_Height = d.Tables["Col"].NewRow();
+            dr_Height["ColumnName"] = "Height";
+            dr_Height["ColumnType"] = "FLOAT";
+            dr_Height["Tables_ID"] = dr["ID_Tables"];
+            dr_Height["ColumnLength"] = 0;
+            dr_Height["isNullable"] = "True";
+            d.Tables["Col"].Rows.Add(dr_Height);
+
 
             // Add Reference FK_tblDvDok_tblAuftrGwerk
             DataRow dr_AufGw_IDtblAuftrGwerk = d.Tables["Ref"].NewRow();

@@ -123,6 +123,23 @@ namespace renviNo {
             rr["DefaultValue"] = "((0))";
             ret.Tables["Col"].Rows.Add(rr);
 
+            // name and form type of the template (003's InsertNewTemplate, UpdateDynFoFieldItems)
+            rr = ret.Tables["Col"].NewRow();
+            rr["ColumnName"] = "Name";
+            rr["ColumnType"] = "VARCHAR";
+            rr["Tables_ID"] = C["ID_Tables"];
+            rr["ColumnLength"] = 100;
+            rr["isNullable"] = "TRUE";
+            ret.Tables["Col"].Rows.Add(rr);
+
+            rr = ret.Tables["Col"].NewRow();
+            rr["ColumnName"] = "DyFoTyp_ID";
+            rr["ColumnType"] = "UNIQUEIDENTIFIER";
+            rr["Tables_ID"] = C["ID_Tables"];
+            rr["ColumnLength"] = 0;
+            rr["isNullable"] = "TRUE";
+            ret.Tables["Col"].Rows.Add(rr);
+
             // foreignkeys
             rr = ret.Tables["Ref"].NewRow();
             rr["Tables_ID"] = C["ID_Tables"];
