@@ -32,7 +32,7 @@ namespace Tests
         {
             var tables = typeof(renviNo.zClassDsEmptyTableDef).Assembly.GetTypes()
                 .Where(t => t.Namespace == "renviNo" && !t.IsNested && t.Name.StartsWith("chk_")).Select(t => t.Name.Substring(4)).ToList();
-            Assert.Equal(648, tables.Count);
+            Assert.Equal(660, tables.Count);
             foreach (string table in tables)
             {
                 Assert.Equal(table, renviNo.renviNo.fktGetCheckDataSet(table).Tables["Tab"].Rows[0]["TableName"]);
