@@ -254,7 +254,7 @@ namespace jalveLor
         /// </summary>
         /// <param name="text"></param>
         /// <returns></returns>
-        private string zFktEncryptString(string text)
+        public string zFktEncryptString(string text)
         {
             try
             {
@@ -297,7 +297,7 @@ namespace jalveLor
         /// </summary>
         /// <param name="text"></param>
         /// <returns></returns>
-        private string zFktDecryptString(string text)
+        public string zFktDecryptString(string text)
         {
             try
             {
@@ -1181,6 +1181,7 @@ namespace jalveLor
             string pwd = null;
 
             baseurl = zFktGetProjektUrl(false, "", ConID);
+            srvbaseurl = zFktGetProjektUrl(true, "", ConID);
 
             try
             {
@@ -1431,6 +1432,7 @@ namespace jalveLor
             string pwd = null;
 
             baseurl = zFktGetProjektUrl(false, "", "", Auftrag, Gewerk);
+            srvbaseurl = zFktGetProjektUrl(true, "", "", Auftrag, Gewerk);
 
             try
             {

@@ -41,6 +41,10 @@ namespace SqlServerStandIn
             code = Regex.Replace(code, @"\bGETUTCDATE\s*\(\s*\)", "UTC_TIMESTAMP(3)", I);
             code = Regex.Replace(code, @"\bISNULL\s*\(", "IFNULL(", I);
             code = Regex.Replace(code, @"\bNEWID\s*\(\s*\)", "UUID()", I);
+            // dbo.fkt(...) -> fkt(...): a function in the current database; the server's and the database's name.
+            code = Regex.Replace(code, @"\bdbo\.(\w+\s*\()", "$1", I);
+            code = Regex.Replace(code, @"@@SERVERNAME\b", "@@hostname", I);
+            code = Regex.Replace(code, @"\bDB_NAME\s*\(\s*\)", "DATABASE()", I);
             // SCOPE_IDENTITY() is the identity inserted by this batch, NULL when it inserted none: the batch
             // starts from LAST_INSERT_ID 0.
             bool scope = false;

@@ -5,7 +5,8 @@
  * (gcc) as netapi32.dll.so beside the program: on Linux .NET tries <name>.so first for DllImport("netapi32.dll").
  *
  * NetUseAdd: 0 and the use counted; 87 for a level other than 2 or no remote name, 67 for a remote name
- * that is not \\server\share, 1219 when the server is already connected under another user.
+ * that is not \\server\share (or //server/share, as a program builds it on Linux), 1219 when the server is
+ * already connected under another user.
  * NetUseDel: 0 and the use removed; 2250 when the name is not connected.
  */
 #include <pthread.h>
@@ -54,12 +55,15 @@ static int same(const wchar16 *a, const wchar16 *b, size_t n)
     return n ? i == n : a[i] == b[i];
 }
 
-/* Length of "\\server" in "\\server\share", 0 when the name has not that form. */
+/* A separator of a share name: Windows' \ or, as a program builds the name on Linux, / . */
+static int sep(wchar16 c) { return c == '\\' || c == '/'; }
+
+/* Length of "\\server" in "\\server\share" (or //server/share), 0 when the name has not that form. */
 static size_t server_part(const wchar16 *r)
 {
     size_t n = len16(r), i = 2;
-    if (n < 5 || r[0] != '\\' || r[1] != '\\') return 0;
-    while (i < n && r[i] != '\\') i++;
+    if (n < 5 || !sep(r[0]) || !sep(r[1])) return 0;
+    while (i < n && !sep(r[i])) i++;
     return i > 2 && i + 1 < n ? i : 0;
 }
 
