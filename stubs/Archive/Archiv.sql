@@ -211,12 +211,19 @@ BEGIN
 END
 GO
 -- The files of a container's documents, with their archive and whether the person may delete them.
+-- (delAllow through a table column: an expression would come back as a number, not a bit.)
 CREATE OR REPLACE PROCEDURE prcNDvGetFileInfo(IN pCon CHAR(36), IN pPerson INT)
-SELECT CAST(IFNULL(r.delAllow = 1 AND r.delDeny = 0, 0) AS UNSIGNED) AS delAllow, e.Server, e.Rootpfad AS Root, e.WinUser AS `User`, e.WinPwd AS Pwd,
-  e.Domain, d.Pfad, d.ID_DvDok AS DokID
-FROM tblDvDok d JOIN tblDvCon c ON c.ID_DvCon = d.DvCon_ID JOIN tblEloAr e ON e.ID_EloAr = c.EloAr_ID
-  LEFT JOIN tblDvDokRghtP r ON r.DvDok_ID = d.ID_DvDok AND r.Perso_ID = pPerson
-WHERE d.DvCon_ID = pCon AND d.Pfad IS NOT NULL
+BEGIN
+  DROP TEMPORARY TABLE IF EXISTS tNDvDateien;
+  CREATE TEMPORARY TABLE tNDvDateien (delAllow BIT NOT NULL) AS
+    SELECT IFNULL(r.delAllow = 1 AND r.delDeny = 0, 0) AS delAllow, e.Server, e.Rootpfad AS Root, e.WinUser AS `User`, e.WinPwd AS Pwd,
+      e.Domain, d.Pfad, d.ID_DvDok AS DokID
+    FROM tblDvDok d JOIN tblDvCon c ON c.ID_DvCon = d.DvCon_ID JOIN tblEloAr e ON e.ID_EloAr = c.EloAr_ID
+      LEFT JOIN tblDvDokRghtP r ON r.DvDok_ID = d.ID_DvDok AND r.Perso_ID = pPerson
+    WHERE d.DvCon_ID = pCon AND d.Pfad IS NOT NULL;
+  SELECT * FROM tNDvDateien;
+  DROP TEMPORARY TABLE tNDvDateien;
+END
 GO
 -- Deletes the container with its documents, values and rights when the person may delete every document.
 CREATE OR REPLACE PROCEDURE prcNDvDeleteContainer(IN pCon CHAR(36), IN pPerson INT)
