@@ -212,7 +212,7 @@ namespace Examples
         {
             var adapter = new SqlDataAdapter(sql, db.Connection);
             for (int i = 0; i < werte.Length; i++) adapter.SelectCommand.Parameters.AddWithValue("@p" + i, werte[i]);
-            return db.zFktGetDataFromSQL(ref adapter, 30, null, false);
+            return db.zFktGetDataFromSQL(ref adapter);
         }
 
         private static int Einfügen(zClassDbsSQL db, string sql, params object[] werte) =>

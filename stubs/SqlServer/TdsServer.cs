@@ -347,6 +347,9 @@ namespace SqlServerStandIn
         private long? Execute(string sql, List<MySqlParameter> prms, byte doneToken, bool schemaOnly)
         {
             if (sql.Length == 0) return -1;
+            // Under SET FMTONLY ON the server only describes the results: what the statements change is undone.
+            bool nested = schemaOnly && Convert.ToInt32(new MySqlCommand("SELECT @@in_transaction", db).ExecuteScalar()) == 1;
+            if (schemaOnly) Exec(nested ? "SAVEPOINT fmtonly" : "START TRANSACTION");
             try
             {
                 using (var cmd = new MySqlCommand(sql, db))
@@ -380,6 +383,10 @@ namespace SqlServerStandIn
             {
                 WriteError(e);
                 return null;
+            }
+            finally
+            {
+                if (schemaOnly) Exec(nested ? "ROLLBACK TO SAVEPOINT fmtonly" : "ROLLBACK");
             }
         }
 
