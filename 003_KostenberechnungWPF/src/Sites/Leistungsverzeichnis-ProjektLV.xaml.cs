@@ -957,7 +957,7 @@ namespace KostenberechnungWPF.Sites
                 {
                     DatabaseHandler.UpdateVertrag(vertrag["NummerIntern"].ToString(), vertrag["WeSta_ID"].ToString(), vertrag["Perso_ID_Verant"].ToString(),
                         verDat.Text, vertrag["Bemerkung"].ToString(), Globals.DecimaltoDB(verNetto.GetDecimal), vertrag["SummeBrutto"].ToString(), vertrag["MwSt"].ToString(),
-                        Globals.DecimaltoDB(verNach.GetDecimal), verSkoProz.Text, vertrag["KumRn"].ToString() == "True", vertrag["Preuffrist"].ToString(), verSko.Text, vertrag["ID_Vrtrg"].ToString(),
+                        Globals.DecimaltoDB(verNach.GetDecimal), verSkoProz.Text, vertrag["KumRn"].ToString() == "True", vertrag["Prueffrist"].ToString(), verSko.Text, vertrag["ID_Vrtrg"].ToString(),
                         vertrag["werktage"].ToString() == "True", vertrag["arbeitstage"].ToString() == "True");
                 }
             }
