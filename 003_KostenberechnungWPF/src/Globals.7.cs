@@ -778,15 +778,17 @@ namespace KostenberechnungWPF
         }
 
         /// <summary>
-        /// Honorartafel: anrechenbare Kosten, dann von/bis der Zonen 1 bis 5; Zeilen ohne Zahl vorne (Kopf) werden übergangen.
+        /// Honorartafel: anrechenbare Kosten, dann von/bis der Zonen 1 bis 5 (TGA: der Zonen 1 bis 3, die TGAKennwerteSeite liest);
+        /// Zeilen ohne Zahl vorne (Kopf) werden übergangen.
         /// </summary>
         private static List<HonorarTafel> ReadHonorTafel(string file, bool tga)
         {
             List<HonorarTafel> liste = new List<HonorarTafel>();
+            int breite = tga ? 7 : 11;
             foreach (object[] row in ReadExcelRows(file))
             {
-                if (row.Length < 11 || row[0] == null || !decimal.TryParse(row[0].ToString(), out _)) continue;
-                decimal[] v = row.Take(11).Select(x => DBToDecimal(x)).ToArray();
+                if (row.Length < breite || row[0] == null || !decimal.TryParse(row[0].ToString(), out _)) continue;
+                decimal[] v = row.Take(breite).Select(x => DBToDecimal(x)).Concat(new decimal[11 - breite]).ToArray();
                 liste.Add(new HonorarTafel
                 {
                     AnrechenbareKosten = v[0], Zone1von = v[1], Zone1bis = v[2], Zone2von = v[3], Zone2bis = v[4],
@@ -806,7 +808,9 @@ namespace KostenberechnungWPF
                 while (reader.Read())
                 {
                     object[] row = new object[reader.FieldCount];
-                    reader.GetValues(row);
+                    // ExcelDataReader 3.6 does not support GetValues: the cells one by one.
+                    for (int i = 0; i < row.Length; i++)
+                        row[i] = reader.GetValue(i);
                     rows.Add(row);
                 }
             }
