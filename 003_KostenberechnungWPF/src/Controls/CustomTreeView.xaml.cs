@@ -25,7 +25,7 @@ namespace KostenberechnungWPF.Controls
             public string type { get; set; } = "";
             public string Referenz { get; set; } = "";
             public string posnr { get; set; } = "";
-            public JObject obj { get; set; }
+            public JObject obj { get; set; } = new JObject();
             public string dir { get; set; } = "";
             public int stat1 { get; set; } = -1;
             public string statCol { get; set; } = "";
