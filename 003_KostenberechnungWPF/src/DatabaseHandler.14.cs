@@ -331,19 +331,80 @@ namespace KostenberechnungWPF
         }
 
         /// <summary>
-        /// Legt die Firmen des Blatts "Firmen" an und ordnet sie dem geöffneten Auftrag zu; gibt die Anzahl zurück.
+        /// Die Einträge einer Spalte, durch "," oder ";" getrennt.
+        /// </summary>
+        private static List<string> ImportListe(JObject row, string spalte)
+        {
+            return row.RowStringByColumnName(spalte).Split(',', ';').Select(x => x.Trim()).Where(x => x.Length > 0).ToList();
+        }
+
+        /// <summary>
+        /// Die Aufträge der Spalte "Auftrag" (ID_AufGw oder Vorhaben); ist sie leer, der geöffnete Auftrag.
+        /// </summary>
+        private static List<string> ImportAuftraege(JObject row)
+        {
+            List<string> auftraege = new List<string>();
+            foreach (string auftrag in ImportListe(row, "Auftrag"))
+            {
+                foreach (DataRow r in SqlWithParams("SELECT ID_AufGw from tblAuftrGwerk left join tblAuftr on ID_Auftr = Auftr_ID WHERE ID_AufGw = @p0 or Vorhaben = @p1", int.TryParse(auftrag, out int id) ? id : 0, auftrag).Rows)
+                {
+                    auftraege.Add(r["ID_AufGw"].ToString());
+                }
+            }
+            if (ImportListe(row, "Auftrag").Count == 0)
+            {
+                auftraege.Add(Globals.auftragSettings.AufGw_ID.ToString());
+            }
+            return auftraege;
+        }
+
+        /// <summary>
+        /// Die Optionsspalten des Blatts "Firmen" und ihre Kennung in tblCnfigVario (wie FirmenPersoSeite sie liest).
+        /// </summary>
+        private static readonly Dictionary<string, string> ImportOptionen = new Dictionary<string, string>()
+        {
+            { "2Faktor", "projectUse2FactorAuth" },
+            { "Nachrichten", "projectUseMessages" },
+            { "Toolbox", "projectUseExtMsgCalSystem" },
+            { "Anwesende", "projectUseAnwesende" },
+            { "ProjektBeteiligte", "projectUseProjektBeteiligte" }
+        };
+
+        /// <summary>
+        /// Legt die Firmen des Blatts "Firmen" an und ordnet sie ihren Aufträgen zu (Spalte "Auftrag", sonst dem geöffneten), mit
+        /// Kategorien (Bezeichnung oder Kuerzel) und Vergabeeinheiten (VeNr) in diesen Aufträgen, BIM-Gewerken (Bezeichnung oder
+        /// Kürzel) und den Optionen in tblCnfigVario; gibt die Anzahl zurück.
         /// </summary>
         public static int InsertFirmaBulk(List<JObject> firmen)
         {
             int anzahl = 0;
             foreach (JObject f in firmen)
             {
-                SqlWithParams(@"INSERT INTO tblFirma (Name, FirmaKuerzel, LieferantenNr, hasGlobalSearch, hasKKS, hasDCC, hasChaosCloud, hasDashBoard, hasVE, hasProtocol, hasAnalyse, isAllianceBase)
+                int firma = SqlWithParams(@"INSERT INTO tblFirma (Name, FirmaKuerzel, LieferantenNr, hasGlobalSearch, hasKKS, hasDCC, hasChaosCloud, hasDashBoard, hasVE, hasProtocol, hasAnalyse, isAllianceBase)
                     VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8, @p9, @p10, @p11);
-                    INSERT INTO tblFirmaAufGw (Firma_ID, AufGw_ID) VALUES (SCOPE_IDENTITY(), @p12)",
+                    SELECT CAST(SCOPE_IDENTITY() as int) as ID_Firma",
                     ImportWert(f, "Firma"), ImportWert(f, "FirmaKuerzel"), ImportWert(f, "LieferantenNr"), ImportKreuz(f, "GlobaleSuche"), ImportKreuz(f, "KKS"), ImportKreuz(f, "DCC"),
-                    ImportKreuz(f, "Chaos"), ImportKreuz(f, "DashBoard"), ImportKreuz(f, "VE"), ImportKreuz(f, "Protokoll"), ImportKreuz(f, "Analyse"), ImportKreuz(f, "AllianzBasis"),
-                    Globals.auftragSettings.AufGw_ID);
+                    ImportKreuz(f, "Chaos"), ImportKreuz(f, "DashBoard"), ImportKreuz(f, "VE"), ImportKreuz(f, "Protokoll"), ImportKreuz(f, "Analyse"), ImportKreuz(f, "AllianzBasis")).Rows[0].RowIntByColumnName("ID_Firma");
+                foreach (string aufgw in ImportAuftraege(f))
+                {
+                    SetFirmaZuAuftrag(firma.ToString(), aufgw, true);
+                    foreach (string kateg in ImportListe(f, "Kategorie"))
+                    {
+                        SqlWithParams("INSERT INTO tblFirmaFiKat (Firma_ID, FiKat_ID, AufGw_ID) SELECT @p0, ID_FiKat, @p1 from tblFiKat WHERE Bezeichnung = @p2 or Kuerzel = @p2", firma, aufgw, kateg);
+                    }
+                    foreach (string verei in ImportListe(f, "VergabeEinheiten"))
+                    {
+                        SqlWithParams("INSERT INTO tblVerEiFirma (VerEi_ID, Firma_ID) SELECT ID_VerEi, @p0 from tblVerEi WHERE AufGw_ID = @p1 and VeNr = @p2", firma, aufgw, verei);
+                    }
+                }
+                foreach (string bgwerk in ImportListe(f, "BIM-Gewerk"))
+                {
+                    SqlWithParams("INSERT INTO tblFirmaBGwrk (Firma_ID, BGwrk_ID) SELECT @p0, ID_BGwrk from tblBimGwerk WHERE Bezeichnung = @p1 or Kürzel = @p1", firma, bgwerk);
+                }
+                foreach (KeyValuePair<string, string> option in ImportOptionen)
+                {
+                    SqlWithParams("INSERT INTO tblCnfigVario (Kennung, Firma_ID, Value) VALUES (@p0, @p1, @p2)", option.Value, firma, ImportKreuz(f, option.Key) ? "True" : "False");
+                }
                 anzahl++;
             }
             return anzahl;
@@ -367,8 +428,8 @@ namespace KostenberechnungWPF
         }
 
         /// <summary>
-        /// Legt die Personen des Blatts "Personen" bei der Firma gleichen Namens an, mit Mailadresse und
-        /// Zuordnung zum geöffneten Auftrag; gibt die Anzahl zurück.
+        /// Legt die Personen des Blatts "Personen" bei der Firma gleichen Namens an, mit Mailadresse, ihren
+        /// Aufträgen (Spalte "Auftrag", sonst dem geöffneten) und BIM-Gewerken (Bezeichnung oder Kürzel); gibt die Anzahl zurück.
         /// </summary>
         public static int InsertFirmaPersoBulk(List<JObject> personen)
         {
@@ -381,7 +442,14 @@ namespace KostenberechnungWPF
                     ImportWert(p, "Firma"), ImportWert(p, "Name"), ImportWert(p, "Vorname"), ImportWert(p, "Anrede"), ImportWert(p, "Telefon 1"), ImportWert(p, "Telefon 2"), ImportWert(p, "Projektfunktion"));
                 int perso = dt.Rows[0].RowIntByColumnName("ID_Perso");
                 if (perso <= 0) continue;
-                SqlWithParams("INSERT INTO tblPersoAufGw (Perso_ID, AufGw_ID) VALUES (@p0, @p1)", perso, Globals.auftragSettings.AufGw_ID);
+                foreach (string aufgw in ImportAuftraege(p))
+                {
+                    SqlWithParams("INSERT INTO tblPersoAufGw (Perso_ID, AufGw_ID) VALUES (@p0, @p1)", perso, aufgw);
+                }
+                foreach (string bgwerk in ImportListe(p, "BIM-Gewerk"))
+                {
+                    SqlWithParams("INSERT INTO tblPersoBimGwerk (Perso_ID, BGwrk_ID) SELECT @p0, ID_BGwrk from tblBimGwerk WHERE Bezeichnung = @p1 or Kürzel = @p1", perso, bgwerk);
+                }
                 if (ImportWert(p, "E-Mail") != null)
                 {
                     SqlWithParams("INSERT INTO tblPersoEmail (Perso_ID, Email, Bezeichnung) VALUES (@p0, @p1, @p2)", perso, ImportWert(p, "E-Mail"), ImportWert(p, "MailBezeichnung") ?? ImportWert(p, "E-Mail"));

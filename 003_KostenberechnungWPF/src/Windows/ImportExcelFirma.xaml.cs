@@ -384,7 +384,7 @@ namespace KostenberechnungWPF.Windows
 
         private  void InsertPersoOnly()
         {
-        
+            DatabaseHandler.InsertFirmaPersoBulk(importPersonen);
 
 
         }
