@@ -248,13 +248,13 @@ namespace KostenberechnungWPF
         }
 
         /// <summary>
-        /// Alle Firmenkategorien; Aktiv, wo die Firma (wenn angegeben) ihnen zugeordnet ist.
+        /// Alle Firmenkategorien; Aktiv, wo die Firma (wenn angegeben) ihnen im geöffneten Auftrag zugeordnet ist (dort speichert SetFirmaKategsBgwerke).
         /// </summary>
         public static List<JObject> HoleFirmaKategs(int firma = 0)
         {
             return SqlWithParams(@"SELECT ID_FiKat, Bezeichnung,
-                    (case when exists(SELECT * from tblFirmaFiKat WHERE Firma_ID = @p0 and FiKat_ID = ID_FiKat) then 'True' else 'False' end) as Aktiv
-                from tblFiKat order by Bezeichnung", firma).toListJObject();
+                    (case when exists(SELECT * from tblFirmaFiKat WHERE Firma_ID = @p0 and FiKat_ID = ID_FiKat and AufGw_ID = @p1) then 'True' else 'False' end) as Aktiv
+                from tblFiKat order by Bezeichnung", firma, Globals.auftragSettings.AufGw_ID).toListJObject();
         }
 
         /// <summary>
