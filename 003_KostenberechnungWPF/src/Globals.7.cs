@@ -513,12 +513,18 @@ namespace KostenberechnungWPF
         }
 
         /// <summary>
-        /// Öffnet den Speichern-Dialog und meldet die Wahl über OnFileDialogEnter.
+        /// Öffnet den Speichern-Dialog auf dem UI-Thread (auch wenn ein Arbeitsthread ruft, wie barcodes) und meldet die Wahl über
+        /// OnFileDialogEnter auf dem aufrufenden Thread.
         /// </summary>
         public static void CreateFileDialogEvent(string filter, string ext, string fileName)
         {
-            Microsoft.Win32.SaveFileDialog dialog = new Microsoft.Win32.SaveFileDialog { Filter = filter, DefaultExt = ext, FileName = fileName };
-            bool ok = dialog.ShowDialog() == true;
+            Microsoft.Win32.SaveFileDialog dialog = null;
+            bool ok = false;
+            System.Windows.Application.Current.Dispatcher.Invoke(() =>
+            {
+                dialog = new Microsoft.Win32.SaveFileDialog { Filter = filter, DefaultExt = ext, FileName = fileName };
+                ok = dialog.ShowDialog() == true;
+            });
             OnFileDialogEnter?.Invoke(new FileDialogEvent(dialog.FileName, ok));
         }
 

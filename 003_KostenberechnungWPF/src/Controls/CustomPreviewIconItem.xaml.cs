@@ -23,7 +23,7 @@ namespace KostenberechnungWPF.Controls
         {
             // PreviewMouseDown fires for any mouse button, so any click opens the file. With the
             // default empty filePath, Process.Start throws instead of doing nothing.
-            System.Diagnostics.Process.Start(filePath);
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(filePath) { UseShellExecute = true });
         }
 
         private void CustomPreviewIconItem_MouseLeave(object sender, MouseEventArgs e)

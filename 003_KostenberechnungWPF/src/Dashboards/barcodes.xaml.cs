@@ -687,7 +687,7 @@ namespace KostenberechnungWPF.Dashboards
             doc.Close();
             pdfDocument.Close();
             // The finished PDF is opened with the program registered for .pdf files.
-            System.Diagnostics.Process.Start(path);
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(path) { UseShellExecute = true });
             Globals.LoadingScreen(false);
         }
 
