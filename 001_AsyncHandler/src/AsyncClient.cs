@@ -137,7 +137,12 @@ namespace AsyncHandler
                     var read = 0;
                     while (read < messagelength)
                     {
-                        read += sslStream.Read(buffer, read, messagelength - read);
+                        var count = sslStream.Read(buffer, read, messagelength - read);
+                        if (count == 0)
+                        {
+                            throw new IOException("Verbindung vom Server geschlossen!");
+                        }
+                        read += count;
                     }
                     if (read >= messagelength)
                     {
