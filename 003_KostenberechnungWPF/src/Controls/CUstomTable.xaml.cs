@@ -1302,7 +1302,7 @@ namespace KostenberechnungWPF.Controls
         /// </summary>
         public void SetFirstSelected()
         {
-            if (itemsSource.Count <= 0)
+            if (itemsSource.Count <= 0 || dataGridList.Items.Count <= 0)
                 return;
             dataGridList.UpdateLayout();
             dataGridList.ScrollIntoView(dataGridList.Items[0]);
@@ -1327,6 +1327,8 @@ namespace KostenberechnungWPF.Controls
             if (lastFiltered.Count > 0)
                 durch = lastFiltered;
             int index = durch.IndexOf(found);
+            if (index < 0)
+                return;
             dataGridList.ItemsSource = null;
             dataGridList.ItemsSource = durch;
             dataGridList.ScrollIntoView(dataGridList.Items[index]);
@@ -1438,7 +1440,7 @@ namespace KostenberechnungWPF.Controls
         private void SortData(string sortBy, ListSortDirection direction, DataGridColumn column)
         {
             StringDateComparer comparer = new StringDateComparer();
-            var sortedData = itemsSource.OrderBy(item => item[column.SortMemberPath], comparer).ToList();
+            var sortedData = lastFiltered.OrderBy(item => item[column.SortMemberPath], comparer).ToList();
 
             // Descending is the reversed ascending list, so rows with equal values also appear in
             // reversed order.
