@@ -21,9 +21,9 @@ namespace KostenberechnungWPF.Controls
         public event StatusUpdateHandler OnCheckedChanged;
 
         /// <summary>
-        /// Setting any value, including false, disables hit testing; it is never re-enabled here.
+        /// Setting true disables hit testing; setting false re-enables it.
         /// </summary>
-        public bool ReadOnly { set { this.IsHitTestVisible = false; } }
+        public bool ReadOnly { set { this.IsHitTestVisible = !value; } }
 
         /// <summary>
         /// With fireEvent false the handlers are detached around the assignment so OnCheckedChanged
