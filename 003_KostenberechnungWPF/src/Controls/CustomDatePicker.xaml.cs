@@ -155,7 +155,7 @@ namespace KostenberechnungWPF.Controls
 
         /// <summary>
         /// The Tag holds the date as "dd.MM.yyyy". Bo_MouseDown and SetSelectedDateOrange parse it
-        /// back with DateTime.Parse under the current culture. Days outside the month are gray and
+        /// back with DateTime.ParseExact in that format. Days outside the month are gray and
         /// normal weight, and today gets a green border.
         /// </summary>
         private FrameworkElement GetTextEle(DateTime curr, int col, int row, bool isCurrentMonth = false)
@@ -184,7 +184,7 @@ namespace KostenberechnungWPF.Controls
         {
             var cal = (CustomControl_CalendarDay)sender;
             var textB = cal.dayText;
-            DateTime dt = DateTime.Parse(cal.Tag.ToString());
+            DateTime dt = DateTime.ParseExact(cal.Tag.ToString(), "dd.MM.yyyy", System.Globalization.CultureInfo.InvariantCulture);
             var oldMonth = currentDate.Month;
             currentDate = dt;
             
@@ -206,8 +206,9 @@ namespace KostenberechnungWPF.Controls
         {
             foreach(FrameworkElement child in DateValues.Children)
             {
-                CustomControl_CalendarDay dr = (CustomControl_CalendarDay)child;
-                if(DateTime.Parse(dr.Tag.ToString()) == currentDate)
+                CustomControl_CalendarDay dr = child as CustomControl_CalendarDay;
+                if (dr == null) { continue; }
+                if(DateTime.ParseExact(dr.Tag.ToString(), "dd.MM.yyyy", System.Globalization.CultureInfo.InvariantCulture) == currentDate)
                 {
                     if (lastClicked != null) { lastClicked.bord.Background = new SolidColorBrush(Colors.Transparent); }
                     lastClicked = dr;
