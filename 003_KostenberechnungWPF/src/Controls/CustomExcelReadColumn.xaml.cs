@@ -39,6 +39,11 @@ namespace KostenberechnungWPF.Controls
             int mn = e.NewVal;
             if(mn > data.Count) { numExcelMappe.Text = data.Count.ToString() ; }
             if (mn <= 0) { numExcelMappe.Text = "1"; }
+            if (data.Count == 0) { return; }
+            int rows = data[numExcelMappe.GetInt - 1].table.Rows.Count;
+            if (numRowEnd.GetInt > rows) { numRowEnd.Text = rows.ToString(); }
+            if (numRowStart.GetInt > numRowEnd.GetInt) { numRowStart.Text = Math.Max(numRowEnd.GetInt, 1).ToString(); }
+            SetNewDatarows();
         }
 
         /// <summary>
@@ -48,6 +53,7 @@ namespace KostenberechnungWPF.Controls
         private void NumRowEnd_OnFullNumericChanged(object sender, CustomNumericSlider.NewValue e)
         {
             int sp = e.NewVal;
+            if (data.Count == 0) { return; }
             int actEm = numExcelMappe.GetInt;
             ExcelTable actExc = data[actEm - 1];
             if (sp > actExc.table.Rows.Count) { numRowEnd.Text = actExc.table.Rows.Count.ToString(); }
@@ -63,6 +69,7 @@ namespace KostenberechnungWPF.Controls
         {
             int sp = e.NewVal;
             if(sp <= 0) { numRowStart.Text = "1"; }
+            if (data.Count == 0) { return; }
             int actEm = numExcelMappe.GetInt;
             ExcelTable actExc = data[actEm - 1];
             if (sp > actExc.table.Rows.Count) { numRowStart.Text = actExc.table.Rows.Count.ToString(); }
@@ -131,6 +138,7 @@ namespace KostenberechnungWPF.Controls
         }
         private void ReadExcel(string sFile)
         {
+            int firstNew = data.Count;
             using (var stream = File.Open(sFile, FileMode.Open, FileAccess.Read))
             {
                 using (var reader = ExcelReaderFactory.CreateReader(stream))
@@ -143,7 +151,7 @@ namespace KostenberechnungWPF.Controls
                     {
                         rowCountTotal += table.Rows.Count;
                     }
-                    numExcelMax.Text = result.Tables.Count.ToString();
+                    numExcelMax.Text = (firstNew + result.Tables.Count).ToString();
                     foreach (DataTable table in result.Tables)
                     {
                         ExcelTable t = new ExcelTable();
@@ -154,13 +162,13 @@ namespace KostenberechnungWPF.Controls
                     }
                 }
             }
-            // The initial range covers the whole first sheet.
-            if(data.Count >= 1)
+            // The initial range covers the whole first sheet of the new file.
+            if(data.Count > firstNew)
             {
+                numExcelMappe.Text = (firstNew + 1).ToString();
                 numRowStart.Text = "1";
-                numRowEnd.Text = data[0].table.Rows.Count.ToString();
-                data[0].SelectTable(excelMappeName, tblExcel, columnStack);
-                numExcelMappe.Text = "1";
+                numRowEnd.Text = data[firstNew].table.Rows.Count.ToString();
+                data[firstNew].SelectTable(excelMappeName, tblExcel, columnStack);
             }
             else
             {
@@ -194,6 +202,7 @@ namespace KostenberechnungWPF.Controls
                 st = stack;
                 la = lab;
                 tb = tbl;
+                stack.Children.Clear();
                 lab.Text = Name;
                 List<Globals.ColumnData> getDS = new List<Globals.ColumnData>();
                 bool first = columnChecks.Count == 0;
@@ -213,7 +222,9 @@ namespace KostenberechnungWPF.Controls
                     }
                     else
                     {
-                        if(columnChecks.Find(x => x.Name == col.ColumnName).IsChecked) { getDS.Add(dscr); }
+                        CustomCheckbox chx = columnChecks.Find(x => x.Name == col.ColumnName);
+                        stack.Children.Add(chx);
+                        if(chx.IsChecked) { getDS.Add(dscr); }
                     }
                 }
                 tbl.SetupData(data, getDS, true);
