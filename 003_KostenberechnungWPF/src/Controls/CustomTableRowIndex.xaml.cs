@@ -40,6 +40,9 @@ namespace KostenberechnungWPF.Controls
             dataGridList1.LoadingRow += DataGridList_LoadingRow;
             dataGridList2.LoadingRow += DataGridList_LoadingRow;
 
+            dataGridList1.CanUserSortColumns = false;
+            dataGridList2.CanUserSortColumns = false;
+
 
         }
 
@@ -93,16 +96,17 @@ namespace KostenberechnungWPF.Controls
 
 
                 // The row container can be null when the selected row is virtualized out of view,
-                // and the cell lookup below assumes it exists.
+                // and the cell lookup below then yields no text.
                 DataGridRow row1 = (DataGridRow)dg.ItemContainerGenerator.ContainerFromIndex(dg.SelectedIndex);
 
                 // Reads the shown text of the current cell through its DataGridCell, so the value
                 // handed on is the formatted string, not the bound value.
-                string cellContent = (((dg.Columns[dg.Columns.IndexOf(dg.CurrentCell.Column)].GetCellContent(row1).Parent)
-                    as DataGridCell).Content as TextBlock).Text;
+                string cellContent = row1 == null ? null : ((dg.Columns[dg.Columns.IndexOf(dg.CurrentCell.Column)].GetCellContent(row1)?.Parent
+                    as DataGridCell)?.Content as TextBlock)?.Text;
 
 
-                OnSelectedCell?.Invoke(this, new SelectedCell(row1, cellContent));
+                if (cellContent != null)
+                    OnSelectedCell?.Invoke(this, new SelectedCell(row1, cellContent));
 
                 // Both grids share one item list, so equal SelectedIndex means the same row. The
                 // inequality check keeps the mirrored assignment from re-raising selection on the
@@ -132,11 +136,12 @@ namespace KostenberechnungWPF.Controls
 
                 DataGridRow row1 = (DataGridRow)dg.ItemContainerGenerator.ContainerFromIndex(dg.SelectedIndex);
 
-                string cellContent = (((dg.Columns[dg.Columns.IndexOf(dg.CurrentCell.Column)].GetCellContent(row1).Parent)
-                     as DataGridCell).Content as TextBlock).Text;
+                string cellContent = row1 == null ? null : ((dg.Columns[dg.Columns.IndexOf(dg.CurrentCell.Column)].GetCellContent(row1)?.Parent
+                     as DataGridCell)?.Content as TextBlock)?.Text;
 
 
-                OnSelectedCell?.Invoke(this, new SelectedCell(row1, cellContent));
+                if (cellContent != null)
+                    OnSelectedCell?.Invoke(this, new SelectedCell(row1, cellContent));
 
                 if (dg == dataGridList1)
                 {
