@@ -339,7 +339,8 @@ namespace KostenberechnungWPF.Controls
                         Textfield.Text = "0";
                         return 0;
                     }
-                    else return int.Parse(Textfield.Text.Replace("€", "").Replace(".", ""));
+                    else if (Textfield.Text.Length == 0) return 0;
+                    else return (int)decimal.Parse(Textfield.Text.Replace("€", "").Replace(".", ""));
                 }
                 else return 0;
             }
@@ -366,7 +367,7 @@ namespace KostenberechnungWPF.Controls
             {
                 if (IsNumeric || IsFullNumeric)
                 {
-                    return Globals.DecimalToMask(GetDecimal, true);
+                    return Globals.DecimalToMask(IsNumeric ? GetDecimal : GetInt, true);
                 }
                 else return "0,00€";
             }
@@ -504,6 +505,8 @@ namespace KostenberechnungWPF.Controls
                     else if (IsMail == true)
                     {
                         string a = value;
+                        Textfield.Text = a;
+                        OnTextInput?.Invoke(this, new TextInput(a));
                         if (!a.Contains("@") || !a.Contains("."))
                         {
                             IsError = true;
