@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Windows;
 using System.Windows.Controls;
@@ -166,8 +167,7 @@ namespace KostenberechnungWPF.Controls
 
 
                     // Builds "dd.MM.yyyy", e.g. 5 March 2024 gives "05.03.2024". It must match
-                    // ZahlungObjekt.date exactly, and DateTime.Parse reads it with the current
-                    // culture.
+                    // ZahlungObjekt.date exactly, and it is parsed with that exact format.
                     string dayString = (day < 10 ? "0" + day.ToString() : day.ToString()) + "." + (month < 10 ? "0" + month.ToString() : month.ToString()) + "." + currentYear.ToString();
                     Controls.CustomControl_CalendarDay cal = new Controls.CustomControl_CalendarDay();
                     // The Tag carries the date back to Cal_MouseDown.
@@ -182,7 +182,7 @@ namespace KostenberechnungWPF.Controls
                     decimal daySumme = 0;
 
                     Globals.ZahlungObjekt currentZahlung = Globals.ListeZahlungen.Find((x) => x.date == dayString && x.Firma == firma);
-                    DateTime currentzahlungDate = DateTime.Parse(dayString);
+                    DateTime currentzahlungDate = DateTime.ParseExact(dayString, "dd.MM.yyyy", CultureInfo.InvariantCulture);
                     List <Globals.ZahlungObjekt> Z2 = Globals.ListeZahlungen.FindAll((x) => x.Firma == firma);
                     
                             foreach (Globals.ZahlungObjekt ZO in Z2)
@@ -611,7 +611,7 @@ namespace KostenberechnungWPF.Controls
                 lastClicked.bord.Background = new SolidColorBrush(Colors.Transparent);
             // Only dated day cells have this handler, so the Tag always holds a "dd.MM.yyyy"
             // string here.
-            currentDate = DateTime.Parse(cal.Tag.ToString());
+            currentDate = DateTime.ParseExact(cal.Tag.ToString(), "dd.MM.yyyy", CultureInfo.InvariantCulture);
             OnDateSelectionChanged?.Invoke(this, new NewDateSelected(currentDate));
             if (cal == lastClicked)
             {
