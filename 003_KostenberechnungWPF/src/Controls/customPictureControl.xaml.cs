@@ -66,7 +66,7 @@ namespace KostenberechnungWPF.Controls
             this.Dispatcher.Invoke(() =>
             {
                 img.Source = null;
-                if (e.Result == null)
+                if (e.Error != null || e.Result == null)
                 {
                     imgGrid.MouseEnter -= img_MouseEnter;
                     imgGrid.MouseUp -= Zoomer_MouseUp;
