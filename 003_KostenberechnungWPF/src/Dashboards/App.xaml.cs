@@ -121,6 +121,7 @@ namespace KostenberechnungWPF.Dashboards
             }
 
 
+            Tree_firmen.OnTreeClicked -= Tree_firmen_OnTreeClicked;
             Tree_firmen.OnTreeClicked += Tree_firmen_OnTreeClicked;
 
             CheckForApp();
