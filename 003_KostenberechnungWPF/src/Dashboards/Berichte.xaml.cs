@@ -1046,6 +1046,7 @@ namespace KostenberechnungWPF.Dashboards
             catch (Exception ex)
             {
                 Reportdocument.Close();
+                MessageBox.Show(ex.Message);
             }
             Globals.LoadingScreen(false, 0, 0);
         }
@@ -1219,6 +1220,7 @@ namespace KostenberechnungWPF.Dashboards
                     // bottom 80 units, or a new page starts first.
                     if (ParentGridH - 80 < spaceBetweenTickets + bilderhöhe + posStart)
                     {
+                        spaceBetweenTickets = 20;
                         posStart = 0;
                         retType.pdf.AddNewPage();
                         retType.PageIndex++;
@@ -1297,7 +1299,7 @@ namespace KostenberechnungWPF.Dashboards
                                         _Img.SetWidth((float)_textRect2.Size.X);
                                     }
                                     posx = (float)_textRect2.Position.X;
-                                    posy = ParentGridH - ((float)_textRect2.Position.X + spaceBetweenTickets) - (float)_textRect2.Size.X;
+                                    posy = ParentGridH - ((float)_textRect2.Position.Y + spaceBetweenTickets) - (__Bild.isVertical ? (float)_textRect2.Size.X : (float)_textRect2.Size.Y);
                                     size = (__Bild.isVertical) ? (float)_textRect2.Size.Y * 1.5f : (float)_textRect2.Size.X;
                                     _Img.SetFixedPosition(_textRect2.Page, posx, posy, size);
                                     retType.canvas.Add(_Img);
@@ -1358,7 +1360,7 @@ namespace KostenberechnungWPF.Dashboards
                 // same page. LastPositionY is set only when a page break happens.
                 if (ticketliste.IndexOf(__Ticket) != ticketliste.Count - 1)
                 {
-                    if (ParentGridH - 80 < spaceBetweenTickets + spaceBetweenTickets + posStart)
+                    if (ParentGridH - 80 < spaceBetweenTickets + highestHeightPicture + posStart)
                     {
                         spaceBetweenTickets = 20;
                         posStart = 0;
