@@ -159,7 +159,10 @@ namespace KostenberechnungWPF.Dashboards
                 // empty selection, or index 0, means any direction.
                 foreach (PostverwaltungObjekt obj in Globals.ListePost.FindAll(obj =>
                 {
-                    DateTime d = DateTime.Parse(obj.Datum.ToString());
+                    if (!DateTime.TryParse(obj.Datum, out DateTime d))
+                    {
+                        return false;
+                    }
                     if (aus.Length > 0)
                     {
                         if (d.Year == jahr && obj.Eingang == aus)
@@ -360,7 +363,14 @@ namespace KostenberechnungWPF.Dashboards
             Thread th = new Thread(() =>
             {
                 Globals.LoadingScreen();
-                ImportExcelFile(sFile);
+                try
+                {
+                    ImportExcelFile(sFile);
+                }
+                catch (Exception ex)
+                {
+                    Console.WriteLine(ex.Message);
+                }
                 Globals.LoadingScreen(false);
             });
             th.Start();
