@@ -233,6 +233,7 @@ namespace KostenberechnungWPF.Dashboards
             if (lastPos == "") { return; }
             // int.Parse throws if the Pos text is not a whole number.
             int num = int.Parse(lastPos) - 1;
+            if (num >= currentRechnung.Auflistung.Count) { lastPos = ""; return; }
             currentRechnung.Auflistung.RemoveAt(num);
 
             int curPos = 1;
