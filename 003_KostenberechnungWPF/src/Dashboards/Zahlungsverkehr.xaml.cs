@@ -449,9 +449,8 @@ namespace KostenberechnungWPF.Dashboards
                         (mon < 10 ? "0" + mon.ToString() : mon.ToString()) + "." +
                         Kalender.currentDate.Year.ToString());
 
-                    // A group is skipped when its start month is after mon and its start year is
-                    // not before the calendar's year.
-                    if (zahldate.Month > mon && zahldate.Year >= Kalender.currentDate.Year)
+                    // A group is skipped when it starts after month mon of the calendar's year.
+                    if (zahldate.Year > Kalender.currentDate.Year || (zahldate.Month > mon && zahldate.Year == Kalender.currentDate.Year))
                         continue;
 
 
@@ -575,8 +574,8 @@ namespace KostenberechnungWPF.Dashboards
 
                     if (obj.intervall == Globals.ZahlungObjektIntervall.einmalig)
                     {
-                        // A one-off payment is checked against today's date, not the chosen month.
-                        if (Globals.IsCurrentDate(zahldate, DateTime.Now))
+                        // A one-off payment is listed in the month and year of its date.
+                        if (zahldate.Year == Kalender.currentDate.Year && zahldate.Month == mon)
                             ShowZahlungsobj(obj, item);
 
                         continue;
