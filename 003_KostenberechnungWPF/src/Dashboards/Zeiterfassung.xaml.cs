@@ -62,9 +62,17 @@ namespace KostenberechnungWPF.Dashboards
 
                 Thread thread = new Thread(() =>
                 {
-                    GetUsers();
-                    GetProjects();
-                    GetUserAway();
+                    try
+                    {
+                        GetUsers();
+                        GetProjects();
+                        GetUserAway();
+                    }
+                    catch (Exception)
+                    {
+                        Globals.LoadingScreen(false);
+                        return;
+                    }
                     MainWindow.MainView.Dispatcher.Invoke(() =>
                     {
                         foreach (UserData user in ListeUserData)
@@ -309,12 +317,21 @@ namespace KostenberechnungWPF.Dashboards
         private void GetFirmaZeiten()
         {
             if (cbxFirma.SelectedIndex < 0) { return; }
+            string firma = cbxFirma.SelectedItem.ToString();
             cbxMitarbeiter.SelectedIndex = -1;
             Globals.LoadingScreen(true, 0, 0, "");
             
             Thread thread = new Thread(() =>
             {
-                GetUserAway();
+                try
+                {
+                    GetUserAway();
+                }
+                catch (Exception)
+                {
+                    Globals.LoadingScreen(false);
+                    return;
+                }
 
                 string currentDate = DatePicker.currentDate.ToString("dd.MM.yyyy");
 
@@ -322,6 +339,7 @@ namespace KostenberechnungWPF.Dashboards
                 List<TableArbeitszeit> tblData = new();
                 foreach (var user in ListeUserData)
                 {
+                    if (user.firma != firma) { continue; }
                     foreach (var zeit in user.listeArbeitszeit)
                     {
                         if (zeit.ArbeitsZeitBeginn.Contains(currentDate) && tblData.Find(x => x.arbeitsid == zeit.ID_Arbeit) == null)
@@ -357,7 +375,15 @@ namespace KostenberechnungWPF.Dashboards
 
                 Thread thread = new Thread(() =>
                 {
-                    GetUserAway();
+                    try
+                    {
+                        GetUserAway();
+                    }
+                    catch (Exception)
+                    {
+                        Globals.LoadingScreen(false);
+                        return;
+                    }
                     MainWindow.MainView.Dispatcher.Invoke(() =>
                     {
                         GetPersonZeiten();
@@ -387,7 +413,7 @@ namespace KostenberechnungWPF.Dashboards
                 if (zeit.ArbeitsZeitBeginn.Contains(currentDate) && tblData.Find(x => x.arbeitsid == zeit.ID_Arbeit) == null)
                 {
                     tblData.Add(new TableArbeitszeit( zeit.ID_Arbeit, zeit.ArbeitsZeitBeginn.Replace(currentDate, ""), zeit.ArbeitsZeitEnde.Replace(currentDate, ""), zeit.Taetigkeit, zeit.Projekt, zeit.ArbeitsZeitMinuten));
-                    realeTime = double.Parse(zeit.ArbeitsZeitMinuten) / 60 / 60;
+                    realeTime += double.Parse(zeit.ArbeitsZeitMinuten) / 60 / 60;
                     string olZ = "";
                     foreach (UserData.ArbeitsZeit userData in user.listeArbeitszeit)
                     {
