@@ -446,6 +446,10 @@ namespace KostenberechnungWPF.Dashboards
             treeparts.Clear();
             var aufgw= lastClicked.PrjDBId;
             DataTable dt = zFktLoadProjectMember(aufgw.ToString(), DatabaseHandler.sqlClass);
+            if (dt == null)
+            {
+                dt = new DataTable();
+            }
 
             foreach (DataRow dr in dt.Rows)
             {
@@ -527,6 +531,7 @@ namespace KostenberechnungWPF.Dashboards
             Globals.OnFileDialogEnter -= Globals_OnFileDialogEnter;
             if (!e.CanUse)
             {
+                Globals.LoadingScreen(false);
                 return;
             }
             SetBarcodePDF(e.Filename);
