@@ -59,6 +59,10 @@ namespace KostenberechnungWPF
                         sqlClass.zFktSetData(imgSql, "", ref idImage, 3000);
                         img.ID_Imags = idImage;
                     }
+                    else if (img.ID_Imags > 0)
+                    {
+                        idImage = img.ID_Imags;
+                    }
                 }
 
                 int idEleme = -1;
@@ -470,7 +474,7 @@ namespace KostenberechnungWPF
         public static bool CreateTicketVorlagenBeschreibung(string mgltTy, string aufgw, string Beschreibung)
         {
             string id = Guid.NewGuid().ToString();
-            string sql = "INSERT INTO tblMngelBesch (ID_MglBe,MglTy_ID,Aufgw_ID, Beschreibung) VALUES ('" + id + "','" + EscapeSqlText(mgltTy) + "','" + EscapeSqlText(aufgw) + "','" + Beschreibung.Replace("'", "''").Replace("\"", "\"\"") + "')";
+            string sql = "INSERT INTO tblMngelBesch (ID_MglBe,MglTy_ID,Aufgw_ID, Beschreibung) VALUES ('" + id + "','" + EscapeSqlText(mgltTy) + "','" + EscapeSqlText(aufgw) + "','" + EscapeSqlText(Beschreibung) + "')";
             try
             {
                 sqlClass.zFktSetData(sql);
@@ -484,7 +488,7 @@ namespace KostenberechnungWPF
         }
         public static bool UpdateTicketVorlagenBeschreibung(string id, string beschreibung)
         {
-            string sql = "UPDATE tblMngelBesch SET Beschreibung = '" + beschreibung.Replace("'", "''").Replace("\"", "\"\"") + "' where ID_MglBe = '" + EscapeSqlText(id) + "'";
+            string sql = "UPDATE tblMngelBesch SET Beschreibung = '" + EscapeSqlText(beschreibung) + "' where ID_MglBe = '" + EscapeSqlText(id) + "'";
             try
             {
                 sqlClass.zFktSetData(sql);
@@ -509,14 +513,14 @@ namespace KostenberechnungWPF
                                            END
                                      ",
                                 Globals.auftragSettings.AufGw_ID,
-                                name.Replace("\"","\"\"").Replace("'","''"),
-                                besch.Replace("\"", "\"\"").Replace("'", "''"),
-                                zsmf.Replace("\"", "\"\"").Replace("'", "''"),
+                                EscapeSqlText(name),
+                                EscapeSqlText(besch),
+                                EscapeSqlText(zsmf),
                                 Globals.auftragSettings.AufGw_ID,
                                 EscapeSqlText(dvcon),
-                                name.Replace("\"","\"\"").Replace("'","''"),
-                                besch.Replace("\"", "\"\"").Replace("'", "''"),
-                                zsmf.Replace("\"", "\"\"").Replace("'", "''"));
+                                EscapeSqlText(name),
+                                EscapeSqlText(besch),
+                                EscapeSqlText(zsmf));
             sqlClass.zFktSetData(sql);
 
         }
