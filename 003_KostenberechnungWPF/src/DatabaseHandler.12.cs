@@ -15,6 +15,7 @@ using Microsoft.Win32;
 using System.Windows;
 using System.Data.SqlClient;
 using System.Security.Cryptography;
+using System.Globalization;
 
 namespace KostenberechnungWPF
 {
@@ -507,8 +508,8 @@ namespace KostenberechnungWPF
             }
 
             // The second query repeats the column shape of GetTicketFromType, but it is limited to
-            // the collected IDs and to this walk's link rows. A ticket that was only followed from
-            // another walk is therefore kept only if it also has a link row for this walk.
+            // the collected IDs and to this walk's link rows or followed link rows. A ticket that was
+            // only followed from another walk is therefore kept through its followed link row.
             String sql2 = $@"SELECT distinct tblMngel.*,tblMngelTypen.*, tblWebStatu.Nr + ' - ' + tblWebStatu.Text MglStatus, tblVerEi.VeNr +'-'+ tblVerEi.Bezeichnung as VerEi,
  STUFF((SELECT distinct ', ' + tblHobRaume.Codetext + ' - ' +  tblHobRaume.Bez
            FROM tblMngelGbStr g
@@ -546,7 +547,7 @@ namespace KostenberechnungWPF
                         left join tblVerEi on ID_VerEi = VerEi_ID
                         left join tblBeghgMngel on ID_Mngel = tblBeghgMngel.Mngel_ID
 						left join tblBeghg on ID_Beghg = tblBeghgMngel.Beghg_ID
-                        where tblMngel.AufGw_ID = '{EscapeSqlLiteral(aufgw)}' and tblMngel.ID_Mngel in ({mnglIDs}) and ID_Beghg = '{EscapeSqlLiteral(idbegh)}'
+                        where tblMngel.AufGw_ID = '{EscapeSqlLiteral(aufgw)}' and tblMngel.ID_Mngel in ({mnglIDs}) and (ID_Beghg = '{EscapeSqlLiteral(idbegh)}' or (tblBeghgMngel.verfolgen = 1 and not exists (select 1 from tblBeghgMngel bm where bm.Mngel_ID = tblMngel.ID_Mngel and bm.Beghg_ID = '{EscapeSqlLiteral(idbegh)}')))
                        ";
 
             var begMngl = sqlClass.zFktGetDataFromSQL(sql2).toListJObject();
@@ -619,14 +620,14 @@ namespace KostenberechnungWPF
         {
             try
             {
-                // Decimals are cast to float and formatted with the current culture. On a culture
-                // with a decimal comma, 1.5 is written as '1,5'. Zero or negative values are
+                // Decimals are cast to float and formatted with the invariant culture, so 1.5 is
+                // written as '1.5' on every machine. Zero or negative values are
                 // stored as NULL.
                 string sql = $@"UPDATE tblKolli SET KolliNr = '{kollinr?.Replace("'", "''")}' 
-                        ,Länge = {(lang > 0 ? "'" + ((float)lang).ToString() + "'" : "NULL")}
-                        , Breite = {(breit > 0 ? "'" + ((float)breit).ToString() + "'" : "NULL")}
-                        , Höhe = {(hoch > 0 ? "'" + ((float)hoch).ToString() + "'" : "NULL")}
-                        , Leergewicht = {(leergew > 0 ? "'" + ((float)leergew).ToString() + "'" : "NULL")}
+                        ,Länge = {(lang > 0 ? "'" + ((float)lang).ToString(CultureInfo.InvariantCulture) + "'" : "NULL")}
+                        , Breite = {(breit > 0 ? "'" + ((float)breit).ToString(CultureInfo.InvariantCulture) + "'" : "NULL")}
+                        , Höhe = {(hoch > 0 ? "'" + ((float)hoch).ToString(CultureInfo.InvariantCulture) + "'" : "NULL")}
+                        , Leergewicht = {(leergew > 0 ? "'" + ((float)leergew).ToString(CultureInfo.InvariantCulture) + "'" : "NULL")}
                         , LagKl_ID = {(lagkl > 0 ? "'" + lagkl.ToString() + "'" : "NULL")}
                         , VerpTyp_ID = {(verpty > 0 ? "'" + verpty.ToString() + "'" : "NULL")}
 
