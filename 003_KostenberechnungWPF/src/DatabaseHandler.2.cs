@@ -20,6 +20,14 @@ namespace KostenberechnungWPF
             return value?.ToString().Replace("'", "''");
         }
 
+        private static string DbValueToJson(object value, JToken current)
+        {
+            string text = value.ToString();
+            if (value is string && current.Type != JTokenType.Float && current.Type != JTokenType.Integer)
+                return text;
+            return text.Replace(",", ".");
+        }
+
         public static void SetPersoPos(string position, string bemerkung, string perso, bool ansprechpartner, int rang)
         {
             // The position is looked up by its name; an unknown name is added as a new position so
@@ -216,9 +224,9 @@ namespace KostenberechnungWPF
                     if (row[key] != null && row[key].ToString().Length > 0)
                     {
                         // Decimal commas are turned into points so the string parses into the
-                        // numeric properties; this also changes any comma in text columns such as
-                        // names or addresses.
-                        jsonob[key] = row[key].ToString().Replace(",", ".");
+                        // numeric properties; text columns such as names or addresses keep their
+                        // commas.
+                        jsonob[key] = DbValueToJson(row[key], jsonob[key]);
                     }
                 }
                 // The merged object replaces the entry in place, so the caller's list reflects the
@@ -247,7 +255,7 @@ namespace KostenberechnungWPF
                     // message and the unchanged input is returned.
                     if(dt.Rows[0][key] != null && dt.Rows[0][key].ToString().Length > 0)
                     {
-                        jsonob[key] = dt.Rows[0][key].ToString().Replace(",", ".");
+                        jsonob[key] = DbValueToJson(dt.Rows[0][key], jsonob[key]);
                     }
                     
                 }
@@ -544,9 +552,9 @@ namespace KostenberechnungWPF
                 query += key;
                 query += ",";
 
-                // Nr, Datum and Info are stored as text; every other property is run through
-                // DecimaltoDB as a number.
-                if (key == "Nr" || key == "Datum" || key == "Info")
+                // Nr, Datum, Info and Beschreibung are stored as text; every other property is run
+                // through DecimaltoDB as a number.
+                if (key == "Nr" || key == "Datum" || key == "Info" || key == "Beschreibung")
                 {
                     columns += "'" + EscapeSql(jsonob[key].ToString()) + "',";
 
@@ -655,7 +663,7 @@ namespace KostenberechnungWPF
                     // another order.
                     if (jsonob[key].GetType().Name == "JArray" || key == "ID_CBeLe" || key == "CAftr_ID")
                         continue;
-                    if(key == "Nr" || key == "Datum" || key == "Info")
+                    if(key == "Nr" || key == "Datum" || key == "Info" || key == "Beschreibung")
                     {
                         update += " " + key + "='" + EscapeSql(jsonob[key]?.ToString()) + "',";
                     }
