@@ -410,12 +410,16 @@ namespace KostenberechnungWPF
                 enumerator.MoveNext();
                 string key = enumerator.Current.Key;
 
-                if (jObjLeistung[key].GetType().Name != "JArray")
+                if (jObjLeistung[key].GetType().Name != "JArray" && key != "ID_CZahl")
                 {
                     command += key + ",";
                     if (key == "AZ" || key == "RechnungNr" || key == "SkontoBool" || key == "Datum")
                     {
                         value += "'" + EscapeSqlLiteral(jObjLeistung[key].ToString()) + "',";
+                    }
+                    else if (key == "CAftr_ID")
+                    {
+                        value += "'" + ID_CAuftr.ToString() + "',";
                     }
                     else
                     {
@@ -822,6 +826,7 @@ namespace KostenberechnungWPF
             if (!ExistsAuftragLph(idProjekt))
             {
                 CreateAuftragLPH(AuftragsSettingsRef.ID_CAftr);
+                GetAuftragLPH(AuftragsSettingsRef.ID_CAftr, AuftragsSettingsRef);
             }
             else
             {
