@@ -172,8 +172,8 @@ namespace KostenberechnungWPF
         {
             // Pivots the rows of one assignment into one row, one column per AllplanSpalte name.
             // Only the Codetext row of the given position and assignment is used as the anchor.
-            string sql = $@"	SELECT code.assignID,code.Aktiv, code.AllplanSpalte as Codetext, obj.AllplanSpalte as Objektname, bez.AllplanSpalte as Bezeichnung
-				, kurzt.AllplanSpalte as Brieftext, raum.AllplanSpalte as RaumFunktion
+            string sql = $@"	SELECT code.assignID,code.Aktiv, code.AllplanSpalte as Codetext, obj.AllplanText as Objektname, bez.AllplanText as Bezeichnung
+				, kurzt.AllplanText as Brieftext, raum.AllplanText as RaumFunktion
 				from tblLstVzZuord			
 				left join tblLstVzZuord code on code.AllplanSpalte = 'Codetext' and code.assignID = tblLstVzZuord.assignID
 				left join tblLstVzZuord obj on obj.AllplanSpalte = 'Objectname' and obj.assignID = tblLstVzZuord.assignID
