@@ -357,7 +357,9 @@ namespace KostenberechnungWPF
                   ,localDomain
               FROM [tblMailConfig]
               left join tblAufGwMaCnf on ID_MailConfig = MailConfig_ID
-              where AufGw_ID = '" + EscapeSql(auf) + "' and indexIntern = 'WIN'  ";
+              where AufGw_ID = '" + EscapeSql(auf) + "' and indexIntern = 'WIN'  "
+              + " and ((isLocal = 1 and localDomain = '" + EscapeSql(domain) + "') or (isLocal = 0 and not exists (SELECT * FROM tblMailConfig m2 left join tblAufGwMaCnf c2 on m2.ID_MailConfig = c2.MailConfig_ID"
+              + " WHERE c2.AufGw_ID = '" + EscapeSql(auf) + "' and c2.indexIntern = 'WIN' and c2.isLocal = 1 and localDomain = '" + EscapeSql(domain) + "'))) ";
             var res = sqlClass.zFktGetDataFromSQL(sql);
             if (res.Rows.Count == 0)
             {
@@ -469,7 +471,7 @@ namespace KostenberechnungWPF
         {
             string sql = @"  SELECT tblLoginLists.*, (case when (ID_LoLPe is not null and DatumVersendet is null ) then 'True' else 'False' end) as Aktiv from tblLoginLists 
                       left join tblLogin on Perso_ID = '" + EscapeSql(perso) + @"'
-                      left join tblLoginListsPerso on ID_Login = Login_ID
+                      left join tblLoginListsPerso on ID_Login = Login_ID and LoLst_ID = ID_LoLst and DatumVersendet is null
                       WHERE aufgw_ID = '" + EscapeSql(aufgw) + @"' 	";
             if (!ActualUser.IsAdmin) sql += string.Format("AND Firma_ID_Ersteller = '{0}' ", ActualUser.idfirma);
             var ret = sqlClass.zFktGetDataFromSQL(sql, 0, null, false).toListJObject();
