@@ -550,7 +550,7 @@ namespace KostenberechnungWPF
         }
         /// <summary>
         /// Creates a manual offer that copies the header and all items of a bill of quantities. It
-        /// returns the new header ID, or a value of 0 or less when the header insert fails.
+        /// returns the new header ID, or a value of 0 or less when the header insert or the copy fails.
         /// </summary>
         public static int InsertNewAngebot(string idGaebbase, string firma, string aufgw, string firmaName)
         {
@@ -619,15 +619,15 @@ namespace KostenberechnungWPF
 
                 Globals.WriteToLog(ex, "InsertNewAngebot");
 
-                // On failure, only the header row is deleted. Items already inserted stay, and the
-                // header ID is still returned.
+                // On failure, the items already inserted and the header row are deleted, and 0 is
+                // returned.
                 if (val <= 0)
                 {
                     return val;
                 }
-                string qry = $@"DELETE from tblGaebbase where ID_GaebBase = '{val}'";
+                string qry = $@"DELETE from tblGaebItem where GaebBase_ID = '{val}'; DELETE from tblGaebbase where ID_GaebBase = '{val}'";
                 sqlClass.zFktSetData(qry);
-                return val;
+                return 0;
             
             }
             
