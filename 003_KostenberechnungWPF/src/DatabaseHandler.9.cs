@@ -217,7 +217,9 @@ namespace KostenberechnungWPF
         {
             string sqlStr = $"SELECT top 1 * from tblFoldrTypen order by idIntern desc";
 
-            return int.Parse(sqlClass.zFktGetDataFromSQL(sqlStr).toListJObject()[0]["IdIntern"].ToString());
+            var typList = sqlClass.zFktGetDataFromSQL(sqlStr).toListJObject();
+            if (typList.Count == 0) return 0;
+            return int.Parse(typList[0]["IdIntern"].ToString());
         }
 
         public static void ImportPDFCreatorVorlage(PDF.PDFCreatorSite.PDFVorlage vorlage)
@@ -242,7 +244,7 @@ namespace KostenberechnungWPF
                     {
                         var file = pe.ImgName;
                         var img = vorlage.ListImagesPDF.Find(x => x.Name == file);
-                        if (img.B64.Length > 0)
+                        if (img != null && img.B64.Length > 0)
                         {
                             var sqlImg = $@"INSERT INTO tblPD2Imags (Name,B64) VALUES ('{EscapeSqlLiteral(img.Name)}','{EscapeSqlLiteral(img.B64)}');";
                             sqlClass.zFktSetData(sqlImg, "", ref resultIMG, 3000);
