@@ -32,7 +32,7 @@ namespace KostenberechnungWPF
                 int total = rows.Count;
                 foreach (JObject obj in rows)
                 {
-                    OnProgressUpdate.Invoke(new Progress("Verarbeite Daten...",currentCount,total));
+                    OnProgressUpdate?.Invoke(new Progress("Verarbeite Daten...",currentCount,total));
                     currentCount++;
                     foreach (ExcelColumnProperties props in columns)
                     {
@@ -76,12 +76,12 @@ namespace KostenberechnungWPF
 
                 currentCount = 0;
                 total = columns.Count;
-                OnProgressUpdate.Invoke(new Progress("Erstelle Filter und Gruppen...", currentCount, total));
+                OnProgressUpdate?.Invoke(new Progress("Erstelle Filter und Gruppen...", currentCount, total));
                 sheet.SetAutoFilter(1, recordCounter, 0, columns.Count - 1);
                 foreach (ExcelColumnProperties props in columns)
                 {
                     // Update Progressbar
-                    OnProgressUpdate.Invoke(new Progress("Erstelle Filter und Gruppen...", currentCount, total));
+                    OnProgressUpdate?.Invoke(new Progress("Erstelle Filter und Gruppen...", currentCount, total));
                     currentCount++;
 
                     var column = columns.IndexOf(props);
@@ -126,6 +126,7 @@ namespace KostenberechnungWPF
             {
                 Console.WriteLine(e);
                 Globals.WriteToLog(e, "ExportExcel");
+                return false;
 
             }
 
