@@ -137,7 +137,7 @@ namespace KostenberechnungWPF
                                    + SqlLiteral(kennzi) + "' ,'"
                                    + (bemerkung.Length > 0 ? bemerkung.Replace("'", "''") : inf.CreationTime.ToString("yyyy_MM_dd") + "_Drohnenaufnahme") + "')";
                 // The width and height values are written quoted. float.NaN prints as "NaN", which
-                // is why the MP4 branch below can replace 'NaN' with NULL. This insert also
+                // is why the non-picture branch below can replace 'NaN' with NULL. This insert also
                 // creates the tblDatei row in the same batch.
                 var dvDokSql = "insert into tblDvDok(ID_DvDok,DvCon_ID,AufGw_ID,DcTyp_ID,Einstelldatum,Scanr_ID,Perso_ID,Pfad,Dateiname,MD5,MaxVersion,DatumErstell,FileSize,Width,Height, Firma_ID_Erstell, PersonErstell) values ('"
                                        + dvdok.ToString() + "','"
@@ -171,9 +171,9 @@ namespace KostenberechnungWPF
                 // entry.
                 if (DatabaseHandler.sqlClass.zFktSetData(dvConSql) > 0)
                 {
-                    // Only MP4 is treated as video. Other non-image extensions keep the literal
-                    // 'NaN' text.
-                    if(ext == "MP4")
+                    // Any upload that is not a picture has no pixel size, so the 'NaN' text
+                    // becomes NULL.
+                    if(!picture)
                     {
                         dvDokSql = dvDokSql.Replace("'NaN'", "NULL");
                     }
@@ -567,8 +567,11 @@ namespace KostenberechnungWPF
                 DatabaseHandler.sqlClass.zFktSetData(ZchngSQL);
                 FoldrSQL = $"INSERT INTO tblDvConFoldr (DvCon_ID,Foldr_ID) VALUES ('{del}','{SqlLiteral(foldrID)}')";
                 DatabaseHandler.sqlClass.zFktSetData(FoldrSQL);
-                // The plan number is always set here, whatever withPlannr says.
-                SetPlanNr(del.ToString(), filename, aufgw);
+                // The plan number is set only when withPlannr asks for it.
+                if (withPlannr)
+                {
+                    SetPlanNr(del.ToString(), filename, aufgw);
+                }
             }
         }
 
@@ -658,10 +661,8 @@ namespace KostenberechnungWPF
                         fktGetHttpStringResult(downPath);
                         if (File.Exists(downPath))
                         {
-                            // The returned path is built by string concatenation, not
-                            // Path.Combine. It only matches downPath when Pfad ends with a
-                            // separator, and it does not match in the temp-file case.
-                            return Pfad + name + "." + typ;
+                            // The returned path is the path the file was downloaded to.
+                            return downPath;
                         }
                     }
                     throw new Exception("Das Dokument konnte nicht gefunden werden.");
