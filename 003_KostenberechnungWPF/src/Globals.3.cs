@@ -497,7 +497,7 @@ namespace KostenberechnungWPF
                     INNER JOIN tblWebStatu ON tblMngel.WeSta_ID_Abarbeitung = tblWebStatu.ID_WeSta
                     LEFT OUTER JOIN tblWebStatuFolge ON tblWebStatu.WsFlg_ID = tblWebStatuFolge.ID_WsFlg
                     LEFT outer Join tblMngelVerant ON tblMngel.ID_Mngel = tblMngelVerant.Mngel_ID
-                    WHERE (tblWebStatuFolge.InternId NOT IN (200,710) OR tblWebStatu.Text NOT IN ('Erledigt','Geschlossen')
+                    WHERE ((tblWebStatuFolge.InternId IS NULL OR tblWebStatuFolge.InternId NOT IN (200,710)) AND tblWebStatu.Text NOT IN ('Erledigt','Geschlossen')
                     ) AND CONVERT(DATE,tblMngel.Zeitwert) < CONVERT(DATE,'$1  00:00:01') AND  tblMngel.AufGw_ID = $3 
                     UNION
 
