@@ -207,7 +207,7 @@ namespace KostenberechnungWPF
                 // Honorartabelle
                 Grundleistungshonorar = DecimalToMask( HOAIRechnerSeite.hOAIRechnerSeite.zZuZuschlag.GetDecimal + HOAIRechnerSeite.hOAIRechnerSeite.zAngebGes.GetDecimal ,true).ToString();
                 Grundleistungshonorar2 = DecimalToMask(Rechnungsgrundlage.rechnungsgrundlage.PreisSumErbracht + HOAIRechnerSeite.hOAIRechnerSeite.zZuZuschlag.GetDecimal,true);
-                GrundleistungshonorarZuschlag = DecimalToMask(Rechnungsgrundlage.rechnungsgrundlage.PreisSumErbracht - Rechnungsgrundlage.rechnungsgrundlage.PreisSumErbracht * HOAIRechnerSeite.hOAIRechnerSeite.zHozusch.GetDecimal ,true);
+                GrundleistungshonorarZuschlag = DecimalToMask(Rechnungsgrundlage.rechnungsgrundlage.PreisSumErbracht * ((HOAIRechnerSeite.hOAIRechnerSeite.zHozusch.GetDecimal) / 100) ,true);
                 // zHozusch holds a whole-number percentage, so it is divided by 100 here. Example:
                 // 10000 of extra services at 5 gives 500.
                 PreisZuschlagBesLei = DecimalToMask(BesondereLeistungenSeite.besondereLeistungenSeite.BesondereLeistungenGes * ((HOAIRechnerSeite.hOAIRechnerSeite.zHozusch.GetDecimal) / 100) , true);
