@@ -19,15 +19,15 @@ namespace KostenberechnungWPF
         public partial class RechnungsExcelWriteObject
         {
             /// <summary>
-            /// Static initializers run on first access to this class. They need
+            /// These sums are evaluated on every access. They need
             /// planungskennwerteSeite to be set and Kostengruppen to contain every listed KG,
             /// otherwise Find returns null and .GP throws.
             /// </summary>
-            public static decimal bgwkosten = planungskennwerteSeite.Kostengruppen.Find(x => x.KG == 300).GP + planungskennwerteSeite.Kostengruppen.Find(x => x.KG == 400).GP;
+            public static decimal bgwkosten => planungskennwerteSeite.Kostengruppen.Find(x => x.KG == 300).GP + planungskennwerteSeite.Kostengruppen.Find(x => x.KG == 400).GP;
             /// <summary>
             /// Sum of the GP values of cost groups 100 through 800.
             /// </summary>
-            public static decimal gesamt = planungskennwerteSeite.Kostengruppen.Find(x => x.KG == 100).GP +
+            public static decimal gesamt => planungskennwerteSeite.Kostengruppen.Find(x => x.KG == 100).GP +
                  planungskennwerteSeite.Kostengruppen.Find(x => x.KG == 200).GP +
                  planungskennwerteSeite.Kostengruppen.Find(x => x.KG == 300).GP +
                  planungskennwerteSeite.Kostengruppen.Find(x => x.KG == 400).GP +
@@ -428,8 +428,9 @@ namespace KostenberechnungWPF
                 byte[] buffer = NetPackClass.ObjectToByteArray(pc);
                 byte[] shortenedArray = new byte[currentLen * 16];
                 Array.Copy(buffer, shortenedArray, buffer.Length);
-                // Unlike SendFile, a failed send here is not reported through the error handler.
-                client.SetRawData(shortenedArray, SocketFlags.Partial);
+                // As in SendFile, a failed send here is reported through the error handler.
+                if (!client.SetRawData(shortenedArray, SocketFlags.Partial))
+                    Client_OnErrorTransfer(this, new Exception("Konnte nicht senden"));
                 #endregion
             }
         }
