@@ -35,6 +35,8 @@ namespace KostenberechnungWPF
 {
     public static partial class Globals
     {
+        private static readonly object thumbnailLock = new object();
+
         /// <summary>
         /// Erstellt ein Tumbnail von einem Video
         /// </summary>
@@ -44,6 +46,8 @@ namespace KostenberechnungWPF
         /// <returns>Gibt ein BitmapImage zurück</returns>
         public static BitmapImage GenerateThumbnails(string mediaFile, int amount, System.Drawing.Size? imagesize)
         {
+            lock (thumbnailLock)
+            {
             if (running)
             {
                 while (running)
@@ -52,6 +56,8 @@ namespace KostenberechnungWPF
                 }
             }
             running = true;
+            try
+            {
             System.Drawing.Size size = imagesize ?? new System.Drawing.Size(120, 80);
 
             Duration d;
@@ -121,6 +127,12 @@ namespace KostenberechnungWPF
             running = false;
             GC.Collect();
             return ToImage(stream.ToArray());
+            }
+            finally
+            {
+                running = false;
+            }
+            }
         }
 
         public static bool VideoKomprimierung(string filed)
@@ -138,7 +150,7 @@ namespace KostenberechnungWPF
                 // and at the end we register and event handler to get input for progressbar (if wanted)
                 //As well as stating the proces
                 p.StartInfo.FileName = AppDomain.CurrentDomain.BaseDirectory + "/ffmpeg.exe";
-                p.StartInfo.Arguments = "-i \"" + filed + "\" -filter:v scale=1920:-1 \"" + filed.Replace(".MP4", "-skaliert.MP4") + "\"";
+                p.StartInfo.Arguments = "-i \"" + filed + "\" -filter:v scale=1920:-1 \"" + Regex.Replace(filed, @"\.mp4$", "-skaliert.MP4", RegexOptions.IgnoreCase) + "\"";
                 p.StartInfo.RedirectStandardError = true;
                 p.StartInfo.RedirectStandardOutput = true;
                 p.StartInfo.UseShellExecute = false;
@@ -148,6 +160,7 @@ namespace KostenberechnungWPF
                 pid = p.Id;
                 p.BeginErrorReadLine();
                 p.BeginOutputReadLine();
+                p.WaitForExit();
             }
 
             //We use this code to monitor and wait for the process to quit
@@ -209,6 +222,7 @@ namespace KostenberechnungWPF
                 pid = p.Id;
                 p.BeginErrorReadLine();
                 p.BeginOutputReadLine();
+                p.WaitForExit();
             }
 
             //We use this code to monitor and wait for the process to quit
@@ -438,13 +452,13 @@ namespace KostenberechnungWPF
 
                 if (DatabaseHandler.sqlClass.zFktSetData(insert) > 0)
                 {
-                    if (dtyp == "MP4")
+                    if (dtyp == "MP4" || !picture)
                     {
                         insert2 = insert2.Replace("'NaN'", "NULL");
                     }
                     DatabaseHandler.sqlClass.zFktSetData(insert2);
                     DatabaseHandler.sqlClass.zFktSetData(insert4);
-                    if (dtyp != "MP4")
+                    if (dtyp != "MP4" && dtyp != "AVI")
                     {
                         UploadImageThumb(@file, aufgw, keyGuid.ToString());
                     }
