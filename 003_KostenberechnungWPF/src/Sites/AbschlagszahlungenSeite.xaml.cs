@@ -108,7 +108,7 @@ namespace KostenberechnungWPF.Sites
                     SumPreisAZmw += decimal.Parse( closePay.Mehrwertsteuer.Replace(".", "").Replace("€","") );
                      SumPreisAZbr += decimal.Parse(closePay.Brutto.Replace(".", "").Replace("€", ""));
                     
-                    SumPreisAZne += ( skontobrutto / 1.19M ) ;
+                    SumPreisAZne -= ( skontobrutto / 1.19M ) ;
                 }
                 else
                 {
