@@ -845,6 +845,7 @@ namespace KostenberechnungWPF.Sites
                         }
                     }
 
+                    if (fullpath.Length == 0) continue;
                     fullpath = fullpath.Remove(fullpath.Length - 1, 1);
 
                     var treepart = SeekChildByName(treeStruktur.ListTreeParts[0], fullpath);
