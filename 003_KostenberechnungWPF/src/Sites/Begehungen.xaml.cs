@@ -172,16 +172,19 @@ namespace KostenberechnungWPF.Sites
             var rw = tblMngl.GetSelectedRow;
             var mngl = args[3] as JObject;
             var pers = args[4] as List<JObject>;
-            // An inspection must still be selected here, because its ID is needed to read the
-            // tracking flag.
-            var beghgID = tblBeghg.GetSelectedRow["ID_Beghg"].ToString();
+            // The tracking flag is read only while an inspection is selected, because its ID is
+            // needed for it.
+            var beghgID = tblBeghg.GetSelectedRow?["ID_Beghg"].ToString();
             ticketStatus.SetItemsWithBinding(args[0] as List<JObject>, "MglStatus");
             ticketKateg.SetItemsWithBinding(args[1] as List<JObject>, "Bez", true);
 
             ticketBeschVorlage.SetItemsWithBinding(args[2] as List<JObject>, "Beschreibung", true);
 
-            var verfolgen = DatabaseHandler.GetTicketBoolVerfolgen(rw.GetString("ID_Mngel"), beghgID);
-            chxVerfolgen.SetChecked(verfolgen);
+            if (beghgID != null)
+            {
+                var verfolgen = DatabaseHandler.GetTicketBoolVerfolgen(rw.GetString("ID_Mngel"), beghgID);
+                chxVerfolgen.SetChecked(verfolgen);
+            }
 
             ticketNummer.Text = rw["Kennziffer"].ToString();
             ticketBezeichnung.Text = mngl["MangelBez"].ToString();
@@ -869,12 +872,12 @@ namespace KostenberechnungWPF.Sites
             // Single save: text fields are always written, even when empty, so unlike SaveMultiple
             // they can be cleared. The type must be selected, because its ID and name are read
             // without a check.
-            rw["BGwrk_ID"] = ticketGewerk.SelectedIndex > 0 ? (ticketGewerk.SelectedItem as JObject)["ID_BGwrk"] : null;
-            rw["VerEi_ID"] = ticketVergabeEinheit.SelectedIndex > 0 ? (ticketVergabeEinheit.SelectedItem as JObject)["ID_VerEi"] : null;
-            rw["Perso_ID"] = ticketErstell.SelectedIndex > 0 ? (ticketErstell.SelectedItem as JObject)["ID_Perso"] : null;
-            rw["Firma_ID"] = ticketErstellFirma.SelectedIndex > 0 ? (ticketErstellFirma.SelectedItem as JObject)["ID_Firma"] : null;
-            rw["MglKa_ID"] = ticketKateg.SelectedIndex > 0 ? (ticketKateg.SelectedItem as JObject)["ID_MglKa"] : null;
-            rw["MglPr_ID"] = ticketPrio.SelectedIndex > 0 ? (ticketPrio.SelectedItem as JObject)["ID_MglPr"] : null;
+            rw["BGwrk_ID"] = ticketGewerk.SelectedIndex >= 0 ? (ticketGewerk.SelectedItem as JObject)["ID_BGwrk"] : null;
+            rw["VerEi_ID"] = ticketVergabeEinheit.SelectedIndex >= 0 ? (ticketVergabeEinheit.SelectedItem as JObject)["ID_VerEi"] : null;
+            rw["Perso_ID"] = ticketErstell.SelectedIndex >= 0 ? (ticketErstell.SelectedItem as JObject)["ID_Perso"] : null;
+            rw["Firma_ID"] = ticketErstellFirma.SelectedIndex >= 0 ? (ticketErstellFirma.SelectedItem as JObject)["ID_Firma"] : null;
+            rw["MglKa_ID"] = ticketKateg.SelectedIndex >= 0 ? (ticketKateg.SelectedItem as JObject)["ID_MglKa"] : null;
+            rw["MglPr_ID"] = ticketPrio.SelectedIndex >= 0 ? (ticketPrio.SelectedItem as JObject)["ID_MglPr"] : null;
             rw["WeSta_ID_Abarbeitung"] = ticketStatus.SelectedIndex >= 0 ? (ticketStatus.SelectedItem as JObject)["ID_WeSta"] : null;
             rw["MglTy_ID"] = (ticketTyp.SelectedItem as JObject)["ID_MglTy"];
             rw["MglStatus"] = ticketStatus.SelectedIndex >= 0 ? (ticketStatus.SelectedItem as JObject)["MglStatus"].ToString() : null;
