@@ -184,9 +184,10 @@ namespace KostenberechnungWPF.Sites
 
         private void CbxProjekt_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            // The person tree is emptied before the checks. A cleared or virtual project therefore
-            // leaves no people to edit.
+            // The person tree and the company table are emptied before the checks. A cleared or
+            // virtual project therefore leaves no people to edit.
             TreeFirmaPerson.SetupTreeView(new List<TreePart>(), false);
+            tblFirmen.SetupData(null, KGColumns, false);
             if (cbxProjekt.SelectedIndex < 0) { return; }
             // A project ID of zero or below marks a virtual project, which has no rights, people
             // or companies to load.
