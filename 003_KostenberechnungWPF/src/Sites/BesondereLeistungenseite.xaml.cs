@@ -127,7 +127,7 @@ namespace KostenberechnungWPF.Sites
                     canUpdate = true;
                     item.Datum = selected["Datum"].ToString();
                 }
-                if (item.Netto != selected["Netto"].ToString())
+                if (item.Netto != selected["Netto"].ToString() && decimal.TryParse(selected["Netto"].ToString().Replace(".", "").Replace("€", ""), out _))
                 {
                     canUpdate = true;
                     item.Netto = selected["Netto"].ToString();
