@@ -48,7 +48,9 @@ namespace KostenberechnungWPF.Sites
         private void CustomButton_MouseDown(object sender, MouseButtonEventArgs e)
         {
             int nid = DatabaseHandler.GetLastOpenedProject();
-            Globals.projektSettings = Globals.AlleProjekte.Find(x => x.ID_CProj == nid);
+            var lastProj = Globals.AlleProjekte.Find(x => x.ID_CProj == nid);
+            if (lastProj == null) return;
+            Globals.projektSettings = lastProj;
             ProjektAuswahlSeite.projektAuswahlSeite.AuswahlProjektVonName(Globals.projektSettings.Projekt);
             this.gotProj.Text = "Das Projekt " + Globals.projektSettings.Projekt + " wurde gewählt";
             this.fiT.Visibility = Visibility.Collapsed;
