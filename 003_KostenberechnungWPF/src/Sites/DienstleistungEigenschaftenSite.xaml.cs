@@ -239,8 +239,6 @@ namespace KostenberechnungWPF.Sites
                 return;
             }
 
-            SpeichereEigenschaften();
-
             // This unadjusted mean is overwritten below when the price index is enabled.
             zBerMittelBru.Text = (mittel / whatuse).ToString();
             if (Globals.projektSettings.BPISave)
@@ -248,7 +246,7 @@ namespace KostenberechnungWPF.Sites
                 var bpi = (Globals.projektSettings.BPI_Aktuell / Globals.projektSettings.BPI_Quartal - 1) * 100;
 
                 var ret = mittel / whatuse;
-                ret += ret * bpi;
+                ret += ret * bpi / 100;
                 zBerMittelBru.Text = ret.ToString();
             }
             // Net is gross divided by 1.19, e.g. 119 000 becomes 100 000. A non-positive gross
@@ -266,6 +264,8 @@ namespace KostenberechnungWPF.Sites
                 zBerMittNet.Text = (zBerMittelBru.GetDecimal / new decimal(1.19)).ToString();
 
             aktualisieren();
+
+            SpeichereEigenschaften();
         }
 
         public void SpeichereEigenschaften(bool saveProj = true)
