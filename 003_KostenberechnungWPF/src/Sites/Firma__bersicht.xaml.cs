@@ -115,6 +115,7 @@ namespace KostenberechnungWPF.Sites
             public string Einstiegsgehalt { get; set; }
             public string LetztesGehalt { get; set; }
             public bool AktuellesGehalt { get; set; }
+            public string AGGehalt { get; set; }
             public bool Datum { get; set; }
         }
         #endregion
