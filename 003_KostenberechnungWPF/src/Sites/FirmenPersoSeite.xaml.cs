@@ -784,16 +784,24 @@ namespace KostenberechnungWPF.Sites
             // Reading runs off the UI thread so a large workbook does not block the page.
             Thread thread = new Thread(() =>
             {
-                var tables = ImportExcel(fileF, 1);
-                // The import window is created on the UI thread through the dispatcher. Invoke
-                // waits until ShowDialog returns, so the loading screen below closes only after
-                // the import window is closed.
-                this.Dispatcher.Invoke(() =>
+                try
                 {
-                    ImportExcelFirma imp = new ImportExcelFirma(tables);
-                    imp.InitFirmTree();
-                    imp.ShowDialog();
-                });
+                    var tables = ImportExcel(fileF, 1);
+                    // The import window is created on the UI thread through the dispatcher. Invoke
+                    // waits until ShowDialog returns, so the loading screen below closes only after
+                    // the import window is closed.
+                    this.Dispatcher.Invoke(() =>
+                    {
+                        ImportExcelFirma imp = new ImportExcelFirma(tables);
+                        imp.InitFirmTree();
+                        imp.ShowDialog();
+                    });
+                }
+                catch (Exception ex)
+                {
+                    Console.WriteLine(ex.Message);
+                    this.Dispatcher.Invoke(() => MessageBox.Show(ex.Message, "Import"));
+                }
                 Globals.LoadingScreen(false, 0, 0, "", 0, 0);
                 return;
             });
