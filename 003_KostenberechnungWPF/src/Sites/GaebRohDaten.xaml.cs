@@ -1372,9 +1372,9 @@ namespace KostenberechnungWPF.Sites
                 if (selPart == null) { return; }
                 selPart["designation"] = this.txtManKurz.Text;
                 selPart["description"] = this.txtManBesch.Text;
-                // Unlike the button path, the price comes from GetDecimal and is stored back as
-                // display text.
-                selPart["unitPrice"] = Globals.DecimalToMask(this.txtManPrice.GetDecimal);
+                // The price comes from GetDecimal and, as in the button path, is stored without
+                // dots, spaces and "€".
+                selPart["unitPrice"] = Globals.DecimalToMask(this.txtManPrice.GetDecimal).Replace(".", "").Replace(" ", "").Replace("€", "");
 
 
                 if (!DatabaseHandler.UpdateGaebAngebotItem(selPart["ID_GaebItem"].ToString(), selPart["unitPrice"].ToString(), selPart["designation"].ToString(), selPart["description"].ToString()))
@@ -1398,6 +1398,7 @@ namespace KostenberechnungWPF.Sites
         /// </summary>
         private void CustomButton_MouseUp_2(object sender, MouseButtonEventArgs e)
         {
+            if (this.cbxProjekt.SelectedIndex == -1) { return; }
             Globals.LoadingScreen(true);
             ComboBoxItemClass aufgw = cbxProjekt.SelectedItem as ComboBoxItemClass;
 
