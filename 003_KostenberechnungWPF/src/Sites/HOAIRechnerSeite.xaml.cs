@@ -121,7 +121,7 @@ namespace KostenberechnungWPF.Sites {
         /// 1000 off a sum of 20000 gives 5. zNachSum must already hold the sum from SummeAngebot.
         /// </summary>
         private void ZNachlassSumme_OnTextInput(object sender, Controls.CustomTextField.TextInput e) {
-            if (zNachPro.GetDecimal == 0 && zNachlassSumme.GetDecimal > 0M) {
+            if (zNachPro.GetDecimal == 0 && zNachlassSumme.GetDecimal > 0M && zNachSum.GetDecimal != 0M) {
                 zNachPro.Text = ((zNachlassSumme.GetDecimal * 100M) / zNachSum.GetDecimal).ToString();
             }
         }
@@ -203,8 +203,8 @@ namespace KostenberechnungWPF.Sites {
             int indexNmalNaech = -1;
             // Takes the first row whose costs reach the input, and the row before it as the lower
             // bound. This brackets the input only if the table is in ascending order of costs.
-            // When the input exceeds every row, both indexes stay -1 and no interval field is
-            // updated. When it matches the first row, only the upper fields are set.
+            // When the input exceeds every row, both indexes stay -1 and the calculation stops
+            // without updating any field. When it matches the first row, only the upper fields are set.
             foreach (var row in Globals.HonorarTafelListe) {
                 if (row.AnrechenbareKosten >= anrechKosten) {
                     indexNaech = Globals.HonorarTafelListe.IndexOf(row);
@@ -212,6 +212,7 @@ namespace KostenberechnungWPF.Sites {
                     break;
                 }
             }
+            if (indexNaech < 0) { return; }
             if (indexNmalNaech >= 0) {
                 zIntNäch.Text = Globals.HonorarTafelListe[indexNmalNaech].AnrechenbareKosten.ToString();
                 zIntBasHono.Text = GetHonoZone(Globals.HonorarTafelListe[indexNmalNaech]);
