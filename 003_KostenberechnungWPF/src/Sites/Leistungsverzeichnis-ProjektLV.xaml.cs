@@ -919,7 +919,7 @@ namespace KostenberechnungWPF.Sites
             string proph = lvProPhase.Text;
 
             int ansprech = -1;
-            if (cbxAnsprech.SelectedIndex > 0)
+            if (cbxAnsprech.SelectedIndex >= 0)
             {
                 ansprech = (cbxAnsprech.SelectedItem as CustomCombobox.ComboBoxItemClass).IntID;
             }
@@ -965,6 +965,11 @@ namespace KostenberechnungWPF.Sites
 
             // The firm and the other values are read on the UI thread before the thread starts.
             // The firm needs a selection, since its IntID is read inside the thread.
+            if (firma == null)
+            {
+                Globals.LoadingScreen(false, 0, 0, "", 0, 0);
+                return;
+            }
             Thread thread = new Thread(() => {
                 DatabaseHandler.UpdateProjektLVInfo(idlv, proph, lvb, lvn, firma.IntID, ansprech);
 
@@ -990,6 +995,8 @@ namespace KostenberechnungWPF.Sites
             string bauwe = posBauw.Text;
             // A Gewerk and a status must be selected, and the checkboxes must not be in the
             // indeterminate state, because the values are cast directly.
+            if (cbxGewerk.SelectedItem == null)
+                return;
             int gewerk = (cbxGewerk.SelectedItem as CustomCombobox.ComboBoxItemClass).IntID;
             string preis = Globals.DecimaltoDB(posEinhpreis.Text);
             string typ = cbxPosTyp.Text;
