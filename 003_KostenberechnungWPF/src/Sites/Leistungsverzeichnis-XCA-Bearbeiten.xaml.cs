@@ -74,7 +74,16 @@ namespace KostenberechnungWPF.Sites
                 MessageBox.Show("Eine XCA oder XCAX Datei wird benötigt", "Falsche Dateiendung");
                 return;
             }
-            var lines = File.ReadLines(filena).ToList();
+            List<string> lines;
+            try
+            {
+                lines = File.ReadLines(filena).ToList();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+                return;
+            }
             Globals.LoadingScreen(true, 0, lines.Count, "Lese Datei", 0, 0);
             try
             {
@@ -178,6 +187,7 @@ namespace KostenberechnungWPF.Sites
                                 }
                                 Globals.LoadingScreen(true, lineCount, lines.Count, "Lese Datei - Verarbeite Datenbank Abfrage", 0, 0);
                                 teileitungnrs = "";
+                                teileitungnrsList.Clear();
                                 AllrightBauteilIDs.Clear();
                             }
                                 
@@ -186,7 +196,7 @@ namespace KostenberechnungWPF.Sites
                         Globals.LoadingScreen(true, lineindex + 1, lines.Count, "Lese Datei", 0, 0);
                     }
                 }
-                if (teileitungnrs != "")
+                if (teileitungnrs != "" || AllrightBauteilIDs.Count > 0)
                 {
                
                     if (dbAbgleich)
@@ -286,7 +296,16 @@ namespace KostenberechnungWPF.Sites
                 MessageBox.Show("Eine XCA oder XCAX Datei wird benötigt", "Falsche Dateiendung");
                 return;
             }
-            var lines = File.ReadLines(filena).ToList();
+            List<string> lines;
+            try
+            {
+                lines = File.ReadLines(filena).ToList();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+                return;
+            }
             Globals.LoadingScreen(true, 0, lines.Count, "Lese Datei", 0, 0);
             try
             {
@@ -346,7 +365,7 @@ namespace KostenberechnungWPF.Sites
                             {
                                 if (indec < headers.Count)
                                 {
-                                    if (line1[s].ToString() != bestehendenZeile[s].ToString())
+                                    if (line1[s]?.ToString() != bestehendenZeile[s]?.ToString())
                                     {
                                         line1.Add("IsRed", true);
                                         //Dann ist es in der XCA Liste anders und wird gerendert
