@@ -28,6 +28,11 @@ namespace KostenberechnungWPF.Sites
         /// </summary>
         private bool Init = false;
 
+        /// <summary>
+        /// Counts bill selections so that only the most recent query fills the position table.
+        /// </summary>
+        private int posRequest = 0;
+
         private List<ColumnData> KG1Columns = new List<ColumnData>
         {
             new ColumnData("Kurzbezeichnung","Kurzbezeichnung",DataGridContentStyle.DataContent_DataGrid_Left,0,false,false),
@@ -196,6 +201,7 @@ namespace KostenberechnungWPF.Sites
             // Read here on the UI thread, because the worker thread below must not touch the
             // DataGrid.
             var selected = (GridItemsLvRoh)listview.SelectedItem;
+            int request = Interlocked.Increment(ref posRequest);
 
             // ResetData moves itself onto the UI thread and is queued, not awaited. It clears only
             // the detail fields and the assigned-standards table, so it cannot wipe the rows
@@ -205,7 +211,8 @@ namespace KostenberechnungWPF.Sites
                 ResetData();
                 Globals.LoadingScreen(true);
                 List<JObject> source = DatabaseHandler.GetVzRohLvs(selected.ID_LV);
-                TableRohLvPos.SetupData(source, KG1Columns);
+                if (request == Volatile.Read(ref posRequest))
+                    TableRohLvPos.SetupData(source, KG1Columns);
                 Globals.LoadingScreen(false);
             });
             t.Start();
