@@ -84,7 +84,14 @@ namespace KostenberechnungWPF.Sites
                  // ImportExcel waits for the UI thread to fill the table, so the loading screen is
                  // switched off only after the data is shown.
                  Globals.LoadingScreen(true);
-                 ImportExcel(sFile);
+                 try
+                 {
+                     ImportExcel(sFile);
+                 }
+                 catch (Exception ex)
+                 {
+                     Console.WriteLine(ex.Message);
+                 }
                  Globals.LoadingScreen(false);
              });
             thread.Start();
