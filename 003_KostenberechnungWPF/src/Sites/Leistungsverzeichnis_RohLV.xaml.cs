@@ -128,7 +128,11 @@ namespace KostenberechnungWPF.Sites
                 if (!((bool)prjLvdefinierteZuoRow["Zuordnung_Codetext"]))
                 {
                     var result = System.Windows.MessageBox.Show("Wenn der Codetext als Bindeglied entfernt wird, wird die gesamte Zuordnung des Elements deaktiviert. Möchten Sie den Codetext deaktivieren?", "Bindung Deaktivieren", MessageBoxButton.YesNo);
-                    if (result != MessageBoxResult.Yes) return;
+                    if (result != MessageBoxResult.Yes)
+                    {
+                        Globals.LoadingScreen(false, 0, 0, "", 0, 0);
+                        return;
+                    }
                     DatabaseHandler.SetZuordnungAktivAssign(AssignId, false);
                 }
                 else
@@ -137,7 +141,11 @@ namespace KostenberechnungWPF.Sites
                 }
 
                 // Without a selected import row only the active state is written.
-                if (roh_LvZuorRow == null) return;
+                if (roh_LvZuorRow == null)
+                {
+                    Globals.LoadingScreen(false, 0, 0, "", 0, 0);
+                    return;
+                }
 
                 // Database column names differ from the file keys: Objectname is Objektname,
                 // Brieftext is Kurztext, RaumFunktion is Topologie_Raum.
@@ -305,9 +313,8 @@ namespace KostenberechnungWPF.Sites
             if (LastReadFileEntries.Count > 0)
             {
                 List<JObject> toview = new List<JObject>();
-                // The branch depends on the string length, not the value. The Alle LV row carries
-                // id 0, whose text "0" has length 1 and shows every entry.
-                if (lvpos.Length > 1)
+                // The Alle LV row carries id 0 and shows every entry.
+                if (lvpos != "0")
                 {
                     toview.AddRange(LastReadFileEntries.FindAll(x => ((JArray)x["ID_LvPLv"]).Count == 0));
                     toview.ForEach(x => x["ZuOr"] = "0");
@@ -622,7 +629,16 @@ namespace KostenberechnungWPF.Sites
                 System.Windows.MessageBox.Show("Eine XCA oder XCAX Datei wird benötigt", "Falsche Dateiendung");
                 return;
             }
-            List<string> filelines = File.ReadLines(filena).ToList();
+            List<string> filelines;
+            try
+            {
+                filelines = File.ReadLines(filena).ToList();
+            }
+            catch (Exception ex)
+            {
+                System.Windows.MessageBox.Show(ex.Message);
+                return;
+            }
             Globals.LoadingScreen(true, 0, filelines.Count, "Lese Datei");
 
             lastFileName = new FileInfo(filena).Name;
@@ -1064,6 +1080,7 @@ namespace KostenberechnungWPF.Sites
             var gvr = rohLvZuorTbl.GetSelectedRow;
             var rw = prjLvTable.GetSelectedRow["ID_LvPLv"].ToString();
             var cr = rohlvImportTbl.GetSelectedRow;
+            if (cr == null) return;
             // Code texts shorter than two characters are not assigned.
             if (cr["Codetext"].ToString().Length < 2)
             {
