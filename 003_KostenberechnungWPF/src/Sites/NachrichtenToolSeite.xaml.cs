@@ -137,6 +137,10 @@ namespace KostenberechnungWPF.Sites
 
         private void CustomButton_MouseDown(object sender, MouseButtonEventArgs e)
         {
+            if (tableMsg.GetSelectedRow == null) return;
+            if (cbxAuftrag.SelectedIndex < 0) return;
+            if (cbxTyp.SelectedIndex < 0) return;
+
             string txt = msgText.ContentHtml;
             DatabaseHandler.UpdateStandardText(tableMsg.GetSelectedRow["ID_StdTx"].ToString(), txt);
 
@@ -234,9 +238,6 @@ namespace KostenberechnungWPF.Sites
 
             mailtext += "</body></html>";
 
-            string toSend = ReplacePlaceholder(msgBetreff.Text);
-            msgBetreff.Text = toSend;
-
             msgTextHtmlView.NavigateToString(mailtext);
         }
 
@@ -306,6 +307,7 @@ namespace KostenberechnungWPF.Sites
                                       "content=\"text/html;charset=utf-8\"></head>" +
                                       "<body>";
 
+                    string mailtextLog = mailtext + ReplacePlaceholder(txt, itm["ID_Login"].ToString(), "********", itm["Login"].ToString()) + "</body></html>";
                     mailtext += ReplacePlaceholder(txt, itm["ID_Login"].ToString(), newPW, itm["Login"].ToString());
 
                     mailtext += "</body></html>";
@@ -317,7 +319,7 @@ namespace KostenberechnungWPF.Sites
                     var perso = itm["Perso_ID"].ToString();
                     var login_ID = itm["ID_Login"].ToString();
 
-                    DatabaseHandler.SetMailSentTbl(login_ID,perso,toSend,mailtext,mailTo,aufGw);
+                    DatabaseHandler.SetMailSentTbl(login_ID,perso,toSend,mailtextLog,mailTo,aufGw);
                     newPW = Globals.zFktGetMD5Password(newPW.ToString());
                     DatabaseHandler.SetNewPersoPassword(login_ID, newPW);
                     Console.WriteLine("OK");
