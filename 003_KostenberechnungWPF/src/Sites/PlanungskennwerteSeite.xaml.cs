@@ -138,12 +138,11 @@ namespace KostenberechnungWPF.Sites
             PlanungskennwerteExcelWriteObject.FBG = planungskennwerteSeite.zKennFBG.Text;
             PlanungskennwerteExcelWriteObject.NRI = planungskennwerteSeite.zKennNRI.Text;
             PlanungskennwerteExcelWriteObject.KRI = planungskennwerteSeite.KRI.Text;
-            // These divisions are not guarded. A zero FBG, NUF, BGF or WF makes decimal division
-            // throw DivideByZeroException out of this method. Example: BF 300 of FBG 1,200 gives
+            // A zero FBG, NUF, BGF or WF divisor gives 0. Example: BF 300 of FBG 1,200 gives
             // 25; the FBG/FBG entry is 100 whenever FBG is non-zero.
-            PlanungskennwerteExcelWriteObject.FBG_Pr_BF = Globals.DecimalToMask(planungskennwerteSeite.zKennBF.GetDecimal / planungskennwerteSeite.zKennFBG.GetDecimal * 100, false);
-            PlanungskennwerteExcelWriteObject.FBG_Pr_UBF = Globals.DecimalToMask(planungskennwerteSeite.zKennUBF.GetDecimal / planungskennwerteSeite.zKennFBG.GetDecimal * 100, false);
-            PlanungskennwerteExcelWriteObject.FBG_Pr_FBG = Globals.DecimalToMask(planungskennwerteSeite.zKennFBG.GetDecimal / planungskennwerteSeite.zKennFBG.GetDecimal * 100, false);
+            PlanungskennwerteExcelWriteObject.FBG_Pr_BF = Globals.DecimalToMask(Anteil(planungskennwerteSeite.zKennBF.GetDecimal, planungskennwerteSeite.zKennFBG.GetDecimal) * 100, false);
+            PlanungskennwerteExcelWriteObject.FBG_Pr_UBF = Globals.DecimalToMask(Anteil(planungskennwerteSeite.zKennUBF.GetDecimal, planungskennwerteSeite.zKennFBG.GetDecimal) * 100, false);
+            PlanungskennwerteExcelWriteObject.FBG_Pr_FBG = Globals.DecimalToMask(Anteil(planungskennwerteSeite.zKennFBG.GetDecimal, planungskennwerteSeite.zKennFBG.GetDecimal) * 100, false);
             PlanungskennwerteExcelWriteObject.BF = planungskennwerteSeite.zKennBF.Text;
             PlanungskennwerteExcelWriteObject.UBF = planungskennwerteSeite.zKennUBF.Text;
             PlanungskennwerteExcelWriteObject.FBG = planungskennwerteSeite.zKennFBG.Text;
@@ -151,23 +150,27 @@ namespace KostenberechnungWPF.Sites
             PlanungskennwerteExcelWriteObject.VF = planungskennwerteSeite.zKennVF.Text;
             PlanungskennwerteExcelWriteObject.NGF = planungskennwerteSeite.zKennNGF.Text;
             PlanungskennwerteExcelWriteObject.KGF = planungskennwerteSeite.zKennKGF.Text;
-            PlanungskennwerteExcelWriteObject.NUF_Pr_NUF = Globals.DecimalToMask(planungskennwerteSeite.zKennzNuf.GetDecimal / planungskennwerteSeite.zKennzNuf.GetDecimal * 100, false);
-            PlanungskennwerteExcelWriteObject.NUF_Pr_TF = Globals.DecimalToMask(planungskennwerteSeite.zKennTF.GetDecimal / planungskennwerteSeite.zKennzNuf.GetDecimal * 100, false);
-            PlanungskennwerteExcelWriteObject.NUF_Pr_VF = Globals.DecimalToMask(planungskennwerteSeite.zKennVF.GetDecimal / planungskennwerteSeite.zKennzNuf.GetDecimal * 100, false);
-            PlanungskennwerteExcelWriteObject.NUF_Pr_NGF = Globals.DecimalToMask(planungskennwerteSeite.zKennNGF.GetDecimal / planungskennwerteSeite.zKennzNuf.GetDecimal * 100, false);
-            PlanungskennwerteExcelWriteObject.NUF_Pr_KGF = Globals.DecimalToMask(planungskennwerteSeite.zKennKGF.GetDecimal / planungskennwerteSeite.zKennzNuf.GetDecimal * 100, false);
-            PlanungskennwerteExcelWriteObject.NUF_Pr_BGF = Globals.DecimalToMask(planungskennwerteSeite.zKennzBgf.GetDecimal / planungskennwerteSeite.zKennzNuf.GetDecimal * 100, false);
-            PlanungskennwerteExcelWriteObject.BGF_Pr_NUF = Globals.DecimalToMask(planungskennwerteSeite.zKennzNuf.GetDecimal / planungskennwerteSeite.zKennzBgf.GetDecimal * 100, false);
-            PlanungskennwerteExcelWriteObject.BGF_Pr_TF = Globals.DecimalToMask(planungskennwerteSeite.zKennTF.GetDecimal / planungskennwerteSeite.zKennzBgf.GetDecimal * 100, false);
-            PlanungskennwerteExcelWriteObject.BGF_Pr_VF = Globals.DecimalToMask(planungskennwerteSeite.zKennVF.GetDecimal / planungskennwerteSeite.zKennzBgf.GetDecimal * 100, false);
-            PlanungskennwerteExcelWriteObject.BGF_Pr_NGF = Globals.DecimalToMask(planungskennwerteSeite.zKennNGF.GetDecimal / planungskennwerteSeite.zKennzBgf.GetDecimal * 100, false);
-            PlanungskennwerteExcelWriteObject.BGF_Pr_KGF = Globals.DecimalToMask(planungskennwerteSeite.zKennKGF.GetDecimal / planungskennwerteSeite.zKennzBgf.GetDecimal * 100, false);
-            PlanungskennwerteExcelWriteObject.BGF_Pr_BGF = Globals.DecimalToMask(planungskennwerteSeite.zKennzBgf.GetDecimal / planungskennwerteSeite.zKennzBgf.GetDecimal * 100, false);
+            PlanungskennwerteExcelWriteObject.NUF_Pr_NUF = Globals.DecimalToMask(Anteil(planungskennwerteSeite.zKennzNuf.GetDecimal, planungskennwerteSeite.zKennzNuf.GetDecimal) * 100, false);
+            PlanungskennwerteExcelWriteObject.NUF_Pr_TF = Globals.DecimalToMask(Anteil(planungskennwerteSeite.zKennTF.GetDecimal, planungskennwerteSeite.zKennzNuf.GetDecimal) * 100, false);
+            PlanungskennwerteExcelWriteObject.NUF_Pr_VF = Globals.DecimalToMask(Anteil(planungskennwerteSeite.zKennVF.GetDecimal, planungskennwerteSeite.zKennzNuf.GetDecimal) * 100, false);
+            PlanungskennwerteExcelWriteObject.NUF_Pr_NGF = Globals.DecimalToMask(Anteil(planungskennwerteSeite.zKennNGF.GetDecimal, planungskennwerteSeite.zKennzNuf.GetDecimal) * 100, false);
+            PlanungskennwerteExcelWriteObject.NUF_Pr_KGF = Globals.DecimalToMask(Anteil(planungskennwerteSeite.zKennKGF.GetDecimal, planungskennwerteSeite.zKennzNuf.GetDecimal) * 100, false);
+            PlanungskennwerteExcelWriteObject.NUF_Pr_BGF = Globals.DecimalToMask(Anteil(planungskennwerteSeite.zKennzBgf.GetDecimal, planungskennwerteSeite.zKennzNuf.GetDecimal) * 100, false);
+            PlanungskennwerteExcelWriteObject.BGF_Pr_NUF = Globals.DecimalToMask(Anteil(planungskennwerteSeite.zKennzNuf.GetDecimal, planungskennwerteSeite.zKennzBgf.GetDecimal) * 100, false);
+            PlanungskennwerteExcelWriteObject.BGF_Pr_TF = Globals.DecimalToMask(Anteil(planungskennwerteSeite.zKennTF.GetDecimal, planungskennwerteSeite.zKennzBgf.GetDecimal) * 100, false);
+            PlanungskennwerteExcelWriteObject.BGF_Pr_VF = Globals.DecimalToMask(Anteil(planungskennwerteSeite.zKennVF.GetDecimal, planungskennwerteSeite.zKennzBgf.GetDecimal) * 100, false);
+            PlanungskennwerteExcelWriteObject.BGF_Pr_NGF = Globals.DecimalToMask(Anteil(planungskennwerteSeite.zKennNGF.GetDecimal, planungskennwerteSeite.zKennzBgf.GetDecimal) * 100, false);
+            PlanungskennwerteExcelWriteObject.BGF_Pr_KGF = Globals.DecimalToMask(Anteil(planungskennwerteSeite.zKennKGF.GetDecimal, planungskennwerteSeite.zKennzBgf.GetDecimal) * 100, false);
+            PlanungskennwerteExcelWriteObject.BGF_Pr_BGF = Globals.DecimalToMask(Anteil(planungskennwerteSeite.zKennzBgf.GetDecimal, planungskennwerteSeite.zKennzBgf.GetDecimal) * 100, false);
             // Plain ratios without the percent factor, e.g. BRI 3,000 / BGF 1,000 = 3.
-            PlanungskennwerteExcelWriteObject.BRI_NUF = Globals.DecimalToMask(planungskennwerteSeite.zKennzBri.GetDecimal / planungskennwerteSeite.zKennzNuf.GetDecimal, false);
-            PlanungskennwerteExcelWriteObject.BRI_BGF = Globals.DecimalToMask(planungskennwerteSeite.zKennzBri.GetDecimal / planungskennwerteSeite.zKennzBgf.GetDecimal, false);
-            PlanungskennwerteExcelWriteObject.NUF_WF = Globals.DecimalToMask(planungskennwerteSeite.zKennzNuf.GetDecimal / planungskennwerteSeite.zKennzNeWf.GetDecimal, false);
-            PlanungskennwerteExcelWriteObject.BGF_WF = Globals.DecimalToMask(planungskennwerteSeite.zKennzBgf.GetDecimal / planungskennwerteSeite.zKennzNeWf.GetDecimal, false);
+            PlanungskennwerteExcelWriteObject.BRI_NUF = Globals.DecimalToMask(Anteil(planungskennwerteSeite.zKennzBri.GetDecimal, planungskennwerteSeite.zKennzNuf.GetDecimal), false);
+            PlanungskennwerteExcelWriteObject.BRI_BGF = Globals.DecimalToMask(Anteil(planungskennwerteSeite.zKennzBri.GetDecimal, planungskennwerteSeite.zKennzBgf.GetDecimal), false);
+            PlanungskennwerteExcelWriteObject.NUF_WF = Globals.DecimalToMask(Anteil(planungskennwerteSeite.zKennzNuf.GetDecimal, planungskennwerteSeite.zKennzNeWf.GetDecimal), false);
+            PlanungskennwerteExcelWriteObject.BGF_WF = Globals.DecimalToMask(Anteil(planungskennwerteSeite.zKennzBgf.GetDecimal, planungskennwerteSeite.zKennzNeWf.GetDecimal), false);
+        }
+        private static decimal Anteil(decimal zaehler, decimal nenner)
+        {
+            return nenner != 0 ? zaehler / nenner : 0;
         }
         /// <summary>
         /// Rebuilt by FillGrids; stays empty until a cost list is loaded.
@@ -604,6 +607,8 @@ namespace KostenberechnungWPF.Sites
             }
             public void ThreadWriteTWS_Json_Read_Kost()
             {
+                try
+                {
                 string rawstring = File.ReadAllText(FileName);
                 JsonSerializerSettings settings = new JsonSerializerSettings();
                 // Nulls leave the field defaults and unknown members are skipped, so partial or
@@ -622,6 +627,12 @@ namespace KostenberechnungWPF.Sites
                     planungskennwerteSeite.FillGrids();
                     planungskennwerteSeite.Berechne();
                 }));
+                }
+                catch (Exception e)
+                {
+                    Console.WriteLine(e.Message);
+                    MessageBox.Show(e.Message);
+                }
             }
         }
         /// <summary>
@@ -652,9 +663,10 @@ namespace KostenberechnungWPF.Sites
         /// </summary>
         public static void ReadKostenListe(string sFile)
         {
+            List<Globals.Kostenliste> bisher = new List<Globals.Kostenliste>(Globals.KostenListe);
             try
             {
-                // The list is cleared first, so a failed read leaves only the rows read so far.
+                // The list is cleared first; if the workbook cannot be read, the previous list is restored.
                 Globals.KostenListe.Clear();
                 Globals.LoadingScreen(true);
                 Application ObjExcel = new Application();
@@ -669,22 +681,22 @@ namespace KostenberechnungWPF.Sites
                     {
                         try
                         {
-                            // Any other empty cell makes get_Value return null and ToString throw,
-                            // and the catch below drops the whole row. decimal.Parse uses the
+                            // Any other empty cell reads as empty text, empty numbers as 0 and
+                            // empty flags as False. decimal.Parse uses the
                             // current culture; bool.Parse accepts only "True" or "False", in any
                             // case.
                             string normpos = (xlRange.Cells[i, 1] as Range).get_Value().ToString();
-                            string gewerk = (xlRange.Cells[i, 2] as Range).get_Value().ToString();
-                            string pos = (xlRange.Cells[i, 3] as Range).get_Value().ToString();
-                            string bez = (xlRange.Cells[i, 4] as Range).get_Value().ToString();
-                            string menge = (xlRange.Cells[i, 5] as Range).get_Value().ToString() == "" ? "0" : (xlRange.Cells[i, 5] as Range).get_Value().ToString();
-                            string einheit = (xlRange.Cells[i, 6] as Range).get_Value().ToString();
-                            string ep = (xlRange.Cells[i, 7] as Range).get_Value().ToString() == "" ? "0" : (xlRange.Cells[i, 7] as Range).get_Value().ToString();
-                            string gp = (xlRange.Cells[i, 8] as Range).get_Value().ToString() == "" ? "0" : (xlRange.Cells[i, 8] as Range).get_Value().ToString();
-                            string bool1 = (xlRange.Cells[i, 9] as Range).get_Value().ToString();
-                            string bool2 = (xlRange.Cells[i, 10] as Range).get_Value().ToString();
-                            string bool3 = (xlRange.Cells[i, 11] as Range).get_Value().ToString();
-                            string bool4 = (xlRange.Cells[i, 12] as Range).get_Value().ToString();
+                            string gewerk = ((xlRange.Cells[i, 2] as Range).get_Value() ?? "").ToString();
+                            string pos = ((xlRange.Cells[i, 3] as Range).get_Value() ?? "").ToString();
+                            string bez = ((xlRange.Cells[i, 4] as Range).get_Value() ?? "").ToString();
+                            string menge = ((xlRange.Cells[i, 5] as Range).get_Value() ?? "").ToString() == "" ? "0" : (xlRange.Cells[i, 5] as Range).get_Value().ToString();
+                            string einheit = ((xlRange.Cells[i, 6] as Range).get_Value() ?? "").ToString();
+                            string ep = ((xlRange.Cells[i, 7] as Range).get_Value() ?? "").ToString() == "" ? "0" : (xlRange.Cells[i, 7] as Range).get_Value().ToString();
+                            string gp = ((xlRange.Cells[i, 8] as Range).get_Value() ?? "").ToString() == "" ? "0" : (xlRange.Cells[i, 8] as Range).get_Value().ToString();
+                            string bool1 = ((xlRange.Cells[i, 9] as Range).get_Value() ?? false).ToString();
+                            string bool2 = ((xlRange.Cells[i, 10] as Range).get_Value() ?? false).ToString();
+                            string bool3 = ((xlRange.Cells[i, 11] as Range).get_Value() ?? "").ToString();
+                            string bool4 = ((xlRange.Cells[i, 12] as Range).get_Value() ?? "").ToString();
                             Globals.KostenListe.Add(new Globals.Kostenliste
                             {
                                 Norm = normpos,
@@ -714,9 +726,10 @@ namespace KostenberechnungWPF.Sites
             {
                 Globals.LoadingScreen(false);
                 Console.WriteLine("Fehler in ReadExcel: " + e.Message);
+                Globals.KostenListe = bisher;
+                return;
             }
-            // Runs even after a failed read, so the saved file then holds whatever was read,
-            // possibly nothing.
+            // Runs only after the workbook was read, so the saved file then holds what was read.
             string target = Newtonsoft.Json.JsonConvert.SerializeObject(Globals.KostenListe);
             File.WriteAllText(Path.Combine(Globals.MainDir, "Profiles", Globals.projektSettings.Projekt, "KostenListe.json"), target);
             Console.WriteLine("Kostenliste Count " + Globals.KostenListe.Count);
@@ -953,7 +966,7 @@ namespace KostenberechnungWPF.Sites
                                             // Reads the total rows from the end of KG1Liste, so
                                             // addBauwerkosten must stay the last thing appended to
                                             // that list.
-                                            int counter = planungskennwerteSeite.KG1Liste.Count - 3;
+                                            int counter = planungskennwerteSeite.KG1Liste.Count - 4;
                                             for (int gg = 1; gg <= 4; gg++)
                                             {
                                                 (xlRange.Cells[i + 1 + gg, 4] as Range).set_Value(planungskennwerteSeite.KG1Liste[counter].Kosten);
