@@ -455,10 +455,10 @@ namespace KostenberechnungWPF.Sites
         /// <summary>
         /// Sums the billed amounts per phase over all entries and refreshes the Abgerechnet rows
         /// and the payment figures. Any exception, such as an unparsable amount or a page instance
-        /// that is not set, is only written to the console. The fields assigned before the failure
-        /// keep their new values, and the rest keep their old ones.
+        /// that is not set, is written to the console and false is returned. The fields assigned
+        /// before the failure keep their new values, and the rest keep their old ones.
         /// </summary>
-        public void BerechneOffen()
+        public bool BerechneOffen()
         {
             try
             {
@@ -599,7 +599,9 @@ namespace KostenberechnungWPF.Sites
             catch (Exception exx)
             {
                 Console.WriteLine(exx.Message);
+                return false;
             }
+            return true;
         }
 
         /// <summary>
@@ -611,7 +613,11 @@ namespace KostenberechnungWPF.Sites
         {
             InsertNewGrundlage();
             HOAIRechnerSeite.hOAIRechnerSeite.BerechneAlles();
-            BerechneOffen();
+            if (!BerechneOffen())
+            {
+                MessageBox.Show("Die Rechnungsgrundlage konnte nicht berechnet werden, bitte prüfen Sie die Abrechnungen.", "Rechnungsgrundlage");
+                return;
+            }
             Abrechnungstabelle();
             Windows.ExportWahl exportWahl = new Windows.ExportWahl();
             exportWahl.SetExortKind(ExportKind.Rechnung);
