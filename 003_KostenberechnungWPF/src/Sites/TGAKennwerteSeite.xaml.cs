@@ -44,10 +44,10 @@ namespace KostenberechnungWPF.Sites
                     // GetHonorar, which sets the fee to zero.
                     if (value >= 0 && tGAKennwerteSeite.ListObjectsTGA.Count > 0)
                     {
-                        // The list is saved before the fee is recalculated, so the new Honorar
-                        // reaches the file only on a later save.
-                        tGAKennwerteSeite.WriteDownKennwerte();
+                        // The list is saved after the fee is recalculated, so the new Honorar
+                        // reaches the file with this save.
                         tGAKennwerteSeite.GetHonorar(this);
+                        tGAKennwerteSeite.WriteDownKennwerte();
                     }
                 }
             }
@@ -60,8 +60,8 @@ namespace KostenberechnungWPF.Sites
                     _mitindex = value;
                     if (value >= 0 && tGAKennwerteSeite.ListObjectsTGA.Count > 0)
                     {
-                        tGAKennwerteSeite.WriteDownKennwerte();
                         tGAKennwerteSeite.GetHonorar(this);
+                        tGAKennwerteSeite.WriteDownKennwerte();
                     }
                 }
             }
@@ -362,9 +362,16 @@ namespace KostenberechnungWPF.Sites
                     
                 }
 
-                // The fee is interpolated on the parent's total costs. Kosten must already be
-                // filled (by the button) and must parse in the current culture once "€" is
+                // The fee is interpolated on the parent's total costs. Until the button has filled
+                // Kosten the fee is zero. Kosten must parse in the current culture once "€" is
                 // removed.
+                if (ParentTGA.Kosten == null || tga.Kosten == null)
+                {
+                    tga.Honorar = Globals.DecimalToMask(0.0m);
+                    dataGridList.ItemsSource = null;
+                    dataGridList.ItemsSource = ListObjectsTGA;
+                    return;
+                }
                 decimal ges = decimal.Parse(ParentTGA.Kosten.Replace("€", "").Trim());
 
                 #region Lineare Interpolation
