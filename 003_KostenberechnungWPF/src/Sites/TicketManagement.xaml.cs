@@ -67,10 +67,12 @@ namespace KostenberechnungWPF.Sites
         };
 
         /// <summary>
-        /// Project shown last. The lookup lists are only reloaded when the current project differs
-        /// from this one.
+        /// Project shown last. The lookup lists are loaded on the first show and reloaded whenever
+        /// the current project differs from this one.
         /// </summary>
         int AufGw = Globals.auftragSettings.AufGw_ID;
+
+        bool listsLoaded = false;
 
         public TicketManagement()
         {
@@ -112,7 +114,7 @@ namespace KostenberechnungWPF.Sites
                 chxSortName.OnCheckedChanged += ChxSortName_OnCheckedChanged;
             }
 
-            if (e.NewValue.ToString() == "True" && Globals.auftragSettings.AufGw_ID != AufGw)
+            if (e.NewValue.ToString() == "True" && (Globals.auftragSettings.AufGw_ID != AufGw || listsLoaded == false))
             {
                 btnVerortung.SetEnabled = false;
                 mangelTable.SetData(null, true);
@@ -143,6 +145,8 @@ namespace KostenberechnungWPF.Sites
                 ticketPrio.SetItemsWithBinding(prios, "Bez", true);
 
                 ReloadGebStruktur();
+
+                listsLoaded = true;
 
                 if (Globals.auftragSettings.AufGw_ID != AufGw)
                 {
@@ -431,11 +435,14 @@ namespace KostenberechnungWPF.Sites
             ticketErstellFirma.SetSelectedItem(firma, false);
             string persoID = Mangel["Perso_ID"].ToString();
 
-            string persoName = personen.Find(x => x["ID_Perso"].ToString() == persoID)["PersoName"].ToString();
+            string persoName = personen.Find(x => x["ID_Perso"].ToString() == persoID)?["PersoName"].ToString();
             // The creator list is bound to the persons of the ticket's company before the creator
             // is selected by name.
             ticketErstell.SetItemsWithBinding(personen, "PersoName", false);
-            ticketErstell.SetSelectedItem(persoName, false);
+            if (persoName != null)
+            {
+                ticketErstell.SetSelectedItem(persoName, false);
+            }
 
             ticketGewerk.SetSelectedItem(Mangel["BGwrk_ID"].ToString(), false);
             ticketVergabeEinheit.SetSelectedItem(Mangel["VerEi_ID"].ToString(), false);
@@ -851,12 +858,12 @@ namespace KostenberechnungWPF.Sites
             JObject oldRow = (JObject)row.DeepClone();
             row["MangelBez"] = ticketBezeichnung.Text;
             row["MangelBeschr"] = ticketbeschreibung.Text;
-            row["BGwrk_ID"] = ticketGewerk.SelectedIndex > 0 ? (ticketGewerk.SelectedItem as JObject)["ID_BGwrk"] : null;
-            row["VerEi_ID"] = ticketVergabeEinheit.SelectedIndex > 0 ? (ticketVergabeEinheit.SelectedItem as JObject)["ID_VerEi"] : null;
-            row["Perso_ID"] = ticketErstell.SelectedIndex > 0 ? (ticketErstell.SelectedItem as JObject)["ID_Perso"] : null;
-            row["Firma_ID"] = ticketErstellFirma.SelectedIndex > 0 ? (ticketErstellFirma.SelectedItem as JObject)["ID_Firma"] : null;
-            row["MglKa_ID"] = ticketKateg.SelectedIndex > 0 ? (ticketKateg.SelectedItem as JObject)["ID_MglKa"] : null;
-            row["MglPr_ID"] = ticketPrio.SelectedIndex > 0 ? (ticketPrio.SelectedItem as JObject)["ID_MglPr"] : null;
+            row["BGwrk_ID"] = ticketGewerk.SelectedIndex >= 0 ? (ticketGewerk.SelectedItem as JObject)["ID_BGwrk"] : null;
+            row["VerEi_ID"] = ticketVergabeEinheit.SelectedIndex >= 0 ? (ticketVergabeEinheit.SelectedItem as JObject)["ID_VerEi"] : null;
+            row["Perso_ID"] = ticketErstell.SelectedIndex >= 0 ? (ticketErstell.SelectedItem as JObject)["ID_Perso"] : null;
+            row["Firma_ID"] = ticketErstellFirma.SelectedIndex >= 0 ? (ticketErstellFirma.SelectedItem as JObject)["ID_Firma"] : null;
+            row["MglKa_ID"] = ticketKateg.SelectedIndex >= 0 ? (ticketKateg.SelectedItem as JObject)["ID_MglKa"] : null;
+            row["MglPr_ID"] = ticketPrio.SelectedIndex >= 0 ? (ticketPrio.SelectedItem as JObject)["ID_MglPr"] : null;
             row["WeSta_ID_Abarbeitung"] = ticketStatus.SelectedIndex >= 0 ? (ticketStatus.SelectedItem as JObject)["ID_WeSta"] : null;
             row["MglTy_ID"] = (ticketTyp.SelectedItem as JObject)["ID_MglTy"];
             row["MglStatus"] = ticketStatus.SelectedIndex >= 0 ? (ticketStatus.SelectedItem as JObject)["MglStatus"].ToString() : null;
@@ -895,10 +902,10 @@ namespace KostenberechnungWPF.Sites
             if (e.Data.GetDataPresent(DataFormats.FileDrop))
             {
                 string doc = AppDomain.CurrentDomain.BaseDirectory + "/DownloadFiles";
+                string[] paths = (string[])e.Data.GetData(DataFormats.FileDrop);
                 Globals.LoadingScreen(true);
                 Thread t = new Thread(() =>
                 {
-                    string[] paths = (string[])e.Data.GetData(DataFormats.FileDrop);
 
 
                     List<string> filesToUpload = new List<string>();
@@ -1076,7 +1083,7 @@ namespace KostenberechnungWPF.Sites
             mangelIDs = mangelIDs.Remove(mangelIDs.Length - 1, 1);
 
             // The surrounding catch only covers the setup on the calling thread. The thread body
-            // logs its own PDF errors in the inner try.
+            // logs its own errors in its own try.
             try
             {
                 // The table's current column sort is used only when the dialog's location ordering
@@ -1096,6 +1103,8 @@ namespace KostenberechnungWPF.Sites
 
                 Thread t = new Thread(() =>
                 {
+                    try
+                    {
                     Globals.LoadingScreen(true, 1, 2, "Lade Vorlage");
                     var vor = JsonConvert.DeserializeObject<zClassPDFExport.zClassPDFExport.PDFVorlageJson>(JsonConvert.SerializeObject(DatabaseHandler.GetPDFCreatorVorlageByID(vorlage)));
                     // Each STUFF(... FOR XML PATH('')) joins a ticket's distinct location names
@@ -1325,6 +1334,7 @@ namespace KostenberechnungWPF.Sites
                                 if (verortung[0]["Typ"].ToString() == "POI")
                                 {
                                     Point POIploc = new Point(posx1 + (posx2 - posx1) / 2, posy1 + (posy2 - posy1) / 2);
+                                    crpPoint = new Point(POIploc.X * ScaleFactor, POIploc.Y * ScaleFactor);
                                     posx1 = posx1 + (posx2 - posx1) / 2 - 60;
                                     // On the excerpt the POI corner is moved up by 120 rather than
                                     // 60, and the icon is drawn smaller (30).
@@ -1481,6 +1491,13 @@ namespace KostenberechnungWPF.Sites
                     Console.WriteLine("Ende");
 
 
+                    }
+                    catch (Exception ex)
+                    {
+                        Globals.WriteToLog(ex, "CreateBericht");
+                        MessageBox.Show("Es wurde ein Fehler festgestellt, die Ausgabe konnte nicht abgeschlossen werden. Der Fehler wurde protokolliert!", "Fehler Erstellung PDF");
+                        Globals.LoadingScreen(false);
+                    }
                 });
                 t.Start();
             }
@@ -2204,6 +2221,10 @@ namespace KostenberechnungWPF.Sites
             }
             else
             {
+                if (mangelTable.GetSelectedRow == null)
+                {
+                    return;
+                }
                 mngel.Add(mangelTable.GetSelectedRow);
             }
 
