@@ -129,6 +129,8 @@ namespace KostenberechnungWPF.Sites
                 prozentWert = prozentWert.Replace(",", ".").Replace("%", "");
 
                 DatabaseHandler.DeleteVertragAbschlag(VertragID.ID, ID_VrtAb);
+                this.vrtgAbs.itemsSource.Remove(row);
+                this.vrtgAbs.reloadComponent();
             }
         }
         private void TreeVertrag_OnTreeClicked(object sender, CustomTreeView.ClickedTreePart e)
@@ -527,7 +529,7 @@ namespace KostenberechnungWPF.Sites
             foreach (var row in this.vrtgAbs.itemsSource)
             {
                 if (!row.HasValues || row.Values().Count() == 1)
-                    return;
+                    continue;
 
                 string ID_VrtAb = row.GetValue("ID_VrtAb") != null ? row["ID_VrtAb"].ToString() : "";
                 string wert_netto = row["WertNetto"].ToString();
