@@ -155,6 +155,11 @@ namespace KostenberechnungWPF.Windows
 
             var newPW = Globals.zFktGetRandomPassword();
 
+            if (tblMailText.GetSelectedRow == null)
+            {
+                MessageBox.Show("Bitte wählen Sie zuerst einen Mailtext aus", "Kein Mailtext ausgewählt");
+                return;
+            }
             string text = tblMailText.GetSelectedRow["Text"].ToString();
             var Text_HTML = "<html><head><meta http-equiv=\"content-type\"content=\"text/html;charset=utf-8\"></head><body>";
             Text_HTML += ReplacePlaceholder(text, idLogin, newPW);
@@ -164,7 +169,7 @@ namespace KostenberechnungWPF.Windows
 
             if (Globals.SendLoginMails(mailConfig, betreff, Text_HTML, mail))
             {
-                DatabaseHandler.SetMailSentTbl(idLogin, perso.ToString(), betreff, Text_HTML, mail, aufgw);
+                DatabaseHandler.SetMailSentTbl(idLogin, perso.ToString(), betreff, Text_HTML.Replace(newPW, "********"), mail, aufgw);
                 newPW = Globals.zFktGetMD5Password(newPW.ToString());
                 DatabaseHandler.SetNewPersoPassword(idLogin, newPW);
                 Console.WriteLine("OK");
