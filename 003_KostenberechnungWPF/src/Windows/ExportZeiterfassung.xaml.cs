@@ -171,6 +171,7 @@ namespace KostenberechnungWPF.Windows
         public void GetUserWithProject(string proj)
         {
             SelectedProjekt = proj;
+            SelectedTätigkeit = "";
             // The activity list is rebuilt for the new project. Since it is cleared rather than
             // seeded, an empty activity name can appear in the box.
             cbxTätigkeit.Items.Clear();
@@ -330,6 +331,8 @@ namespace KostenberechnungWPF.Windows
         //==================================================
         private void ExportButton_MouseDown(object sender, MouseButtonEventArgs e)
         {
+            if (listToExport.Count == 0)
+                return;
             SaveFileDialog dlg = new SaveFileDialog();
             dlg.Filter = "PDF (*.pdf)|*.pdf"; // Filter files by extension
             dlg.DefaultExt = ".pdf"; // Default file extension            
@@ -569,17 +572,18 @@ namespace KostenberechnungWPF.Windows
                                                             currenthours += decimal.Parse(SpanCalc.TotalSeconds.ToString());
                                                         }
                                                         // calculated becomes true for any record of the
-                                                        // selected project on that day, even when an
-                                                        // activity filter is set and the record's activity
-                                                        // does not match it.
-                                                        calculated = true;
+                                                        // selected project on that day that also matches the
+                                                        // activity filter, if one is set.
+                                                        if (SelectedTätigkeit.Length == 0 || SelectedTätigkeit == zeitraum.Taetigkeit)
+                                                            calculated = true;
                                                     }
 
                                                     // The start time comes from the first record of that
-                                                    // day in the list, whatever its project. Removing
+                                                    // day in the list that matches the selected project
+                                                    // and activity. Removing
                                                     // the "dd.MM.yyyy" text leaves only the time part of
                                                     // the stored value.
-                                                    string s015 = userData.listeArbeitszeit.Find(x => x.ArbeitsZeitBeginn.Contains(tagDatum.ToString("dd.MM.yyyy"))).ArbeitsZeitBeginn.Replace(tagDatum.ToString("dd.MM.yyyy"), "");
+                                                    string s015 = userData.listeArbeitszeit.Find(x => x.ArbeitsZeitBeginn.Contains(tagDatum.ToString("dd.MM.yyyy")) && x.Projekt == SelectedProjekt && (SelectedTätigkeit.Length == 0 || x.Taetigkeit == SelectedTätigkeit))?.ArbeitsZeitBeginn.Replace(tagDatum.ToString("dd.MM.yyyy"), "");
                                                     if (calculated)
                                                     {
                                                         til = new Paragraph(s015).SetTextAlignment(column.align)
@@ -611,10 +615,9 @@ namespace KostenberechnungWPF.Windows
                                                 }
                                                 if (userData.listeArbeitszeit.Find(x => x.ArbeitsZeitBeginn.Contains(tagDatum.ToString("dd.MM.yyyy"))) != null)
                                                 {
-                                                    // The end time is also taken from the first record
-                                                    // of the day, so several records on one day show the
-                                                    // first record's end, not the last one's.
-                                                    string s015 = userData.listeArbeitszeit.Find(x => x.ArbeitsZeitBeginn.Contains(tagDatum.ToString("dd.MM.yyyy"))).ArbeitsZeitEnde.Replace(tagDatum.ToString("dd.MM.yyyy"), "");
+                                                    // The end time is taken from the last record of the
+                                                    // day that matches the selected project and activity.
+                                                    string s015 = userData.listeArbeitszeit.FindLast(x => x.ArbeitsZeitBeginn.Contains(tagDatum.ToString("dd.MM.yyyy")) && x.Projekt == SelectedProjekt && (SelectedTätigkeit.Length == 0 || x.Taetigkeit == SelectedTätigkeit)).ArbeitsZeitEnde.Replace(tagDatum.ToString("dd.MM.yyyy"), "");
                                                     til = new Paragraph(s015).SetTextAlignment(column.align)
                                                         .SetUnderline((element.Underline == false ? 0 : 1), -2)
                                                         .SetFontSize(element.FontSize);
