@@ -291,6 +291,9 @@ namespace KostenberechnungWPF.Windows
             Thread thread = new Thread(new ThreadStart(() =>
             {
                 Thread.Sleep(10);
+                PdfDocument pdfDoc = null;
+                try
+                {
                 Dispatcher.Invoke(() =>
                 {
                     
@@ -360,7 +363,7 @@ namespace KostenberechnungWPF.Windows
                     
 
 
-                    PdfDocument pdfDoc = new PdfDocument(new PdfWriter(filename));
+                    pdfDoc = new PdfDocument(new PdfWriter(filename));
                     pdfDoc.AddNewPage(pageSize);
                     PdfFont _font = PdfFontFactory.CreateFont(Globals.ExtractResource("arial.ttf"), PdfFontFactory.EmbeddingStrategy.PREFER_EMBEDDED);
                     // Pages after the first are added with AddNewPage() and no size. This
@@ -408,7 +411,7 @@ namespace KostenberechnungWPF.Windows
 
                         Paragraph p = new Paragraph(col.Header).SetBold().SetFontSize(9).SetKeepTogether(false);
                        
-                        p.SetFixedPosition(pageCount, xOffset, (pageHeight - yOffset), xOffset + col.ColW);
+                        p.SetFixedPosition(pageCount, xOffset, (pageHeight - yOffset), col.ColW);
                         pageRect.Add(p);
                         xOffset += col.ColW;
                     }
@@ -451,7 +454,7 @@ namespace KostenberechnungWPF.Windows
 
                             Paragraph p2 = new Paragraph(celldata).SetFontSize(8);
                             
-                            p2.SetFixedPosition(pageCount, xOffset, (pageHeight - yOffset), xOffset + col.ColW);
+                            p2.SetFixedPosition(pageCount, xOffset, (pageHeight - yOffset), col.ColW);
                             pageRect.Add(p2);
                             xOffset += col.ColW;
 
@@ -588,6 +591,15 @@ namespace KostenberechnungWPF.Windows
                         document.Close();
                     pdfDoc.Close();
                 });
+                }
+                catch (Exception ex)
+                {
+                    Globals.WriteToLog(ex, "ExportToPDFData");
+                    if (pdfDoc != null)
+                    {
+                        pdfDoc.Close();
+                    }
+                }
                 
 
                 
