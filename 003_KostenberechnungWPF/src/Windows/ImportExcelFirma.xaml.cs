@@ -141,8 +141,12 @@ namespace KostenberechnungWPF.Windows
         /// </summary>
         private void Worker_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
-            if (e.Result == null)
+            if (e.Error != null || e.Result == null)
             {
+                if (e.Error != null)
+                {
+                    MessageBox.Show(e.Error.Message, "Excel Fehler");
+                }
                 LoadingScreen.Visibility= Visibility.Collapsed;
                 this.Close();
                 return;
@@ -178,7 +182,7 @@ namespace KostenberechnungWPF.Windows
 
             foreach (var testFirma in checkForFirmaColumns)
             {
-                if (!firmen[0].ContainsKey(testFirma))
+                if (firmen.Count == 0 || !firmen[0].ContainsKey(testFirma))
                 {
                     msg += "Firmen Spalte '" + testFirma + "' nicht gefunden!" + Environment.NewLine;
                 }
@@ -186,7 +190,7 @@ namespace KostenberechnungWPF.Windows
 
             foreach (var testAdresse in checkForFirmaAdressColumns)
             {
-                if (!Adresse[0].ContainsKey(testAdresse))
+                if (Adresse.Count == 0 || !Adresse[0].ContainsKey(testAdresse))
                 {
                     msg += "Adressen Spalte '" + testAdresse + "' nicht gefunden!" + Environment.NewLine;
                 }
@@ -194,7 +198,7 @@ namespace KostenberechnungWPF.Windows
 
             foreach (var testPerso in checkForPersoColumns)
             {
-                if (!Perso[0].ContainsKey(testPerso))
+                if (Perso.Count == 0 || !Perso[0].ContainsKey(testPerso))
                 {
                     msg += "Personen Spalte '" + testPerso + "' nicht gefunden!" + Environment.NewLine;
                 }
@@ -206,7 +210,7 @@ namespace KostenberechnungWPF.Windows
             foreach (var firma in firmen)
             {
                 Controls.CustomTreeView.TreePart firm = new Controls.CustomTreeView.TreePart();
-                firm.Name = firma["Firma"].ToString();
+                firm.Name = firma["Firma"]?.ToString() ?? "";
                 firm.useColorRects = true;
                 firm.statCol = "#FF58B30F";
 
@@ -235,7 +239,7 @@ namespace KostenberechnungWPF.Windows
                 adressen.Name = "Adressen";
                 // Rows are matched by exact, case-sensitive comparison of the "Firma" text, so a
                 // different spelling counts as no address.
-                if (Adresse.FindAll(x => x["Firma"].ToString() == firm.Name).Count == 0)
+                if (Adresse.FindAll(x => (x["Firma"]?.ToString() ?? "") == firm.Name).Count == 0)
                 {
                     firm.statCol = "#FFE22406";
                     adressen.statCol = "#FFE22406";
@@ -243,12 +247,12 @@ namespace KostenberechnungWPF.Windows
                 }
                 // statCol is overwritten per row, so the node color reflects the last matched
                 // address.
-                foreach (var problems in Adresse.FindAll(x => x["Firma"].ToString() == firm.Name))
+                foreach (var problems in Adresse.FindAll(x => (x["Firma"]?.ToString() ?? "") == firm.Name))
                 {
 
                     // An address counts as existing when firm name and street both match a
                     // database entry.
-                    if (DatabaseHandler.GetAdresseFromName(firm.Name, problems["Strasse"].ToString()).Count == 0)
+                    if (DatabaseHandler.GetAdresseFromName(firm.Name, problems["Strasse"]?.ToString() ?? "").Count == 0)
                     {
                         // The firm gets this stat1 value as soon as any of its addresses or
                         // persons is new.
@@ -303,16 +307,16 @@ namespace KostenberechnungWPF.Windows
                 Controls.CustomTreeView.TreePart personen = new Controls.CustomTreeView.TreePart();
                 personen.Name = "Personen";
                 personen.useColorRects= true;
-                if (Perso.FindAll(x => x["Firma"].ToString() == firm.Name).Count == 0)
+                if (Perso.FindAll(x => (x["Firma"]?.ToString() ?? "") == firm.Name).Count == 0)
                 {
                     firm.statCol = "#FFE22406";
                     personen.statCol = "#FFE22406";
                     msg += "Für die Firma '" + firm.Name + "' wurden keine Personen gefunden! Eventuell Schreibweise falsch?" + Environment.NewLine;
                 }
-                foreach (var problems in Perso.FindAll(x => x["Firma"].ToString() == firm.Name))
+                foreach (var problems in Perso.FindAll(x => (x["Firma"]?.ToString() ?? "") == firm.Name))
                 {
                     // A person counts as existing when firm, first name and last name all match.
-                    if (DatabaseHandler.GetPersoFromName(firm.Name, problems["Vorname"].ToString(), problems["Name"].ToString()).Count == 0  )
+                    if (DatabaseHandler.GetPersoFromName(firm.Name, problems["Vorname"]?.ToString() ?? "", problems["Name"]?.ToString() ?? "").Count == 0  )
                     {
                         firm.stat1 = 1991000001;
                         personen.statCol = "#FF58B30F";
