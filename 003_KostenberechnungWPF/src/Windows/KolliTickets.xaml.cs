@@ -118,6 +118,13 @@ namespace KostenberechnungWPF.Windows
 
         private void Worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                this.SetLoadingScreen(false);
+                MessageBox.Show(e.Error.Message, "Kolli");
+                return;
+            }
+
             // Result layout is [status, tickets], as built at the end of Worker_DoWork.
             var status = ((object[])e.Result)[0];
             var data = ((object[])e.Result)[1] as List<JObject>;
