@@ -147,6 +147,10 @@ namespace KostenberechnungWPF.Windows
             // Base always goes to top level.
             if (choice == "Base")
             { onPart = ""; }
+            // A new entry is stored under the parent of a clicked Position, so it is numbered
+            // there as well.
+            if (lastTreeClicked.type == "Position" && onPart == lastTreeClicked.ID)
+                onPart = lastTreeClicked.Referenz;
             // Numbering is worked out in memory first; the stored entry takes posnr and dir from
             // it.
             TreePart erg = SetNewChild(onPart, choice);
