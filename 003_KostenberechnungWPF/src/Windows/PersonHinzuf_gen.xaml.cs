@@ -218,8 +218,6 @@ namespace KostenberechnungWPF.Windows
                 return;
             }
 
-            Close();
-
 
 
             if (chxLo.IsChecked == true || chxLo2.IsChecked == true)
@@ -379,28 +377,10 @@ namespace KostenberechnungWPF.Windows
                 }
             }
 
-            var personID = DatabaseHandler.InsertNewPerso(firma_ID, name, vorn, anr, kuerz, position, mails, tele, tele2, BGWRK_ID, logins);
-            if (personID <= 0)
-            {
-                MessageBox.Show("Es konnte keine Person erstellt werden, Bitte wenden Sie sich an einen Administrator.", "Fehler beim anlegen von Person");
-                return;
-            }
+            bool nameIsTaken = false;
+            string login = peLogin.Text;
             if (chxLo.IsChecked == true || chxLo2.IsChecked == true)
             {
-                if (mails.Count < 1)
-                {
-                    MessageBox.Show("Die Person besitzt keine gültige Mail-Adresse", "Keine Mail-Adresse");
-                }
-                bool nameIsTaken = false;
-
-
-                string login = peLogin.Text;
-
-                string pw = zFktGetRandomPassword();
-                pw = zFktGetMD5Password(pw.ToString());
-                string barcode = Globals.CreatePersoBarcode();
-
-
                 if (!Globals.IsAlphanumeric(login))
                 {
                     MessageBox.Show("Der Login sollte nur Alphanumerische Zeichen in Kleinschreibung enthalten ( a-z sowie 0-9). Im Normalfall, den ersten Buchstaben des Vornamens und anschließend den vollständigen Nachnamen.", "Fehler Login Name");
@@ -419,6 +399,29 @@ namespace KostenberechnungWPF.Windows
                         }
                     }
                 }
+                if (nameIsTaken)
+                {
+                    MessageBox.Show("Der Loginname wird bereits verwendet. Verwenden Sie eine Iteration im Zahlenbereich. Beispiel: " + login + "01 um diesen Namen dennoch zu nutzen.", "Fehler Loginname");
+                    return;
+                }
+            }
+
+            var personID = DatabaseHandler.InsertNewPerso(firma_ID, name, vorn, anr, kuerz, position, mails, tele, tele2, BGWRK_ID, logins);
+            if (personID <= 0)
+            {
+                MessageBox.Show("Es konnte keine Person erstellt werden, Bitte wenden Sie sich an einen Administrator.", "Fehler beim anlegen von Person");
+                return;
+            }
+            if (chxLo.IsChecked == true || chxLo2.IsChecked == true)
+            {
+                if (mails.Count < 1)
+                {
+                    MessageBox.Show("Die Person besitzt keine gültige Mail-Adresse", "Keine Mail-Adresse");
+                }
+                string pw = zFktGetRandomPassword();
+                pw = zFktGetMD5Password(pw.ToString());
+                string barcode = Globals.CreatePersoBarcode();
+
 
                 if (nameIsTaken)
                 {
