@@ -121,6 +121,7 @@ namespace KostenberechnungWPF.Windows
             posRang.Text = "";
             projAnsprech.SetChecked(false, false);
             tblMails.SetData(new List<JObject>(), true);
+            lastClicked = null;
 
             if (senderTree.CurrentSelect == null)
                 return;
@@ -142,7 +143,7 @@ namespace KostenberechnungWPF.Windows
             CustomTreeView.TreePart item = senderTree.CurrentSelect;
 
             // Only IDs starting with "500" are loaded as persons. Company nodes fall through, so
-            // the fields stay empty and lastClicked keeps the person picked before.
+            // the fields stay empty and lastClicked stays unset.
             if (item.ID.StartsWith("500"))
             {
                 //Wenn der class modifiziert wird beim anklicken führt das zum Datenverlust!
