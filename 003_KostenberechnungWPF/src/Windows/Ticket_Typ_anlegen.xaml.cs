@@ -141,6 +141,7 @@ namespace KostenberechnungWPF.Windows
             int nwsKategTyp = DatabaseHandler.InsertNewWebStatuKategTyp(textT);
             int nwsKateg = DatabaseHandler.InsertNewWebStatuKateg(textT, nwsKategTyp);
             DatabaseHandler.InsertNewTicketTyp(textT, kuerzel, ticketFolderID, nwsKategTyp);
+            ReloadTable();
 
             // Every type gets a closing "Ungültig" status numbered short code plus "99". It is
             // added after the user's statuses, so it is stored last.
