@@ -44,6 +44,10 @@ namespace KostenberechnungWPF.Windows
         /// 1 never creates the unit again.
         /// </summary>
         private bool bearbeitet = false;
+        /// <summary>
+        /// Poll timer of step 3; stopped whenever the step changes or the window closes.
+        /// </summary>
+        private DispatcherTimer pauseTimer;
 
         List<ColumnData> KGColFirma = new List<ColumnData>
         {
@@ -86,6 +90,7 @@ namespace KostenberechnungWPF.Windows
         public VergabeeinheitErstellen(string aufgw, string vergabe = "")
         {
             InitializeComponent();
+            Closed += (s, args) => pauseTimer?.Stop();
             AufGw = aufgw;
             if (vergabe != "")
             {
@@ -192,6 +197,7 @@ namespace KostenberechnungWPF.Windows
         {
             // Hide all panels first so only the current step's panel is visible.
             ResetViews();
+            pauseTimer?.Stop();
             switch (lastStep)
             {
                 case 1:
@@ -244,17 +250,21 @@ namespace KostenberechnungWPF.Windows
 
             ve1.Background = (Brush)(Application.Current.Resources["StaticCYRIBEXLightBlueTabNormal"] as SolidColorBrush);
             if (errorLab.Text.Length > 0) { return false; }
-            // Every pass past the checks creates a record, and its returned id is used by all
+            // The first pass past the checks creates a record, and its returned id is used by all
             // later steps.
-            int newVE = DatabaseHandler.CreateVergabeEinheit(name, number, description, internNr, chxInfogehalten, chxFunktional, chxAllgemein, AufGw);
+            if (NeueVeID.IsEmptyOrNull())
+            {
+                int newVE = DatabaseHandler.CreateVergabeEinheit(name, number, description, internNr, chxInfogehalten, chxFunktional, chxAllgemein, AufGw);
 
-            NeueVeID = newVE.ToString();
+                NeueVeID = newVE.ToString();
+            }
 
             ve1.Background = (Brush)(Application.Current.Resources["StaticLightGreen"] as SolidColorBrush);
             lastStep = 2;
             ve2.Background = (Brush)(Application.Current.Resources["StaticCYRIBEXLightBlueTabNormal"] as SolidColorBrush);
 
             solvedSteps.Add(1);
+            ResetViews();
             SetupBeteiligte();
             return true;
         }
@@ -341,7 +351,7 @@ namespace KostenberechnungWPF.Windows
 
             // Checks every 5 seconds for the imported package, with the first check after 5
             // seconds. The timer ticks on the UI thread, so Times_Tick may touch controls.
-            DispatcherTimer pauseTimer = new DispatcherTimer();
+            pauseTimer = new DispatcherTimer();
             pauseTimer.Tick += Times_Tick;
             pauseTimer.Interval = TimeSpan.FromSeconds(5);
             pauseTimer.Start();
