@@ -93,8 +93,8 @@ namespace KostenberechnungWPF
                 SetupAdminView();
             }
 
-            // The names joined with a backslash form the Named_Level key. A config is matched only
-            // when both the selected name and this exact tab combination agree.
+            // The names joined with a backslash form the Named_Level key. A config is matched by
+            // the selected name alone.
             string fTabs = String.Join("\\", tabs2);
             helperText.actDir.Text = "Aktuelle Frontends: " + fTabs;
             aktFrontendsDir = fTabs;
@@ -133,9 +133,9 @@ namespace KostenberechnungWPF
             // tab order in Init.
             listHelpers.ForEach(li => li.Positions.ForEach(po => rys.Add(po)));
             // An index past the end leaves the current tip and LastIndex unchanged. A negative
-            // index is clamped to the first tip. With no positions at all, index 0 returns here as
-            // well.
-            if (index > rys.Count -1)
+            // index is clamped to the first tip. With no positions at all, every index returns
+            // here.
+            if (index > rys.Count -1 || rys.Count == 0)
             {
                 return;
             }
@@ -335,13 +335,13 @@ namespace KostenberechnungWPF
         {
             string named = helperText.lstNamedFrontends.SelectedItem.ToString();
             string level = aktFrontendsDir;
-            // The config is found by the selected name and the current tab combination. When none
-            // is found a new one is created, so one name can have several configs with different
-            // levels.
-            var existingHelperConfig = listHelpers.Find(x => x.Named == named && x.Named_Level == level);
+            // The config is found by the selected name. When none is found a new one is created
+            // with the current tab combination as its level.
+            var existingHelperConfig = listHelpers.Find(x => x.Named == named);
             if (existingHelperConfig == null)
             {
                 existingHelperConfig = new HelperConfig();
+                currentPos = null;
                 existingHelperConfig.Named_Level = level;
                 existingHelperConfig.Named = named;
                
@@ -582,7 +582,7 @@ namespace KostenberechnungWPF
                     CustomTabItem ctrItem = item as CustomTabItem;
                     // "TAB-Vis" marks wrapper items copied from plain TabItems that were visible
                     // when they were copied, since the new wrapper is not in the visual tree.
-                    if (ctrItem.IsSelected == true && ((ctrItem.IsVisible == true) || (ctrItem.Tag.ToString() == "TAB-Vis")))
+                    if (ctrItem.IsSelected == true && ((ctrItem.IsVisible == true) || (ctrItem.Tag?.ToString() == "TAB-Vis")))
                     {
 
                         tabs.Add(ctrItem);
@@ -612,7 +612,7 @@ namespace KostenberechnungWPF
                     if (tabItem1 != null)
                     {
                         CustomTabItem ctrItem = item as CustomTabItem;
-                        if(ctrItem.IsSelected == true)
+                        if(ctrItem != null && ctrItem.IsSelected == true)
                         {
                             if ((ctrItem.IsVisible == true) || (ctrItem.Tag.ToString() == "TAB-Vis"))
                             {
@@ -622,7 +622,7 @@ namespace KostenberechnungWPF
 
 
                         // Innere TabControls rekursiv durchsuchen
-                        CustomTabControl innerTabControl = FindTabControlInTabItem(tabItem1 as CustomTabItem);
+                        CustomTabControl innerTabControl = ctrItem != null ? FindTabControlInTabItem(ctrItem) : null;
                         if (innerTabControl != null)
                         {
                             tabs.AddRange(IterateTabControl(innerTabControl));
@@ -689,7 +689,7 @@ namespace KostenberechnungWPF
                         return FindTabControlInUserControl(userControl);
                     } else
                     {
-                        return FindTabControlInChild(child);
+                        return child.GetType().GetProperty("Children") != null ? FindTabControlInChild(child) : null;
                     }
                 }
             }
