@@ -2033,6 +2033,7 @@ namespace jalveLor
                                 wc.DownloadString(url);
                             }
                         }
+                        return true;
                     }
                 }
                 return false;
@@ -2065,6 +2066,7 @@ namespace jalveLor
                             string dokid = dr["DokID"].ToString();
                             zFktDeleteFile(path + tz + dokid, arch, user, domain, pwd, tz);
                         }
+                        return true;
                     }
                 }
                 return false;
