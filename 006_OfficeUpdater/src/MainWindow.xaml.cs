@@ -391,6 +391,7 @@ namespace Office_Updater
                 curr++;
                 try
                 {
+                    while (true)
                     try
                     {
                         var request = WebRequest.Create(new Uri(server + "/Updates/" + item));
@@ -431,12 +432,15 @@ namespace Office_Updater
                                 }
                             }
                         }
+                        break;
                     }
                     catch (Exception exp)
                     {
                         Console.WriteLine(exp.Message);
                         repeat += 1;
                         Thread.Sleep(1000);
+                        if (repeat > 3)
+                            break;
                     }
 
                     if (repeat > 3)
