@@ -40,6 +40,7 @@ namespace zClassChkVals
         /// </summary>
         public int place_id { get; set; }
         public string licence { get; set; }
+        [JsonProperty("osm_type")]
         public string osm_typ { get; set; }
         public long osm_id { get; set; }
         public List<string> boundingbox { get; set; }
@@ -50,6 +51,7 @@ namespace zClassChkVals
         public string lat { get; set; }
         public string lon { get; set; }
         public string display_name { get; set; }
+        [JsonProperty("class")]
         public string klasse { get; set; }
         public string type { get; set; }
         public double importance { get; set; }
