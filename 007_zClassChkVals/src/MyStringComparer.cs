@@ -62,7 +62,7 @@ namespace zClassChkVals
             }
             set
             {
-                _sortVars = false;
+                _sortVars = value;
             }
         }
 
