@@ -72,6 +72,7 @@ namespace zClassDbConnect
 				if (System.IO.File.Exists(fileDb) & deleteIfExists)
 				{
 					// lösche wenn vorhanden
+					DetachDatabase(DB_NAME);
 					if (System.IO.File.Exists(filelogDb)) System.IO.File.Delete(filelogDb);
 					System.IO.File.Delete(fileDb);
 					CreateDatabase(DB_NAME);
@@ -125,7 +126,7 @@ namespace zClassDbConnect
 			string filelogDb = System.IO.Path.Combine(datadirectory, $"{DB_NAME}_log.ldf");
 
 			return $"Data Source=(LocalDB)\\MSSQLLocalDB;AttachDBFileName={fileDb};" +
-							$"Initial Catalog={DB_NAME};Integrated Security=True;";
+							$"Initial Catalog={name};Integrated Security=True;";
 		}
 
 		/// <summary>
