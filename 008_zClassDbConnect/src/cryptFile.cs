@@ -64,15 +64,18 @@ namespace zClassDbConnect
             {
 
                 Console.WriteLine("A Cryptographic error occurred: {0}", e.Message);
+                throw;
             }
             catch (UnauthorizedAccessException e)
             {
 
                 Console.WriteLine("A file error occurred: {0}", e.Message);
+                throw;
             }
             catch (Exception e)
             {
                 Console.WriteLine("An error occurred: {0}", e.Message);
+                throw;
             }
         }
 
@@ -145,9 +148,8 @@ namespace zClassDbConnect
             catch (Exception e)
             {
                 Console.WriteLine("An error occurred: {0}", e.Message);
-                // Here the exception message itself is returned as the result, while the two cases
-                // above return null.
-                return e.Message;
+                // As in the two cases above, null is returned.
+                return null;
             }
 
         }
