@@ -55,6 +55,10 @@ namespace renviNo
 				strSql += " , ID_Senso as Senso_ID ";
 			}
 			strSql += " from datapoints ";
+			if (strIdTyp == "inSenso")
+			{
+				strSql += " join tblSenso on id = tblSenso.DtPnt_ID ";
+			}
 			if (!(ID == null))
 			{
 				// limit resulting records to specific ID
@@ -64,7 +68,6 @@ namespace renviNo
 					// join is needed to reach ID_Senso. A datapoint linked to several tblSenso
 					// rows matching the list can appear more than once, which the distinct above
 					// only collapses when the rows are identical.
-					strSql += " join tblSenso on id = tblSenso.DtPnt_ID ";
 					strSql += " where ID_Senso in (" + fktFormatIdList(ID) + ") ";
 				}
 				else
