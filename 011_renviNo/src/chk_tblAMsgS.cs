@@ -47,7 +47,8 @@ namespace renviNo
             sqlQuery += "JOIN tblAMSGroup on tblAMSGroup.AMsgS_ID = tblAMsgS.ID_AMsgS " +
                          " JOIN tblGroup on tblGroup.ID_Group = tblAMSGroup.Group_ID " +
                          " JOIN tblPersoGroup ON tblPersoGroup.Group_ID = tblGroup.ID_Group " +
-                         " left join tblAMSPerso on tblAMSPerso.Perso_ID = tblPersoGroup.Perso_ID ";
+                         " left join tblAMSPerso on tblAMSPerso.Perso_ID = tblPersoGroup.Perso_ID " +
+                         " and tblAMSPerso.AMsgS_ID = tblAMsgS.ID_AMsgS ";
             // The filter stays a named placeholder, so the caller must bind a value for @AufGwID
             // whenever addAufGwWhere is true.
             if (addAufGwWhere) sqlQuery += " where tblAMsgS.AufGw_ID = " + eeAufGwPlaceholder;
