@@ -495,7 +495,7 @@ namespace renviNo
 
             drCol = dtstReturn.Tables["Ref"].NewRow();
             drCol["Tables_ID"] = dr["ID_Tables"];
-            // tblLagerKlasse is referenced here but is not included in eeListReferenceTables
+            // tblLagerKlasse is referenced here and is included in eeListReferenceTables
             // below.
             drCol["ConstraintName"] = "FK_tblAnbTe_tblLagerKlasse";
             drCol["ColumnName"] = "LagKl_ID";
@@ -512,7 +512,7 @@ namespace renviNo
         //-----------------------
         //Public Fields
         //-----------------------
-        public static System.Collections.Generic.List<string> eeListReferenceTables = new System.Collections.Generic.List<string>(new string[] { "tblWksto", "tblBimGwerk", "tblPrdkt", "tblStkLs", "tblHobInStu" });
+        public static System.Collections.Generic.List<string> eeListReferenceTables = new System.Collections.Generic.List<string>(new string[] { "tblWksto", "tblBimGwerk", "tblPrdkt", "tblStkLs", "tblHobInStu", "tblLagerKlasse" });
         /// <summary>
         /// The parameter name is inserted into the query text. The caller must bind a value under
         /// this exact name.
