@@ -40,6 +40,7 @@ namespace renviNo
             strReturn += " from tblAngbt ";
             //Filter
             strReturn = strReturn ?? "";
+            if (addAufGwWhere) strReturn += "where tblAngbt.AufGw_ID = " + eeAufGwPlaceholder;
             //return
             return strReturn;
         }
@@ -70,6 +71,7 @@ namespace renviNo
             strReturn += " from tblAngbt ";
             //Filter
             strReturn = strReturn ?? "";
+            if (addAufGwWhere) strReturn += "where tblAngbt.AufGw_ID = " + eeAufGwPlaceholder;
             //return
             return strReturn;
         }
@@ -460,8 +462,8 @@ namespace renviNo
         //-----------------------
         public static System.Collections.Generic.List<string> eeListReferenceTables = new System.Collections.Generic.List<string>(new string[] { "tblAuftrGwerk", "tblWebStatu", "tblLstVzPrjLv", "tblPerso", "tblFirma" });
         /// <summary>
-        /// This placeholder is defined for a uniform interface, but the queries in this class never
-        /// insert it.
+        /// This placeholder is defined for a uniform interface, and the queries in this class insert
+        /// it into the AufGw_ID where clause when addAufGwWhere is true.
         /// </summary>
         public static string eeAufGwPlaceholder = "@AufGwID";
         public static string eeTableNameUserDescription = null;
