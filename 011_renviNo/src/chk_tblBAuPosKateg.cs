@@ -39,16 +39,16 @@ namespace renviNo {
 
             sql += " from tblBAuPosKateg ";
 
-            // The project filter is always added here, even when addAufGwWhere is false, so
-            // callers must always supply a value for the placeholder.
-            sql += " where AufGw_ID = " + eeAufGwPlaceholder;
+            // The project filter is added only when addAufGwWhere is true; callers then
+            // supply a value for the placeholder.
+            if (addAufGwWhere)
+                sql += " where AufGw_ID = " + eeAufGwPlaceholder;
 
             return sql;
         }
 
         /// <summary>
-        /// Returns the same statement as fktGetSqlQuery, including the filter that is always
-        /// applied.
+        /// Returns the same statement as fktGetSqlQuery.
         /// </summary>
         public static string fktGetAlternateSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null) {
             string sql = "";
@@ -69,7 +69,8 @@ namespace renviNo {
 
             sql += " from tblBAuPosKateg ";
 
-            sql += " where AufGw_ID = " + eeAufGwPlaceholder;
+            if (addAufGwWhere)
+                sql += " where AufGw_ID = " + eeAufGwPlaceholder;
 
             return sql;
         }
