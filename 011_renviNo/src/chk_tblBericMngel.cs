@@ -10,7 +10,7 @@ namespace renviNo
     public static class chk_tblBericMngel
     {
         public static List<string> eeListReferenceTables = new List<string>
-        (new string[]{"tblMngel"});
+        (new string[]{"tblMngel", "tblBeric"});
         public static string eeAufGwPlaceholder = "@AufGwID";
         public static string eeTableNameUserDescription = null;
         public static string eeColumnDefinition = null;
