@@ -94,7 +94,7 @@ namespace renviNo
                         "tblPerso.[Name] + ', ' + tblPerso.Vorname as DBPerson ";
             // This subquery gives one date per person, or NULL when no message exists for that
             // person.
-            xSql += " ,(select top 1 Datum from #tmpLogMs where #tmpLogMs.Perso_ID = ID_Perso) as DateLoginSend, ";
+            xSql += " ,(select top 1 Datum from #tmpLogMs where #tmpLogMs.Perso_ID = ID_Perso order by #tmpLogMs.Datum desc) as DateLoginSend, ";
             // The date and the ID of the upload are read by two separate subqueries that use the
             // same filter and the same descending order by date. Each returns the newest offer for
             // the same person and award unit, so the two values stay paired unless two offers
