@@ -78,8 +78,8 @@ namespace renviNo
             sql = "Select tblBimAu." + string.Join(", tblBimAu.", colspec);
             sql += ",tblPlNBeEintr.Bezeichnung as Planer, tblPlNBeEintr.Nummer as PlanerNummer  ,tblBimGwerk.Bezeichnung as Gewerk, tblBimGwerk.ID_BGwrk as GewerkNummer, tblBimGwerk.Bezeichnung as GewerkName " ;
 
-            sql += " from tblBimAu ";
-            sql += " left outer join tblPlNBeEintr on tblPlNBeEintr.ID_PlNEi = tblBimAu.Planer_tblPlNBeEintr_ID " +
+            sql += " from (tblBimAu ";
+            sql += " left outer join tblPlNBeEintr on tblPlNBeEintr.ID_PlNEi = tblBimAu.Planer_tblPlNBeEintr_ID) " +
                 " left outer join tblBimGwerk on tblBimGwerk.ID_BGwrk = tblBimAu.BGwrk_ID ";
 
             // As in fktGetSqlQuery, this requires a bound @AufGwId parameter when addAufGwWhere is
