@@ -150,7 +150,7 @@ namespace renviNo
             drColumn["ColumnName"] = "Zone3von";
             drColumn["ColumnType"] = "FLOAT";
             drColumn["Tables_ID"] = dr["ID_Tables"];
-            drColumn["ColumnLength"] = 1;
+            drColumn["ColumnLength"] = 0;
             drColumn["isNullable"] = "TRUE";
             ds.Tables["Col"].Rows.Add(drColumn);
             drColumn = ds.Tables["Col"].NewRow();
