@@ -162,10 +162,10 @@ namespace renviNo
         }
 
         /// <summary>
-        /// This list names only tblChats and tblVerLs, even though tblMngel and tblDvCon are
-        /// referenced too, so anything that reads the list sees only two of the four targets.
+        /// This list names all four tables that tblChatsAttac references: tblChats, tblVerLs,
+        /// tblMngel and tblDvCon.
         /// </summary>
-        public static List<string> eeListReferenceTables = new List<string>() { "tblChats", "tblVerLs" };
+        public static List<string> eeListReferenceTables = new List<string>() { "tblChats", "tblVerLs", "tblMngel", "tblDvCon" };
 
         public static string eeAufGwPlaceholder = "@AufGwID";
 
