@@ -53,6 +53,10 @@ namespace renviNo
             retVal = "Select tblDataCheck." + string.Join(", tblDataCheck.", cols);
 
               retVal  = retVal  + " from tblDataCheck ";
+            if (addAufGwWhere)
+            {
+                retVal = retVal + " where tblDataCheck.AufGw_ID = " + eeAufGwPlaceholder + " ";
+            }
 
 		return retVal;
 	}
