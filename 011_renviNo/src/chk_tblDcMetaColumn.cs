@@ -19,8 +19,8 @@ namespace renviNo
 
         #region sqlQuery
         /// <summary>
-        /// Selects all defined columns, prefixed with tblDcMetaColumn. Although the table has
-        /// AufGw_ID, the query never filters by order because addAufGwWhere is not read.
+        /// Selects all defined columns, prefixed with tblDcMetaColumn, filtered by AufGw_ID
+        /// when addAufGwWhere is true.
         /// </summary>
         public static string fktGetSqlQuery(
                 Boolean addAufGwWhere = true
@@ -50,6 +50,8 @@ namespace renviNo
             if (sqlQueryStr != null)
                 sqlQueryStr = sqlQueryStr + "";
             sqlQueryStr += " from tblDcMetaColumn ";
+            if (addAufGwWhere)
+                sqlQueryStr += " where tblDcMetaColumn.AufGw_ID = " + eeAufGwPlaceholder + " ";
             if (sqlQueryStr != null)
                 sqlQueryStr = sqlQueryStr + "";
 
@@ -59,7 +61,7 @@ namespace renviNo
 
         #region AlternateSqlQuery
         /// <summary>
-        /// Identical output to fktGetSqlQuery.
+        /// Same output as fktGetSqlQuery, but without the order filter.
         /// </summary>
         public static string fktGetAlternateSqlQuery(
                 Boolean addAufGwWhere = true
@@ -93,7 +95,7 @@ namespace renviNo
         #endregion AlternateSqlQuery
 
         /// <summary>
-        /// Defined but not appended to either query here.
+        /// Appended by fktGetSqlQuery when addAufGwWhere is true.
         /// </summary>
         public static string eeAufGwPlaceholder = "@AufGwID";
         public static string eeTableNameUserDescription = null;
