@@ -123,8 +123,8 @@ namespace renviNo
             dataRowCol["isNullable"] = "TRUE";
             dVgl.Tables["Col"].Rows.Add(dataRowCol);
 
-            // Only tblBimRchng and tblDvCon appear in eeListReferenceTables, although BGwrk_ID
-            // also gets a foreign key here.
+            // tblBimRchng, tblDvCon and tblBimGwerk appear in eeListReferenceTables, matching the
+            // foreign keys added here.
             var drRef = dVgl.Tables["Ref"].NewRow();
             drRef["Tables_ID"] = dataRow["ID_Tables"];
             drRef["ConstraintName"] = "FK_tblBimRchng_tblDvConBim";
@@ -154,7 +154,7 @@ namespace renviNo
             return dVgl;
         }
 
-        public static List<string> eeListReferenceTables = new List<string>() { "tblBimRchng", "tblDvCon" };
+        public static List<string> eeListReferenceTables = new List<string>() { "tblBimRchng", "tblDvCon", "tblBimGwerk" };
         public static string eeAufGwPlaceholder = "@AufGwID";
         public static string eeTableNameUserDescription = null;
         public static string eeColumnDefinition = null;
