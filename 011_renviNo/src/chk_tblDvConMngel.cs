@@ -127,7 +127,7 @@ namespace renviNo
                 else if (DataIdTyp == "BGB")
                     strSql += " and tblBeghgMngel.Beghg_ID = '" + Data_ID.ToString().Replace("'", "''") + "' ";
                 else if (addAufGwWhere)
-                    strSql += " and tblBeric.AufGw_ID = " + eeAufGwPlaceholder;
+                    strSql += " and tblMngel.AufGw_ID = " + eeAufGwPlaceholder;
 
             }
             else
