@@ -50,11 +50,10 @@ namespace renviNo {
             sql = (sql ?? "") + @" from tblDvConOverlay ";
             // The left joins exist only so the filters below can refer to tblMngel and tblDvCon.
             // The select list takes columns from tblDvConOverlay alone.
-            sql = sql + @" left join tblMngel on ID_Mngel = Mngel_ID  left join tblDvCon on ID_DvCon = DvCon_ID ";
+            sql = sql + @" left join tblMngel on ID_Mngel = Mngel_ID  left join tblDvCon on ID_DvCon = DvCon_ID where 1=1 ";
 
-            // The filters are added with a leading "and" and there is no "where" keyword, so every
-            // condition lands in the ON clause of the tblDvCon join. They limit which rows are
-            // joined, not which overlay rows come back.
+            // The filters are added with a leading "and" after "where 1=1", so every condition
+            // limits which overlay rows come back.
             if (id != null)
             {
             if (typ == "MNG")
@@ -272,10 +271,9 @@ namespace renviNo {
             return tabDef;
         }
         /// <summary>
-        /// Only tblDvCon is listed here, although tblMngel is also referenced by a foreign key
-        /// below.
+        /// The tables referenced by the foreign keys above: tblDvCon and tblMngel.
         /// </summary>
-        public static List<string> eeListReferenceTables = new List<string>() { "tblDvCon" };
+        public static List<string> eeListReferenceTables = new List<string>() { "tblDvCon", "tblMngel" };
         public static string eeAufGwPlaceholder = "@AufGwID";
         public static string eeTableNameUserDescription = null;
         public static string eeColumnDefinition = null;
