@@ -12,7 +12,7 @@ namespace renviNo
     public static class chk_tblDvConVerEi
     {
         /// <summary>
-        /// Both parameters are ignored; the AufGw filter is appended whatever addAufGwWhere holds,
+        /// The AufGw filter is appended only when addAufGwWhere is true,
         /// and param is never read.
         /// </summary>
         public static string fktGetSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
@@ -73,7 +73,7 @@ namespace renviNo
 
             // standard where clause
             //<WhereClause>
-            sqlText = sqlText + $" where tblVerEi.AufGw_ID = {eeAufGwPlaceholder}";
+            if (addAufGwWhere) sqlText = sqlText + $" where tblVerEi.AufGw_ID = {eeAufGwPlaceholder}";
             //</WhereClause>
 
 
@@ -130,7 +130,7 @@ namespace renviNo
 
             // standard where clause
             //<WhereClause>
-            sqlText = sqlText + $" where tblVerEi.AufGw_ID = {eeAufGwPlaceholder}";
+            if (addAufGwWhere) sqlText = sqlText + $" where tblVerEi.AufGw_ID = {eeAufGwPlaceholder}";
             //</WhereClause>
 
 
