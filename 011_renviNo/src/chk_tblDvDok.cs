@@ -571,7 +571,8 @@ namespace renviNo
         /// List of reference tables to this table (needed for export/import)
         /// </summary>
         public static List<string> eeListReferenceTables = new List<string>() {
-        "tblAuftrGwerk","tblDcTyp","tblDvCon","tblFirma","tblPerso","tblScanr","tblWebStatu"
+        "tblAuftrGwerk","tblDcTyp","tblDvCon","tblFirma","tblPerso","tblScanr","tblWebStatu",
+        "tblDccA1","tblDccA2","tblDccA3","tblDccN1","tblDccA4"
         };
 
 
