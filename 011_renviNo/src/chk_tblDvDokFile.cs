@@ -83,10 +83,7 @@ namespace renviNo
             fktGetAlternateSqlQuery = fktGetAlternateSqlQuery ?? "";
 					
 				
-			// The column names are qualified with tblDvDokFile but the from clause names
-			// tblDvDokRghtF. The statement only runs where tblDvDokRghtF can be referred to as
-			// tblDvDokFile.
-			fktGetAlternateSqlQuery += " from tblDvDokRghtF ";
+			fktGetAlternateSqlQuery += " from tblDvDokFile ";
 
 			fktGetAlternateSqlQuery = fktGetAlternateSqlQuery ?? "";
 					
