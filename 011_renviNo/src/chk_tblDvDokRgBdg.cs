@@ -33,7 +33,7 @@ namespace renviNo
             DataSet ds = fktGetTableDef();
             List<string> arrCols = new List<string> { "*" };
 
-            // If the definition has no Col table, arrCols stays "*" and the query becomes "Select
+            // If the definition has no Col table, arrCols stays "*" and the query begins "Select
             // tblDvDokRgBdg.* from tblDvDokRgBdg ".
             if (ds.Tables.Contains("Col"))
             {
@@ -49,17 +49,19 @@ namespace renviNo
 
             // With the four columns below this gives "Select tblDvDokRgBdg.ID_RgBdg,
             // tblDvDokRgBdg.Name, tblDvDokRgBdg.AufGw_ID, tblDvDokRgBdg.Bedingung from
-            // tblDvDokRgBdg ". The trailing space lets callers append a clause directly.
+            // tblDvDokRgBdg ", followed by the AufGw_ID filter when addAufGwWhere is set. The
+            // trailing space lets callers append a clause directly.
             strSql = "Select tblDvDokRgBdg." + string.Join(", tblDvDokRgBdg.", arrCols);
             strSql = strSql ?? "";
             strSql += " from tblDvDokRgBdg ";
+            if (addAufGwWhere) strSql += "where tblDvDokRgBdg.AufGw_ID = " + eeAufGwPlaceholder + " ";
             strSql = strSql ?? "";
             return strSql;
         } // end of fktGetSqlQuery()
 
         /// <summary>
-        /// Builds the same text as fktGetSqlQuery from the same column list, so a column change
-        /// here affects both queries.
+        /// Builds the same select and from text as fktGetSqlQuery from the same column list, so a
+        /// column change here affects both queries.
         /// </summary>
         public static string fktGetAlternateSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
         {
