@@ -130,13 +130,13 @@ namespace renviNo
             dr["isNullable"] = "False";
             ds.Tables["Col"].Rows.Add(dr);
             dr = ds.Tables["Col"].NewRow();
-            // readAllow, readDeny and writeAllow are NOT NULL but carry no DefaultValue here, so
-            // an insert must supply them. The other three flags default to 0.
+            // All six flags are NOT NULL and default to 0, so an insert may omit any of them.
             dr["ColumnName"] = "readAllow";
             dr["ColumnType"] = "BIT";
             dr["Tables_ID"] = drTab["ID_Tables"];
             dr["ColumnLength"] = 0;
             dr["isNullable"] = "False";
+            dr["DefaultValue"] = "((0))";
             ds.Tables["Col"].Rows.Add(dr);
             dr = ds.Tables["Col"].NewRow();
             dr["ColumnName"] = "readDeny";
@@ -144,6 +144,7 @@ namespace renviNo
             dr["Tables_ID"] = drTab["ID_Tables"];
             dr["ColumnLength"] = 0;
             dr["isNullable"] = "False";
+            dr["DefaultValue"] = "((0))";
             ds.Tables["Col"].Rows.Add(dr);
             dr = ds.Tables["Col"].NewRow();
             dr["ColumnName"] = "writeAllow";
@@ -151,6 +152,7 @@ namespace renviNo
             dr["Tables_ID"] = drTab["ID_Tables"];
             dr["ColumnLength"] = 0;
             dr["isNullable"] = "False";
+            dr["DefaultValue"] = "((0))";
             ds.Tables["Col"].Rows.Add(dr);
             dr = ds.Tables["Col"].NewRow();
             dr["ColumnName"] = "writeDeny";
