@@ -16,8 +16,7 @@ namespace renviNo
         public static List<string> eeListReferenceTables = new List<string>() {"tblAuftrGwerk"};
 
         /// <summary>
-        /// Parameter name for an AufGw filter. This class never adds one, even though the table has
-        /// AufGw_ID.
+        /// Parameter name for an AufGw filter. fktGetSqlQuery adds one on AufGw_ID when requested.
         /// </summary>
         public static string eeAufGwPlaceholder = "@AufGwID";
         
@@ -59,7 +58,8 @@ namespace renviNo
             lblSql += " from tblDwgVo ";
 
 
-            // addAufGwWhere and param are ignored, so every order/trade is returned.
+            // Without addAufGwWhere, every order/trade is returned.
+            if (addAufGwWhere) lblSql += " where tblDwgVo.AufGw_ID = " + eeAufGwPlaceholder;
             return lblSql;
         }
 
@@ -85,7 +85,7 @@ namespace renviNo
             lblSql = "Select tblDwgVo." + string.Join(", tblDwgVo." , listSqlCol);
             lblSql += " from tblDwgVo ";
 
-            // Identical to fktGetSqlQuery, and it also ignores both parameters.
+            // Like fktGetSqlQuery, but it ignores both parameters.
             return lblSql;
         }
 
