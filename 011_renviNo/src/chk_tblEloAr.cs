@@ -262,14 +262,15 @@ namespace renviNo
 
             // Col 12
             drColRow = dsTableDef.Tables["Col"].NewRow();
-            // This repeats the name UplLokalpfad from above. Both Col rows stay in the definition,
-            // but the select lists the column only once.
+            // This repeats the name UplLokalpfad from above. The row is added only when the
+            // definition does not already contain that column.
             drColRow["ColumnName"] = "UplLokalpfad";
             drColRow["ColumnType"] = "VARCHAR";
             drColRow["Tables_ID"] = drTableRow["ID_Tables"];
             drColRow["ColumnLength"] = 1000;
             drColRow["isNullable"] = "True";
-            dsTableDef.Tables["Col"].Rows.Add(drColRow);
+            if (dsTableDef.Tables["Col"].Select("ColumnName = 'UplLokalpfad'").Length == 0)
+                dsTableDef.Tables["Col"].Rows.Add(drColRow);
 
             return dsTableDef;
         }
