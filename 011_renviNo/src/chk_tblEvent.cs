@@ -96,10 +96,9 @@ namespace renviNo
 
 
         /// <summary>
-        /// Tables this one references; it matches the RefTableName values below except tblPNHir,
-        /// which is not in this list.
+        /// Tables this one references; it matches the RefTableName values below.
         /// </summary>
-        public static List<String> eeListReferenceTables = new List<string>() { "tblPerso", "tblFirma", "tblBimGwerk", "tblWebStatu", "tblAuftrGwerk" };
+        public static List<String> eeListReferenceTables = new List<string>() { "tblPerso", "tblFirma", "tblBimGwerk", "tblWebStatu", "tblAuftrGwerk", "tblPNHir" };
         /// <summary>
         /// Parameter name that other query builders append when filtering by AufGw_ID.
         /// </summary>
