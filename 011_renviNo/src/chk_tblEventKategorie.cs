@@ -16,8 +16,8 @@ namespace renviNo
     public static class chk_tblEventKategorie
     {
         /// <summary>
-        /// The select list comes from fktGetTableDef. addAufGwWhere and param are ignored, so no
-        /// AufGw_ID filter is ever added even though the table has that column.
+        /// The select list comes from fktGetTableDef. When addAufGwWhere is set, an AufGw_ID filter
+        /// using eeAufGwPlaceholder is added; param is ignored.
         /// </summary>
         public static String fktGetSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
         {
@@ -40,7 +40,7 @@ namespace renviNo
                 }
             }
 
-            // The result is "Select tblEventKategorie.ID_Kategorie, tblEventKategorie.AufGw_ID,
+            // The select part is "Select tblEventKategorie.ID_Kategorie, tblEventKategorie.AufGw_ID,
             // tblEventKategorie.Bezeichnung from tblEventKategorie ".
             mySql = "Select tblEventKategorie." + String.Join(", tblEventKategorie.", liCol);
             mySql = mySql ?? "";
@@ -49,13 +49,13 @@ namespace renviNo
             
             mySql = mySql ?? "";
             
-
+            if (addAufGwWhere) mySql += " where tblEventKategorie.AufGw_ID = " + eeAufGwPlaceholder + " ";
 
             return mySql;
         }
 
         /// <summary>
-        /// Produces the same text as fktGetSqlQuery and also ignores its parameters.
+        /// Produces the same select list as fktGetSqlQuery without a filter and ignores its parameters.
         /// </summary>
         public static String fktGetAlternateSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
         {
