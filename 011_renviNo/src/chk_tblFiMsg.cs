@@ -44,7 +44,7 @@ namespace renviNo
 				// The inner join drops messages whose Firma_ID has no company row; the outer join
 				// keeps companies without a group row, and those only appear when no group filter
 				// is added.
-				vgSql = vgSql + " join tblFirma on ID_Firma = Firma_ID  left outer join tblFirmaAufGw on ID_Firma = tblFirmaAufGw.AufGw_ID ";
+				vgSql = vgSql + " join tblFirma on ID_Firma = Firma_ID  left outer join tblFirmaAufGw on ID_Firma = tblFirmaAufGw.Firma_ID ";
 				// eeAufGwPlaceholder is left as a named SQL parameter; the caller must bind
 				// @AufGwID before running the query.
 				if (addAufGwWhere)
@@ -74,7 +74,7 @@ namespace renviNo
 			vgSql = "Select tblFiMsg." + String.Join(", tblFiMsg.", cols);
 				vgSql = vgSql + "";
 			vgSql = vgSql + " from tblFiMsg ";
-				vgSql = vgSql + " join tblFirma on ID_Firma = Firma_ID  left outer join tblFirmaAufGw on ID_Firma = tblFirmaAufGw.AufGw_ID ";
+				vgSql = vgSql + " join tblFirma on ID_Firma = Firma_ID  left outer join tblFirmaAufGw on ID_Firma = tblFirmaAufGw.Firma_ID ";
 				if (addAufGwWhere)
 					vgSql = vgSql + " where AufGw_ID = " + eeAufGwPlaceholder;
 
