@@ -41,9 +41,11 @@ namespace renviNo
             // per base row. A row with no checks gets a null lastGaebCheck_ID, so the check
             // columns come out null. If two checks share the newest Datum, which one wins is not
             // fixed. The drop at the start clears a leftover table from an earlier run on the same
-            // connection. This filter always uses the contract parameter, even when addAufGwWhere
-            // is false, so the query always needs the parameter bound.
-            qry = @" IF OBJECT_ID(N'tempdb..#tmpLastCheck', N'U') IS NOT NULL drop table #tmpLastCheck;  select ID_GaebBase as GaebBase_ID ,(select top 1 ID_GaebCheck from tblGaebCheck where GaebBase_ID = ID_GaebBase order by Datum desc) as lastGaebCheck_ID into #tmpLastCheck  from tblGaebBase  where AufGw_ID = " + eeAufGwPlaceholder + @" ";
+            // connection. This filter uses the contract parameter only when addAufGwWhere is true,
+            // so the temp table covers the same rows as the outer select.
+            qry = @" IF OBJECT_ID(N'tempdb..#tmpLastCheck', N'U') IS NOT NULL drop table #tmpLastCheck;  select ID_GaebBase as GaebBase_ID ,(select top 1 ID_GaebCheck from tblGaebCheck where GaebBase_ID = ID_GaebBase order by Datum desc) as lastGaebCheck_ID into #tmpLastCheck  from tblGaebBase ";
+            if (addAufGwWhere)
+                qry += @" where AufGw_ID = " + eeAufGwPlaceholder + @" ";
             // Each column is prefixed with tblGaebBase because joined tables share names such as
             // Name, Perso_ID and AufGw_ID. Without the prefix the select would be ambiguous.
             qry += @" Select tblGaebBase." + string.Join(", tblGaebBase.", listColumnNames);
@@ -59,9 +61,8 @@ namespace renviNo
             // The person who ran the check is joined as chPer so it does not clash with tblPerso,
             // which here is the owner of the base row.
             qry += @" left join #tmpLastCheck on ID_GaebBase = #tmpLastCheck.GaebBase_ID  left join tblGaebCheck on ID_GaebCheck = #tmpLastCheck.lastGaebCheck_ID  left join tblPerso chPer on chPer.ID_Perso = tblGaebCheck.Perso_ID left join tblLstVzPrjLv on ID_LvPLv = LvPLv_ID  left join tblVerEi on ID_VerEi = VerEi_ID ";
-            // When addAufGwWhere is false the outer select has no filter. Even so, the check
-            // columns only come from the temp table, which holds this contract's rows. Base rows
-            // of other contracts get null check columns.
+            // When addAufGwWhere is false the outer select has no filter, and the temp table then
+            // holds the rows of all contracts as well.
             if (addAufGwWhere)
                 qry += @" where tblGaebBase.AufGw_ID = " + eeAufGwPlaceholder;
             // Drops the temp table again after the select, so it does not linger on a pooled
@@ -71,7 +72,7 @@ namespace renviNo
         }
         /// <summary>
         /// Lighter listing that adds only the person's name, with no company, address or check
-        /// joins. It filters by contract regardless of addAufGwWhere, and param is not read.
+        /// joins. It filters by contract when addAufGwWhere is set, and param is not read.
         /// </summary>
         public static string fktGetAlternateSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
         {
@@ -96,7 +97,8 @@ namespace renviNo
             qry += @" left outer join tblPerso on ID_Perso = Perso_ID ";
             // AufGw_ID is unqualified here, which only works because tblPerso is the one joined
             // table and the column belongs to tblGaebBase.
-            qry += @" where AufGw_ID = " + eeAufGwPlaceholder;
+            if (addAufGwWhere)
+                qry += @" where AufGw_ID = " + eeAufGwPlaceholder;
             return qry;
         }
         /// <summary>
