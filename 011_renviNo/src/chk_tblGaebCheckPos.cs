@@ -53,7 +53,7 @@ namespace renviNo
             // The placeholder text is inserted as-is, so the caller must bind a parameter named
             // "@AufGwId". Because the filter is on a column of the outer-joined table, rows
             // without a matching tblGaebCheck have a NULL AufGw_ID and never pass it.
-            mySqlQuery += " where AufGw_ID = " + eeAufGwPlaceholder;
+            if (addAufGwWhere) mySqlQuery += " where AufGw_ID = " + eeAufGwPlaceholder;
 
             return mySqlQuery;
         }
@@ -88,7 +88,7 @@ namespace renviNo
             mySqlQuery += " , AufGw_ID ";
             mySqlQuery += " from tblGaebCheckPos ";
             mySqlQuery += " left outer join tblGaebCheck on ID_GaebCheck = GaebCheck_ID ";
-            mySqlQuery += " where AufGw_ID = " + eeAufGwPlaceholder;
+            if (addAufGwWhere) mySqlQuery += " where AufGw_ID = " + eeAufGwPlaceholder;
             
             return mySqlQuery;
         }
