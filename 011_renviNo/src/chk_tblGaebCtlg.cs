@@ -42,8 +42,9 @@ namespace renviNo
             // The job filter runs through tblGaebBase, since tblGaebCtlg has no AufGw_ID of its
             // own. Catalogs with a NULL or unmatched GaebBase_ID get a NULL AufGw_ID and never
             // pass the filter.
-            mySqlQuery += " left outer join tblGaebBase on ID_GaebBase = tblGaebCtlg.GaebBase_ID " +
-                " where AufGw_ID = " + eeAufGwPlaceholder;
+            mySqlQuery += " left outer join tblGaebBase on ID_GaebBase = tblGaebCtlg.GaebBase_ID ";
+            if (addAufGwWhere)
+                mySqlQuery += " where AufGw_ID = " + eeAufGwPlaceholder;
 
             return mySqlQuery;
         }
@@ -77,8 +78,9 @@ namespace renviNo
             mySqlQuery = "Select tblGaebCtlg." + "[" + string.Join("], tblGaebCtlg.[", mySqlColList) + "]";
             mySqlQuery = mySqlQuery ?? "";
             mySqlQuery += " from tblGaebCtlg ";
-            mySqlQuery += " left outer join tblGaebBase on ID_GaebBase = tblGaebCtlg.GaebBase_ID " +
-                " where AufGw_ID = " + eeAufGwPlaceholder;
+            mySqlQuery += " left outer join tblGaebBase on ID_GaebBase = tblGaebCtlg.GaebBase_ID ";
+            if (addAufGwWhere)
+                mySqlQuery += " where AufGw_ID = " + eeAufGwPlaceholder;
             
             return mySqlQuery;
         }
