@@ -108,8 +108,8 @@ namespace renviNo
 			// for the where clause to resolve.
 			sqlStatement += " from tblGaebItem ";
 			//
-			sqlStatement = sqlStatement + " left outer join tblGaebBase on ID_GaebBase = tblGaebItem.GaebBase_ID " + //
-				$" where AufGw_ID = {eeAufGwPlaceholder}";
+			sqlStatement = sqlStatement + " left outer join tblGaebBase on ID_GaebBase = tblGaebItem.GaebBase_ID ";
+			if (addAufGwWhere) sqlStatement += $" where AufGw_ID = {eeAufGwPlaceholder}";
 			//
 			return sqlStatement;
 		}
