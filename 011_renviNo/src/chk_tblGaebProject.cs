@@ -33,7 +33,7 @@ namespace renviNo
                                 strSql = strSql ?? "";
                 strSql += " from tblGaebProject ";
             strSql += " left outer join tblGaebBase on ID_GaebProject = GaebProject_ID "; 
-            strSql += " where AufGw_ID = " + eeAufGwPlaceholder;
+            if (addAufGwWhere) strSql += " where AufGw_ID = " + eeAufGwPlaceholder;
             return strSql;
         }
 
@@ -60,7 +60,7 @@ namespace renviNo
                                 strSql = strSql ?? "";
                 strSql += " from tblGaebProject ";
             strSql += " left outer join tblGaebBase on ID_GaebProject = GaebProject_ID "; 
-            strSql += " where AufGw_ID = " + eeAufGwPlaceholder;
+            if (addAufGwWhere) strSql += " where AufGw_ID = " + eeAufGwPlaceholder;
             return strSql;
         }
 
