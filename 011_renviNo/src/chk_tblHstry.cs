@@ -48,9 +48,9 @@ namespace renviNo
         sql += " ,tblPerso.Name + ', ' + tblPerso.Vorname + ' ('+tblFirma.FirmaKuerzel+')' as Person ";
             sql += " from tblHstry ";
 
-            // These are inner joins. A history row whose Perso_ID is NULL, or has no match in
-            // tblPerso or tblFirma, is dropped from the result, even though Perso_ID is nullable.
-            sql += " join tblPerso on ID_Perso = tblHstry.Perso_ID  join tblFirma on ID_Firma = Firma_ID";
+            // These are left joins. A history row whose Perso_ID is NULL, or has no match in
+            // tblPerso or tblFirma, is kept in the result with a NULL Person column.
+            sql += " left join tblPerso on ID_Perso = tblHstry.Perso_ID  left join tblFirma on ID_Firma = Firma_ID";
 
             if (data_ID != null && ListDataIdTypen.Contains(dataIdTyp))
             {
