@@ -130,10 +130,9 @@ namespace renviNo
                         return dsDefTabType;
         }   
         /// <summary>
-        /// This list holds only two tables, but the definition has three foreign keys;
-        /// tblFoldrTypen is not in it.
+        /// This list holds the three tables referenced by the foreign keys of the definition.
         /// </summary>
-        public static List<string> eeListReferenceTables = new List<string> { "tblAuftrGwerk", "tblKenZi" };
+        public static List<string> eeListReferenceTables = new List<string> { "tblAuftrGwerk", "tblKenZi", "tblFoldrTypen" };
 
         public static string eeAufGwPlaceholder = "@AufGwID";
         public static string eeTableNameUserDescription = null;
