@@ -136,7 +136,7 @@ namespace renviNo
 				+ " left outer join tblLagerKlasse on ID_LagKl = LagKl_ID "
 				+ " left outer join tblVerpTyp on ID_VerpTyp = VerpTyp_ID "
 				+ " left outer join tblVerpArt on ID_VerpArt = VerpArt_ID "
-				+ " left outer join tblVerpTypAufGw tyAg on ID_VerpTyp = tyAg.VerTyp_ID " 
+				+ " left outer join tblVerpTypAufGw tyAg on ID_VerpTyp = tyAg.VerTyp_ID and tyAg.AufGw_ID = tblKolli.AufGw_ID " 
 				+ "  ";
 			// The filter uses the named parameter eeAufGwPlaceholder, which the caller has to
 			// bind; with addAufGwWhere false every package of every order is returned.
