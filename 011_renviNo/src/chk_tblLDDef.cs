@@ -295,7 +295,7 @@ namespace renviNo
         /// <summary>
         /// Liste der zu referenzierenden Tabellen
         /// </summary>
-        public static System.Collections.Generic.List<string> eeListReferenceTables = new System.Collections.Generic.List<string> { "tblBauGr", "tblDcArt", "tblPrdkt", "tblBimAuBauTe", "tblBimLv" };
+        public static System.Collections.Generic.List<string> eeListReferenceTables = new System.Collections.Generic.List<string> { "tblBauGr", "tblDcArt", "tblPrdkt", "tblBimAuBauTe", "tblBimLv", "tblLstVzPrjLv", "tblLstVzPLPos", "tblLstVzRLPos" };
 
         /// <summary>
         /// der verwendete Platzhalter 
