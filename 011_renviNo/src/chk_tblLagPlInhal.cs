@@ -221,7 +221,7 @@ namespace renviNo
                 " LEFT OUTER JOIN tblCuben ON tblCuben.ID_Cuben = tblStkLs.Cuben_ID " +
                 " LEFT OUTER JOIN tblBauGr ON tblBauGr.ID_BauGr = tblStkLs.BauGr_ID ";
             if (addAufGwWhere) strSQL += " where tblStkLs.AufGw_ID = @AufGwId ";
-            if (rfidUsedToRestrictZiel) strSQL += " and tblLager.Firma_ID = @FirmaId ";
+            if (rfidUsedToRestrictZiel) strSQL += (addAufGwWhere ? " and" : " where") + " tblLager.Firma_ID = @FirmaId ";
 
             // Second output branch: main units inside a package, with their attached parts that
             // have no own barcode. KolEinTe_ID carries the unit ID from the package content, which
@@ -302,7 +302,7 @@ namespace renviNo
                 " LEFT OUTER JOIN tblCuben ON tblCuben.ID_Cuben = tblStkLs.Cuben_ID " +
                 " LEFT OUTER JOIN tblBauGr ON tblBauGr.ID_BauGr = tblStkLs.BauGr_ID ";
             if (addAufGwWhere) strSQL += " where tblStkLs.AufGw_ID = @AufGwId ";
-            if (rfidUsedToRestrictZiel) strSQL += " and tblLager.Firma_ID = @FirmaId ";
+            if (rfidUsedToRestrictZiel) strSQL += (addAufGwWhere ? " and" : " where") + " tblLager.Firma_ID = @FirmaId ";
 
             // Third output branch: main units scanned directly onto a place without a package.
             // KolliNr is the empty string. The weights come from #tempHauTeGewicht, so they
