@@ -134,7 +134,7 @@ namespace renviNo
 
             drC = dsStru.Tables["Col"].NewRow();
             drC["ColumnName"] = "SperrZeitpunkt";
-            drC["ColumnType"] = "VARCHAR";
+            drC["ColumnType"] = "DATETIME";
             drC["Tables_ID"] = drT["ID_Tables"];
             // A length of 0 is used for columns whose type takes no length argument.
             drC["ColumnLength"] = 0;
