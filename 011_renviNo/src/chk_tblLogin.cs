@@ -96,7 +96,7 @@ namespace renviNo
             ss += " from tblLogin ";
             ss += " left outer join tblPerso on ID_Perso = tblLogin.Perso_ID ";
             ss += " left outer join tblFirma on ID_Firma = tblPerso.Firma_ID ";
-            ss += " where [Login] <> 'DownloadUser' ";
+            ss += " where `Login` <> 'DownloadUser' ";
 
             return ss;
         }
