@@ -13,7 +13,7 @@ namespace renviNo
         /// Tables this one references through its foreign keys; they match the RefTableName values
         /// set in fktGetTableDef.
         /// </summary>
-        public static List<string> eeListReferenceTables = new List<string> { "tblLogin", "tblMailMsges" };
+        public static List<string> eeListReferenceTables = new List<string> { "tblLogin", "tblMailMsges", "tblPerso" };
         /// <summary>
         /// Name of the SQL parameter left in the where clause; the caller must bind the current job
         /// ID to it before running the query.
