@@ -9,10 +9,10 @@ namespace renviNo
     public static class chk_tblLstVzPLPNm
     {
         /// <summary>
-        /// tblNormList is referenced by a foreign key below but is not in this list, while tblNorm
-        /// is listed without a key in this definition.
+        /// tblLstVzPLPos and tblNormList are the tables referenced by the foreign keys in this
+        /// definition; tblNorm is reached through tblNormList in the queries.
         /// </summary>
-        public static List<string> eeListReferenceTables = new List<string>() { "tblLstVzPLPos", "tblNorm"};
+        public static List<string> eeListReferenceTables = new List<string>() { "tblLstVzPLPos", "tblNorm", "tblNormList"};
         public static string eeAufGwPlaceholder = "@AufGwID";
         public static string eeTableNameUserDescription = null;
         public static string eeColumnDefinition = null;
