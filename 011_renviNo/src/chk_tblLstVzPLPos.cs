@@ -65,16 +65,16 @@ namespace renviNo
 
 			// create tmpTable for NrmLi_ID to access latest NormList per Position
 			tmpStr = " IF OBJECT_ID(N'tempdb..#tmpNrm', N'U') IS NOT NULL drop table #tmpNrm; ";
-			// The temp table holds one row per position. Its NrmLi_ID is the first norm list found
-			// for that position. With no ORDER BY in the TOP 1 subquery, which list counts as
-			// first is not fixed, and a position with no norm list gets NULL. This part must come
+			// The temp table holds one row per position. Its NrmLi_ID is the latest norm list, the
+			// one with the highest ID, for that position. The TOP 1 subquery orders by NrmLi_ID
+			// descending, and a position with no norm list gets NULL. This part must come
 			// before the main select, because the select joins #tmpNrm.
 			tmpStr += " select ID_LvPPo as LvPPo_ID , " +
 								" (select top 1 NrmLi_ID " +
 								" from tblLstVzPLPNm " +
 								" join tblNormList on tblLstVzPLPNm.NrmLi_ID = ID_NrmLi " +
 								" join tblNorm on ID_Norm = tblNormList.Norm_ID " +
-								" where LvPPo_ID = ID_LvPPo) as NrmLi_ID " +
+								" where LvPPo_ID = ID_LvPPo order by tblLstVzPLPNm.NrmLi_ID desc) as NrmLi_ID " +
 				" into #tmpNrm " +
 				" from tblLstVzPLPos ";
 			// target table 
