@@ -39,9 +39,9 @@ namespace renviNo
             DBstring += " from tblLstVzSchzg ";
             // Inner joins: rows whose position or list is missing are dropped.
             DBstring += " join tblLstVzRLPos on ID_LvRPo = LvRPo_ID " + " join tblLstVzRohLv on ID_LvRLv = LvRLv_ID " + " ";
-            // With the filter, rows with a null AufGw_ID are never returned, unlike the template
-            // query, which also keeps null rows.
-            if (addAufGwWhere) DBstring += " where AufGw_ID = " + eeAufGwPlaceholder;
+            // With the filter, rows with a null AufGw_ID are also returned, as in the template
+            // query.
+            if (addAufGwWhere) DBstring += " where (AufGw_ID = " + eeAufGwPlaceholder + " or AufGw_ID is null)";
 
             return DBstring;
         }
@@ -77,7 +77,7 @@ namespace renviNo
             DBstring += ", Einheit , zurMengenermittlung, LvRLv_ID ";
             DBstring += " from tblLstVzSchzg ";
             DBstring += " join tblLstVzRLPos on ID_LvRPo = LvRPo_ID " + " join tblLstVzRohLv on ID_LvRLv = LvRLv_ID " + " ";
-            if (addAufGwWhere) DBstring += " where AufGw_ID = " + eeAufGwPlaceholder;
+            if (addAufGwWhere) DBstring += " where (AufGw_ID = " + eeAufGwPlaceholder + " or AufGw_ID is null)";
 
             return DBstring;
         }
@@ -154,7 +154,7 @@ namespace renviNo
             DB.Tables["Col"].Rows.Add(drCol);
 
             drCol = DB.Tables["Col"].NewRow();
-            // AufGw_ID is nullable although the query filter matches it by equality only.
+            // AufGw_ID is nullable; the query filter also keeps rows where it is null.
             drCol["ColumnName"] = "AufGw_ID";
             drCol["ColumnType"] = "INT";
             drCol["Tables_ID"] = drTab["ID_Tables"];
