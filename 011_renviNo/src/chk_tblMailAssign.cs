@@ -53,9 +53,9 @@ namespace renviNo
             // The owner ID is parsed as an integer before it goes into the text, so a value that
             // is not a whole number throws instead of reaching the SQL.
             if (Perso_ID != null) myWhereClause.Add("Perso_ID_Besitz = " + fktSqlInt(Perso_ID) + " ");
-            // AufGw_ID is unqualified but exists in both tables; this leans on the database
-            // resolving it, and an ambiguous-name error shows up if it does not.
-            if (addAufGwWhere) myWhereClause.Add("AufGw_ID = " + eeAufGwPlaceholder);
+            // AufGw_ID exists in both tables, so it is qualified with the message table, whose
+            // trade contract is the one filtered on.
+            if (addAufGwWhere) myWhereClause.Add("tblMailMsges.AufGw_ID = " + eeAufGwPlaceholder);
             if (Data_ID != null)
             {
                 // The ID list filters only when DataIdTyp is "MsgAct"; with any other type Data_ID
@@ -108,7 +108,7 @@ namespace renviNo
                 "";
             List<string> myWhereClause = new List<string>();
             if (Perso_ID != null) myWhereClause.Add("Perso_ID_Besitz = " + fktSqlInt(Perso_ID) + " ");
-            if (addAufGwWhere) myWhereClause.Add("AufGw_ID = " + eeAufGwPlaceholder);
+            if (addAufGwWhere) myWhereClause.Add("tblMailMsges.AufGw_ID = " + eeAufGwPlaceholder);
             if (Data_ID != null)
             {
                 if (DataIdTyp == "MsgAct") myWhereClause.Add("MaMsg_ID in (" + fktSqlIntList(Data_ID) + ")");
