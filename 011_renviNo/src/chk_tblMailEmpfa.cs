@@ -19,8 +19,8 @@ namespace renviNo
         public static string eeColumnDefinition = null;
 
         /// <summary>
-        /// Always adds a WHERE on Perso_ID_Besitz. A missing param therefore yields a query that
-        /// ends in "Perso_ID_Besitz =" with nothing after it.
+        /// Always adds a WHERE on Perso_ID_Besitz. A missing param therefore yields
+        /// "Perso_ID_Besitz = NULL", which matches no rows.
         /// </summary>
         public static string fktGetSqlQuery(Boolean addAufGwWhere = true, sqlQueryParameter param = null)
         {
@@ -54,7 +54,7 @@ namespace renviNo
             long mPersoNr;
             // Perso_ID is parsed as a long with invariant culture, so " 42 " becomes 42. Text that
             // cannot be parsed becomes SQL NULL, and "= NULL" matches no rows.
-            strReturn += " where Perso_ID_Besitz = " + (mPerso_ID != null ? (long.TryParse(mPerso_ID.ToString().Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out mPersoNr) ? mPersoNr.ToString(CultureInfo.InvariantCulture) : "NULL") : null) + " ";
+            strReturn += " where Perso_ID_Besitz = " + (mPerso_ID != null ? (long.TryParse(mPerso_ID.ToString().Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out mPersoNr) ? mPersoNr.ToString(CultureInfo.InvariantCulture) : "NULL") : "NULL") + " ";
 
                 //WHERE
                 if (addAufGwWhere) strReturn += " and AufGw_ID = " + eeAufGwPlaceholder;
@@ -91,7 +91,7 @@ namespace renviNo
             strReturn += " left outer join tblMailMsges on ID_MaMsg = MaMsg_ID ";
 
             long mPersoNr;
-            strReturn += " where Perso_ID_Besitz = " + (mPerso_ID != null ? (long.TryParse(mPerso_ID.ToString().Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out mPersoNr) ? mPersoNr.ToString(CultureInfo.InvariantCulture) : "NULL") : null) + " ";
+            strReturn += " where Perso_ID_Besitz = " + (mPerso_ID != null ? (long.TryParse(mPerso_ID.ToString().Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out mPersoNr) ? mPersoNr.ToString(CultureInfo.InvariantCulture) : "NULL") : "NULL") + " ";
 
             //WHERE
             if (addAufGwWhere) strReturn += " and AufGw_ID = " + eeAufGwPlaceholder;
