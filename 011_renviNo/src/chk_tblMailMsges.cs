@@ -90,7 +90,7 @@ namespace renviNo {
     /// <summary>
     /// This variant quotes identifiers with backticks instead of square brackets and has no owner
     /// column or owner joins. It always writes the owner condition, so the where clause starts with
-    /// Perso_ID_Besitz.
+    /// Perso_ID_Besitz; without a Perso_ID it is "Perso_ID_Besitz = NULL", which matches no rows.
     /// </summary>
     public static string fktGetAlternateSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null) {
       // Only Perso_ID is taken from param. Data_ID and DataIdTyp have no effect in this variant.
@@ -107,10 +107,10 @@ namespace renviNo {
       }
       s = "Select tblMailMsges.`" + string.Join("`, tblMailMsges.`", listCols) + "`";
       // The rows here carry no owner column. The sender, Project, WfStatus, MsgStatus and AttCount
-      // expressions are the same as in fktGetSqlQuery.
-      s = s + " ,case when (`system` = 1) then 'System' else sendPer.Name+', '+ sendPer.Vorname+' ['+sendFir.Name+']' end as sender,  a.AuftragNr + ' ' + a.Vorhaben as Project,  case when (tist.Erledigt = 0 and tist.NichtBearb = 1) then 'beendet (nicht bearbeitet)' else  (case when(tist.Erledigt = 1 and tist.NichtBearb = 0) then 'beendet' else '' end) end as WfStatus,  case when (important = 1) then 'Hoch' else 'Normal' end as MsgStatus,  tist.Erledigt, tist.Delegiert, tist.Weitergeleitet, tist.NichtBearb,  0 as AttCount ";
+      // expressions give the same values as in fktGetSqlQuery.
+      s = s + " ,case when (`system` = 1) then 'System' else concat(sendPer.Name, ', ', sendPer.Vorname, ' [', sendFir.Name, ']') end as sender,  concat(a.AuftragNr, ' ', a.Vorhaben) as Project,  case when (tist.Erledigt = 0 and tist.NichtBearb = 1) then 'beendet (nicht bearbeitet)' else  (case when(tist.Erledigt = 1 and tist.NichtBearb = 0) then 'beendet' else '' end) end as WfStatus,  case when (important = 1) then 'Hoch' else 'Normal' end as MsgStatus,  tist.Erledigt, tist.Delegiert, tist.Weitergeleitet, tist.NichtBearb,  0 as AttCount ";
       s = s + " from tblMailMsges ";
-      s = s + " left outer join tblPerso sendPer on sendPer.ID_Perso = Perso_ID_Sender  left outer join tblFirma sendFir on sendFir.ID_Firma = sendPer.Firma_ID  left outer join tblAuftrGwerk ag on ag.ID_AufGw = AufGw_ID  left outer join tblGwerk g on ag.Gwerk_ID = g.ID_Gwerk  left outer join tblAuftr a on a.ID_Auftr = ag.Auftr_ID  left outer join tblProje pro on pro.ID_Proje = a.Proje_ID  left outer join tblWrkFlTiStp tist on tist.ID_WfTSt = WfTSt_ID  left outer join tblWrkFlMsKat mskat on mskat.ID_WMsKa = WMsKa_ID " + " where Perso_ID_Besitz = "+fktSqlIdValue(Perso_ID)+" ";
+      s = s + " left outer join tblPerso sendPer on sendPer.ID_Perso = Perso_ID_Sender  left outer join tblFirma sendFir on sendFir.ID_Firma = sendPer.Firma_ID  left outer join tblAuftrGwerk ag on ag.ID_AufGw = AufGw_ID  left outer join tblGwerk g on ag.Gwerk_ID = g.ID_Gwerk  left outer join tblAuftr a on a.ID_Auftr = ag.Auftr_ID  left outer join tblProje pro on pro.ID_Proje = a.Proje_ID  left outer join tblWrkFlTiStp tist on tist.ID_WfTSt = WfTSt_ID  left outer join tblWrkFlMsKat mskat on mskat.ID_WMsKa = WMsKa_ID " + " where Perso_ID_Besitz = "+(Perso_ID != null ? fktSqlIdValue(Perso_ID) : "NULL")+" ";
       // Appended with "and" because the owner condition above has already opened the where clause.
       if (addAufGwWhere) s = s + " and AufGw_ID = " + eeAufGwPlaceholder ;
       s = s + " order by DateSend desc ";
