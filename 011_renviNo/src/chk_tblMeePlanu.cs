@@ -316,11 +316,11 @@ namespace renviNo
             // --------------------
             tmpRowRef = TableDef.Tables["Ref"].NewRow();
             tmpRowRef["Tables_ID"] = tmpRow["ID_Tables"];
-            // These last two references name tblMeePlanu itself as the target table, with target
-            // columns ID_BGwrk and ID_FiKat, and they are not in eeListReferenceTables.
+            // These last two references have target columns ID_BGwrk and ID_FiKat, and they are
+            // not in eeListReferenceTables.
             tmpRowRef["ConstraintName"] = "FK_tblMeePlanu_tblBimGwrk";
             tmpRowRef["ColumnName"] = "BGwrk_ID";
-            tmpRowRef["RefTableName"] = "tblMeePlanu";
+            tmpRowRef["RefTableName"] = "tblBimGwerk";
             tmpRowRef["RefColumnName"] = "ID_BGwrk";
             TableDef.Tables["Ref"].Rows.Add(tmpRowRef);
             // --------------------
@@ -328,7 +328,7 @@ namespace renviNo
             tmpRowRef["Tables_ID"] = tmpRow["ID_Tables"];
             tmpRowRef["ConstraintName"] = "FK_tblMeePlanu_tblFiKat";
             tmpRowRef["ColumnName"] = "FiKat_ID";
-            tmpRowRef["RefTableName"] = "tblMeePlanu";
+            tmpRowRef["RefTableName"] = "tblFiKat";
             tmpRowRef["RefColumnName"] = "ID_FiKat";
             TableDef.Tables["Ref"].Rows.Add(tmpRowRef);
             // The "Ref" rows are added after all column rows, so each referenced column is already
