@@ -84,7 +84,7 @@ namespace renviNo
                 else if (ValueType == "BGB")
                     strSqlQuery += " where tblBeghgMngel.Beghg_ID = '" + oIDValue.ToString().Replace("'", "''") + "' ";
                 else if (addAufGwWhere)
-                    strSqlQuery += " where tblBeric.AufGw_ID = " + eeAufGwPlaceholder;
+                    strSqlQuery += " where tblMngel.AufGw_ID = " + eeAufGwPlaceholder;
             }
             else if (addAufGwWhere)
                 strSqlQuery += " where tblMngel.AufGw_ID = @AufGwID ";
@@ -114,7 +114,7 @@ namespace renviNo
                 else if (ValueType == "BGB")
                     strSqlQuery += " where tblBeghgMngel.Beghg_ID = '" + oIDValue.ToString().Replace("'", "''") + "' ";
                 else if (addAufGwWhere)
-                    strSqlQuery += " where tblBeric.AufGw_ID = " + eeAufGwPlaceholder;
+                    strSqlQuery += " where tblMngel.AufGw_ID = " + eeAufGwPlaceholder;
             }
             else if (addAufGwWhere)
                 strSqlQuery += " where tblMngel.AufGw_ID = @AufGwID ";
