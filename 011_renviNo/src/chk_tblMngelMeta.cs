@@ -77,7 +77,7 @@ namespace renviNo
                     functionReturnValue = functionReturnValue + " where tblBeghgMngel.Beghg_ID = '" + (data_ID is object ? data_ID.ToString().Replace("'", "''") : null) + "' ";
                 }
                 else if (addAufGwWhere)
-                    functionReturnValue = functionReturnValue + " where tblBeric.AufGw_ID = " + eeAufGwPlaceholder;
+                    functionReturnValue = functionReturnValue + " where tblMngel.AufGw_ID = " + eeAufGwPlaceholder;
             }
             else
             {
