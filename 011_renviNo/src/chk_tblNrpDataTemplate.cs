@@ -10,7 +10,7 @@ namespace renviNo
     /// </summary>
     public static class chk_tblNrpDataTemplate
     {
-        public static List<string> eeListReferenceTables = new List<string> { ""};
+        public static List<string> eeListReferenceTables = new List<string> { "tblDccA4"};
 
         /// <summary>
         /// Returns a select of all template columns with no join and no where clause, whatever the
