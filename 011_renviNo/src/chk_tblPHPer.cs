@@ -12,7 +12,7 @@ namespace renviNo
 	/// </summary>
 	public static class chk_tblPHPer
 	{
-		public static List<string> eeListReferenceTables = new List<string>() { "tblProHp", "tblPerso" } ;
+		public static List<string> eeListReferenceTables = new List<string>() { "tblProHp", "tblPerso", "tblFirma" } ;
 		public static string eeTableNameUserDescription = "Personen zu ProtokollHauptpunkt"  ;
 		public static string eeAufGwPlaceholder = "@AufGwID" ;
 		public static string eeColumnDefinition = null  ;
@@ -40,13 +40,15 @@ namespace renviNo
 			// in the Col rows and must not clash with a Col column name.
 			strSqlQuery += " ,tblFirma.Name as Firma ,tblPerso.Name + ', ' + tblPerso.Vorname as Person " ;
 			strSqlQuery += " from tblPHPer " ;
-			// The job filter is always appended here, whatever addAufGwWhere says, so callers must
-			// always bind @AufGwID; rows only reach a job through tblProHp and tblProto.
-			strSqlQuery += " left outer join tblFirma on ID_Firma = Firma_ID left outer join tblPerso on ID_Perso = Perso_ID  left outer join tblProHp on ID_ProHp = ProHp_ID  left outer join tblProto on ID_Proto = Proto_ID  where tblProto.AufGw_ID = " + eeAufGwPlaceholder ;
+			// The job filter is appended only when addAufGwWhere is set, and then callers must
+			// bind @AufGwID; rows only reach a job through tblProHp and tblProto.
+			strSqlQuery += " left outer join tblFirma on ID_Firma = Firma_ID left outer join tblPerso on ID_Perso = Perso_ID  left outer join tblProHp on ID_ProHp = ProHp_ID  left outer join tblProto on ID_Proto = Proto_ID " ;
+			if (addAufGwWhere)
+				strSqlQuery += " where tblProto.AufGw_ID = " + eeAufGwPlaceholder ;
 			return strSqlQuery ;
 		}
 		/// <summary>
-		/// Builds the same statement as fktGetSqlQuery; both ignore addAufGwWhere and param.
+		/// Builds the same statement as fktGetSqlQuery; both ignore param.
 		/// </summary>
 		public static string fktGetAlternateSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
 		{
@@ -66,7 +68,9 @@ namespace renviNo
 			strSqlQuery = "Select tblPHPer." + string.Join(", tblPHPer.",lstColumns) ;
 			strSqlQuery += " ,tblFirma.Name as Firma ,tblPerso.Name + ', ' + tblPerso.Vorname as Person " ;
 			strSqlQuery += " from tblPHPer " ;
-			strSqlQuery += " left outer join tblFirma on ID_Firma = Firma_ID left outer join tblPerso on ID_Perso = Perso_ID  left outer join tblProHp on ID_ProHp = ProHp_ID  left outer join tblProto on ID_Proto = Proto_ID  where tblProto.AufGw_ID = " + eeAufGwPlaceholder ;
+			strSqlQuery += " left outer join tblFirma on ID_Firma = Firma_ID left outer join tblPerso on ID_Perso = Perso_ID  left outer join tblProHp on ID_ProHp = ProHp_ID  left outer join tblProto on ID_Proto = Proto_ID " ;
+			if (addAufGwWhere)
+				strSqlQuery += " where tblProto.AufGw_ID = " + eeAufGwPlaceholder ;
 			return strSqlQuery ;
 		}
 		public static DataSet fktGetTableDef()
