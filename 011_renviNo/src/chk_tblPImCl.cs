@@ -31,7 +31,7 @@ namespace renviNo
 						lstColumns.Add(fieldname) ;
 				}
 			}
-			strSqlQuery = "Select tblPImCl." + string.Join(", tblPImCl.",lstColumns) ;
+			strSqlQuery = "Select distinct tblPImCl." + string.Join(", tblPImCl.",lstColumns) ;
 			strSqlQuery += " from tblPImCl " ;
 			// The join chain reaches the job through tblPImLi, tblPImVl, tblPdfFl and tblPdfFo;
 			// any one-to-many step can return the same tblPImCl row more than once.
