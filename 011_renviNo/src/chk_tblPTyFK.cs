@@ -13,8 +13,8 @@ namespace renviNo
     public static class chk_tblPTyFK
     {
         /// <summary>
-        /// The query never appends a job filter, so addAufGwWhere and param have no effect here and
-        /// every row of tblPTyFK is returned.
+        /// With addAufGwWhere the query filters on AufGw_ID through eeAufGwPlaceholder; param has no
+        /// effect here.
         /// </summary>
         public static string fktGetSqlQuery(bool addAufGwWhere = true,
            sqlQueryParameter param = null)
@@ -52,6 +52,9 @@ namespace renviNo
                  +" left outer join tblFiKat on ID_FiKat = FiKat_ID "
                   ;
 
+            if (addAufGwWhere)
+                msMyReturn += " where tblPTyFK.AufGw_ID = " + eeAufGwPlaceholder + " ";
+
             return msMyReturn;
 
         }
@@ -86,6 +89,9 @@ namespace renviNo
             msMyReturn += " left outer join tblProTy on ID_ProTy = ProTy_ID "
                 + " left outer join tblFiKat on ID_FiKat = FiKat_ID "
                 ;
+
+            if (addAufGwWhere)
+                msMyReturn += " where tblPTyFK.AufGw_ID = " + eeAufGwPlaceholder + " ";
 
 
             return msMyReturn;
