@@ -43,9 +43,11 @@ namespace renviNo
                  +" join tblProto on ID_Proto = Proto_ID "
                   ;
 
-            // The job filter and the newest-first order are always added, whatever addAufGwWhere
-            // says, so the caller must always supply @AufGwID.
-            msMyReturn += " where AufGw_ID = " + eeAufGwPlaceholder  + " order by Datum desc"; 
+            // The newest-first order is always added; the job filter only when addAufGwWhere
+            // is set, and then the caller must supply @AufGwID.
+            if (addAufGwWhere)
+                msMyReturn += " where AufGw_ID = " + eeAufGwPlaceholder;
+            msMyReturn += " order by Datum desc";
 
             return msMyReturn;
 
@@ -82,7 +84,9 @@ namespace renviNo
                  + " join tblProto on ID_Proto = Proto_ID "
                   ;
 
-            msMyReturn += " where AufGw_ID = " + eeAufGwPlaceholder + " order by Datum desc";
+            if (addAufGwWhere)
+                msMyReturn += " where AufGw_ID = " + eeAufGwPlaceholder;
+            msMyReturn += " order by Datum desc";
 
             return msMyReturn;
 
