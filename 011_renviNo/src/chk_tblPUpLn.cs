@@ -16,7 +16,7 @@ namespace renviNo
 		/// <summary>
 		/// Tables that tblPUpLn points to through its foreign keys.
 		/// </summary>
-		public static List<string> eeListReferenceTables = new List<string> () { "tblProUp", "tblDvCon", "tblHobBaute", "tblHobBaAbs", "tblHobEtage", "tblHobNutzE", "tblHobRaume", "tblHobFlche" };
+		public static List<string> eeListReferenceTables = new List<string> () { "tblProUp", "tblDvCon", "tblHobBaute", "tblHobBaAbs", "tblHobEtage", "tblHobNutzE", "tblHobRaume", "tblHobFlche", "tblPNHir" };
 		/// <summary>
 		/// Parameter name used in the optional where clause. The caller must supply a value under
 		/// exactly this name.
