@@ -22,8 +22,8 @@ namespace renviNo
         /// </param>
         public static string fktGetSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
         {
-            // addAufGwWhere has no effect here: the work-order filter is always appended, so the
-            // caller must always bind the parameter.
+            // addAufGwWhere controls whether the work-order filter is appended; if it is, the
+            // caller must bind the parameter.
             string sqlQuery = "";
 
             System.Data.DataSet dsTableDef = chk_tblPdfFoVergb.fktGetTableDef();
@@ -46,10 +46,11 @@ namespace renviNo
             // AufGw_ID is taken from the joined tblPdfFo, because tblPdfFoVergb has no such
             // column.
             sqlQuery += " ,AufGw_ID ";
-            // The filter on the joined column removes rows with no matching folder, so in effect
+            // The filter on the joined column, when appended, removes rows with no matching folder, so in effect
             // the left join behaves like an inner join. PdfFo_ID is nullable, so assignment rows
-            // without a folder never appear in the result.
-            sqlQuery += " from tblPdfFoVergb "; sqlQuery += " left outer join tblPdfFo on ID_PdfFo = PdfFo_ID  where AufGw_ID = " + eeAufGwPlaceholder;
+            // without a folder then never appear in the result.
+            sqlQuery += " from tblPdfFoVergb "; sqlQuery += " left outer join tblPdfFo on ID_PdfFo = PdfFo_ID ";
+            if (addAufGwWhere) sqlQuery += " where AufGw_ID = " + eeAufGwPlaceholder;
 
             return sqlQuery;
         }
@@ -87,9 +88,10 @@ namespace renviNo
 
             sqlQuery = "Select tblPdfFoVergb." + string.Join(", tblPdfFoVergb.", lgetColumns);
             sqlQuery += " ,AufGw_ID ";
-            // This is the same text as fktGetSqlQuery, including the filter that is always
-            // applied.
-            sqlQuery += " from tblPdfFoVergb "; sqlQuery += " left outer join tblPdfFo on ID_PdfFo = PdfFo_ID  where AufGw_ID = " + eeAufGwPlaceholder;
+            // This is the same text as fktGetSqlQuery, including the filter that is applied
+            // when addAufGwWhere is true.
+            sqlQuery += " from tblPdfFoVergb "; sqlQuery += " left outer join tblPdfFo on ID_PdfFo = PdfFo_ID ";
+            if (addAufGwWhere) sqlQuery += " where AufGw_ID = " + eeAufGwPlaceholder;
 
             return sqlQuery;
         }
