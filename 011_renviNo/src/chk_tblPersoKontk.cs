@@ -109,7 +109,7 @@ namespace renviNo
 			// The value is put directly into the SQL text, so only strings that int.TryParse
 			// accepts get through. Any other value, such as "12a" or a null parameter, is replaced
 			// by null, and the where clause is always appended.
-			if (!int.TryParse(ttPersoID, out ttPersoIDValue)) ttPersoID = null;
+			if (!int.TryParse(ttPersoID, out ttPersoIDValue)) ttPersoID = "NULL";
 			tmpSqlQuery += " where Perso_ID = " + ttPersoID + " ";
 
 			return(tmpSqlQuery);
@@ -178,7 +178,7 @@ namespace renviNo
 			string ttPersoID = ttParamter?.ToString();
 			int ttPersoIDValue;
 			// Same numeric check as above: only a parseable int reaches the SQL string.
-			if (!int.TryParse(ttPersoID, out ttPersoIDValue)) ttPersoID = null;
+			if (!int.TryParse(ttPersoID, out ttPersoIDValue)) ttPersoID = "NULL";
 			tmpSqlQuery += " where Perso_ID = " + ttPersoID + " ";
  
 			return(tmpSqlQuery);
