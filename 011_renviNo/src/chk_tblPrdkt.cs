@@ -44,11 +44,11 @@ namespace renviNo
 			}
 
 			// DISTINCT is needed because the join over the site can match a product once per order
-			// site of the same Gwerk. The extra columns keep AufGw_ID varying across rows, though,
-			// so duplicates remain when they differ.
+			// site of the same Gwerk. The extra columns take one value per product for the
+			// requested order site, so each product is returned once.
 			strSql = "Select distinct tblPrdkt."+ String.Join(", tblPrdkt.", lstSelectFields);
 			if (addAufGwWhere)
-				strSql += " ,tblPrdktAufGw.AufGw_ID as AufGw_ID_ori ,ag.ID_AufGw as AufGw_ID";
+				strSql += " ,(select min(pa.AufGw_ID) from tblPrdktAufGw pa inner join tblAuftrGwerk g on g.ID_AufGw = pa.AufGw_ID where pa.Prdkt_ID = tblPrdkt.ID_Prdkt and g.Gwerk_ID = ag.Gwerk_ID) as AufGw_ID_ori ,ag.ID_AufGw as AufGw_ID";
 
 			strSql += " from tblPrdkt ";
 			if (addAufGwWhere)
@@ -86,7 +86,7 @@ namespace renviNo
 			
 			strSql = "Select distinct tblPrdkt."+ String.Join(", tblPrdkt.", lstSelectFields);
 			if (addAufGwWhere)
-				strSql += " ,tblPrdktAufGw.AufGw_ID as AufGw_ID_ori ,ag.ID_AufGw as AufGw_ID";
+				strSql += " ,(select min(pa.AufGw_ID) from tblPrdktAufGw pa inner join tblAuftrGwerk g on g.ID_AufGw = pa.AufGw_ID where pa.Prdkt_ID = tblPrdkt.ID_Prdkt and g.Gwerk_ID = ag.Gwerk_ID) as AufGw_ID_ori ,ag.ID_AufGw as AufGw_ID";
 
 			strSql += " from tblPrdkt ";
 			if (addAufGwWhere)
