@@ -125,7 +125,7 @@ namespace renviNo
             else
                 sql += @", (SELECT stuff((SELECT ',' + cast(tblFirma.FirmaKuerzel as varchar(max)) 
                 FROM tblPLPer 
-                join tblFirma on ID_Firma = tblPLPer.Firma_ID and tblPLPer.ProLi_ID = ID_ProUp 
+                join tblFirma on ID_Firma = tblPLPer.Firma_ID and tblPLPer.ProLi_ID = tblProLi.ID_ProLi 
                 where tblPLPer.Perso_ID is null FOR XML PATH('') ), 1, 1, '')) as verFirma, ";
 
             // Responsible people are listed as short code plus firm in brackets, for example
@@ -139,7 +139,7 @@ namespace renviNo
             else
                 sql += @" (SELECT stuff((SELECT ',' + cast(tblPerso.Kürzel+'('+tblFirma.FirmaKuerzel+')' as varchar(max)) 
                 FROM tblPLPer 
-                join tblPerso on ID_Perso = tblPLPer.Perso_ID and tblPLPer.ProLi_ID = ID_ProUp 
+                join tblPerso on ID_Perso = tblPLPer.Perso_ID and tblPLPer.ProLi_ID = tblProLi.ID_ProLi 
                 join tblFirma on ID_Firma = tblPerso.Firma_ID 
                 FOR XML PATH('') ), 1, 1, '')) as verPerson ";
 
@@ -345,8 +345,8 @@ namespace renviNo
             left outer join tblTrmin on ID_Trmin = tblTrminHstry.Trmin_ID where ID_ProLi = tblTrmin.ProLi_ID) as TerminTrm ";
 
             // The numbering logic is the same as in the default query, but it reads Nummer
-            // straight from the joined tables. The ProTyNr to ProLiNr aliases still read tblProLi
-            // columns that are not declared in fktGetTableDef.
+            // straight from the joined tables. The ProTyNr to ProUpNr aliases read the joined
+            // tables as well.
             sql += @" ,replace(replace(replace(trim('.' from 
                     CASE
                         WHEN @first = 'proty' THEN isnull(tblProTy.Nr,@sep)
@@ -387,7 +387,7 @@ namespace renviNo
 	                    WHEN @fifth = 'proup' THEN isnull(tblProUp.Nummer,@sep)
 	                    WHEN @fifth = 'proli' THEN isnull(tblProLi.Nummer,@sep)
                         ELSE ''
-                    END),@sep + @sep,@sep),@sep + @sep,@sep),@sep + @sep,@sep) Nummer, tblProLi.PtNummer ProTyNr, tblProLi.PkNummer ProtoNr, tblProLi.HpNummer ProHpNr, tblProLi.UpNummer ProUpNr, tblProLi.Nummer ProLiNr ";
+                    END),@sep + @sep,@sep),@sep + @sep,@sep),@sep + @sep,@sep) Nummer, tblProTy.Nr ProTyNr, tblProto.Nummer ProtoNr, tblProHp.Nummer ProHpNr, tblProUp.Nummer ProUpNr, tblProLi.Nummer ProLiNr ";
             sql += " from tblProLi ";
             sql += " left outer join tblPerso on ID_Perso = Perso_ID " +
                 " join tblProUp on ID_ProUp = ProUp_ID " +
