@@ -44,7 +44,8 @@ namespace renviNo
             sql = sql ?? "";
             sql += " from tblProSt ";
 
-            sql = sql + " where AufGw_ID = " + eeAufGwPlaceholder;
+            if (addAufGwWhere)
+                sql = sql + " where AufGw_ID = " + eeAufGwPlaceholder;
 
             return sql;
         }
@@ -73,7 +74,8 @@ namespace renviNo
             sql = sql ?? "";
             sql += " from tblProSt ";
 
-            sql = sql + " where AufGw_ID = " + eeAufGwPlaceholder;
+            if (addAufGwWhere)
+                sql = sql + " where AufGw_ID = " + eeAufGwPlaceholder;
 
             return sql;
         }
