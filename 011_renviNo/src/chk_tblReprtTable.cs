@@ -66,8 +66,8 @@ namespace renviNo
  strout += " left outer join tblReprtTblTy on ID_RpTbT = RpTbT_ID "; 
       #endregion joins for references
       // Qualified with the table name because tblReprtTblTy also has an AufGw_ID column. The
-      // caller must supply @AufGwID. Rows from other orders are never returned.
-      strout += " where tblReprtTable.AufGw_ID = " + eeAufGwPlaceholder;
+      // caller must supply @AufGwID when addAufGwWhere is true; otherwise rows of all orders are returned.
+      if (addAufGwWhere) strout += " where tblReprtTable.AufGw_ID = " + eeAufGwPlaceholder;
       #region optionaler alternativer Zuschnitt 
       #endregion optionaler alternativer Zuschnitt 
 
@@ -106,7 +106,7 @@ namespace renviNo
       #region joins for references
  strout += " left outer join tblReprtTblTy on ID_RpTbT = RpTbT_ID "; 
       #endregion joins for references
-      strout += " where tblReprtTable.AufGw_ID = " + eeAufGwPlaceholder;
+      if (addAufGwWhere) strout += " where tblReprtTable.AufGw_ID = " + eeAufGwPlaceholder;
       #region optionaler alternativer Zuschnitt 
       #endregion optionaler alternativer Zuschnitt 
 
