@@ -69,7 +69,8 @@ namespace renviNo
             //###### END SECTION ######
 
             // ADD AufGw_ID PARAMETER
-            strSqlQuery += " where AufGw_ID = @AufGwID ";
+            if (addAufGwWhere)
+                strSqlQuery += " where AufGw_ID = @AufGwID ";
 
             // RETURN VALUE
             return strSqlQuery;
@@ -114,7 +115,8 @@ namespace renviNo
             //###### END SECTION ######
 
             // ADD AufGw_ID PARAMETER
-            strSqlQuery += " where AufGw_ID = @AufGwID ";
+            if (addAufGwWhere)
+                strSqlQuery += " where AufGw_ID = @AufGwID ";
 
             // RETURN VALUE
             return strSqlQuery;
