@@ -131,7 +131,12 @@ namespace AsyncHandler
                             var read = 0;
                             while (read < MessageLength)
                             {
-                                read += sslStream.Read(buffer, read, MessageLength - read);
+                                var count = sslStream.Read(buffer, read, MessageLength - read);
+                                if (count == 0)
+                                {
+                                    throw new IOException("Verbindung vom Client geschlossen!");
+                                }
+                                read += count;
                             }
                             if (read >= MessageLength)
                             {
@@ -217,7 +222,12 @@ namespace AsyncHandler
                         var received = 0;
                         while (received < MessageLength)
                         {
-                            received += sslStream.Read(buffer, received, MessageLength - received);
+                            var count = sslStream.Read(buffer, received, MessageLength - received);
+                            if (count == 0)
+                            {
+                                throw new IOException("Verbindung vom Client geschlossen!");
+                            }
+                            received += count;
                         }
 
                         try
