@@ -1,7 +1,12 @@
 using System;
 using System.IO;
 using System.Net;
+using System.Net.Security;
 using System.Net.Sockets;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
+using System.Threading.Tasks;
+using AsyncHandler;
 using Examples;
 using Xunit;
 
@@ -24,6 +29,43 @@ namespace Tests
             var (upload, bytes) = Upload(true);
             Assert.Equal(new[] { 0, 1, 2, 0, 1, 2, 3, 4 }, upload.IDs);
             Assert.Equal(bytes, File.ReadAllBytes(upload.resultClass.ArchivPfad));
+        }
+
+        /// <summary>The server closes the connection after the handshake: the client stops and reports it.</summary>
+        [Fact]
+        public void ClientEndsWhenServerClosesTheConnection()
+        {
+            using RSA rsa = RSA.Create(2048);
+            var req = new CertificateRequest("CN=" + Part001.CertName, rsa, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
+            var san = new SubjectAlternativeNameBuilder();
+            san.AddDnsName(Part001.CertName);
+            req.CertificateExtensions.Add(san.Build());
+            using X509Certificate2 cert = req.CreateSelfSigned(DateTimeOffset.Now.AddMinutes(-5), DateTimeOffset.Now.AddDays(1));
+            using X509Certificate2 root = X509CertificateLoader.LoadCertificate(cert.RawData);
+            using var store = new X509Store(StoreName.Root, StoreLocation.CurrentUser);
+            store.Open(OpenFlags.ReadWrite);
+            store.Add(root);
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            try
+            {
+                Task.Run(() =>
+                {
+                    using TcpClient cl = listener.AcceptTcpClient();
+                    using var ssl = new SslStream(cl.GetStream());
+                    ssl.AuthenticateAsServer(cert);
+                });
+                var client = new AsyncClient();
+                var init = Task.Run(() => client.InitClient("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port));
+                Assert.True(init.Wait(TimeSpan.FromSeconds(30)));
+                Assert.False(init.Result);
+                Assert.False(client.Connected);
+            }
+            finally
+            {
+                listener.Stop();
+                store.Remove(root);
+            }
         }
 
         private static (Part001.Upload, byte[]) Upload(bool falscheMD5)
