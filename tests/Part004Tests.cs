@@ -79,7 +79,7 @@ namespace Tests
         {
             var neu = Neu("Detail 1", true);
             string datei = Part004.Datei(db, neu.DokID.ToString());
-            archiv.zFktDeleteDocumentContainerRemote(neu.ConID.ToString());
+            Assert.True(archiv.zFktDeleteDocumentContainerRemote(neu.ConID.ToString()));
             Assert.Empty(Part004.Ausführen(db, "SELECT ID_DvDok FROM tblDvDok WHERE DvCon_ID = @p0", neu.ConID).Rows);
             Assert.False(File.Exists(datei));
         }
