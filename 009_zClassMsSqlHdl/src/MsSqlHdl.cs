@@ -262,7 +262,7 @@ namespace zClassMsSqlHdl
             }
             catch
             {
-
+                throw;
             }
         }
 
