@@ -235,7 +235,7 @@ namespace zClassMySqlHdl
                 cryptFile.EncryptTextToFile(content,file,key,initVector);
 
             }
-            catch { }
+            catch { throw; }
         }
         /// <summary>
         /// entschlüsselt eine Datei im Datensystem
