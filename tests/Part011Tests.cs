@@ -41,6 +41,23 @@ namespace Tests
             }
         }
 
+        /// <summary>
+        /// The queries run on the SQL Server stand-in: datapoints by tblSenso without an ID list (all rows), and
+        /// tblDvDokFile's alternate query, which reads its own table.
+        /// </summary>
+        [Fact]
+        public void QueriesRunOnTheServer()
+        {
+            RenbeZa.norviRia.zClassDbsSQL db = new RenbeZa.norviRia.zClassDbsSQL(PrivateSqlServer.WriteConnectionFile("part011"));
+            Examples.StandIn.CreateTables(db, false, true, renviNo.chk_datapoints.fktGetTableDef(), renviNo.chk_tblSenso.fktGetTableDef(), renviNo.chk_tblDvDokFile.fktGetTableDef());
+            db.zFktSetData("INSERT INTO datapoints (name) VALUES ('Temperatur')");
+            db.zFktSetData("INSERT INTO tblSenso (DtPnt_ID) SELECT id FROM datapoints");
+
+            DataTable senso = db.zFktGetDataFromSQL(renviNo.chk_datapoints.fktGetSqlQuery(false, new renviNo.sqlQueryParameter() { DataIdTyp = "inSenso" }));
+            Assert.Equal("Temperatur", senso.Rows.Cast<DataRow>().Single()["name"]);
+            Assert.Equal(0, db.zFktGetDataFromSQL(renviNo.chk_tblDvDokFile.fktGetAlternateSqlQuery(false)).Rows.Count);
+        }
+
         [Fact]
         public void GeneratorWritesADefinitionFileOnlyForATableWithoutOne()
         {
