@@ -15,8 +15,8 @@ namespace renviNo
 	public static class chk_tblGaebAdress
 	{
 		/// <summary>
-		/// Builds the select for tblGaebAdress. The where clause on AufGw_ID is added every time,
-		/// whatever the value of addAufGwWhere.
+		/// Builds the select for tblGaebAdress. The where clause on AufGw_ID is added only when
+		/// addAufGwWhere is set.
 		/// </summary>
 		public static string fktGetSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
 		{
@@ -39,7 +39,7 @@ namespace renviNo
 			_SqlQuery = _SqlQuery + " from tblGaebAdress ";
 			// The placeholder here is " @AufGw" with a leading space, which gives "AufGw_ID =
 			// @AufGw". The caller has to bind the parameter as @AufGw, not @AufGwID.
-			_SqlQuery = _SqlQuery + " where AufGw_ID = " + eeAufGwPlaceholder;
+			if (addAufGwWhere) _SqlQuery = _SqlQuery + " where AufGw_ID = " + eeAufGwPlaceholder;
 
 			return _SqlQuery;
 		}
@@ -66,7 +66,7 @@ namespace renviNo
 			_SqlQuery = "Select tblGaebAdress." + string.Join(", tblGaebAdress.", listColumns);
 			_SqlQuery = _SqlQuery ?? "";
 			_SqlQuery = _SqlQuery + " from tblGaebAdress ";
-			_SqlQuery = _SqlQuery + " where AufGw_ID = " + eeAufGwPlaceholder;
+			if (addAufGwWhere) _SqlQuery = _SqlQuery + " where AufGw_ID = " + eeAufGwPlaceholder;
 
 			return _SqlQuery;
 		}
