@@ -26,14 +26,14 @@ namespace renviNo
                     }
                 }
             }
-            // Both query methods return the same text, ignoring addAufGwWhere and param.
+            // Both query methods return the same text; param is ignored.
             qry = @"Select tblGaebCheck." + string.Join(", tblGaebCheck.", listColumnNames);
             // A check without a base row counts as a template. isTemplate is 1 when GaebBase_ID is
             // null and 0 otherwise.
             qry += @" , case when (GaebBase_ID is null) then 1 else 0 end as isTemplate ";
             qry += @" from tblGaebCheck ";
-            // The filter is always applied, so the caller must bind eeAufGwPlaceholder.
-            qry += @" where AufGw_ID = " + eeAufGwPlaceholder;
+            // With addAufGwWhere the filter is applied, and the caller must bind eeAufGwPlaceholder.
+            if (addAufGwWhere) qry += @" where AufGw_ID = " + eeAufGwPlaceholder;
             return qry;
         }
         public static string fktGetAlternateSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
@@ -56,7 +56,7 @@ namespace renviNo
             qry = @"Select tblGaebCheck." + string.Join(", tblGaebCheck.", listColumnNames);
             qry += @" , case when (GaebBase_ID is null) then 1 else 0 end as isTemplate ";
             qry += @" from tblGaebCheck ";
-            qry += @" where AufGw_ID = " + eeAufGwPlaceholder;
+            if (addAufGwWhere) qry += @" where AufGw_ID = " + eeAufGwPlaceholder;
             return qry;
         }
         public static DataSet fktGetTableDef()
