@@ -84,10 +84,10 @@ namespace renviNo {
     }
 
     /// <summary>
-    /// Declared dependencies name tblNorm, which is reached only through tblNormList in the query,
-    /// while tblNormList itself is not listed.
+    /// Declared dependencies name the tables of the foreign keys, tblLstVzRLPos and tblNormList,
+    /// and tblNorm, which is reached through tblNormList in the query.
     /// </summary>
-    public static List<string> eeListReferenceTables = new List<string> { "tblLstVzRLPos", "tblNorm" };
+    public static List<string> eeListReferenceTables = new List<string> { "tblLstVzRLPos", "tblNorm", "tblNormList" };
 
 
     /// <summary>
