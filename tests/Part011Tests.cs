@@ -58,6 +58,21 @@ namespace Tests
             Assert.Equal(0, db.zFktGetDataFromSQL(renviNo.chk_tblDvDokFile.fktGetAlternateSqlQuery(false)).Rows.Count);
         }
 
+        /// <summary>tblFiMsg's query, run on the SQL Server stand-in, gives the messages of the companies of one order.</summary>
+        [Fact]
+        public void CompanyMessagesAreFilteredByTheOrderOfTheCompany()
+        {
+            RenbeZa.norviRia.zClassDbsSQL db = Examples.Part002.Database(PrivateSqlServer.WriteConnectionFile("part011"));
+            Examples.StandIn.CreateTables(db, false, true, new[] { "tblFirma", "tblFirmaAufGw", "tblFiMsg" }.Select(t => renviNo.renviNo.fktGetCheckDataSet(t)).ToArray());
+            db.zFktSetData("INSERT INTO tblFirma (ID_Firma, Name) VALUES (30000000, 'Rohbau GmbH')");
+            db.zFktSetData("INSERT INTO tblFirmaAufGw (AufGw_ID, Firma_ID) VALUES (7, 30000000)");
+            db.zFktSetData("INSERT INTO tblFiMsg (Firma_ID, Message, Perso_ID_erstell, Datum) VALUES (30000000, 'Baustelle gesperrt', 1, GETDATE())");
+
+            var adapter = new System.Data.SqlClient.SqlDataAdapter(renviNo.renviNo.fktGetTableSqlQuery("tblFiMsg"), db.Connection);
+            adapter.SelectCommand.Parameters.AddWithValue("@AufGwID", 7);
+            Assert.Equal(new object[] { "Baustelle gesperrt" }, db.zFktGetDataFromSQL(ref adapter).Rows.Cast<DataRow>().Select(r => r["Message"]));
+        }
+
         [Fact]
         public void GeneratorWritesADefinitionFileOnlyForATableWithoutOne()
         {
