@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using Examples;
+using RenbeZa.norviRia;
 using Xunit;
 
 namespace Tests
@@ -71,6 +73,26 @@ namespace Tests
             var adapter = new System.Data.SqlClient.SqlDataAdapter(renviNo.renviNo.fktGetTableSqlQuery("tblFiMsg"), db.Connection);
             adapter.SelectCommand.Parameters.AddWithValue("@AufGwID", 7);
             Assert.Equal(new object[] { "Baustelle gesperrt" }, db.zFktGetDataFromSQL(ref adapter).Rows.Cast<DataRow>().Select(r => r["Message"]));
+        }
+
+        [Fact]
+        public void ForeignKeysOfMeetingPlansPointAtTheTablesThatHoldTheirKeys()
+        {
+            foreach (DataRow fk in renviNo.renviNo.fktGetCheckDataSet("tblMeePlanu").Tables["Ref"].Rows)
+                Assert.Single(renviNo.renviNo.fktGetCheckDataSet(fk["RefTableName"].ToString()).Tables["Col"].Select("ColumnName = '" + fk["RefColumnName"] + "'"));
+        }
+
+        [Fact]
+        public void MailAssignmentsAreReadForOneTradeContract()
+        {
+            zClassDbsSQL db = new zClassDbsSQL(PrivateSqlServer.WriteConnectionFile("part011"));
+            StandIn.CreateTables(db, false, true, renviNo.chk_tblMailMsges.fktGetTableDef(), renviNo.chk_tblMailAssign.fktGetTableDef());
+            db.zFktSetData("INSERT INTO tblMailMsges (ID_MaMsg, AufGw_ID, Perso_ID_Besitz) VALUES (1, 7, 5), (2, 8, 5)");
+            db.zFktSetData("INSERT INTO tblMailAssign (ID_MaAss, MaMsg_ID, AufGw_ID) VALUES (1, 1, 7), (2, 2, 8)");
+
+            DataTable rows = db.zFktGetDataFromSQL(renviNo.renviNo.fktGetTableSqlQuery("tblMailAssign").Replace("@AufGwID", "7"));
+
+            Assert.Equal(1, rows.Rows.Cast<DataRow>().Single()["ID_MaAss"]);
         }
 
         [Fact]
