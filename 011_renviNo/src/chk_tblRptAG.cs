@@ -18,8 +18,8 @@ namespace renviNo
         public static string eeColumnDefinition = null;
 
         /// <summary>
-        /// Parameters are not read, and although a placeholder is declared, no where clause is
-        /// added.
+        /// The param argument is not read; addAufGwWhere adds a where clause on the AufGw
+        /// placeholder.
         /// </summary>
         public static string fktGetSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
         {
@@ -47,6 +47,8 @@ namespace renviNo
             // Unqualified join columns work only while ID_Rprts and Rprts_ID each exist in just
             // one of the joined tables.
             SQLabfrage += " left outer join tblRprts on ID_Rprts = Rprts_ID ";
+            if (addAufGwWhere)
+                SQLabfrage += " where tblRptAG.AufGw_ID = " + eeAufGwPlaceholder + " ";
             return SQLabfrage;
         }
 
@@ -75,6 +77,8 @@ namespace renviNo
             SQLabfrage += " ,tblRprts.Bezeichnung, tblRprts.Type ";
             SQLabfrage += @" from tblRptAG ";
             SQLabfrage += " left outer join tblRprts on ID_Rprts = Rprts_ID ";
+            if (addAufGwWhere)
+                SQLabfrage += " where tblRptAG.AufGw_ID = " + eeAufGwPlaceholder + " ";
             return SQLabfrage;
         }
 
