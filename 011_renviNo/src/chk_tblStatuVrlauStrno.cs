@@ -13,7 +13,7 @@ namespace renviNo
         /// Lists the tables the foreign keys in fktGetTableDef point to; callers can use it to find
         /// related tables.
         /// </summary>
-        public static List<string> eeListReferenceTables = new List<string>() { "tblPerso", "tblStatuVrlau" };
+        public static List<string> eeListReferenceTables = new List<string>() { "tblPerso", "tblStatuVrlau", "tblScanr" };
         /// <summary>
         /// Name of the parameter the caller must bind to the order ID whenever the order filter is
         /// added.
