@@ -38,7 +38,7 @@ namespace renviNo
 			return strQuery;
 		}
 		/// <summary>
-		/// Same statement as fktGetSqlQuery, but the column names are not bracketed.
+		/// Same statement as fktGetSqlQuery, but only the reserved column name "view" is bracketed.
 		/// </summary>
 		public static string fktGetAlternateSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
 		{
@@ -54,7 +54,7 @@ namespace renviNo
 					if (!lstSelCols.Contains(strSelCols)) lstSelCols.Add(strSelCols);
 				}
 			}
-			strQuery = "Select tblUplLiFeldr." + string.Join(", tblUplLiFeldr.", lstSelCols);
+			strQuery = "Select tblUplLiFeldr." + string.Join(", tblUplLiFeldr.", lstSelCols.Select(c => c == "view" ? "[view]" : c));
 			strQuery = strQuery ?? "";
 			strQuery += " from tblUplLiFeldr ";
 			strQuery = strQuery ?? "";
