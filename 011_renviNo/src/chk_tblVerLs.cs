@@ -251,9 +251,8 @@ namespace renviNo
             }
 
             // The four branches of the UNION separate direct contents from contents packed in a
-            // Kolli, and main parts from attached parts; UNION rather than UNION ALL drops branch
-            // rows that are exactly equal, which can merge two identical partial sums for one
-            // note.
+            // Kolli, and main parts from attached parts; the Kolli branches are joined with
+            // UNION ALL, so equal partial sums of different Kollis of one note are all kept.
             qry = @"
  SELECT VerLs_ID, ROUND(SUM(GewichtNetto), 3) AS GewichtNetto, ROUND(SUM(GewichtVOB), 3) AS GewichtVOB, ROUND(SUM(GewichtBrutto), 3) AS GewichtBrutto, 
  ROUND(SUM(GewichtSonder), 3) AS GewichtSonder 
@@ -328,7 +327,7 @@ namespace renviNo
  GROUP BY tempall.VerLs_ID, tempall.HauTe_ID, tempall.AnbTe_ID, tempall.EinTe_ID) AS tempall2 
  INNER JOIN tblAnbTe ON tblAnbTe.ID_AnbTe = tempall2.AnbTe_ID 
  GROUP BY tempall2.VerLs_ID/*ORDER BY tempall2.VerLs_ID*/ ) 
- UNION 
+ UNION ALL 
  (SELECT tempall2.VerLs_ID, SUM(tempall2.GewichtNetto) AS GewichtNetto, SUM(tempall2.GewichtVOB) AS GewichtVOB, SUM(tempall2.GewichtBrutto) AS GewichtBrutto, 
  SUM(tempall2.GewichtSonder) AS GewichtSonder 
  /*INTO #tblVerLsGewichtTemp*/ 
@@ -386,7 +385,7 @@ namespace renviNo
  INNER JOIN 
  tblHauTe ON tblHauTe.ID_HauTe = tempall2.HauTe_ID 
  GROUP BY tempall2.VerLs_ID, tempall2.Kolli_ID/*ORDER BY tempall2.VerLs_ID\t*/ ) 
- UNION 
+ UNION ALL 
  (SELECT tempall2.VerLs_ID, SUM(tempall2.GewichtNetto * 1) AS GewichtNetto, SUM(tempall2.GewichtVOB * 1) AS GewichtVOB, 
  SUM(tempall2.GewichtBrutto * 1) AS GewichtBrutto, SUM(tempall2.GewichtSonder * 1) AS GewichtSonder 
  /*INTO #tblVerLsGewichtTemp*/ 
