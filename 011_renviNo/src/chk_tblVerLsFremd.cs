@@ -314,6 +314,24 @@ namespace renviNo
             tmpCol["isNullable"] = "True";
 
             tableDef.Tables["Col"].Rows.Add(tmpCol);
+
+            tmpCol = tableDef.Tables["Col"].NewRow();
+            tmpCol["ColumnName"] = "Adres_ID_Abs";
+            tmpCol["ColumnType"] = "INT";
+            tmpCol["Tables_ID"] = tmpRow["ID_Tables"];
+            tmpCol["ColumnLength"] = 10;
+            tmpCol["isNullable"] = "True";
+
+            tableDef.Tables["Col"].Rows.Add(tmpCol);
+
+            tmpCol = tableDef.Tables["Col"].NewRow();
+            tmpCol["ColumnName"] = "Adres_ID_Empf";
+            tmpCol["ColumnType"] = "INT";
+            tmpCol["Tables_ID"] = tmpRow["ID_Tables"];
+            tmpCol["ColumnLength"] = 10;
+            tmpCol["isNullable"] = "True";
+
+            tableDef.Tables["Col"].Rows.Add(tmpCol);
             rRow = tableDef.Tables["Ref"].NewRow();
             rRow["Tables_ID"] = tmpRow["ID_Tables"];
             rRow["ConstraintName"] = "FK_tblVerLsFremd_tblAdres_Abs";
