@@ -96,7 +96,7 @@ namespace renviNo
             // The placeholder text sits inside quotes, so it must be replaced by an order ID
             // before the batch runs. The literal '@AufGwID' itself cannot convert to int and would
             // make the SET fail.
-            ret = ret + " SET @AufGw = '" + eeAufGwPlaceholder + "' ";
+            if (addAufGwWhere) ret = ret + " SET @AufGw = '" + eeAufGwPlaceholder + "' ";
 
 
             // Single quotes in the ID are doubled so the value stays one string literal. It is
@@ -539,6 +539,13 @@ namespace renviNo
                    "  LEFT OUTER JOIN tblWksto ON tblHauTe.Wksto_ID = tblWksto.ID_Wksto " +
                    "  left outer join #tempEinTeLager on #tempEinTeLager.ID_EinTe = et.ID_EinTe " +
                    "  left outer join #tempEinTeMaengel on #tempEinTeMaengel.EinTe_ID = et.ID_EinTe  ";
+            if (addAufGwWhere || lsId != null)
+            {
+                List<string> lScope = new List<string>();
+                if (addAufGwWhere) lScope.Add(" tblVerLs.AufGw_ID = @AufGw ");
+                if (lsId != null) lScope.Add(" tblVerLsInhal.VerLs_ID = @VerLs ");
+                ret += " WHERE " + String.Join("and", lScope);
+            }
             #endregion
 
             ret += "   UNION   ";
@@ -604,6 +611,8 @@ namespace renviNo
                     " AND tblVerLsInhal.ZeitwertAdd >= tblVerLs.RevisionDatum " +
                     " AND tblVerLsInhal.ZeitwertAdd <= tblVerLs.LsAnfordern)" +
                     " ) ";
+            if (addAufGwWhere) ret += " AND tblVerLs.AufGw_ID = @AufGw ";
+            if (lsId != null) ret += " AND tblVerLsInhal.VerLs_ID = @VerLs ";
             #endregion
 
 
@@ -662,8 +671,10 @@ namespace renviNo
                    " (tblVerLs.RevisionDatum IS NOT NULL AND tblVerLs.LsAnfordern IS NOT NULL " +
                    " AND tblVerLsInhal.ZeitwertAdd >= tblVerLs.RevisionDatum " +
                    " AND tblVerLsInhal.ZeitwertAdd <= tblVerLs.LsAnfordern)" +
-                   " )   " +
-                   " ) a";
+                   " )   ";
+            if (addAufGwWhere) ret += " AND tblVerLs.AufGw_ID = @AufGw ";
+            if (lsId != null) ret += " AND tblVerLsInhal.VerLs_ID = @VerLs ";
+            ret += " ) a";
             #endregion
 
 
