@@ -270,7 +270,7 @@ namespace renviNo
                         cols.Add(col);
                 }
             }            //sql query string
-            baseSql = "Select tblPStAn." + string.Join(", tblPStAn.", cols);
+            baseSql = "Select tblPStAn.[" + string.Join("], tblPStAn.[", cols) + "]";
             baseSql = baseSql ?? string.Empty;
             baseSql += " from tblPStAn ";
             baseSql = baseSql ?? string.Empty;
