@@ -979,19 +979,19 @@ namespace zClassPDFExport
                                                                 {
                                                                     if (chElement.Rahmen.Bottom > 0)
                                                                     {
-                                                                        chParagraph.SetBorderBottom(new iText.Layout.Borders.SolidBorder((float)element.Rahmen.Bottom));
+                                                                        chParagraph.SetBorderBottom(new iText.Layout.Borders.SolidBorder((float)chElement.Rahmen.Bottom));
                                                                     }
                                                                     if (chElement.Rahmen.Left > 0)
                                                                     {
-                                                                        chParagraph.SetBorderLeft(new iText.Layout.Borders.SolidBorder((float)element.Rahmen.Left));
+                                                                        chParagraph.SetBorderLeft(new iText.Layout.Borders.SolidBorder((float)chElement.Rahmen.Left));
                                                                     }
                                                                     if (chElement.Rahmen.Right > 0)
                                                                     {
-                                                                        chParagraph.SetBorderRight(new iText.Layout.Borders.SolidBorder((float)element.Rahmen.Right));
+                                                                        chParagraph.SetBorderRight(new iText.Layout.Borders.SolidBorder((float)chElement.Rahmen.Right));
                                                                     }
                                                                     if (chElement.Rahmen.Top > 0)
                                                                     {
-                                                                        chParagraph.SetBorderTop(new iText.Layout.Borders.SolidBorder((float)element.Rahmen.Top));
+                                                                        chParagraph.SetBorderTop(new iText.Layout.Borders.SolidBorder((float)chElement.Rahmen.Top));
                                                                     }
                                                                 }
                                                             }
@@ -1009,19 +1009,19 @@ namespace zClassPDFExport
                                                                     {
                                                                         if (chElement.Rahmen.Bottom > 0)
                                                                         {
-                                                                            chParagraph.SetBorderBottom(new iText.Layout.Borders.SolidBorder((float)element.Rahmen.Bottom));
+                                                                            chParagraph.SetBorderBottom(new iText.Layout.Borders.SolidBorder((float)chElement.Rahmen.Bottom));
                                                                         }
                                                                         if (chElement.Rahmen.Left > 0)
                                                                         {
-                                                                            chParagraph.SetBorderLeft(new iText.Layout.Borders.SolidBorder((float)element.Rahmen.Left));
+                                                                            chParagraph.SetBorderLeft(new iText.Layout.Borders.SolidBorder((float)chElement.Rahmen.Left));
                                                                         }
                                                                         if (chElement.Rahmen.Right > 0)
                                                                         {
-                                                                            chParagraph.SetBorderRight(new iText.Layout.Borders.SolidBorder((float)element.Rahmen.Right));
+                                                                            chParagraph.SetBorderRight(new iText.Layout.Borders.SolidBorder((float)chElement.Rahmen.Right));
                                                                         }
                                                                         if (chElement.Rahmen.Top > 0)
                                                                         {
-                                                                            chParagraph.SetBorderTop(new iText.Layout.Borders.SolidBorder((float)element.Rahmen.Top));
+                                                                            chParagraph.SetBorderTop(new iText.Layout.Borders.SolidBorder((float)chElement.Rahmen.Top));
                                                                         }
                                                                     }
 
