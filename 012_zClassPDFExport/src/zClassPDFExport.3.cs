@@ -496,8 +496,7 @@ namespace zClassPDFExport
                                                         float wth = column.Width;
 
                                                         // List cells use setupPage so they land on the
-                                                        // overflow page. Plain elements use the template
-                                                        // page instead.
+                                                        // overflow page.
                                                         element1.SetFixedPosition(setupPage, x, yy, wth);
 
                                                         // Columns are laid out left to right with a 5 pt
@@ -709,9 +708,9 @@ namespace zClassPDFExport
                                                         x += (float)xPos;
                                                         float wth = column.Width;
 
-                                                        // These cells are placed with the template page
-                                                        // rather than setupPage.
-                                                        element1.SetFixedPosition(eleSingle.Page, x, yy, wth);
+                                                        // These cells use setupPage so they land on the
+                                                        // overflow page.
+                                                        element1.SetFixedPosition(setupPage, x, yy, wth);
 
                                                         xPos += column.Width + 5;
 
@@ -793,7 +792,7 @@ namespace zClassPDFExport
                                                         x += (float)xPos;
                                                         float wth = column.Width;
 
-                                                        element1.SetFixedPosition(eleSingle.Page, x, yy, wth);
+                                                        element1.SetFixedPosition(setupPage, x, yy, wth);
 
                                                         xPos += column.Width + 5;
 
@@ -1527,7 +1526,7 @@ namespace zClassPDFExport
                                         float y = height - (float)eleSingle.Position.Y - (float)eleSingle.Size.Y;
                                         float width1 = (float)eleSingle.Size.X;
 
-                                        element.SetFixedPosition(eleSingle.Page, x, y, width1);
+                                        element.SetFixedPosition(setupPage, x, y, width1);
 
                                         doc.Add(element);
                                     }
