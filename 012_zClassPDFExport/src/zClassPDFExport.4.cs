@@ -127,11 +127,11 @@ namespace zClassPDFExport {
                 return null;
 
             // The template is copied to "<name>-new.pdf" and the filled form is written there,
-            // since iText cannot write to the file it is reading. Only the first ".pdf" occurrence
-            // matters if the path has no such extension the copy overwrites the source itself.
-            System.IO.File.Copy(file, file.Replace(".pdf", "-new.pdf"), true);
+            // since iText cannot write to the file it is reading. The new name is built from the
+            // file name without its extension, in the same directory.
+            System.IO.File.Copy(file, System.IO.Path.Combine(System.IO.Path.GetDirectoryName(file) ?? "", System.IO.Path.GetFileNameWithoutExtension(file) + "-new.pdf"), true);
 
-            string banned = file.Replace(".pdf", "-new.pdf");
+            string banned = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(file) ?? "", System.IO.Path.GetFileNameWithoutExtension(file) + "-new.pdf");
             PdfReader pdfReader = new PdfReader(file);
             PdfWriter pdfWriter = new PdfWriter(banned);
             PdfDocument pdfDocument = new PdfDocument(pdfReader, pdfWriter);
