@@ -92,7 +92,7 @@ namespace zClassPDFExport {
                         // height; e.g. height 842, Y 100, size 50 gives 692.
                         var imgFixedPosY = ParentGridH - (float)element.Position.Y - (float)element.Size.Y;
                         var imgFixedHeight = (float)element.Size.X;
-                        img.SetFixedPosition(element.Page, imgFixedPosX, imgFixedPosY, imgFixedHeight);
+                        img.SetFixedPosition(currentPageIndex, imgFixedPosX, imgFixedPosY, imgFixedHeight);
                         document.Add(img);
                         img = null;
                         continue;
@@ -205,7 +205,7 @@ namespace zClassPDFExport {
                         var CheckH = (float)16;
                         var CheckY = ParentGridH - (float)element.Position.Y - CheckH;
                         paragraph.SetBorder(new SolidBorder(1));
-                        paragraph.SetFixedPosition(element.Page, CheckX, CheckY, CheckH);
+                        paragraph.SetFixedPosition(currentPageIndex, CheckX, CheckY, CheckH);
                         if ((bool)innerObj[element.Variable]) {
                             paragraph.SetTextAlignment(TextAlignment.CENTER);
                             Text text1 = new Text("X").SetFontSize(12).SetTextAlignment(TextAlignment.CENTER).SetHorizontalAlignment(HorizontalAlignment.CENTER);
@@ -357,7 +357,7 @@ namespace zClassPDFExport {
                                         var fixedPosX = (float)element.Position.X;
                                         var fixedPosY = ParentGridH - (float)ticketEle.Position.Y - (float)ticketEle.Size.Y;
                                         var fixedHeight = 300;
-                                        ticketParagraph.SetFixedPosition(ticketEle.Page, fixedPosX, fixedPosY, fixedHeight);
+                                        ticketParagraph.SetFixedPosition(currentPageIndex, fixedPosX, fixedPosY, fixedHeight);
                                         document.Add(ticketParagraph);
 
                                         ticketParagraph = new Paragraph($"Status: {innerObj[statusEle.Variable]?.ToString()}")
@@ -398,7 +398,7 @@ namespace zClassPDFExport {
                                 // first, each then subtracted from the page height.
                                 var imgFixedPosY = ParentGridH - (pageToggle ? (float)element.Position.Y + imageHeight + 50 : (toggle ? !pageToggle ? (float)element.Position.Y + 100 : (float)element.Position.Y : (float)element.Position.X * 3) + imageHeight);
 
-                                img.SetFixedPosition(element.Page, imgFixedPosX, imgFixedPosY, imageWidth);
+                                img.SetFixedPosition(currentPageIndex, imgFixedPosX, imgFixedPosY, imageWidth);
                                 document.Add(img);
 
                                 Paragraph txt = new Paragraph($"Ersteller:  {objBegehungsBild["PersonErstell"]?.ToString()}");
@@ -408,14 +408,14 @@ namespace zClassPDFExport {
                                 txt.SetWidth(imageWidth);
                                 // Creator and date lines sit 26 and 36 points below the image
                                 // bottom edge.
-                                txt.SetFixedPosition(element.Page, imgFixedPosX, imgFixedPosY - 26, imageWidth);
+                                txt.SetFixedPosition(currentPageIndex, imgFixedPosX, imgFixedPosY - 26, imageWidth);
                                 document.Add(txt);
                                 txt = new Paragraph($"Datum:     {objBegehungsBild["DatumErstell"]?.ToString()}");
                                 txt.SetFontSize(8);
                                 txt.SetMarginTop(0);
                                 txt.SetHeight(25);
                                 txt.SetWidth(imageWidth);
-                                txt.SetFixedPosition(element.Page, imgFixedPosX, imgFixedPosY - 36, imageWidth);
+                                txt.SetFixedPosition(currentPageIndex, imgFixedPosX, imgFixedPosY - 36, imageWidth);
                                 document.Add(txt);
 
                                 objBegehungsBild["B64"] = "";
