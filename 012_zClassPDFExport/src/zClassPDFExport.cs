@@ -282,7 +282,7 @@ namespace zClassPDFExport
                     try
                     {
                         PdfPage pageTemp = doc.GetPage(page);
-                        images.Add(pdfiumDoc.Render(page - 1, pageTemp.GetPageSize().GetWidth(), pageTemp.GetPageSize().GetHeight(), true));
+                        images.Add(pdfiumDoc.Render(page - 1, (int)pageTemp.GetPageSize().GetWidth(), (int)pageTemp.GetPageSize().GetHeight(), 72f, 72f, true));
                     }
                     catch (Exception ex)
                     {
