@@ -178,10 +178,10 @@ namespace zClassPlanNr
                             }
                         }
                     }
-                    // Replaces the "Nr-Text" query with an id query whenever a field was found and
-                    // a query was set; only part type and position category set one, so the other
-                    // status types keep valID empty unless set above.
-                    if ((fldName.Length > 0) && (sql.Length > 0))
+                    // Sets an id query whenever a field was found and no query was set; part type
+                    // and position category keep their "Nr-Text" query, and a value set above wins
+                    // over the lookup.
+                    if ((fldName.Length > 0) && (sql.Length == 0))
                     {
                         sql = "SELECT ID_WeSta as ID  FROM tblWebStatu  where AufGw_ID = " + aufGw + " and WSKat_ID = " + wsKateg + " and Nr = '" + fktEscapeSqlText(valText) + "' order by Nr";
                     }
