@@ -59,7 +59,8 @@ namespace zClassPlanNr
             dbConnect.zFktSetData("update tblDvConNumer set " +
                                                                 "DokNum = '" + planVal.getValue(planDefinitions.CurrentNumber, planWsKatTyp.Empty, 0, 0).entryValue + "' " +
                                                             "where " +
-                                                                "DvCon_ID = '" + fktGetSqlText(conID) + "'");
+                                                                "DvCon_ID = '" + fktGetSqlText(conID) + "' and " +
+                                                                "DokNum = '" + number + "'");
         }
 
         /// <summary>
