@@ -29,13 +29,12 @@ namespace zClassPlanNr
                 " left outer join tblGwerk on ID_Gwerk = Gwerk_ID " +
                 " where AuftragNr = '" + fktEscapeSqlText(auftragNr) + "' and GewerkeNr = '" + fktEscapeSqlText(gewerkNr) + "' ";
 
-            // Cached under auftragNr + gewerkNr, so pairs like "12"+"3" and "1"+"23" share the key
-            // "123".
-            DataTable autGewTable = fktCheckCache(dbConnect, sqlCmdText, auftragNr + gewerkNr, "agVals");
+            // Cached under the query text, so each pair gets its own key.
+            DataTable autGewTable = fktCheckCache(dbConnect, sqlCmdText, sqlCmdText, "agVals");
 
-            // Only the first row is used; when no AuftragGewerk matches, Rows[0] throws instead of
-            // returning empty values.
-            rSet = fktGetPlanValues(dbConnect, autGewTable.Rows[0]["ID_AufGw"]);
+            // Only the first row is used; when no AuftragGewerk matches, empty values are returned.
+            if (autGewTable.Rows.Count > 0)
+                rSet = fktGetPlanValues(dbConnect, autGewTable.Rows[0]["ID_AufGw"]);
             return rSet;
         }
         /// <summary>
