@@ -50,6 +50,7 @@ namespace zClassPlanNr
                 int iFrom = 0;
                 int idx = 0;
                 int iTil = 0;
+                int lastPart = -1;
 
                 // Second pass: cut each segment into the fixed-length parts and check each one.
                 for (int x = 0; x < planValues.Count; x++)
@@ -78,12 +79,14 @@ namespace zClassPlanNr
                             idx++;
                             iFrom = 0;
                             iTil = 0;
+                            lastPart = -1;
                         }
                         else
                         {
                             if (planValueList.Count > idx)
                             {
                                 int iLen = planValues[x].entryLength;
+                                lastPart = x;
 
                                 // iFrom and iTil both track the end of this part within the
                                 // segment; iFrom is advanced before the cut, iTil after it, so
@@ -98,7 +101,7 @@ namespace zClassPlanNr
                                 planValues[x].entryText = newText;
                                 // Format and database checks run only on parts of full length;
                                 // shorter parts only get the too-short message and longer input is
-                                // caught at the next separator.
+                                // caught at the next separator or after the last part.
                                 if (newText.Length == iLen)
                                 {
                                     planDefinitions typeForCheck = planValues[x].entryDefinition;
@@ -238,6 +241,12 @@ namespace zClassPlanNr
                             }
                         }
                     }
+                }
+                // Text left in the final segment after its last part is too much as well.
+                if (lastPart > -1 && planValueList.Count > idx && planValueList[idx].Length > iTil)
+                {
+                    planValues[lastPart].entryText += planValueList[idx].Substring(iTil);
+                    planValues[lastPart].errorMessage += planValues[lastPart].entryName + " zu lang";
                 }
             }
             catch (Exception ex)
