@@ -71,10 +71,9 @@ namespace zClassPlanNr
 
         public void _setDefinitionText(planDefinitions definition, String text, planWsKatTyp webStatuTyp = planWsKatTyp.Empty, int hierarchyTypId = 0, int hierarchyLevel = 0)
         {
-            // The existence check passes only the status type, so hierarchy ids and levels are not
-            // used by it. The getValue call below repeats the search with all keys and may still
-            // return null.
-            if (_containsDefinition(definition, webStatuTyp))
+            // The existence check and the getValue call below search with the same keys: the
+            // status type and the hierarchy keys.
+            if (_containsDefinition(definition, webStatuTyp, hierarchyTypId, hierarchyLevel))
             {
                 var obj = this.getValue(definition, webStatuTyp, hierarchyTypId, hierarchyLevel);
                 if (obj != null)
@@ -293,7 +292,7 @@ namespace zClassPlanNr
         /// </summary>
         public string eeExtractRegexWithoutRevision
         {
-            get { return fktGetPlanRegex(false, false, true); }
+            get { return fktGetPlanRegex(false, false, false); }
         }
 
         /// <summary>
@@ -378,7 +377,7 @@ namespace zClassPlanNr
         private void fktSetPosition(string value)
         {
             // The regex is built before the split because building it sets startPosition. A match
-            // only gates the split. The segments are cut from the raw string, not from the match.
+            // gates the split, and the segments are cut from the matched text.
             var exP = fktGetPlanRegex(false, true, true);
             if ((exP != null) && (exP != ""))
             {
@@ -394,14 +393,13 @@ namespace zClassPlanNr
                         if (this[i].isPlanEntry)
                         {
                             int len = this[i].entryLength;
-                            if (value.Length >= (ofs + len))
+                            if (val.Length >= (ofs + len))
                             {
-                                var partVal = value.Substring(ofs, len);
+                                var partVal = val.Substring(ofs, len);
                                 ofs += len;
-                                // Only the status type is passed on. A Hierarchy entry is then
-                                // searched with id 0 and level 0, so only such an entry receives
-                                // text.
-                                _setDefinitionText(this[i].entryDefinition, partVal, this[i].entryWebStatusTyp);
+                                // The status type and the hierarchy keys are passed on, so each
+                                // entry is searched with its own keys.
+                                _setDefinitionText(this[i].entryDefinition, partVal, this[i].entryWebStatusTyp, this[i].entryHiearchyTypId, this[i].entryHiearchyLevel);
                             }
                             else
                                 break;
@@ -461,21 +459,20 @@ namespace zClassPlanNr
                                 {
                                     String val1 = splitVal.entryRegex;
                                     // The revision's own regex is used if it has one, otherwise
-                                    // its current value. The splitter text is inserted without
-                                    // escaping, so regex metacharacters such as "." keep their
-                                    // special meaning.
+                                    // its current value. The splitter text is escaped, so regex
+                                    // metacharacters such as "." match literally.
                                     String signValue = val1 != "" ? val1 : splitVal.entryValue;
 
                                     // Example: splitter ".", revision regex "[0-9]" and length 2
-                                    // give "(.[0-9]{2})?", an optional revision.
-                                    regex = "(" + val.entryText + signValue + "{" + splitVal.entryLength.ToString() + "})?";
+                                    // give "(\.[0-9]{2})?", an optional revision.
+                                    regex = "(" + Regex.Escape(val.entryText) + signValue + "{" + splitVal.entryLength.ToString() + "})?";
                                 }
                                 // The revision entry is consumed here, so the loop does not
                                 // process it a second time.
                                 i++;
                             }
                             else
-                                regex = val.entryText;
+                                regex = Regex.Escape(val.entryText);
                         }
                         else if (val.entryDefinition == planDefinitions.Project)
                             regex = val.entryValue;
