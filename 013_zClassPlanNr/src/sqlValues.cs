@@ -26,7 +26,7 @@ namespace zClassPlanNr
             "  select tblDccA1.ID_DccA1,tblDccA1.BeschDe,tblDccA1.BeschEn,tblDccA1.istDIN,\r\n" +
             "  ID_DccA1 as Nummer, tblDccA1.BeschDe as Bezeichnung\r\n" +
             "  from tblDccA1\r\n" +
-            "  left outer join tblDccAgTrans on ID_DccA1 = DccA1_ID\r\n" +
+            "  left outer join tblDccAgTrans on ID_DccA1 = DccA1_ID and tblDccAgTrans.AufGw_ID = @AufGwId\r\n" +
             "  where tblDccAgTrans.DccA1_ID is null\r\n" +
             "  union\r\n" +
             "  select tblDccA1.ID_DccA1,tblDccAgTrans.BeschDe,tblDccAgTrans.BeschEn,tblDccA1.istDIN,\r\n" +
@@ -41,7 +41,7 @@ namespace zClassPlanNr
             "  ID_DccA1 as Nummer, tblDccA1.BeschDe as Bezeichnung\r\n" +
             "  from tblDccA1AufGw \r\n" +
             "  left outer join tblDccA1 on ID_DccA1 = tblDccA1AufGw.DccA1_ID\r\n" +
-            "  left outer join tblDccAgTrans on ID_DccA1 = tblDccAgTrans.DccA1_ID \r\n" +
+            "  left outer join tblDccAgTrans on ID_DccA1 = tblDccAgTrans.DccA1_ID and tblDccAgTrans.AufGw_ID = @AufGwId\r\n" +
             "  where tblDccA1AufGw.AufGw_ID = @AufGwId and tblDccAgTrans.DccA1_ID is null\r\n" +
             "  union\r\n" +
             "  select tblDccA1.ID_DccA1,tblDccAgTrans.BeschDe,tblDccAgTrans.BeschEn,tblDccA1.istDIN,\r\n" +
@@ -55,8 +55,7 @@ namespace zClassPlanNr
         #region  NEU AUFRUF MIT AUFTRAGS-PARAMETER
 
         /// <summary>
-        /// Same pattern as sqlA1, switched by reduceDCCA2 and also returning Definition. Entries
-        /// that have translation rows only for other ids appear in neither branch of the union.
+        /// Same pattern as sqlA1, switched by reduceDCCA2 and also returning Definition.
         /// </summary>
         public static string sqlA2 =
             @"DECLARE @AufGwId int 
@@ -70,7 +69,7 @@ set @reduce = (select reduceDCCA2 from tblAuftrGwerk where ID_AufGw = @AufGwId)
   select tblDccA2.ID_DccA2,tblDccA2.BeschDe,tblDccA2.BeschEn,tblDccA2.Definition,tblDccA2.istDIN,
   ID_DccA2 as Nummer, tblDccA2.BeschDe as Bezeichnung
   from tblDccA2
-  left outer join tblDccAgTrans on ID_DccA2 = DccA2_ID
+  left outer join tblDccAgTrans on ID_DccA2 = DccA2_ID and tblDccAgTrans.AufGw_ID = @AufGwId
   where tblDccAgTrans.DccA2_ID is null
   union
   select tblDccA2.ID_DccA2,tblDccAgTrans.BeschDe,tblDccAgTrans.BeschEn,tblDccA2.Definition,tblDccA2.istDIN,
@@ -85,7 +84,7 @@ set @reduce = (select reduceDCCA2 from tblAuftrGwerk where ID_AufGw = @AufGwId)
   ID_DccA2 as Nummer, tblDccA2.BeschDe as Bezeichnung
   from tblDccA2AufGw 
   left outer join tblDccA2 on ID_DccA2 = tblDccA2AufGw.DccA2_ID
-  left outer join tblDccAgTrans on ID_DccA2 = tblDccAgTrans.DccA2_ID 
+  left outer join tblDccAgTrans on ID_DccA2 = tblDccAgTrans.DccA2_ID and tblDccAgTrans.AufGw_ID = @AufGwId
   where tblDccA2AufGw.AufGw_ID = @AufGwId and tblDccAgTrans.DccA2_ID is null
   union
   select tblDccA2.ID_DccA2,tblDccAgTrans.BeschDe,tblDccAgTrans.BeschEn,tblDccA2.Definition,tblDccA2.istDIN,
@@ -112,7 +111,7 @@ set @reduce = (select reduceDCCA3 from tblAuftrGwerk where ID_AufGw = @AufGwId)
   select tblDccA3.ID_DccA3,tblDccA3.DccA2_ID,tblDccA3.DccA3,tblDccA3.BeschDe,tblDccA3.BeschEn,tblDccA3.Definition,tblDccA3.istDIN,
   DccA3 as Nummer, tblDccA3.BeschDe as Bezeichnung
   from tblDccA3
-  left outer join tblDccAgTrans on ID_DccA3 = DccA3_ID
+  left outer join tblDccAgTrans on ID_DccA3 = DccA3_ID and tblDccAgTrans.AufGw_ID = @AufGwId
   where tblDccAgTrans.DccA3_ID is null
   union
   select tblDccA3.ID_DccA3,tblDccA3.DccA2_ID,tblDccA3.DccA3,tblDccAgTrans.BeschDe,tblDccAgTrans.BeschEn,tblDccA3.Definition,tblDccA3.istDIN,
@@ -127,7 +126,7 @@ set @reduce = (select reduceDCCA3 from tblAuftrGwerk where ID_AufGw = @AufGwId)
   DccA3 as Nummer, tblDccA3.BeschDe as Bezeichnung
   from tblDccA3AufGw 
   left outer join tblDccA3 on ID_DccA3 = tblDccA3AufGw.DccA3_ID
-  left outer join tblDccAgTrans on ID_DccA3 = tblDccAgTrans.DccA3_ID 
+  left outer join tblDccAgTrans on ID_DccA3 = tblDccAgTrans.DccA3_ID and tblDccAgTrans.AufGw_ID = @AufGwId
   where tblDccA3AufGw.AufGw_ID = @AufGwId and tblDccAgTrans.DccA3_ID is null
   union
   select tblDccA3.ID_DccA3,tblDccA3.DccA2_ID,tblDccA3.DccA3,tblDccAgTrans.BeschDe,tblDccAgTrans.BeschEn,tblDccA3.Definition,tblDccA3.istDIN,
@@ -154,7 +153,7 @@ set @reduce = (select reduceDCCN1 from tblAuftrGwerk where ID_AufGw = @AufGwId)
   select tblDccN1.ID_DccN1,tblDccN1.DccA3_ID,tblDccN1.DccN1,tblDccN1.BeschDe,tblDccN1.BeschEn,tblDccN1.istDIN,
   DccN1 as Nummer, tblDccN1.BeschDe as Bezeichnung
   from tblDccN1
-  left outer join tblDccAgTrans on ID_DccN1 = DccN1_ID
+  left outer join tblDccAgTrans on ID_DccN1 = DccN1_ID and tblDccAgTrans.AufGw_ID = @AufGwId
   where tblDccAgTrans.DccN1_ID is null
   union
   select tblDccN1.ID_DccN1,tblDccN1.DccA3_ID,tblDccN1.DccN1,tblDccAgTrans.BeschDe,tblDccAgTrans.BeschEn,tblDccN1.istDIN,
@@ -169,7 +168,7 @@ set @reduce = (select reduceDCCN1 from tblAuftrGwerk where ID_AufGw = @AufGwId)
   DccN1 as Nummer, tblDccN1.BeschDe as Bezeichnung
   from tblDccN1AufGw 
   left outer join tblDccN1 on ID_DccN1 = tblDccN1AufGw.DccN1_ID
-  left outer join tblDccAgTrans on ID_DccN1 = tblDccAgTrans.DccN1_ID 
+  left outer join tblDccAgTrans on ID_DccN1 = tblDccAgTrans.DccN1_ID and tblDccAgTrans.AufGw_ID = @AufGwId
   where tblDccN1AufGw.AufGw_ID = @AufGwId and tblDccAgTrans.DccN1_ID is null
   union
   select tblDccN1.ID_DccN1,tblDccN1.DccA3_ID,tblDccN1.DccN1,tblDccAgTrans.BeschDe,tblDccAgTrans.BeschEn,tblDccN1.istDIN,
@@ -196,7 +195,7 @@ set @reduce = (select reduceDCCA4 from tblAuftrGwerk where ID_AufGw = @AufGwId)
   select tblDccA4.ID_DccA4,tblDccA4.DccN1_ID,tblDccA4.DccA4,tblDccA4.BeschDe,tblDccA4.BeschEn,tblDccA4.istDIN,tblDccA4.Maske_ID,
   DccA4 as Nummer, tblDccA4.BeschDe as Bezeichnung
   from tblDccA4
-  left outer join tblDccAgTrans on ID_DccA4 = DccA4_ID
+  left outer join tblDccAgTrans on ID_DccA4 = DccA4_ID and tblDccAgTrans.AufGw_ID = @AufGwId
   where tblDccAgTrans.DccA4_ID is null
   union
   select tblDccA4.ID_DccA4,tblDccA4.DccN1_ID,tblDccA4.DccA4,tblDccAgTrans.BeschDe,tblDccAgTrans.BeschEn,tblDccA4.istDIN,tblDccA4.Maske_ID,
@@ -211,7 +210,7 @@ set @reduce = (select reduceDCCA4 from tblAuftrGwerk where ID_AufGw = @AufGwId)
   DccA4 as Nummer, tblDccA4.BeschDe as Bezeichnung
   from tblDccA4AufGw 
   left outer join tblDccA4 on ID_DccA4 = tblDccA4AufGw.DccA4_ID
-  left outer join tblDccAgTrans on ID_DccA4 = tblDccAgTrans.DccA4_ID 
+  left outer join tblDccAgTrans on ID_DccA4 = tblDccAgTrans.DccA4_ID and tblDccAgTrans.AufGw_ID = @AufGwId
   where tblDccA4AufGw.AufGw_ID = @AufGwId and tblDccAgTrans.DccA4_ID is null
   union
   select tblDccA4.ID_DccA4,tblDccA4.DccN1_ID,tblDccA4.DccA4,tblDccAgTrans.BeschDe,tblDccAgTrans.BeschEn,tblDccA4.istDIN,tblDccA4.Maske_ID,
