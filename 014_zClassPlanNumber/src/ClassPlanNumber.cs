@@ -475,7 +475,7 @@ namespace zClassPlanNumber
                         if (planValues[i].entryDefinition == planDefinitions.Splitter)
                         {
                             //Als Trenner
-                            string getHelp = planParts[soll1].Length > soll2 ? planParts[soll1].Substring(soll2) : "";
+                            string getHelp = planParts.Count > soll1 && planParts[soll1].Length > soll2 ? planParts[soll1].Substring(soll2) : "";
                             if (getHelp != "")
                             {
                                 // Characters left in a part when its separator is reached belong
@@ -1772,12 +1772,12 @@ namespace zClassPlanNumber
                         " left outer join tblHobBaute on tblHobBaute.ID_Hbaut = tblHobBaAbs.Hbaut_ID " +
                         " where tblHobBaute.AufGw_ID = " + fktSqlId(znStr.eeDefinitionAufGw) + " and tblHobRaume.Nr = '" + fktSqlText(hobRaumeNr) + "'");
 
-                string hobFlchNr = znStr._getDefinitionText(planDefinitions.HobNutzE);
+                string hobFlchNr = znStr._getDefinitionText(planDefinitions.HobFlche);
                 DataTable tbHoFlch = new DataTable();
-                if (hobNutzENr != null)
+                if (hobFlchNr != null)
                     tbHoFlch = zInsSqlCon.zFktGetDataFromSQL("SELECT tblHobFlche.* " +
                         " FROM tblHobFlche " +
-                        " left outer join tblHobEtage on tblHobEtage.ID_HEtag = tblHobNutzE.HEtag_ID " +
+                        " left outer join tblHobEtage on tblHobEtage.ID_HEtag = tblHobFlche.HEtag_ID " +
                         " left outer join tblHobBaAbs on tblHobBaAbs.ID_HBaAb = tblHobEtage.HBaAb_ID " +
                         " left outer join tblHobBaute on tblHobBaute.ID_Hbaut = tblHobBaAbs.Hbaut_ID " +
                         " where tblHobBaute.AufGw_ID = " + fktSqlId(znStr.eeDefinitionAufGw) + " and tblHobFlche.Nr = '" + fktSqlText(hobFlchNr) + "'");
@@ -1823,6 +1823,7 @@ namespace zClassPlanNumber
             string outString = "";
             if (Regex.IsMatch(RevisionNr.ToUpper(), @"^[A-Z][A-Z]?$"))
             {
+                RevisionNr = RevisionNr.ToUpper();
                 if (RevisionNr.Length == 1)
                 {
                     // A single letter maps to its distance from 'A'. Example: "A" gives 0 and "C"
