@@ -121,9 +121,8 @@ namespace zClassPlanNumber
         public void _setDefinitionText(ClassPlanNumber.planDefinitions definition, string text, ClassPlanNumber.planWsKatTyp webStatuTyp = ClassPlanNumber.planWsKatTyp.Empty,
             int hierarchyTypId = 0, int hierarchyLevel = 0)
         {
-            // The existence check passes only the status type, so for Hierarchy it tests type id 0
-            // and level 0, while the write below uses the given hierarchy values.
-            if (_containsDefinition(definition, webStatuTyp))
+            // The existence check uses the same status type and hierarchy values as the write below.
+            if (_containsDefinition(definition, webStatuTyp, hierarchyTypId, hierarchyLevel))
             {
                 planValue wert = getValue(definition, webStatuTyp, hierarchyTypId, hierarchyLevel);
 
@@ -282,7 +281,7 @@ namespace zClassPlanNumber
 
         public string eeExtractRegexWithoutRevision
         {
-            get { return fktGetPlanRegex(false, false, true); }
+            get { return fktGetPlanRegex(false, false, false); }
         }
 
         /// <summary>
