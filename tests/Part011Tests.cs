@@ -96,6 +96,28 @@ namespace Tests
         }
 
         [Fact]
+        public void FormLinksAreReadForOneTradeContract()
+        {
+            zClassDbsSQL db = new zClassDbsSQL(PrivateSqlServer.WriteConnectionFile("part011"));
+            StandIn.CreateTables(db, false, true, renviNo.chk_tblRprts.fktGetTableDef(), renviNo.chk_tblRptAG.fktGetTableDef());
+            db.zFktSetData("INSERT INTO tblRptAG (Rprts_ID, AufGw_ID) VALUES (1, 7), (1, 8)");
+
+            DataTable rows = db.zFktGetDataFromSQL(renviNo.renviNo.fktGetTableSqlQuery("tblRptAG").Replace("@AufGwID", "7"));
+
+            Assert.Equal(7, rows.Rows.Cast<DataRow>().Single()["AufGw_ID"]);
+        }
+
+        [Fact]
+        public void ForeignDeliveryNotesAreCreatedWithTheirForeignKeys()
+        {
+            zClassDbsSQL db = new zClassDbsSQL(PrivateSqlServer.WriteConnectionFile("part011"));
+            StandIn.CreateTables(db, false, true, new[] { "tblDvCon", "tblAuftrGwerk", "tblPerso", "tblWebStatu", "tblAdres" }.Select(t => renviNo.renviNo.fktGetCheckDataSet(t)).ToArray());
+            StandIn.CreateTables(db, true, true, renviNo.chk_tblVerLsFremd.fktGetTableDef());
+
+            Assert.Equal(0, db.zFktGetDataFromSQL(renviNo.renviNo.fktGetTableSqlQuery("tblVerLsFremd", false)).Rows.Count);
+        }
+
+        [Fact]
         public void GeneratorWritesADefinitionFileOnlyForATableWithoutOne()
         {
             DataSet ds = new DataSet();
