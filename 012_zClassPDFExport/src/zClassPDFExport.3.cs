@@ -139,10 +139,7 @@ namespace zClassPDFExport
                                 float y = height - (float)eleSingle.Position.Y - (float)eleSingle.Size.Y;
                                 float width1 = (float)eleSingle.Size.X;
 
-                                // The fixed page is the element's template page, not setupPage.
-                                // Elements are only reached when their page matches setupPage
-                                // minus additionlPage.
-                                elementItem.SetFixedPosition(eleSingle.Page, x, y, width1);
+                                elementItem.SetFixedPosition(setupPage, x, y, width1);
 
                                 doc.Add(elementItem);
                             }
@@ -234,7 +231,7 @@ namespace zClassPDFExport
                                             float y = height - (float)eleSingle.Position.Y - (float)eleSingle.Size.Y;
                                             float width1 = (float)eleSingle.Size.X;
 
-                                            elementItem.SetFixedPosition(eleSingle.Page, x, y, width1);
+                                            elementItem.SetFixedPosition(setupPage, x, y, width1);
 
                                             doc.Add(elementItem);
 
@@ -332,7 +329,7 @@ namespace zClassPDFExport
 
                                     element.SetBorder(new SolidBorder(1));
 
-                                    element.SetFixedPosition(eleSingle.Page, x, y, Checkboxwidth);
+                                    element.SetFixedPosition(setupPage, x, y, Checkboxwidth);
 
                                     // The variable must exist in the order data as a boolean. A
                                     // missing key or a non-boolean value throws and aborts the
@@ -952,7 +949,7 @@ namespace zClassPDFExport
                                                     float y = height - (float)ele.Position.Y - (float)ele.Size.Y;
                                                     float width1 = (float)ele.Size.X;
 
-                                                    innerElement.SetFixedPosition(eleSingle.Page,x, y, width1);
+                                                    innerElement.SetFixedPosition(setupPage,x, y, width1);
 
                                                     doc.Add(innerElement);
                                                 }
@@ -1000,7 +997,7 @@ namespace zClassPDFExport
                                                     float x1 = (float)eleSingle.Position.X;
                                                     x1 += (float)xPos;
 
-                                                    anwElement.SetFixedPosition(eleSingle.Page, x1, y, TabelleTextSize);
+                                                    anwElement.SetFixedPosition(setupPage, x1, y, TabelleTextSize);
 
                                                     xPos += TabelleTextSize + 5;
 
@@ -1019,7 +1016,7 @@ namespace zClassPDFExport
                                                     x1 = (float)eleSingle.Position.X;
                                                     x1 += (float)xPos;
 
-                                                    anwElement.SetFixedPosition(eleSingle.Page, x1, y, TabelleTextSize);
+                                                    anwElement.SetFixedPosition(setupPage, x1, y, TabelleTextSize);
 
                                                     xPos += TabelleTextSize + 5;
 
@@ -1035,7 +1032,7 @@ namespace zClassPDFExport
                                                     x1 = (float)eleSingle.Position.X;
                                                     x1 += (float)xPos;
 
-                                                    anwElement.SetFixedPosition(eleSingle.Page, x1, y, TabelleTextSize);
+                                                    anwElement.SetFixedPosition(setupPage, x1, y, TabelleTextSize);
 
                                                     xPos += TabelleTextSize + 5;
 
@@ -1060,7 +1057,7 @@ namespace zClassPDFExport
                                                     x1 = (float)eleSingle.Position.X;
                                                     x1 += (float)xPos;
 
-                                                    anwElement.SetFixedPosition(eleSingle.Page, x1, y, TabelleTextSize);
+                                                    anwElement.SetFixedPosition(setupPage, x1, y, TabelleTextSize);
 
                                                     xPos += TabelleTextSize + 5;
 
@@ -1095,7 +1092,7 @@ namespace zClassPDFExport
                                                         x1 = (float)eleSingle.Position.X;
                                                         x1 += (float)xPos;
 
-                                                        anwElement.SetFixedPosition(eleSingle.Page, x1, y, TabelleTextSize);
+                                                        anwElement.SetFixedPosition(setupPage, x1, y, TabelleTextSize);
 
                                                         doc.Add(anwElement);
 
@@ -1114,7 +1111,7 @@ namespace zClassPDFExport
                                                         x1 = (float)eleSingle.Position.X;
                                                         x1 += (float)xPos;
 
-                                                        anwElement.SetFixedPosition(eleSingle.Page, x1, y, TabelleTextSize);
+                                                        anwElement.SetFixedPosition(setupPage, x1, y, TabelleTextSize);
 
                                                         xPos += TabelleTextSize + 5;
 
@@ -1143,7 +1140,7 @@ namespace zClassPDFExport
                                                     x1 = (float)eleSingle.Position.X;
                                                     x1 += (float)xPos;
 
-                                                    anwElement.SetFixedPosition(eleSingle.Page, x1, y, TabelleTextSize);
+                                                    anwElement.SetFixedPosition(setupPage, x1, y, TabelleTextSize);
 
                                                     xPos += TabelleTextSize + 5;
 
