@@ -908,13 +908,13 @@ namespace zClassPDFExport
                                                         {
 
                                                             if (ele.Rahmen.Bottom > 0)
-                                                                innerElement.SetBorderBottom(new SolidBorder((float)eleSingle.Rahmen.Bottom));
+                                                                innerElement.SetBorderBottom(new SolidBorder((float)ele.Rahmen.Bottom));
                                                             if (ele.Rahmen.Left > 0)
-                                                                innerElement.SetBorderLeft(new SolidBorder((float)eleSingle.Rahmen.Left));
+                                                                innerElement.SetBorderLeft(new SolidBorder((float)ele.Rahmen.Left));
                                                             if (ele.Rahmen.Right > 0)
-                                                                innerElement.SetBorderRight(new SolidBorder((float)eleSingle.Rahmen.Right));
+                                                                innerElement.SetBorderRight(new SolidBorder((float)ele.Rahmen.Right));
                                                             if (ele.Rahmen.Top > 0)
-                                                                innerElement.SetBorderTop(new SolidBorder((float)eleSingle.Rahmen.Top));
+                                                                innerElement.SetBorderTop(new SolidBorder((float)ele.Rahmen.Top));
                                                         }
                                                     }
 
@@ -926,13 +926,13 @@ namespace zClassPDFExport
                                                         {
 
                                                             if (ele.Rahmen.Bottom > 0)
-                                                                innerElement.SetBorderBottom(new SolidBorder((float)eleSingle.Rahmen.Bottom));
+                                                                innerElement.SetBorderBottom(new SolidBorder((float)ele.Rahmen.Bottom));
                                                             if (ele.Rahmen.Left > 0)
-                                                                innerElement.SetBorderLeft(new SolidBorder((float)eleSingle.Rahmen.Left));
+                                                                innerElement.SetBorderLeft(new SolidBorder((float)ele.Rahmen.Left));
                                                             if (ele.Rahmen.Right > 0)
-                                                                innerElement.SetBorderRight(new SolidBorder((float)eleSingle.Rahmen.Right));
+                                                                innerElement.SetBorderRight(new SolidBorder((float)ele.Rahmen.Right));
                                                             if (ele.Rahmen.Top > 0)
-                                                                innerElement.SetBorderTop(new SolidBorder((float)eleSingle.Rahmen.Top));
+                                                                innerElement.SetBorderTop(new SolidBorder((float)ele.Rahmen.Top));
                                                         }
                                                     }
 
