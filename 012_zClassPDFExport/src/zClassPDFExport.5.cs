@@ -315,9 +315,7 @@ namespace zClassPDFExport {
                                 var skontoPosX = (float)skontoElement.Position.X;
                                 var skontoPosY = ParentGridH - (float)skontoElement.Position.Y - (float)skontoElement.Size.Y;
                                 var skontoHeight = (float)skontoElement.Size.X;
-                                // Discount elements are placed on the page of the containing
-                                // object-list element, not on currentPageIndex.
-                                skontoParagraph.SetFixedPosition(element.Page, skontoPosX, skontoPosY, skontoHeight);
+                                skontoParagraph.SetFixedPosition(currentPageIndex, skontoPosX, skontoPosY, skontoHeight);
                                 document.Add(skontoParagraph);
                             }
                             continue;
