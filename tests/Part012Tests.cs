@@ -99,6 +99,18 @@ namespace Tests
         }
 
         [Fact]
+        public void Formular_VorlageMitEndungInGrossbuchstaben()
+        {
+            string vorlage = Pdf("FORMULAR.PDF", 1, true);
+            List<JObject> felder = new List<JObject> { new JObject { ["Field"] = "Firma", ["Value"] = "Müller Bau GmbH" } };
+
+            byte[] pdf = new zClassPDFExport.zClassPDFExport().zGetPDFStreamDynFo(felder, vorlage);
+
+            Assert.Equal("Müller Bau GmbH", new SP.PdfReader(pdf).AcroFields.GetField("Firma"));
+            Assert.False(File.Exists(Path.Combine(ordner, "FORMULAR-new.pdf")));
+        }
+
+        [Fact]
         public void Formular_OhneFormularGibtNull()
         {
             string plan = Pdf("ohne.pdf", 1, false);
