@@ -354,8 +354,8 @@ namespace zClassPlanNumber
         /// <summary>
         /// Applies the position pattern, then cuts the value into fixed-width pieces starting at
         /// startPosition, which the pattern build has just set. Each piece is written into the
-        /// matching entry's text. The slicing uses the whole input string, not the matched part. It
-        /// stops at the first entry that no longer fits or that is not a plan entry.
+        /// matching entry's text. The slicing uses the matched part. It stops at the first entry
+        /// that no longer fits or that is not a plan entry.
         /// </summary>
         private void fktSetPosition(string value)
         {
@@ -375,13 +375,13 @@ namespace zClassPlanNumber
                         if ((this[i]).isPlanEntry)
                         {
                             int laenge = (this[i]).entryLength;
-                            if (value.Length >= j + laenge)
+                            if (planNr.Length >= j + laenge)
                             {
                                 // Lesen
-                                string myText = value.Substring(j, laenge);
+                                string myText = planNr.Substring(j, laenge);
                                 j += laenge;
                                 // Setzen
-                                this._setDefinitionText((this[i]).entryDefinition, myText, (this[i]).entryWebStatusTyp);
+                                this._setDefinitionText((this[i]).entryDefinition, myText, (this[i]).entryWebStatusTyp, (this[i]).entryHiearchyTypId, (this[i]).entryHiearchyLevel);
                             }
                             else
                             {
@@ -443,12 +443,12 @@ namespace zClassPlanNumber
                                     // "(-[A-Z]{1})?". Without withOptionRevision, the splitter's
                                     // own entryRegex is kept. The revision entry is skipped in
                                     // both cases.
-                                    bereich = "(" + ergInfo.entryText + r + "{" + ergInfo2.entryLength.ToString() + "})?";
+                                    bereich = "(" + Regex.Escape(ergInfo.entryText) + r + "{" + ergInfo2.entryLength.ToString() + "})?";
                                 }
                                 // Revisionsinformation überspringen
                                 i++;
                             }
-                            else bereich = ergInfo.entryText;// Immer Splitter Text nehmen (Wenn nicht empty)
+                            else bereich = Regex.Escape(ergInfo.entryText);// Immer Splitter Text nehmen (Wenn nicht empty)
                         }
                         else if (ergInfo.entryDefinition == ClassPlanNumber.planDefinitions.Project) bereich = ergInfo.entryValue;
                         else if (ergInfo.entryDefinition == ClassPlanNumber.planDefinitions.ProjectKat) bereich = ergInfo.entryValue;
