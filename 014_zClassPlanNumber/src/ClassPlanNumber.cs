@@ -465,6 +465,7 @@ namespace zClassPlanNumber
                 int soll = 0;
                 int soll1 = 0;
                 int soll2 = 0;
+                int lastPart = -1;
                 // A field with no part left to read from is marked "fehlt". Messages within one
                 // entry are joined with "; ".
                 for (int i = 0; i < planValues.Count; i++)
@@ -488,10 +489,12 @@ namespace zClassPlanNumber
                             soll1++;
                             soll = 0;
                             soll2 = 0;
+                            lastPart = -1;
                         }
                         else if (planParts.Count > soll1)
                         {
                             int entryLength = planValues[i].entryLength;
+                            lastPart = i;
                             soll += entryLength;
                             // Takes entryLength characters when the part reaches past the field
                             // end. Otherwise it takes whatever is left from soll2, or "" if
@@ -629,6 +632,12 @@ namespace zClassPlanNumber
                         else
                             planValues[i].errorMessage = planValues[i].entryName + " fehlt";
                     }
+                }
+                // Text left in the final part after its last field is too much as well.
+                if (lastPart > -1 && planParts.Count > soll1 && planParts[soll1].Length > soll2)
+                {
+                    planValues[lastPart].entryText += planParts[soll1].Substring(soll2);
+                    planValues[lastPart].errorMessage += planValues[lastPart].entryName + " zu lang";
                 }
             }
             catch (Exception ex)
