@@ -2334,9 +2334,9 @@ namespace zClassPlanNumber
             planVal._setDefinitionText(planDefinitions.CurrentNumber, maxNr.ToString());
 
             // Writes back the entry's value in the form the structure gives it after
-            // _setDefinitionText. The stored DokNum for conID therefore follows that form, not the
-            // raw counter inserted above.
-            zInsSqlCon.zFktSetData("update tblDvConNumer set DokNum = '" + fktSqlText(planVal.getValue(planDefinitions.CurrentNumber, planWsKatTyp.Empty, 0, 0).entryValue) + "' where DvCon_ID = '" + fktSqlText(conID) + "'");
+            // _setDefinitionText, into the row inserted above only. Its DokNum therefore follows
+            // that form, not the raw counter.
+            zInsSqlCon.zFktSetData("update tblDvConNumer set DokNum = '" + fktSqlText(planVal.getValue(planDefinitions.CurrentNumber, planWsKatTyp.Empty, 0, 0).entryValue) + "' where DvCon_ID = '" + fktSqlText(conID) + "' and DokNum = '" + maxNr + "'");
         }
         public void fktTransferPlanValues(planValues sourceValues, ref planValues targetValues)
         {
