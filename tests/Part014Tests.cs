@@ -51,8 +51,38 @@ namespace Tests
                 Assert.Equal("042", tested._getDefinitionText(ClassPlanNumber.planDefinitions.CurrentNumber));
                 Assert.Empty(plan.fktTestPlanNumber("4712-042", 1));
                 Assert.Equal("4711-042", plan.fktSearchPlanNumber("Datei 4711-042.pdf", 1));
+                Assert.Equal("LfdNr zu lang", plan.fktTestPlanNumber("4711-0423", 1, returnError: true).getValue(ClassPlanNumber.planDefinitions.CurrentNumber, ClassPlanNumber.planWsKatTyp.Empty, 0, 0).errorMessage);
+                Assert.Equal("02", plan.fktConvertRevision("c", 2));
+
+                foreach (string table in new[] { "tblHobBaute", "tblHobBaAbs", "tblHobEtage", "tblHobFlche" })
+                    Examples.Part014.CreateFromDefinition(con, table);
+                foreach (string sql in new[] { "INSERT INTO tblHobBaute (AufGw_ID, Bez, Nr) VALUES (1, 'Halle', 'H1')",
+                    "INSERT INTO tblHobBaAbs (Hbaut_ID, Bez, Nr) VALUES ((SELECT ID_Hbaut FROM tblHobBaute), 'Nord', 'N')",
+                    "INSERT INTO tblHobEtage (HBaAb_ID, Bez, Nr) VALUES ((SELECT ID_HBaAb FROM tblHobBaAbs), 'EG', 'E0')",
+                    "INSERT INTO tblHobFlche (AufGw_ID, Bez, Nr, HEtag_ID) VALUES (1, 'Flur', 'F01', (SELECT ID_HEtag FROM tblHobEtage))" })
+                    Assert.Equal(1, con.zFktSetData(sql));
+                planValue area = new planValue() { entryText = "F01", entryLength = 3 };
+                area.setDef(ClassPlanNumber.planDefinitions.HobFlche);
+                planValues areaOnly = new planValues() { area };
+                areaOnly.eeDefinitionAufGw = 1;
+                Assert.Equal(con.zFktGetDataFromSQL("SELECT ID_HFlch FROM tblHobFlche").Rows[0][0], plan.fktGetIdObject(areaOnly)["HFlch_ID"]);
             }
             finally { ClassPlanNumber.evPlanEvent -= handler; }
+        }
+
+        [Fact]
+        public void TheExtractPatternWithoutRevisionLeavesTheRevisionOut()
+        {
+            planValues values = new planValues();
+            foreach ((ClassPlanNumber.planDefinitions def, string text, string regex) in new[] { (ClassPlanNumber.planDefinitions.Project, "4711", ""),
+                (ClassPlanNumber.planDefinitions.Splitter, "-", "[-]"), (ClassPlanNumber.planDefinitions.Revision, "", "[A-Z]") })
+            {
+                planValue entry = new planValue() { entryText = text, entryRegex = regex, entryLength = text.Length };
+                entry.setDef(def);
+                values.Add(entry);
+            }
+            Assert.Equal("4711(-[A-Z]{1})?", values.eeExtractRegex);
+            Assert.DoesNotContain("[A-Z]", values.eeExtractRegexWithoutRevision);
         }
 
         [Fact]
