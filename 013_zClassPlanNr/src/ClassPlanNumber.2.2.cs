@@ -18,8 +18,7 @@ namespace zClassPlanNr {
         }
         public static string fktGetPlanNumber(dynamic dbConnect, string AuftragNr, string GewerkNr, string BauGr, string Cube, string Stückliste)
         {
-            // Throws when the order/trade pair has no database row, before any part of the number
-            // is set.
+            // An order/trade pair with no database row gives empty plan values and an empty number.
             planValues planValues = ClassPlanNumber.fktGetPlanValues(dbConnect, AuftragNr, GewerkNr);
 
 
