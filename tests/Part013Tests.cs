@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Examples;
 using RenbeZa.norviRia;
 using Xunit;
@@ -65,6 +67,30 @@ namespace Tests
         }
 
         [Fact]
+        public void TestReportsTextAfterTheLastPartAsTooLong()
+        {
+            planValues tooLong = Plan.fktTestPlanNumber("100200_32_0105_B_B02_F01_PL001_003", AufGw, returnError: true);
+            Assert.Equal(new[] { "Revision zu lang" }, tooLong.Where(v => v.errorMessage != null).Select(v => v.errorMessage));
+            Assert.Empty(Plan.fktTestPlanNumber("100200_32_0105_B_B02_F01_PL001_003", AufGw));
+        }
+
+        [Fact]
+        public void ExtractRegexWithoutRevisionLeavesTheRevisionOut()
+        {
+            planValues scheme = Plan.fktGetPlanValuesList(AufGw)[0];
+            Assert.EndsWith("_03", Regex.Match("100200_32_0105_B_B02_F01_PL001_03", scheme.eeExtractRegex).Value);
+            Assert.False(Regex.Match("100200_32_0105_B_B02_F01_PL001_03", scheme.eeExtractRegexWithoutRevision).Value.EndsWith("_03"));
+        }
+
+        [Fact]
+        public void TransferSetsEachHierarchyPartByItsOwnTypeAndLevel()
+        {
+            planValues target = Plan.fktGetPlanValuesList(AufGw)[0];
+            fktTransferPlanValues(Plan.fktTestPlanNumber("100200_32_0105_B_B02_F01_PL001_00", AufGw), ref target);
+            Assert.Equal(new[] { "B", "02" }, target.Where(v => v.entryDefinition == planDefinitions.Hierarchy).Select(v => v.entryValue));
+        }
+
+        [Fact]
         public void SearchFindsTheNumberInFreeTextWithOrWithoutRevision()
         {
             Assert.Equal("100200_32_0105_B_B02_F01_PL001_03", Plan.fktSearchPlanNumber("Plan 100200_32_0105_B_B02_F01_PL001_03.pdf, Stand Mai", AufGw));
@@ -77,6 +103,30 @@ namespace Tests
         {
             Assert.Equal("100200_32_0105_0_000_000_PL007_00", Plan.fktGetPlanNumber("100200", "32", "01", "05", "PL007"));
             Assert.Equal(new[] { "00", "01", "00", "27", "03", "" }, new[] { "A", "B", "a", "AB", "3", "A1" }.Select(r => fktConvertRevision(r, 2)));
+        }
+
+        [Fact]
+        public void NewNumberCutsThePositionFromTheMatchAndIsEmptyForAnUnknownOrder()
+        {
+            Assert.Equal("100200_32_0105_0_000_000_PL007_00", Plan.fktGetPlanNumber("100200", "32", "01", "05", "Nr PL007"));
+            Assert.Equal("", Plan.fktGetPlanNumber("999", "32", "01", "05", "PL007"));
+        }
+
+        [Fact]
+        public void NewCurrentNumberKeepsTheEarlierNumbersOfTheConnection()
+        {
+            zClassDbsSQL db = data.Value.Item1;
+            foreach (string table in new[] { "tblDvCon", "tblDvConNumer" })
+            {
+                db.zFktSetData("DROP TABLE IF EXISTS [" + table + "]");
+                StandIn.CreateTables(db, foreignKeys: false, allNullable: false, renviNo.renviNo.fktGetCheckDataSet(table));
+            }
+            string con = Guid.NewGuid().ToString();
+            db.zFktSetData("INSERT INTO tblDvCon (ID_DvCon, Bezeichnung, AufGw_ID, KenZi_ID) VALUES ('" + con + "', 'Plan', " + AufGw + ", 1)");
+            planValues pv = Plan.fktGetPlanValuesList(AufGw)[0];
+            Plan.fktGetNewCurrentNumber(ref pv, con);
+            Plan.fktGetNewCurrentNumber(ref pv, con);
+            Assert.Equal(new object[] { "001", "002" }, db.zFktGetDataFromSQL("SELECT DokNum FROM tblDvConNumer ORDER BY ID_DcNum").Rows.Cast<DataRow>().Select(r => r[0]));
         }
 
         [Fact]
