@@ -65,7 +65,7 @@ namespace zClassPlanNr
                             // Whatever is left of the current segment after the fixed-length parts
                             // before this separator is too much; e.g. segment "AB12X" with parts
                             // of length 2 and 2 leaves "X".
-                            string restString = planValueList[idx].Length > iTil ? planValueList[idx].Substring(iTil) : String.Empty;
+                            string restString = planValueList.Count > idx && planValueList[idx].Length > iTil ? planValueList[idx].Substring(iTil) : String.Empty;
                             if (restString != "")
                             {
                                 // Assumes the entry just before a separator is a part of the same
