@@ -62,6 +62,10 @@ namespace Tests
                 planValues unmatched = Plan.fktTestPlanNumber("100200_32_01_B_B02_F01X_PL001", AufGw, returnError: true);
                 Assert.Equal(new[] { "Cube zu kurz", "Flaeche zu lang", "Revision fehlt" }, unmatched.Where(v => v.errorMessage != null).Select(v => v.errorMessage));
                 Assert.Empty(Plan.fktTestPlanNumber("100200_32_01_B_B02_F01X_PL001", AufGw));
+
+                planValues twoMissing = Plan.fktTestPlanNumber("100200_32_0105_B_B02_F01PL001", AufGw, returnError: true);
+                Assert.Equal(new[] { "Flaeche zu lang", "Plan fehlt", "lfdNr fehlt", "Revision fehlt" }, twoMissing.Where(v => v.errorMessage != null).Select(v => v.errorMessage));
+                Assert.Empty(events);
             }
             finally { evPlanEvent -= h; }
         }
