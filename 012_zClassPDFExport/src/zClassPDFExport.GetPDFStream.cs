@@ -1376,7 +1376,7 @@ namespace zClassPDFExport
                                                         // earlier export of the same objects.
                                                         ObjChildVorlage["InhaltsVerzeichnisSeite"] = (Newtonsoft.Json.Linq.JToken)i;
                                                         ObjChildVorlage["InhaltsVerzeichnisPosY"] = (Newtonsoft.Json.Linq.JToken)posXFak;
-                                                        ObjChildVorlage["InhaltsVerzeichnisPosX"] = (Newtonsoft.Json.Linq.JToken)((float)element.Size.X - (float)25);
+                                                        ObjChildVorlage["InhaltsVerzeichnisPosX"] = (Newtonsoft.Json.Linq.JToken)((float)element.Size.X - 25);
                                                         ObjChildVorlage["InhaltsVerzeichnisSizeY"] = (Newtonsoft.Json.Linq.JToken)(float)25;
 
                                                         // A row advances at least 22 points. A room code

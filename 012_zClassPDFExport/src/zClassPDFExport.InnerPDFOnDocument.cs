@@ -44,9 +44,9 @@ namespace zClassPDFExport {
                 // exists in pdf.
                 if (innerObj.ContainsKey("InhaltsVerzeichnisSeite")) {
                     int InhaltsVerzeichnisSeite = (int)innerObj["InhaltsVerzeichnisSeite"];
-                    float InhaltsVerzeichnisPosX = (float)(float)innerObj["InhaltsVerzeichnisPosX"];
-                    float InhaltsVerzeichnisPosY = (float)(float)innerObj["InhaltsVerzeichnisPosY"];
-                    float InhaltsVerzeichnisSizeY = (float)(float)innerObj["InhaltsVerzeichnisSizeY"];
+                    float InhaltsVerzeichnisPosX = (float)innerObj["InhaltsVerzeichnisPosX"];
+                    float InhaltsVerzeichnisPosY = (float)innerObj["InhaltsVerzeichnisPosY"];
+                    float InhaltsVerzeichnisSizeY = (float)innerObj["InhaltsVerzeichnisSizeY"];
 
                     // The number printed is the page this record starts on, not the
                     // table-of-contents page, so it must be written before any SetNextPage in this
