@@ -566,7 +566,7 @@ namespace zClassPDFExport
                                                                 // The table grows downward from the template Y.
                                                                 // XStep is the distance already used by earlier
                                                                 // rows, starting at 1.
-                                                                float posY = gesHeight - (float)tableystart - p1.GetHeight().GetValue();
+                                                                float posY = gesHeight - tableystart - p1.GetHeight().GetValue();
                                                                 posY = posY - (float)XStep;
 
                                                                 //NewPage
@@ -590,7 +590,7 @@ namespace zClassPDFExport
                                                                     p1.SetMarginTop(0);
                                                                     p1.SetHeight(CurrentParaHeight);
                                                                     p1.SetWidth(col.Width);
-                                                                    posY = gesHeight - (float)tableystart - p1.GetHeight().GetValue();
+                                                                    posY = gesHeight - tableystart - p1.GetHeight().GetValue();
                                                                     posY = posY - (float)XStep;
                                                                 }
 
@@ -666,7 +666,7 @@ namespace zClassPDFExport
                                                         p2.SetMarginTop(0);
                                                         p2.SetHeight(((element.FontSize * 2) - 6));
                                                         p2.SetWidth((float)element.Size.X);
-                                                        float posY = gesHeight - (float)tableystart - p2.GetHeight().GetValue();
+                                                        float posY = gesHeight - tableystart - p2.GetHeight().GetValue();
                                                         // The label is placed one base row height below the
                                                         // last row.
                                                         posY = posY - (float)XStep - ((element.FontSize * 2) - 6);
@@ -691,7 +691,7 @@ namespace zClassPDFExport
                                                             p2.SetMarginTop(0);
                                                             p2.SetHeight(((element.FontSize * 2) - 6));
                                                             p2.SetWidth((float)element.Size.X);
-                                                            posY = gesHeight - (float)tableystart - p2.GetHeight().GetValue();
+                                                            posY = gesHeight - tableystart - p2.GetHeight().GetValue();
                                                             posY = posY - (float)XStep;
                                                         }
 
@@ -712,7 +712,7 @@ namespace zClassPDFExport
                                                         p3.SetMarginTop(0);
                                                         p3.SetHeight(((element.FontSize * 2) - 6));
                                                         p3.SetWidth(Summe_Width);
-                                                        posY = gesHeight - (float)tableystart - p3.GetHeight().GetValue();
+                                                        posY = gesHeight - tableystart - p3.GetHeight().GetValue();
                                                         posY = posY - (float)XStep - ((element.FontSize * 2) - 6);
 
                                                         if (posY < 120)
@@ -735,7 +735,7 @@ namespace zClassPDFExport
                                                             p3.SetMarginTop(0);
                                                             p3.SetHeight(((element.FontSize * 2) - 6));
                                                             p3.SetWidth(Summe_Width);
-                                                            posY = gesHeight - (float)tableystart - p3.GetHeight().GetValue();
+                                                            posY = gesHeight - tableystart - p3.GetHeight().GetValue();
                                                             posY = posY - (float)XStep;
                                                         }
 
@@ -1118,7 +1118,7 @@ namespace zClassPDFExport
                                                         // The separator sits 13 points below the current row
                                                         // and is 1 point high, with a 0.5-point bottom
                                                         // border.
-                                                        tableystart = gesHeight - (float)element.Position.Y - (float)p1.GetHeight().GetValue() - 13;
+                                                        tableystart = gesHeight - (float)element.Position.Y - p1.GetHeight().GetValue() - 13;
                                                         tableystart = tableystart - (float)XStep;
 
                                                         posXFak = (float)element.Position.X;

@@ -458,7 +458,7 @@ namespace zClassPDFExport
                                                         // Y. After an overflow, ylast becomes 80 so the
                                                         // following rows start 80 pt below the top of the
                                                         // new page.
-                                                        float yy = height - (float)ylast - (float)element1.GetHeight().GetValue();
+                                                        float yy = height - ylast - element1.GetHeight().GetValue();
                                                         yy -= (float)Zeilenpos;
 
                                                         //  Page Overflow
@@ -483,7 +483,7 @@ namespace zClassPDFExport
                                                             element1.SetMarginTop(0);
                                                             element1.SetHeight(h);
                                                             element1.SetWidth(column.Width);
-                                                            yy = height - ylast - (float)element1.GetHeight().GetValue();
+                                                            yy = height - ylast - element1.GetHeight().GetValue();
                                                             yy -= (float)Zeilenpos;
                                                         }
 
@@ -553,7 +553,7 @@ namespace zClassPDFExport
                                                 elementE.SetHeight((eleSingle.FontSize * 2) - 6);
                                                 elementE.SetWidth((float)eleSingle.Size.X);
 
-                                                float yy = height - (float)ylast - (float)elementE.GetHeight().GetValue();
+                                                float yy = height - ylast - elementE.GetHeight().GetValue();
                                                 // The total sits one extra base row below the last
                                                 // row. After an overflow, only Zeilenpos is used,
                                                 // without that extra gap.
@@ -576,7 +576,7 @@ namespace zClassPDFExport
                                                     elementE.SetHeight((eleSingle.FontSize * 2) - 6);
                                                     elementE.SetWidth((float)eleSingle.Size.X);
 
-                                                    yy = height - (float)ylast - (float)elementE.GetHeight().GetValue();
+                                                    yy = height - ylast - elementE.GetHeight().GetValue();
                                                     yy -= (float)Zeilenpos;
 
                                                 }
@@ -598,7 +598,7 @@ namespace zClassPDFExport
                                                 element1.SetHeight((eleSingle.FontSize * 2) - 6);
                                                 element1.SetWidth(sumWidth);
 
-                                                yy = height - (float)ylast - (float)element1.GetHeight().GetValue();
+                                                yy = height - ylast - element1.GetHeight().GetValue();
                                                 yy -= (float)Zeilenpos + ((eleSingle.FontSize * 2) - 6);
 
                                                 //  Page Overflow
@@ -618,7 +618,7 @@ namespace zClassPDFExport
                                                     element1.SetHeight((eleSingle.FontSize * 2) - 6);
                                                     element1.SetWidth(sumWidth);
 
-                                                    yy = height - (float)ylast - (float)element1.GetHeight().GetValue();
+                                                    yy = height - ylast - element1.GetHeight().GetValue();
                                                     yy -= (float)Zeilenpos;
                                                 }
 
@@ -678,7 +678,7 @@ namespace zClassPDFExport
                                                         // Rows here are always measured from the template Y.
                                                         // After an overflow they restart at that same offset
                                                         // on the new page.
-                                                        float yy = height - (float)eleSingle.Position.Y - (float)element1.GetHeight().GetValue();
+                                                        float yy = height - (float)eleSingle.Position.Y - element1.GetHeight().GetValue();
                                                         yy -= (float)Zeilenpos;
 
                                                         //  Page Overflow
@@ -697,7 +697,7 @@ namespace zClassPDFExport
                                                             element1.SetHeight(25);
                                                             element1.SetWidth(column.Width);
 
-                                                            yy = height - (float)eleSingle.Position.Y - (float)element1.GetHeight().GetValue();
+                                                            yy = height - (float)eleSingle.Position.Y - element1.GetHeight().GetValue();
                                                             yy -= (float)Zeilenpos;
                                                         }
 
@@ -782,7 +782,7 @@ namespace zClassPDFExport
                                                         element1.SetHeight(25);
                                                         element1.SetWidth(column.Width);
 
-                                                        float yy = height - (float)eleSingle.Position.Y - (float)element1.GetHeight().GetValue();
+                                                        float yy = height - (float)eleSingle.Position.Y - element1.GetHeight().GetValue();
                                                         yy -= (float)Zeilenpos;
 
                                                         float x = (float)eleSingle.Position.X;
@@ -1051,7 +1051,7 @@ namespace zClassPDFExport
                                                     // The separator is a 1 pt high paragraph with only a
                                                     // bottom border, drawn 13 pt lower than text rows so
                                                     // it sits under the header text.
-                                                    y = height - (float)eleSingle.Position.Y - (float)anwElement.GetHeight().GetValue() -13;
+                                                    y = height - (float)eleSingle.Position.Y - anwElement.GetHeight().GetValue() -13;
                                                     y -= (float)Zeilenpos;
 
                                                     x1 = (float)eleSingle.Position.X;

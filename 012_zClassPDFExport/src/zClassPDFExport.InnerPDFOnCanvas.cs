@@ -45,7 +45,7 @@ namespace zClassPDFExport
                 // PDF coordinates start at the bottom-left, while the template positions count
                 // from the top. Every Y below is therefore computed as ParentGridH minus the
                 // template Y minus the element height.
-                ParentGridH = (float)page.GetMediaBox().GetHeight();
+                ParentGridH = page.GetMediaBox().GetHeight();
                 // IndexOf compares records with JToken equality here, so two records with
                 // identical content report the index of the first one. That can make isLast true
                 // too early, and the progress numbers repeat.

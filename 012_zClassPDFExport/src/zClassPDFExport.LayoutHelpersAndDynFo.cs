@@ -31,7 +31,7 @@ namespace zClassPDFExport {
             // Converts the top-down Y from the layout JSON into PDF's bottom-up coordinates: with
             // a grid height of 800, Y 100 and height 25, te is 675, then shifted down by
             // posHeight.
-            te = ParentGridH - (float)fm.Position.Y - (float)entry.GetHeight().GetValue();
+            te = ParentGridH - (float)fm.Position.Y - entry.GetHeight().GetValue();
             te = te - (float)posHeight;
         }
 
@@ -49,7 +49,7 @@ namespace zClassPDFExport {
             entry.SetMarginTop(0);
             entry.SetHeight(25);
             entry.SetWidth(spW);
-            te = ParentGridH - (float)fm.Position.Y - (float)entry.GetHeight().GetValue();
+            te = ParentGridH - (float)fm.Position.Y - entry.GetHeight().GetValue();
             te = te - (float)posHeight;
         }
 
@@ -67,7 +67,7 @@ namespace zClassPDFExport {
                 entry.SetMarginTop(0);
                 entry.SetHeight(25);
                 entry.SetWidth(spW);
-                te = parentGridH - (float)fm.Position.Y - (float)entry.GetHeight().GetValue();
+                te = parentGridH - (float)fm.Position.Y - entry.GetHeight().GetValue();
                 te = te - (float)h;
         }
 
@@ -92,7 +92,7 @@ namespace zClassPDFExport {
                 entry.SetMarginTop(0);
                 entry.SetHeight(25);
                 entry.SetWidth(spW);
-                te = parentGridH - (float)fm.Position.Y - (float)entry.GetHeight().GetValue();
+                te = parentGridH - (float)fm.Position.Y - entry.GetHeight().GetValue();
                 te = te - (float)h;
         }
 
