@@ -41,7 +41,6 @@ namespace zClassDbConnect
                 tabDR["TableName"] = tabName;
                 var chgTableOverall = false;
                 bool newTable = false;
-                var chgTableRows = new List<string>();
                 string chkTableClass = "renviNo.chk_" + tabName;
                 // The chk_ classes are looked up in renviNo's assembly, where zClassDsEmptyTableDef is.
                 Type tClass = typeof(zClassDsEmptyTableDef).Assembly.GetType(chkTableClass);

@@ -123,7 +123,6 @@ namespace zClassDbConnect
 			string nameDb = name + ".mdf";
 
 			string fileDb = System.IO.Path.Combine(datadirectory, nameDb);
-			string filelogDb = System.IO.Path.Combine(datadirectory, $"{DB_NAME}_log.ldf");
 
 			return $"Data Source=(LocalDB)\\MSSQLLocalDB;AttachDBFileName={fileDb};" +
 							$"Initial Catalog={name};Integrated Security=True;";
@@ -146,7 +145,6 @@ namespace zClassDbConnect
 
 			string nameDb = name+".mdf";
 			string fileDb = System.IO.Path.Combine(datadirectory, nameDb);
-			string filelogDb = System.IO.Path.Combine(datadirectory, $"{name}_log.ldf");
 
 			if (!System.IO.Directory.Exists(datadirectory)) { System.IO.Directory.CreateDirectory(datadirectory); }
 			try

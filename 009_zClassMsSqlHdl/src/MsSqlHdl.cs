@@ -185,7 +185,6 @@ namespace zClassMsSqlHdl
         private List<MsSqlCon> fktReadConnectionFile(string connectFile)
         {
             List<MsSqlCon> msSqlCons = new List<MsSqlCon>();
-            hFktGetNewConnectDataTable();
 
             try
             {

@@ -323,7 +323,6 @@ namespace zClassMySqlHdl
         private List<MySqlCon> fktReadConnectionFile(string connectFile)
         {
             List<MySqlCon> ret = new List<MySqlCon>();
-            DataTable tblTemplate = hFktGetNewConnectDataTable();
 
             try
             {

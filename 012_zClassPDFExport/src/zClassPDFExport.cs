@@ -180,7 +180,6 @@ namespace zClassPDFExport
             System.Drawing.Image x = null;
             var stream = new MemoryStream(bytes);
             PdfDocument doc = new PdfDocument(new PdfReader(stream));
-            int pages = doc.GetNumberOfPages();
             // Pdfium reads the same MemoryStream that the iText reader was given. Both readers
             // share it, and it is never rewound between them.
             using (PdfiumViewer.PdfDocument pdfiumDoc = PdfiumViewer.PdfDocument.Load(stream))
@@ -217,7 +216,6 @@ namespace zClassPDFExport
             System.Drawing.Image x = null;
             var stream = new MemoryStream(bytes);
             PdfDocument doc = new PdfDocument(new PdfReader(stream));
-            int pages = doc.GetNumberOfPages();
             using (PdfiumViewer.PdfDocument pdfiumDoc = PdfiumViewer.PdfDocument.Load(stream))
             {
                 try
