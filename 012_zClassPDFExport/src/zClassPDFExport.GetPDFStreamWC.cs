@@ -45,12 +45,12 @@ namespace zClassPDFExport
                 float width;
                 float height;
 
-                var A4 = PageSize.A4;
+                var pageSize = PageSize.A4;
                 // The "Barcode" layout uses a small fixed card-sized page of 244 by 153 points
                 // instead of A4. Every other PageSize value falls back to A4.
                 if (vorlage.PageSize == "Barcode")
                 {
-                    A4 = new PageSize(244f, 153f);
+                    pageSize = new PageSize(244f, 153f);
                 }
 
                 // A zero X in dimensionPage means no custom size was passed, so the page size
@@ -58,8 +58,8 @@ namespace zClassPDFExport
                 // is read from the media box further down.
                 if (dimensionPage.X == 0)
                 {
-                    width = A4.GetWidth();
-                    height = A4.GetHeight();
+                    width = pageSize.GetWidth();
+                    height = pageSize.GetHeight();
                 }
                 else
                 {
@@ -67,7 +67,7 @@ namespace zClassPDFExport
                     height = (float)dimensionPage.Y;
                 }
 
-                Document doc = new Document(pdfDoc, A4);
+                Document doc = new Document(pdfDoc, pageSize);
 
                 // The first page must exist before GetPage(1) and before any element is placed
                 // with a fixed page number. Later pages are added at the bottom of the loop or on
@@ -991,7 +991,7 @@ namespace zClassPDFExport
                                                     //  Page Overflow
                                                     if (y < 120)
                                                     {
-                                                        SetNextPage(ref additionlPage, ref setupPage, ref pageMax, ref page, ref pdfDoc, ref doc, ref A4, ref anwElement, ref height, ref width, ref Zeilenpos, ref y, ref contentFont, TabelleTextSize, eleSingle);
+                                                        SetNextPage(ref additionlPage, ref setupPage, ref pageMax, ref page, ref pdfDoc, ref doc, ref pageSize, ref anwElement, ref height, ref width, ref Zeilenpos, ref y, ref contentFont, TabelleTextSize, eleSingle);
                                                     }
 
                                                     float x1 = (float)eleSingle.Position.X;
@@ -1086,7 +1086,7 @@ namespace zClassPDFExport
                                                         //  Page Overflow
                                                         if (y < 70)
                                                         {
-                                                            SetNextPage(ref additionlPage, ref setupPage, ref pageMax, ref page, ref pdfDoc, ref doc, ref A4, ref anwElement, ref height, ref width, ref Zeilenpos, ref y, ref contentFont, TabelleTextSize, eleSingle);
+                                                            SetNextPage(ref additionlPage, ref setupPage, ref pageMax, ref page, ref pdfDoc, ref doc, ref pageSize, ref anwElement, ref height, ref width, ref Zeilenpos, ref y, ref contentFont, TabelleTextSize, eleSingle);
                                                         }
 
                                                         x1 = (float)eleSingle.Position.X;
@@ -1105,7 +1105,7 @@ namespace zClassPDFExport
                                                         //  Page Overflow
                                                         if (y < 70)
                                                         {
-                                                            SetNextPage(ref additionlPage, ref setupPage, ref pageMax, ref page, ref pdfDoc, ref doc, ref A4, ref anwElement, ref height, ref width, ref Zeilenpos, ref y, ref contentFont, TabelleTextSize, eleSingle);
+                                                            SetNextPage(ref additionlPage, ref setupPage, ref pageMax, ref page, ref pdfDoc, ref doc, ref pageSize, ref anwElement, ref height, ref width, ref Zeilenpos, ref y, ref contentFont, TabelleTextSize, eleSingle);
                                                         }
 
                                                         x1 = (float)eleSingle.Position.X;
@@ -1134,7 +1134,7 @@ namespace zClassPDFExport
                                                     //  Page Overflow
                                                     if (y < 70)
                                                     {
-                                                        SetNextPage(ref additionlPage, ref setupPage, ref pageMax, ref page, ref pdfDoc, ref doc, ref A4, ref anwElement, ref height, ref width, ref Zeilenpos, ref y, ref contentFont, TabelleTextSize, eleSingle);
+                                                        SetNextPage(ref additionlPage, ref setupPage, ref pageMax, ref page, ref pdfDoc, ref doc, ref pageSize, ref anwElement, ref height, ref width, ref Zeilenpos, ref y, ref contentFont, TabelleTextSize, eleSingle);
                                                     }
 
                                                     x1 = (float)eleSingle.Position.X;
@@ -1374,7 +1374,7 @@ namespace zClassPDFExport
 
                                                     conty = 0;
 
-                                                    SetNextPage(ref additionlPage, ref setupPage, ref pageMax, ref page, ref pdfDoc, ref doc, ref A4, ref ticketElement, ref height, ref width, ref conty, ref y, ref contentFont, (float)eleSingle.Size.X, eleSingle);
+                                                    SetNextPage(ref additionlPage, ref setupPage, ref pageMax, ref page, ref pdfDoc, ref doc, ref pageSize, ref ticketElement, ref height, ref width, ref conty, ref y, ref contentFont, (float)eleSingle.Size.X, eleSingle);
 
                                                     x1 = (float)eleSingle.Position.X;
 
@@ -1496,12 +1496,12 @@ namespace zClassPDFExport
 
                                                 conty = 0;
 
-                                                SetNextPage(ref additionlPage, ref setupPage, ref pageMax, ref page, ref pdfDoc, ref doc, ref A4, ref ticketElement, ref height, ref width, ref conty, ref y, ref contentFont, (float)eleSingle.Size.X, eleSingle);
+                                                SetNextPage(ref additionlPage, ref setupPage, ref pageMax, ref page, ref pdfDoc, ref doc, ref pageSize, ref ticketElement, ref height, ref width, ref conty, ref y, ref contentFont, (float)eleSingle.Size.X, eleSingle);
                                             }
 
                                             // The ticket pages are appended after the overview and
                                             // advance the same page counters.
-                                            CreateInnerPDF(ref additionlPage, ref setupPage, ref pageMax, ref page, ref pdfDoc, ref doc, ref A4, ref height, ref width, ref contentFont, eleSingle, elementes, AuftragSettings);
+                                            CreateInnerPDF(ref additionlPage, ref setupPage, ref pageMax, ref page, ref pdfDoc, ref doc, ref pageSize, ref height, ref width, ref contentFont, eleSingle, elementes, AuftragSettings);
 
                                         }
                                     }

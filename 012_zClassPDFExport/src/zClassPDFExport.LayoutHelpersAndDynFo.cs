@@ -131,9 +131,9 @@ namespace zClassPDFExport {
             // file name without its extension, in the same directory.
             System.IO.File.Copy(file, System.IO.Path.Combine(System.IO.Path.GetDirectoryName(file) ?? "", System.IO.Path.GetFileNameWithoutExtension(file) + "-new.pdf"), true);
 
-            string banned = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(file) ?? "", System.IO.Path.GetFileNameWithoutExtension(file) + "-new.pdf");
+            string newFile = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(file) ?? "", System.IO.Path.GetFileNameWithoutExtension(file) + "-new.pdf");
             PdfReader pdfReader = new PdfReader(file);
-            PdfWriter pdfWriter = new PdfWriter(banned);
+            PdfWriter pdfWriter = new PdfWriter(newFile);
             PdfDocument pdfDocument = new PdfDocument(pdfReader, pdfWriter);
             // Passing false means no AcroForm is created; a template without form fields yields
             // null.
@@ -182,10 +182,10 @@ namespace zClassPDFExport {
 
             // The written file is read back fully before both files are deleted; the source
             // template is deleted too, so each template path can be filled only once.
-            MemoryStream memStream = new MemoryStream(File.ReadAllBytes(banned), true);
+            MemoryStream memStream = new MemoryStream(File.ReadAllBytes(newFile), true);
 
-            if(File.Exists(banned))
-                File.Delete(banned);
+            if(File.Exists(newFile))
+                File.Delete(newFile);
 
             if(File.Exists(file))
                 File.Delete(file);
