@@ -26,7 +26,7 @@ namespace zClassDbConnect
                 int tID = (int)tabRow["ID_Tables"];
                 string tName = tabRow["TableName"].ToString();
                 string bemerkung = tabRow["Bemerkung"].ToString();
-                DataTable dgtes = fktGetDefaultConstrains(tName);
+                DataTable defaultConstraints = fktGetDefaultConstrains(tName);
                 DataRow[] tCols = ChangeTables.Tables["Col"].Select("Tables_ID = " + tID.ToString());
                 DataRow[] tRefs = ChangeTables.Tables["Ref"].Select("Tables_ID = " + tID.ToString());
                 for (int i = 0; i < tRefs.Length; i++)
@@ -197,7 +197,7 @@ namespace zClassDbConnect
                                     {
 
                                         //vorhandene Default sollen geändert werden müssten vorher raus!!
-                                        DataRow[] oldDef = dgtes.Select("colmName = '" + colName + "'");
+                                        DataRow[] oldDef = defaultConstraints.Select("colmName = '" + colName + "'");
                                         if (oldDef.Length == 0)
                                         {
                                             //noch nicht vorhanden
@@ -698,7 +698,7 @@ namespace zClassDbConnect
                 if (dt != null && dt_basis != null && dt.Columns.Contains("key") && dt_basis.Columns.Contains("key") && dt_basis.Columns.Contains("prio"))
                 {
 
-                    object[] errorPara = new object[dt_basis.Rows.Count + 7];
+                    object[] searchPara = new object[dt_basis.Rows.Count + 7];
 
                     for (int row = 0; row < dt_basis.Rows.Count; row++)
                     {
@@ -717,24 +717,24 @@ namespace zClassDbConnect
 
                                 if (dtRow[0]["data"] != null && dtRow[0]["data"].ToString().Trim() != "")
                                 {
-                                    errorPara[row + 7] = dtRow[0]["data"];
+                                    searchPara[row + 7] = dtRow[0]["data"];
                                 }
                                 else
                                     throw new Exception("Das Prioritätsfeld " + dr["key"]?.ToString() + " besitzt keinen gültigen Wert.");
                             }
                             else
-                                errorPara[row + 7] = (dtRow[0]["data"].ToString().Trim().Equals("") ? null : dtRow[0]["data"]);
+                                searchPara[row + 7] = (dtRow[0]["data"].ToString().Trim().Equals("") ? null : dtRow[0]["data"]);
 
                         }
                         else
                         {
                             if ((bool)dr["prio"])
                                 throw new Exception("Das Prioritätsfeld " + dr["key"]?.ToString() + " besitzt keinen gültigen Wert.");
-                            errorPara[row + 7] = null;
+                            searchPara[row + 7] = null;
                         }
 
                     }
-                    return errorPara;
+                    return searchPara;
                 }
                 else
                     return null;
