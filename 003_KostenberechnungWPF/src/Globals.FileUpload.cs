@@ -93,8 +93,8 @@ namespace KostenberechnungWPF
                 // id the archive used.
                 Guid dvdok = ser.resultClass.DvDok_ID;
 
-                string ext = ((JObject)upl)["Ext"].ToString();
-                string md5 = ((JObject)upl)["Md5"].ToString();
+                string ext = upl["Ext"].ToString();
+                string md5 = upl["Md5"].ToString();
                 string archivPfad = ser.resultClass.ArchivPfad;
                 string filename = name.Replace("'", "''");
                 string sql;
@@ -295,22 +295,22 @@ namespace KostenberechnungWPF
                 Guid dvdok = ser.resultClass.DvDok_ID;
 
                 guid = dvdok.ToString();
-                string ext = ((JObject)upl)["Ext"].ToString();
-                string md5 = ((JObject)upl)["Md5"].ToString();
+                string ext = upl["Ext"].ToString();
+                string md5 = upl["Md5"].ToString();
                 string archivPfad = ser.resultClass.ArchivPfad;
-                string filename = ((JObject)upl)["Filename"].ToString().Replace("'", "''");
+                string filename = upl["Filename"].ToString().Replace("'", "''");
                 string dvdoksql;
                 string DvCon_ID;
 
                 string ZchngSQL;
 
-                if(((JObject)upl).ContainsKey("DvCon_ID"))
+                if(upl.ContainsKey("DvCon_ID"))
                 {
-                    DvCon_ID = ((JObject)upl)["DvCon_ID"].ToString();
+                    DvCon_ID = upl["DvCon_ID"].ToString();
                     del = Guid.Parse(DvCon_ID);
                     // The existing Zusatztext is extended with another "EXT,id;" entry. upl must
                     // then also hold "Zusatztext".
-                    var oldZusatztext = ((JObject)upl)["Zusatztext"].ToString().Replace("'", "''");
+                    var oldZusatztext = upl["Zusatztext"].ToString().Replace("'", "''");
                     var newZusatztext = oldZusatztext + " " + SqlLiteral(ext) + "," + dvdok.ToString() + ";";
                     var DvConSql = $"UPDATE tbldvcon SET Zusatztext ='{newZusatztext}' WHERE ID_DvCon = '{del}'";
                     DatabaseHandler.sqlClass.zFktSetData(DvConSql);
@@ -421,10 +421,10 @@ namespace KostenberechnungWPF
             }
             Guid del = Guid.NewGuid();
             Guid dvdok = Guid.NewGuid();
-            string ext = ((JObject)upl)["Ext"].ToString();
-            string md5 = ((JObject)upl)["Md5"].ToString();
+            string ext = upl["Ext"].ToString();
+            string md5 = upl["Md5"].ToString();
             string archivPfad = "";
-            string filename = ((JObject)upl)["Filename"].ToString().Replace("'", "''");
+            string filename = upl["Filename"].ToString().Replace("'", "''");
             bool linientrue = upl.ContainsKey("DvCon_ID");
             string ser_sql = "  SELECT tblEloAr.* from tblEloAr \r\n" +
               "inner join tblProje on ID_EloAr = EloAr_ID\r\n" +
@@ -507,9 +507,9 @@ namespace KostenberechnungWPF
                 string FoldrSQL;
                 if (linientrue)
                 {
-                    DvCon_ID = ((JObject)upl)["DvCon_ID"].ToString();
+                    DvCon_ID = upl["DvCon_ID"].ToString();
                     del = Guid.Parse(DvCon_ID);
-                    var oldZusatztext = ((JObject)upl)["Zusatztext"].ToString().Replace("'", "''");
+                    var oldZusatztext = upl["Zusatztext"].ToString().Replace("'", "''");
                     var newZusatztext = oldZusatztext + " " + SqlLiteral(ext) + "," + dvdok.ToString() + ";";
                     var DvConSql = $"UPDATE tbldvcon SET Zusatztext ='{newZusatztext}' WHERE ID_DvCon = '{del}'"; 
                     DatabaseHandler.sqlClass.zFktSetData(DvConSql);
