@@ -432,29 +432,25 @@ select tblHobBaute.ID_Hbaut, tblHobBaute.Bez Gebaeude, tblHobBaute.Barcode GebBa
         public static bool CheckForBarcodeTeile(string BC)
         {
             var unsql = "Select * from tblBarCo WHERE Barcode ='" + SqlText(BC) + "' ";
-            bool retVal = sqlClass.zFktGetDataFromSQL(unsql).Rows.Count == 0;
-            return retVal;
+            return sqlClass.zFktGetDataFromSQL(unsql).Rows.Count == 0;
         }
 
         public static bool CheckForBarcodeGeb(string BC)
         {
             var unsql = "Select * from tblHobBaute WHERE Barcode ='" + SqlText(BC) + "' ";
-            bool retVal = sqlClass.zFktGetDataFromSQL(unsql).Rows.Count == 0;
-            return retVal;
+            return sqlClass.zFktGetDataFromSQL(unsql).Rows.Count == 0;
         }
 
         public static bool CheckForBarcodeEtage(string BC)
         {
             var unsql = "Select * from tblHobEtage WHERE Barcode ='" + SqlText(BC) + "' ";
-            bool retVal = sqlClass.zFktGetDataFromSQL(unsql).Rows.Count == 0;
-            return retVal;
+            return sqlClass.zFktGetDataFromSQL(unsql).Rows.Count == 0;
         }
 
         public static bool CheckForBarcodeRaum(string BC)
         {
             var unsql = "Select * from tblHobRaume WHERE Barcode ='" + SqlText(BC) + "' ";
-            bool retVal = sqlClass.zFktGetDataFromSQL(unsql).Rows.Count == 0;
-            return retVal;
+            return sqlClass.zFktGetDataFromSQL(unsql).Rows.Count == 0;
         }
 
         /// <summary>

@@ -297,15 +297,13 @@ namespace KostenberechnungWPF
                       ,[isAllianceBase]
                   FROM [tblFirma]
                 WHERE ID_Firma = '" + EscapeSql(id) + "'  ";
-            DataTable res = sqlClass.zFktGetDataFromSQL(sql);
-            return res;
+            return sqlClass.zFktGetDataFromSQL(sql);
         }
         public static DataTable GetFirmaOptionenGlobal(string id)
         {
             string sql = "SELECT * from tblCnfigVario WHERE Firma_ID = '" + EscapeSql(id) + "' and Perso_ID is null and Kennung like 'project%'";
 
-            DataTable res = sqlClass.zFktGetDataFromSQL(sql);
-            return res;
+            return sqlClass.zFktGetDataFromSQL(sql);
         }
         public static void SetPersoSperre(int perso, bool sperre)
         {
@@ -474,8 +472,7 @@ namespace KostenberechnungWPF
                       left join tblLoginListsPerso on ID_Login = Login_ID and LoLst_ID = ID_LoLst and DatumVersendet is null
                       WHERE aufgw_ID = '" + EscapeSql(aufgw) + @"' 	";
             if (!ActualUser.IsAdmin) sql += string.Format("AND Firma_ID_Ersteller = '{0}' ", ActualUser.idfirma);
-            var ret = sqlClass.zFktGetDataFromSQL(sql, 0, null, false).toListJObject();
-            return ret;
+            return sqlClass.zFktGetDataFromSQL(sql, 0, null, false).toListJObject();
         }
         public static void DeleteFromLoginList(string loginid, string idlist)
         {
@@ -499,8 +496,7 @@ namespace KostenberechnungWPF
                   left join tblPersoEmail on tblPersoEmail.Perso_ID = ID_Perso 
                   WHERE ID_LoLst = {0} AND DatumVersendet is null ", id_List);
             if (!ActualUser.IsAdmin) sql += string.Format(" AND Firma_ID_Ersteller = '{0}' ", ActualUser.idfirma);
-            var res = sqlClass.zFktGetDataFromSQL(sql).toListJObject();
-            return res;
+            return sqlClass.zFktGetDataFromSQL(sql).toListJObject();
         }
         public static int CreateNewLoginList(string aufgw, string name)
         {
