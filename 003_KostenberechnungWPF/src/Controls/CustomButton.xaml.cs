@@ -76,8 +76,7 @@ namespace KostenberechnungWPF.Controls
         /// </summary>
         public void ReloadIcon()
         {
-            var tmp = _img;
-            IconImg = tmp;
+            IconImg = _img;
         }
 
         /// <summary>

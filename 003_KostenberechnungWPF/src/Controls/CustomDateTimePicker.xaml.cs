@@ -52,7 +52,7 @@ namespace KostenberechnungWPF.Controls
         public DateTime? GetDateTime
         {
             get {
-                if(DatePicker.SelectedDate == null) { DateTime? bar = null; return bar; }
+                if(DatePicker.SelectedDate == null) { return null; }
 
                 // Seconds are always zero. For example, hour 14 and minute 5 give 14:05:00 on the
                 // picked day.

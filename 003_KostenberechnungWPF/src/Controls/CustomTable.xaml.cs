@@ -1473,8 +1473,7 @@ namespace KostenberechnungWPF.Controls
                 if (data.Length == 0)
                     return false;
 
-                var pic = Globals.GetIconFromStreamSource(data);
-                return pic;
+                return Globals.GetIconFromStreamSource(data);
             }
 
             public object ConvertBack(object value, Type targetTypes, object parameter,

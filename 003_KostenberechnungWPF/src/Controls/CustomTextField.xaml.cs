@@ -986,10 +986,8 @@ namespace KostenberechnungWPF.Controls
         private void UserControl_MouseRightButtonUp(object sender, MouseButtonEventArgs e)
         {
 
-            var ContextMenu = ContextM;
-
-            ContextMenu.PlacementTarget = sender as Button;
-            ContextMenu.IsOpen = true;
+            ContextM.PlacementTarget = sender as Button;
+            ContextM.IsOpen = true;
         }
 
         private void MenuItem_Click(object sender, RoutedEventArgs e)

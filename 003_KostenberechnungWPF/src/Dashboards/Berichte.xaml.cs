@@ -325,7 +325,6 @@ namespace KostenberechnungWPF.Dashboards
             // Built-in layout. It is used only when no file named "Begehungsbericht" exists in
             // PdfVorlagen.
             chosenVorlageJson = JsonConvert.DeserializeObject<PDFVorlageJson>(BegehungsBerichtJson);
-            string fileName = filename;
             foreach (var item in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory + "/PDFResources/PdfVorlagen/"))
             {
                 var name = new FileInfo(item).Name.Replace(".json", "");
@@ -342,7 +341,7 @@ namespace KostenberechnungWPF.Dashboards
             }
             // PdfWriter opens the target file here, before the try. A failure to open it, for
             // example while the file is still held open, is not handled by the catch below.
-            PdfDocument pdfSchreiben = new PdfDocument(new PdfWriter(fileName));
+            PdfDocument pdfSchreiben = new PdfDocument(new PdfWriter(filename));
 
             try
             {
@@ -820,7 +819,6 @@ namespace KostenberechnungWPF.Dashboards
             chosenVorlage = Vorlagen[0];
             string FontName = "arial.ttf";
             chosenVorlageJson = JsonConvert.DeserializeObject<PDFVorlageJson>(BegehungsBerichtJson);
-            string fileName = filename;
             foreach (var item in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory + "/PDFResources/PdfVorlagen/"))
             {
                 var name = new FileInfo(item).Name.Replace(".json", "");
@@ -835,7 +833,7 @@ namespace KostenberechnungWPF.Dashboards
                     });
                 }
             }
-            PdfDocument Reportdocument = new PdfDocument(new PdfWriter(fileName));
+            PdfDocument Reportdocument = new PdfDocument(new PdfWriter(filename));
 
             try
             {

@@ -182,8 +182,7 @@ namespace KostenberechnungWPF.Dashboards
             DataGridCell cella = reAlte.dataGridList.Columns[0].GetCellContent(row).Parent as DataGridCell;
             string itemA = ((cella.Content.GetType() == typeof(TextBlock)) ? ((TextBlock)cella.Content).Text : cella.Content.ToString());
 
-            string rennr = itemA;
-            Globals.RechnungObj rechnung = ListeRechnungen.Find(x => x.RENR == rennr);
+            Globals.RechnungObj rechnung = ListeRechnungen.Find(x => x.RENR == itemA);
             if (rechnung == null) { return; }
             // currentRechnung is now the listed object itself, so saving or deleting items changes
             // it in place. Find returns the first match, so of several invoices with the same

@@ -498,10 +498,9 @@ namespace KostenberechnungWPF.Dashboards
 
         private byte[] GetBarcodeFromPerso(string barcode)
         {
-            string value = barcode;
             // Only barcodes with the same length as this 14-character sample are rendered. Any
             // other length returns null, and the PDF loop skips that member.
-            if (value.Length != "PE5Q1N5P9T1O9F".Length)
+            if (barcode.Length != "PE5Q1N5P9T1O9F".Length)
             {
                 return null;
             }
@@ -510,7 +509,7 @@ namespace KostenberechnungWPF.Dashboards
                 // The second argument is the GenCode128 bar weight and the third adds a quiet
                 // zone. The result is saved as JPEG because these bytes feed both the WPF preview
                 // and iText's ImageDataFactory.
-                System.Drawing.Image img = Code128Rendering.MakeBarcodeImage(value, 14, true);
+                System.Drawing.Image img = Code128Rendering.MakeBarcodeImage(barcode, 14, true);
                 MemoryStream ms = new MemoryStream();
                 img.Save(ms, System.Drawing.Imaging.ImageFormat.Jpeg);
                 return ms.ToArray();
@@ -550,14 +549,13 @@ namespace KostenberechnungWPF.Dashboards
                 MessageBox.Show("Es konnte Keine Barcode Vorlage gefunden werden!");
                 return;
             }
-            string path = filename;
-            if (File.Exists(path))
+            if (File.Exists(filename))
             {
                 try
                 {
                     // Opening the existing file with FileMode.Open fails while another program
                     // holds it, so the user is told before PdfWriter would fail.
-                    using (File.Open(path, FileMode.Open))
+                    using (File.Open(filename, FileMode.Open))
                     {
                     }
                 }
@@ -568,7 +566,7 @@ namespace KostenberechnungWPF.Dashboards
                     return;
                 }
             }
-            PdfDocument pdfDocument = new PdfDocument(new PdfWriter(path));
+            PdfDocument pdfDocument = new PdfDocument(new PdfWriter(filename));
             byte[] fontBytes = Globals.ExtractResource("arial.ttf");
             try
             {
@@ -692,7 +690,7 @@ namespace KostenberechnungWPF.Dashboards
             doc.Close();
             pdfDocument.Close();
             // The finished PDF is opened with the program registered for .pdf files.
-            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(path) { UseShellExecute = true });
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(filename) { UseShellExecute = true });
             Globals.LoadingScreen(false);
         }
 

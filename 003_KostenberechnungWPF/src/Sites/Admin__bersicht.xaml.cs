@@ -229,8 +229,7 @@ namespace KostenberechnungWPF.Sites
 
             DataTable dt = setupTable(baseAngebot);
 
-            object[] dataList = FillReport(dt, baseAngebot, gaeb);
-            return dataList;
+            return FillReport(dt, baseAngebot, gaeb);
         }
 
         /// <summary>

@@ -301,9 +301,8 @@ namespace KostenberechnungWPF.Sites
             // to preselect the export type.
             foreach (int type in Enum.GetValues(typeof(GaebTyp)))
             {
-                int typeID = type;
                 string gaebTyp = Enum.GetName(typeof(GaebTyp), type) ?? "";
-                string desc = ((GaebTyp)typeID).GetEnumDescription();
+                string desc = ((GaebTyp)type).GetEnumDescription();
 
 
                 ComboBoxItemClass aufgaben = new ComboBoxItemClass("", "", -1);
@@ -333,9 +332,8 @@ namespace KostenberechnungWPF.Sites
             List<ComboBoxItemClass> gaebVersionList = new List<ComboBoxItemClass>();
             foreach (int type in Enum.GetValues(typeof(GaebVersion)))
             {
-                int typeID = type;
                 string gaebTyp = Enum.GetName(typeof(GaebVersion), type) ?? "";
-                string desc = ((GaebVersion)typeID).GetEnumDescription();
+                string desc = ((GaebVersion)type).GetEnumDescription();
 
                 ComboBoxItemClass aufgaben = new ComboBoxItemClass("", "", -1);
                 aufgaben.Text = gaebTyp + " - " + desc;
@@ -1063,9 +1061,8 @@ namespace KostenberechnungWPF.Sites
 
             foreach (int type in Enum.GetValues(typeof(GaebTyp)))
             {
-                int typeID = type;
                 string gaebTyp = Enum.GetName(typeof(GaebTyp), type) ?? "";
-                string desc = ((GaebTyp)typeID).GetEnumDescription();
+                string desc = ((GaebTyp)type).GetEnumDescription();
 
                 ext += "*." + gaebTyp.ToLower() + ",";
                 ext2 += "*." + gaebTyp.ToLower() + ";";

@@ -139,9 +139,8 @@ namespace KostenberechnungWPF.Sites
                 return;
             var vertrag = this.TreeVertrag.CurrentSelect;
             var firma = this.TreeFirmen.CurrentSelect;
-            var auftrag = vertrag;
 
-            if (auftrag == null || firma == null || vertrag == null)
+            if (firma == null || vertrag == null)
                 return;
 
             int VertragID = TreeVertrag.CurrentSelect.int_ID;
@@ -272,9 +271,8 @@ namespace KostenberechnungWPF.Sites
         {
             var firmaANTeil = e.SelectedTree;
             var firmaAGTeil = this.TreeFirmen.CurrentSelect;
-            var firmaANAuswahl = firmaANTeil;
 
-            if (firmaANTeil == null || firmaAGTeil == null || firmaANAuswahl == null)
+            if (firmaANTeil == null || firmaAGTeil == null)
                 return;
 
             var firmaAG = firmaAGTeil.ID;

@@ -399,7 +399,6 @@ namespace KostenberechnungWPF.Windows
             //Deklaration von: Schriftart, Vorlagenordner und Zielpfad
             string fontdestination = "arial.ttf";
             string directory = System.AppDomain.CurrentDomain.BaseDirectory + "/PDFResources/PdfVorlagen/";
-            string pdfDest = filename;
 
             //Suche der ausgewählten Vorlage
             foreach (string f in System.IO.Directory.GetFiles(directory))
@@ -421,7 +420,7 @@ namespace KostenberechnungWPF.Windows
 
             // The target file is opened here, outside the try. The catch closes the document so
             // the file is released after a failure.
-            PdfDocument pdfTemp = new PdfDocument(new PdfWriter(pdfDest));
+            PdfDocument pdfTemp = new PdfDocument(new PdfWriter(filename));
             try
             {
                 // Ein neues Dokument wird initalisiert indem eine neue Seite hinzugefügt wird.
