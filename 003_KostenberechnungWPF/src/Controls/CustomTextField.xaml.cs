@@ -856,7 +856,7 @@ namespace KostenberechnungWPF.Controls
         {
             List<string> suggestionList = new List<string>();
             // Every object needs the property; a missing one gives null and ToString then throws.
-            foreach (var item in suggestions) suggestionList.Add(((object)item[property]).ToString());
+            foreach (var item in suggestions) suggestionList.Add(item[property].ToString());
             SetSuggestion(suggestionList);
         }
 

@@ -107,7 +107,7 @@ namespace KostenberechnungWPF.Windows
                 // in the name.
                 PDVV.Name = new System.IO.FileInfo(f).Name.Replace(".json", "");
                 Vorlagen.Add(PDVV);
-                xVorlagen.Items.Add((object)PDVV.Name);
+                xVorlagen.Items.Add(PDVV.Name);
             }
             //create directory for images if it doesnt exist
             if (!System.IO.Directory.Exists(System.AppDomain.CurrentDomain.BaseDirectory + "/PDFResources/PdfVorlagen/Images"))
@@ -143,7 +143,7 @@ namespace KostenberechnungWPF.Windows
                     if (!Projekt.Contains(zeit.Projekt))
                     {
                         Projekt.Add(zeit.Projekt);
-                        cbxProjekt.Items.Add((object)zeit.Projekt);
+                        cbxProjekt.Items.Add(zeit.Projekt);
                     }
                 }
             }
@@ -192,7 +192,7 @@ namespace KostenberechnungWPF.Windows
                         if (!Tätigkeit.Contains(zeit.Taetigkeit) && zeit.Projekt == proj)
                         {
                             Tätigkeit.Add(zeit.Taetigkeit);
-                            cbxTätigkeit.Items.Add((object)zeit.Taetigkeit);
+                            cbxTätigkeit.Items.Add(zeit.Taetigkeit);
                         }
                     }
                 }
@@ -271,8 +271,8 @@ namespace KostenberechnungWPF.Windows
                 {
                     if (zeit.Projekt != projekt)
                         continue;
-                    if(!cbxTätigkeit.Items.Contains((object)zeit.Taetigkeit))
-                      cbxTätigkeit.Items.Add((object)zeit.Taetigkeit);
+                    if(!cbxTätigkeit.Items.Contains(zeit.Taetigkeit))
+                      cbxTätigkeit.Items.Add(zeit.Taetigkeit);
                 }
             }
             GetUserWithProject(projekt);

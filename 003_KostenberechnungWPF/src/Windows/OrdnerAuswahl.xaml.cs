@@ -37,7 +37,7 @@ namespace KostenberechnungWPF.Windows
             {
                 // ID_UIKat must be numeric or int.Parse throws. SetupTree sends this value as
                 // IntID.
-                managementItems.Add(new CustomCombobox.ComboBoxItemClass(((object)item["Name"]).ToString(), ((object)item["Name"]).ToString(), int.Parse(((object)item["ID_UIKat"]).ToString())));
+                managementItems.Add(new CustomCombobox.ComboBoxItemClass(item["Name"].ToString(), item["Name"].ToString(), int.Parse(item["ID_UIKat"].ToString())));
             }
             cbxManage.SetItemsWithBinding(managementItems, "Name");
             cbxManage.SetSelectedItem(260002918.ToString(), false);
