@@ -272,14 +272,14 @@ namespace KostenberechnungWPF.Controls
 
             private void Suche_OnTextInput(object sender, CustomTextField.TextInput e)
             {
-                string uffbasse = ListeElemente.suche.Text;
+                string suchText = ListeElemente.suche.Text;
 
                 // One or two characters leave the previously shown list as it is. Only clearing
                 // the text brings back all values. Searching changes which boxes are shown, never
                 // which are checked.
-                if (uffbasse.Length < 3)
+                if (suchText.Length < 3)
                 {
-                    if (uffbasse.Length == 0)
+                    if (suchText.Length == 0)
                         ListeElemente.Listbox.ItemsSource = ListCustomCheckbox;
                     return;
                 }
@@ -290,14 +290,14 @@ namespace KostenberechnungWPF.Controls
                 {
                     if (notlike == false)
                     {
-                        if (VARIABLE.Text.ToLower().Contains(uffbasse.ToLower()))
+                        if (VARIABLE.Text.ToLower().Contains(suchText.ToLower()))
                         {
                             showns.Add(VARIABLE);
                         }
                     }
                     else
                     {
-                        if (VARIABLE.Text.ToLower().Contains(uffbasse.ToLower()) == false)
+                        if (VARIABLE.Text.ToLower().Contains(suchText.ToLower()) == false)
                         {
                             showns.Add(VARIABLE);
                         }
@@ -473,14 +473,14 @@ namespace KostenberechnungWPF.Controls
         {
             // A new row gets every Binder key with an empty string, so filtering and sums find the
             // key. It gets no row_$ID.
-            JObject nj = new JObject();
+            JObject newRow = new JObject();
 
             foreach (var VARIABLE in columnData)
             {
-                nj.Add(VARIABLE.Binder, "");
+                newRow.Add(VARIABLE.Binder, "");
             }
 
-            e.NewItem = nj;
+            e.NewItem = newRow;
         }
 
         public void ChangedColumnWidth(DataGridColumn col, double prev, double neww)
@@ -997,8 +997,8 @@ namespace KostenberechnungWPF.Controls
                     {
                         try
                         {
-                            var jbo = (e.Row.Item as JObject);
-                            onRowEditingEnded?.Invoke(this, new RowEdited(e.Row, jbo));
+                            var rowItem = (e.Row.Item as JObject);
+                            onRowEditingEnded?.Invoke(this, new RowEdited(e.Row, rowItem));
                         }
                         catch (Exception conco)
                         {

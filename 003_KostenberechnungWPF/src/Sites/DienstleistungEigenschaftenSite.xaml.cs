@@ -209,43 +209,43 @@ namespace KostenberechnungWPF.Sites
 
             // Averages only the positive benchmark results. Example: BRI 500 000 and BGF 700 000
             // with the others at 0 give 600 000.
-            var whatuse = 0;
+            var positiveCount = 0;
             var mittel = decimal.Zero;
 
             if (decBRI > 0)
             {
                 mittel += decBRI;
-                whatuse++;
+                positiveCount++;
             }
             if (decBGF > 0)
             {
                 mittel += decBGF;
-                whatuse++;
+                positiveCount++;
             }
             if (decNUF > 0)
             {
                 mittel += decNUF;
-                whatuse++;
+                positiveCount++;
             }
             if (decNWWF > 0)
             {
                 mittel += decNWWF;
-                whatuse++;
+                positiveCount++;
             }
 
             // If no benchmark result is positive, nothing is averaged or saved.
-            if (whatuse <= 0)
+            if (positiveCount <= 0)
             {
                 return;
             }
 
             // This unadjusted mean is overwritten below when the price index is enabled.
-            zBerMittelBru.Text = (mittel / whatuse).ToString();
+            zBerMittelBru.Text = (mittel / positiveCount).ToString();
             if (Globals.projektSettings.BPISave)
             {
                 var bpi = (Globals.projektSettings.BPI_Aktuell / Globals.projektSettings.BPI_Quartal - 1) * 100;
 
-                var ret = mittel / whatuse;
+                var ret = mittel / positiveCount;
                 ret += ret * bpi / 100;
                 zBerMittelBru.Text = ret.ToString();
             }

@@ -842,7 +842,7 @@ namespace KostenberechnungWPF.Sites
                         {
                             curr++;
                             Globals.LoadingScreen(true, curr, currMax, "Lade Excel...", 0, 0);
-                            JObject oj = new JObject();
+                            JObject rowObject = new JObject();
                             if (table.Rows[i] != null)
                             {
                                 try
@@ -854,7 +854,7 @@ namespace KostenberechnungWPF.Sites
                                         // equal header texts (two empty ones included), each row
                                         // stops at the second of them, and the catch keeps the
                                         // fields added before it.
-                                        oj.Add(columns[ordinalNr], table.Rows[i][column].ToString());
+                                        rowObject.Add(columns[ordinalNr], table.Rows[i][column].ToString());
                                     }
                                 }
                                 catch (Exception ex)
@@ -864,7 +864,7 @@ namespace KostenberechnungWPF.Sites
                             }
                             // Rows that failed part way are still added, so list positions match
                             // the sheet rows after the header.
-                            jArr.Add(oj);
+                            jArr.Add(rowObject);
                         }
                         tables.Add(jArr);
                     }

@@ -655,11 +655,11 @@ namespace KostenberechnungWPF.Sites {
             }
             private void VorlageAngebotÜbersetzung(string encounter, Range rng) {
                 try {
-                    string yhh = (encounter.Replace("$", ""));
+                    string propertyName = (encounter.Replace("$", ""));
                     // A "$Name" cell takes the value of property Name. A missing key yields null,
                     // whose ToString throws, so the cell keeps its placeholder and the name is
                     // logged.
-                    rng.Value = (serialized[yhh]).ToString();
+                    rng.Value = (serialized[propertyName]).ToString();
                 }catch(Exception er) { Console.WriteLine(er.Message); Console.WriteLine(encounter + " - Not found"); }
             }
             /// <summary>

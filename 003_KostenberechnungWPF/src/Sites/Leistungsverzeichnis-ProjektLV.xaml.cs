@@ -636,16 +636,16 @@ namespace KostenberechnungWPF.Sites
             // under Base it becomes Level, under Level it becomes Position.
             if (parID != e.SelectedTree.Referenz)
             {
-                string tpee = "";
+                string typSet = "";
                 if (e.NewTreePartParent.type == "Base")
                 {
-                    tpee = ", Typ ='Level' ";
+                    typSet = ", Typ ='Level' ";
                 }
                 if (e.NewTreePartParent.type == "Level")
                 {
-                    tpee = ", Typ ='Position' ";
+                    typSet = ", Typ ='Position' ";
                 }
-                usql = usql + "UPDATE tblLstVzPLPos SET LvPPo_par_ID = '" + SqlText(parID) + "' " + tpee+ " where ID_LvPPo = '" + SqlText(e.SelectedTree.ID) + "'; " + Environment.NewLine;
+                usql = usql + "UPDATE tblLstVzPLPos SET LvPPo_par_ID = '" + SqlText(parID) + "' " + typSet+ " where ID_LvPPo = '" + SqlText(e.SelectedTree.ID) + "'; " + Environment.NewLine;
                 // This must run before the loop below. Its entries for the old parent's remaining
                 // children then end up in the same batch.
                 ReorderOldParentsChilds("", dic, dict, e.OldParentStack);
@@ -666,11 +666,11 @@ namespace KostenberechnungWPF.Sites
                     // matches the saved state without a reload.
                     foreach (var parti in dic.Keys)
                     {
-                        string omp = parti.Name;
+                        string partName = parti.Name;
                         parti.posnr = dic[parti];
                         if (parti.viewPart != null)
                         {
-                            parti.viewPart.TreeHeader.Text = parti.posnr + " - " + omp;
+                            parti.viewPart.TreeHeader.Text = parti.posnr + " - " + partName;
                         }
                     }
                     if (parID != e.SelectedTree.Referenz)
@@ -880,7 +880,7 @@ namespace KostenberechnungWPF.Sites
         private List<KostenberechnungWPF.Controls.CustomTreeView.TreePart> findNested(List<KostenberechnungWPF.Controls.CustomTreeView.TreePart> nestedlist, KostenberechnungWPF.Controls.CustomTreeView.TreePart nestedele)
         {
             
-            List<KostenberechnungWPF.Controls.CustomTreeView.TreePart> dummy = new List<Controls.CustomTreeView.TreePart>();
+            List<KostenberechnungWPF.Controls.CustomTreeView.TreePart> empty = new List<Controls.CustomTreeView.TreePart>();
 
             foreach (var item in nestedlist)
             {
@@ -898,7 +898,7 @@ namespace KostenberechnungWPF.Sites
                     }
                 }
             }
-            return dummy;
+            return empty;
         }
 
         /// <summary>

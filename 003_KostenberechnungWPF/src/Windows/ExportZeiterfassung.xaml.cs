@@ -435,7 +435,7 @@ namespace KostenberechnungWPF.Windows
 
                 // OrderBy keeps the file order of elements on the same page, which sets the
                 // drawing order and the order in which the totals are used.
-                List<PDFElementJson> barur = chosenVorlageJson.ListeElements.OrderBy(x => x.Page).ToList();
+                List<PDFElementJson> elementsByPage = chosenVorlageJson.ListeElements.OrderBy(x => x.Page).ToList();
                 int countPages = chosenVorlageJson.ListeElements.Max(x => x.Page);
                 int cur_page = 1;
                 foreach (UserData userData in listToExport)
@@ -446,7 +446,7 @@ namespace KostenberechnungWPF.Windows
                     
                     iText.Kernel.Geom.Rectangle pageer = doc.GetPageEffectiveArea(iText.Kernel.Geom.PageSize.A4);
                     iText.Layout.Canvas canvasse = new iText.Layout.Canvas(new PdfCanvas(pageTofernst), doc.GetPageEffectiveArea(iText.Kernel.Geom.PageSize.A4));
-                    foreach (PDFCreatorSite.PDFElementJson element in barur)
+                    foreach (PDFCreatorSite.PDFElementJson element in elementsByPage)
                     {
                         string text = element.Text;
                         // Checkboxes, TabelleV2 and lists get no text substitution. For all other

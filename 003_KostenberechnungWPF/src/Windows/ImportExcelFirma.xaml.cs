@@ -266,7 +266,7 @@ namespace KostenberechnungWPF.Windows
                     }
 
                     
-                    foreach (var asd in problems.Children().ToList())
+                    foreach (var problem in problems.Children().ToList())
                     {
                         Controls.CustomTreeView.TreePart gut = new Controls.CustomTreeView.TreePart();
 
@@ -278,12 +278,12 @@ namespace KostenberechnungWPF.Windows
                         // Newtonsoft writes keys with spaces or symbols in bracket form, e.g.
                         // "['Hauptsitz (X)']"; stripping quotes and brackets gives "Hauptsitz (X)"
                         // for the lookup in the row.
-                        var weg = asd.Path.Replace("'", "").Replace("[", "").Replace("]", "");
+                        var weg = problem.Path.Replace("'", "").Replace("[", "").Replace("]", "");
 
 
                         // Properties with a string value show "key: value"; otherwise the label is
                         // the parent's text followed by a colon.
-                        if (asd.HasValues == true && asd.Values<string>().ToList().Count > 0)
+                        if (problem.HasValues == true && problem.Values<string>().ToList().Count > 0)
                         {
                         
 
@@ -291,7 +291,7 @@ namespace KostenberechnungWPF.Windows
                         }
                         else
                         {
-                            gut.Name = asd.Parent + ": ";
+                            gut.Name = problem.Parent + ": ";
                         }
 
 
@@ -327,21 +327,21 @@ namespace KostenberechnungWPF.Windows
                         personen.statCol = "#FFB6D3E4";
                     }
 
-                    foreach (var asd in problems.Children().ToList())
+                    foreach (var problem in problems.Children().ToList())
                     {
                         Controls.CustomTreeView.TreePart gut = new Controls.CustomTreeView.TreePart();
 
-                        var weg = asd.Path.Replace("'", "").Replace("[", "").Replace("]", "");
+                        var weg = problem.Path.Replace("'", "").Replace("[", "").Replace("]", "");
 
 
-                        if (asd.HasValues == true  && asd.Values<string>().ToList().Count > 0)
+                        if (problem.HasValues == true  && problem.Values<string>().ToList().Count > 0)
                         {
                             
                             gut.Name = weg + ": " + problems[weg];
                         }
                         else
                         {
-                            gut.Name = asd.Parent + ": ";
+                            gut.Name = problem.Parent + ": ";
                         }
 
 
