@@ -140,8 +140,8 @@ namespace KostenberechnungWPF.Windows
                 if (lastTreeClicked.type == "Position")
                 {
                     var _nestedList = this.tree.ListTreeParts;
-                    var _e = findNested(_nestedList, lastTreeClicked);
-                    onPart = _e.Referenz;
+                    var parentPart = findNested(_nestedList, lastTreeClicked);
+                    onPart = parentPart.Referenz;
                 }
             }
             // Base always goes to top level.
