@@ -486,7 +486,7 @@ namespace KostenberechnungWPF.Dashboards
                                 posy = (ParentGridH - (float)_textRect.Position.Y - (float)_textRect.Size.Y);
                                 size = (float)_textRect.Size.X;
                                 pg.SetFixedPosition(_textRect.Page, posx, posy, size);
-                                posy = ParentGridH - (float)imageheight - (float)_textRect.Size.Y;
+                                posy = ParentGridH - imageheight - (float)_textRect.Size.Y;
                                 canvasEins.Add(pg);
                                 foreach (Globals.BilderSerializable __Bild in _Begehung.ListeBilder)
                                 {
@@ -544,7 +544,7 @@ namespace KostenberechnungWPF.Dashboards
                                                 _Img.SetHeight((float)_textRect2.Size.Y);
                                                 _Img.SetWidth((float)_textRect2.Size.X);
                                                 posx = (float)_textRect2.Position.X;
-                                                posy = ParentGridH - ((float)_textRect2.Position.Y + (float)imageheight) - (float)_textRect2.Size.Y;
+                                                posy = ParentGridH - ((float)_textRect2.Position.Y + imageheight) - (float)_textRect2.Size.Y;
                                                 size = (float)_textRect2.Size.X;
                                                 _Img.SetFixedPosition(_textRect2.Page, posx, posy, size);
                                                 canvasEins.Add(_Img);
@@ -593,11 +593,11 @@ namespace KostenberechnungWPF.Dashboards
                                     // the bottom 60 units and images are still left. With a grid
                                     // height of 842, a running offset of 600 and a row of 215, 815
                                     // >= 782 breaks. Rows on the new page start at offset 25.
-                                    if (imageheight + (float)maxheight >= ParentGridH - 60 && _Begehung.ListeBilder.IndexOf(__Bild) != _Begehung.ListeBilder.Count - 1)
+                                    if (imageheight + maxheight >= ParentGridH - 60 && _Begehung.ListeBilder.IndexOf(__Bild) != _Begehung.ListeBilder.Count - 1)
                                     {
                                         imageheight = 25;
                                         ImgPosX = 0;
-                                        posy = ParentGridH - (float)imageheight - (float)_textRect.Size.Y;
+                                        posy = ParentGridH - imageheight - (float)_textRect.Size.Y;
                                         pdfSchreiben.AddNewPage();
                                         pageIndex++;
                                         canvasEins.Close();
@@ -609,7 +609,7 @@ namespace KostenberechnungWPF.Dashboards
                                 {
                                     imageheight = 25;
                                     ImgPosX = 0;
-                                    posy = ParentGridH - (float)imageheight - (float)_textRect.Size.Y;
+                                    posy = ParentGridH - imageheight - (float)_textRect.Size.Y;
                                     pdfSchreiben.AddNewPage();
                                     pageIndex++;
                                     canvasEins.Close();
@@ -624,7 +624,7 @@ namespace KostenberechnungWPF.Dashboards
                                 // overview that follows starts on a new page.
                                 imageheight = 25;
                                 ImgPosX = 0;
-                                posy = ParentGridH - (float)imageheight - (float)_textRect.Size.Y;
+                                posy = ParentGridH - imageheight - (float)_textRect.Size.Y;
                                 pdfSchreiben.AddNewPage();
                                 pageIndex++;
                                 canvasEins.Close();
@@ -651,7 +651,7 @@ namespace KostenberechnungWPF.Dashboards
                             // tickets at 25 + 181.21 = 206.21.
                             if (_Begehung.ListeBilder.Count > 0)
                             {
-                                posy = ParentGridH - (float)imageHeight - (float)_textRect.Size.Y;
+                                posy = ParentGridH - imageHeight - (float)_textRect.Size.Y;
                                 imageHeight += 30;
                             }
                             else
@@ -723,10 +723,10 @@ namespace KostenberechnungWPF.Dashboards
                                 // This uses the same break rule as the image rows: break when the
                                 // next ticket would reach the bottom 60 units, but never after the
                                 // last ticket.
-                                if (imageHeight + (float)maxheight >= ParentGridH - 60 && _Begehung.ListeTickets.IndexOf(__Ticket) != _Begehung.ListeTickets.Count - 1)
+                                if (imageHeight + maxheight >= ParentGridH - 60 && _Begehung.ListeTickets.IndexOf(__Ticket) != _Begehung.ListeTickets.Count - 1)
                                 {
                                     imageHeight = 25;
-                                    posy = ParentGridH - (float)imageHeight - (float)_textRect.Size.Y;
+                                    posy = ParentGridH - imageHeight - (float)_textRect.Size.Y;
                                     pdfSchreiben.AddNewPage();
                                     pageIndex++;
                                     canvasEins.Close();
@@ -736,7 +736,7 @@ namespace KostenberechnungWPF.Dashboards
                             }
                             // The overview also always ends with a page break.
                             imageHeight = 25;
-                            posy = ParentGridH - (float)imageHeight - (float)_textRect.Size.Y;
+                            posy = ParentGridH - imageHeight - (float)_textRect.Size.Y;
                             pdfSchreiben.AddNewPage();
                             pageIndex++;
                             canvasEins.Close();
@@ -1344,7 +1344,7 @@ namespace KostenberechnungWPF.Dashboards
                         if (spaceBetweenTickets + imageheight >= ParentGridH - 80 && __Ticket.ListeBilder.IndexOf(__Bild) != __Ticket.ListeBilder.Count - 1)
                         {
                             spaceBetweenTickets = 25;
-                            posy = ParentGridH - (float)spaceBetweenTickets - ((float)posStart - 5);
+                            posy = ParentGridH - spaceBetweenTickets - (posStart - 5);
                             retType.pdf.AddNewPage();
                             retType.PageIndex++;
                             retType.canvas.Close();
@@ -1658,7 +1658,7 @@ namespace KostenberechnungWPF.Dashboards
                 canv.SetLineWidth(1);
                 canv.SetStrokeColor(new DeviceRgb(0, 0, 0));
                 Paragraph pg2 = new Paragraph(item.ToString()).SetBackgroundColor(new DeviceRgb(255, 255, 255)).SetBorder(new SolidBorder(0.2f)).SetTextAlignment(TextAlignment.CENTER).SetFontSize(fm.FontSize - 2);
-                pg2.SetFixedPosition(fm.Page, posx2 - posxadd + 25, (float)objpos, 25);
+                pg2.SetFixedPosition(fm.Page, posx2 - posxadd + 25, objpos, 25);
                 canvas.Add(pg2);
                 posnr++;
             }
@@ -1671,12 +1671,12 @@ namespace KostenberechnungWPF.Dashboards
             foreach (var item in colstring)
             {
                 Paragraph pg2 = new Paragraph(item);
-                pg2.SetFixedPosition(fm.Page, (float)fm.Position.X + (float)col55 - posxadd * 2, (float)fm.Position.Y - (float)fm.Size.Y - 10 - 20 * posnr, 80);
+                pg2.SetFixedPosition(fm.Page, (float)fm.Position.X + col55 - posxadd * 2, (float)fm.Position.Y - (float)fm.Size.Y - 10 - 20 * posnr, 80);
                 pg2.SetHeight(20);
                 canvas.Add(pg2);
                 Paragraph rect = new Paragraph("");
                 rect.SetBackgroundColor(col[posnr]);
-                rect.SetFixedPosition(fm.Page, (float)fm.Position.X + (float)col55 - posxadd * 3 + 10, (float)fm.Position.Y - (float)fm.Size.Y - 4 - 20 * posnr, 10);
+                rect.SetFixedPosition(fm.Page, (float)fm.Position.X + col55 - posxadd * 3 + 10, (float)fm.Position.Y - (float)fm.Size.Y - 4 - 20 * posnr, 10);
                 rect.SetHeight(10);
                 canvas.Add(rect);
                 posnr++;
@@ -1700,11 +1700,11 @@ namespace KostenberechnungWPF.Dashboards
                 new DeviceRgb(246, 131, 0),
             };
             Paragraph borderPg = new Paragraph("");
-            borderPg.SetFixedPosition(fm.Page, (float)fm.Position.X + (float)col55, (float)fm.Position.Y - (float)fm.Size.Y - (float)fm.Size.Y / 2 - 10, 0.5f);
+            borderPg.SetFixedPosition(fm.Page, (float)fm.Position.X + col55, (float)fm.Position.Y - (float)fm.Size.Y - (float)fm.Size.Y / 2 - 10, 0.5f);
             borderPg.SetHeight(maxdrawheight);
             borderPg.SetBorder(new SolidBorder(1));
             canvas.Add(borderPg);
-            float listeleft = (float)fm.Position.X + (float)col55 + 10;
+            float listeleft = (float)fm.Position.X + col55 + 10;
             float listecount = tagesbericht.TicketsTagAnzahl.Count;
             // Type rows share the element height evenly, with one slot to spare. Four types in a
             // height of 200 give rows of 40.
@@ -1733,7 +1733,7 @@ namespace KostenberechnungWPF.Dashboards
                     numPg.SetFixedPosition(fm.Page, listeleft + ((item.Anzahl * listewidth) / highestticketamount) / 2, objpos - 6, 25);
                 }
                 canvas.Add(numPg);
-                float xdiff = listeleft + (float)col55 * 0.7f;
+                float xdiff = listeleft + col55 * 0.7f;
                 Paragraph pg2 = new Paragraph(item.Typ.ToString()).SetTextAlignment(TextAlignment.LEFT).SetFontSize(fm.FontSize - 2);
                 pg2.SetFixedPosition(fm.Page, xdiff, objpos - 6, 80);
                 canvas.Add(pg2);
@@ -1819,7 +1819,7 @@ namespace KostenberechnungWPF.Dashboards
                 float tempHeight = ((float)fm.Position.Y - 20) - OffsetTemp;
                 // Maps the temperature into the band between OffsetTemp and the element top. The
                 // lowest padded value sits at the bottom of the band, the highest at the top.
-                float drawTemp = ParentGridH - (float)fm.Position.Y - (float)fm.Size.Y + (float)OffsetTemp + (float)itemTempDiff * tempHeight / (float)tempRang;
+                float drawTemp = ParentGridH - (float)fm.Position.Y - (float)fm.Size.Y + OffsetTemp + (float)itemTempDiff * tempHeight / (float)tempRang;
 
                 double itemrainRang = highestrain - lowestrain;
                 double itemRainDiff = Math.Round(double.Parse(item.Regenmenge), 1) - lowestrain;
@@ -1827,8 +1827,8 @@ namespace KostenberechnungWPF.Dashboards
                 float rainHeight = ((float)fm.Position.Y - 40) - OffsetRain;
                 // Rain is scaled the same way in its own band, which starts 15 higher. transfPoint
                 // is the baseline the rain bars rise from.
-                float drawRain = ParentGridH - (float)fm.Position.Y - (float)fm.Size.Y + (float)OffsetRain + (float)itemRainDiff * rainHeight / (float)itemrainRang;
-                float transfPoint = ParentGridH - (float)fm.Position.Y - (float)fm.Size.Y + (float)OffsetRain + 0.5f;
+                float drawRain = ParentGridH - (float)fm.Position.Y - (float)fm.Size.Y + OffsetRain + (float)itemRainDiff * rainHeight / (float)itemrainRang;
+                float transfPoint = ParentGridH - (float)fm.Position.Y - (float)fm.Size.Y + OffsetRain + 0.5f;
                 // The first used reading has no earlier point, so only its rain bar is drawn.
                 // lastEleValue == 0 marks that no point exists yet.
                 if (lastEleValue == 0)
