@@ -224,12 +224,12 @@ namespace KostenberechnungWPF.Windows
                 }
 
                 // Every column of the firm row becomes a child node "column: value".
-                foreach (var problems in firma.Children().ToList())
+                foreach (var column in firma.Children().ToList())
                 {
 
-                    Controls.CustomTreeView.TreePart problemPart = new Controls.CustomTreeView.TreePart();
-                    problemPart.Name = problems.Path + ": " + firma[problems.Path];
-                    firm.Childs.Add(problemPart);
+                    Controls.CustomTreeView.TreePart columnPart = new Controls.CustomTreeView.TreePart();
+                    columnPart.Name = column.Path + ": " + firma[column.Path];
+                    firm.Childs.Add(columnPart);
 
 
                 }
@@ -247,18 +247,18 @@ namespace KostenberechnungWPF.Windows
                 }
                 // statCol is overwritten per row, so the node color reflects the last matched
                 // address.
-                foreach (var problems in Adresse.FindAll(x => (x["Firma"]?.ToString() ?? "") == firm.Name))
+                foreach (var adressRow in Adresse.FindAll(x => (x["Firma"]?.ToString() ?? "") == firm.Name))
                 {
 
                     // An address counts as existing when firm name and street both match a
                     // database entry.
-                    if (DatabaseHandler.GetAdresseFromName(firm.Name, problems["Strasse"]?.ToString() ?? "").Count == 0)
+                    if (DatabaseHandler.GetAdresseFromName(firm.Name, adressRow["Strasse"]?.ToString() ?? "").Count == 0)
                     {
                         // The firm gets this stat1 value as soon as any of its addresses or
                         // persons is new.
                         firm.stat1 = 1991000001;
                         adressen.statCol = "#FF58B30F";
-                        importAdressen.Add(problems);
+                        importAdressen.Add(adressRow);
                     }
                     else
                     {
@@ -266,9 +266,9 @@ namespace KostenberechnungWPF.Windows
                     }
 
                     
-                    foreach (var problem in problems.Children().ToList())
+                    foreach (var column in adressRow.Children().ToList())
                     {
-                        Controls.CustomTreeView.TreePart gut = new Controls.CustomTreeView.TreePart();
+                        Controls.CustomTreeView.TreePart columnPart = new Controls.CustomTreeView.TreePart();
 
 
                
@@ -278,27 +278,27 @@ namespace KostenberechnungWPF.Windows
                         // Newtonsoft writes keys with spaces or symbols in bracket form, e.g.
                         // "['Hauptsitz (X)']"; stripping quotes and brackets gives "Hauptsitz (X)"
                         // for the lookup in the row.
-                        var weg = problem.Path.Replace("'", "").Replace("[", "").Replace("]", "");
+                        var columnName = column.Path.Replace("'", "").Replace("[", "").Replace("]", "");
 
 
                         // Properties with a string value show "key: value"; otherwise the label is
                         // the parent's text followed by a colon.
-                        if (problem.HasValues == true && problem.Values<string>().ToList().Count > 0)
+                        if (column.HasValues == true && column.Values<string>().ToList().Count > 0)
                         {
                         
 
-                            gut.Name = weg + ": " + problems[weg];
+                            columnPart.Name = columnName + ": " + adressRow[columnName];
                         }
                         else
                         {
-                            gut.Name = problem.Parent + ": ";
+                            columnPart.Name = column.Parent + ": ";
                         }
 
 
 
 
 
-                        adressen.Childs.Add(gut);
+                        adressen.Childs.Add(columnPart);
                     }
                 }
 
@@ -313,41 +313,41 @@ namespace KostenberechnungWPF.Windows
                     personen.statCol = "#FFE22406";
                     msg += "Für die Firma '" + firm.Name + "' wurden keine Personen gefunden! Eventuell Schreibweise falsch?" + Environment.NewLine;
                 }
-                foreach (var problems in Perso.FindAll(x => (x["Firma"]?.ToString() ?? "") == firm.Name))
+                foreach (var personRow in Perso.FindAll(x => (x["Firma"]?.ToString() ?? "") == firm.Name))
                 {
                     // A person counts as existing when firm, first name and last name all match.
-                    if (DatabaseHandler.GetPersoFromName(firm.Name, problems["Vorname"]?.ToString() ?? "", problems["Name"]?.ToString() ?? "").Count == 0  )
+                    if (DatabaseHandler.GetPersoFromName(firm.Name, personRow["Vorname"]?.ToString() ?? "", personRow["Name"]?.ToString() ?? "").Count == 0  )
                     {
                         firm.stat1 = 1991000001;
                         personen.statCol = "#FF58B30F";
-                        importPersonen.Add(problems);
+                        importPersonen.Add(personRow);
                     }
                     else
                     {
                         personen.statCol = "#FFB6D3E4";
                     }
 
-                    foreach (var problem in problems.Children().ToList())
+                    foreach (var column in personRow.Children().ToList())
                     {
-                        Controls.CustomTreeView.TreePart gut = new Controls.CustomTreeView.TreePart();
+                        Controls.CustomTreeView.TreePart columnPart = new Controls.CustomTreeView.TreePart();
 
-                        var weg = problem.Path.Replace("'", "").Replace("[", "").Replace("]", "");
+                        var columnName = column.Path.Replace("'", "").Replace("[", "").Replace("]", "");
 
 
-                        if (problem.HasValues == true  && problem.Values<string>().ToList().Count > 0)
+                        if (column.HasValues == true  && column.Values<string>().ToList().Count > 0)
                         {
                             
-                            gut.Name = weg + ": " + problems[weg];
+                            columnPart.Name = columnName + ": " + personRow[columnName];
                         }
                         else
                         {
-                            gut.Name = problem.Parent + ": ";
+                            columnPart.Name = column.Parent + ": ";
                         }
 
 
 
 
-                        personen.Childs.Add(gut);
+                        personen.Childs.Add(columnPart);
                     }
                 }
 
