@@ -678,18 +678,18 @@ namespace KostenberechnungWPF.Sites
                         e.SelectedTree.Referenz = parID;
                     }
 
-                    // poo is the dragged part's 1-based Sort, turned back into a 0-based insert
+                    // sortPos is the dragged part's 1-based Sort, turned back into a 0-based insert
                     // index. If the part has no entry, it stays -1 and the part is appended.
-                    int poo = -1;
+                    int sortPos = -1;
                     if (dict.ContainsKey(e.SelectedTree.ID))
                     {
-                        poo = int.Parse(dict[e.SelectedTree.ID][1]);
+                        sortPos = int.Parse(dict[e.SelectedTree.ID][1]);
                     }
                     // Moves the model node to the new parent's Childs so the model matches what
                     // the view shows after the drop.
                     e.OldParentTreePart.Childs.Remove(e.SelectedTree);
-                    if (poo >= 0)
-                        e.NewTreePartParent.Childs.Insert(poo - 1, e.SelectedTree);
+                    if (sortPos >= 0)
+                        e.NewTreePartParent.Childs.Insert(sortPos - 1, e.SelectedTree);
                     else
                         e.NewTreePartParent.Childs.Add(e.SelectedTree);
 

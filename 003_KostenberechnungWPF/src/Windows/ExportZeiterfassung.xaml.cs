@@ -582,10 +582,10 @@ namespace KostenberechnungWPF.Windows
                                                     // and activity. Removing
                                                     // the "dd.MM.yyyy" text leaves only the time part of
                                                     // the stored value.
-                                                    string s015 = userData.listeArbeitszeit.Find(x => x.ArbeitsZeitBeginn.Contains(tagDatum.ToString("dd.MM.yyyy")) && x.Projekt == SelectedProjekt && (SelectedTätigkeit.Length == 0 || x.Taetigkeit == SelectedTätigkeit))?.ArbeitsZeitBeginn.Replace(tagDatum.ToString("dd.MM.yyyy"), "");
+                                                    string startTime = userData.listeArbeitszeit.Find(x => x.ArbeitsZeitBeginn.Contains(tagDatum.ToString("dd.MM.yyyy")) && x.Projekt == SelectedProjekt && (SelectedTätigkeit.Length == 0 || x.Taetigkeit == SelectedTätigkeit))?.ArbeitsZeitBeginn.Replace(tagDatum.ToString("dd.MM.yyyy"), "");
                                                     if (calculated)
                                                     {
-                                                        til = new Paragraph(s015).SetTextAlignment(column.align)
+                                                        til = new Paragraph(startTime).SetTextAlignment(column.align)
                                                             .SetUnderline((element.Underline == false ? 0 : 1), -2)
                                                             .SetFontSize(element.FontSize);
                                                     }
@@ -616,8 +616,8 @@ namespace KostenberechnungWPF.Windows
                                                 {
                                                     // The end time is taken from the last record of the
                                                     // day that matches the selected project and activity.
-                                                    string s015 = userData.listeArbeitszeit.FindLast(x => x.ArbeitsZeitBeginn.Contains(tagDatum.ToString("dd.MM.yyyy")) && x.Projekt == SelectedProjekt && (SelectedTätigkeit.Length == 0 || x.Taetigkeit == SelectedTätigkeit)).ArbeitsZeitEnde.Replace(tagDatum.ToString("dd.MM.yyyy"), "");
-                                                    til = new Paragraph(s015).SetTextAlignment(column.align)
+                                                    string endTime = userData.listeArbeitszeit.FindLast(x => x.ArbeitsZeitBeginn.Contains(tagDatum.ToString("dd.MM.yyyy")) && x.Projekt == SelectedProjekt && (SelectedTätigkeit.Length == 0 || x.Taetigkeit == SelectedTätigkeit)).ArbeitsZeitEnde.Replace(tagDatum.ToString("dd.MM.yyyy"), "");
+                                                    til = new Paragraph(endTime).SetTextAlignment(column.align)
                                                         .SetUnderline((element.Underline == false ? 0 : 1), -2)
                                                         .SetFontSize(element.FontSize);
                                                 }
@@ -718,14 +718,14 @@ namespace KostenberechnungWPF.Windows
                                     // Each row is 20 high, matching the HeightRunner step. Since
                                     // HeightRunner starts at 1, row i sits at pdfHeight - Y - 20 -
                                     // (1 + 20·i), and the header row is i = 0.
-                                    float yew = pdfHeight - (float)element.Position.Y - til.GetHeight().GetValue();
-                                    yew = yew - (float)HeightRunner;
-                                    float lef = (float)element.Position.X;
-                                    lef = lef + (float)WidthRunner;
+                                    float cellY = pdfHeight - (float)element.Position.Y - til.GetHeight().GetValue();
+                                    cellY = cellY - (float)HeightRunner;
+                                    float cellX = (float)element.Position.X;
+                                    cellX = cellX + (float)WidthRunner;
 
                                     float widthh = column.Width - 8;
 
-                                    til.SetFixedPosition(cur_page, lef, yew, widthh);
+                                    til.SetFixedPosition(cur_page, cellX, cellY, widthh);
                                     // The next column moves right by Width - 5, while each cell is
                                     // drawn Width - 8 wide. With widths 80 and 100, the columns
                                     // start at offsets 0 and 75.
