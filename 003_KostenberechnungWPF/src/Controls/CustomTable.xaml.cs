@@ -115,9 +115,9 @@ namespace KostenberechnungWPF.Controls
             {
                 List<JObject> nt = new List<JObject>();
                 // Selected entries that are not JObjects are added as null.
-                foreach (var VARIABLE in dataGridList.SelectedItems)
+                foreach (var selected in dataGridList.SelectedItems)
                 {
-                    var item = VARIABLE as JObject;
+                    var item = selected as JObject;
                     nt.Add(item);
                 }
 
@@ -147,9 +147,9 @@ namespace KostenberechnungWPF.Controls
             var afterFilter = itemsSource.ToList();
             Dictionary<string, List<string>> colFilters = new Dictionary<string, List<string>>();
 
-            foreach (var VARIABLE in listeFilter)
+            foreach (var filter in listeFilter)
             {
-                var checkWithChildrens = VARIABLE.ListCustomCheckbox.FindAll(x => x.IsChecked);
+                var checkWithChildrens = filter.ListCustomCheckbox.FindAll(x => x.IsChecked);
                 if (checkWithChildrens.Count > 0)
                 {
                     List<string> nt = new List<string>();
@@ -157,21 +157,21 @@ namespace KostenberechnungWPF.Controls
                     // Columns.IndexOf gives the position in the Columns collection, not the
                     // DisplayIndex. So after the user reorders columns, it still maps to the same
                     // columnData entry.
-                    colFilters.Add(columnData[dataGridList.Columns.IndexOf(VARIABLE.Column)].Binder, nt);
+                    colFilters.Add(columnData[dataGridList.Columns.IndexOf(filter.Column)].Binder, nt);
                 }
             }
 
-            foreach (var VARIABLE in colFilters.Keys)
+            foreach (var binder in colFilters.Keys)
             {
                 List<JObject> moreThanOneFilter = new List<JObject>();
-                var findings = colFilters[VARIABLE];
+                var findings = colFilters[binder];
                 foreach (var val in findings)
                 {
-                    // Every row must have a key for each filtered Binder, or x[VARIABLE] is null
+                    // Every row must have a key for each filtered Binder, or x[binder] is null
                     // and ToString throws. The Contains test keeps a row from being added twice
                     // when two checked values match it after lowercasing and trimming, such as
                     // "Abc" and "abc ".
-                    afterFilter.FindAll(x => x[VARIABLE].ToString().ToLower().Trim() == val.ToLower().Trim() && moreThanOneFilter.Contains(x) == false)
+                    afterFilter.FindAll(x => x[binder].ToString().ToLower().Trim() == val.ToLower().Trim() && moreThanOneFilter.Contains(x) == false)
                         .ForEach(x => { moreThanOneFilter.Add(x); });
                 }
 
@@ -248,9 +248,9 @@ namespace KostenberechnungWPF.Controls
                 if (e.IsChecked)
                 {
                     var vorhanden = ListeElemente.Listbox.ItemsSource as List<CustomCheckbox>;
-                    foreach (var VARIABLE in vorhanden)
+                    foreach (var checkbox in vorhanden)
                     {
-                        var find = ListCustomCheckbox.Find(x => x == VARIABLE);
+                        var find = ListCustomCheckbox.Find(x => x == checkbox);
                         if (find != null)
                         {
                             find.SetChecked(true, false);
@@ -261,9 +261,9 @@ namespace KostenberechnungWPF.Controls
                 }
                 else
                 {
-                    foreach (var VARIABLE in ListCustomCheckbox)
+                    foreach (var checkbox in ListCustomCheckbox)
                     {
-                        VARIABLE.SetChecked(false, false);
+                        checkbox.SetChecked(false, false);
                     }
 
                     onFilterChange?.Invoke(this, this);
@@ -286,20 +286,20 @@ namespace KostenberechnungWPF.Controls
 
                 List<CustomCheckbox> showns = new List<CustomCheckbox>();
                 var notlike = ListeElemente.chkNotlike.IsChecked;
-                foreach (var VARIABLE in ListCustomCheckbox)
+                foreach (var checkbox in ListCustomCheckbox)
                 {
                     if (notlike == false)
                     {
-                        if (VARIABLE.Text.ToLower().Contains(suchText.ToLower()))
+                        if (checkbox.Text.ToLower().Contains(suchText.ToLower()))
                         {
-                            showns.Add(VARIABLE);
+                            showns.Add(checkbox);
                         }
                     }
                     else
                     {
-                        if (VARIABLE.Text.ToLower().Contains(suchText.ToLower()) == false)
+                        if (checkbox.Text.ToLower().Contains(suchText.ToLower()) == false)
                         {
-                            showns.Add(VARIABLE);
+                            showns.Add(checkbox);
                         }
                     }
                 }
@@ -315,9 +315,9 @@ namespace KostenberechnungWPF.Controls
             {
                 bool showGray = true;
 
-                foreach (var VARIABLE in ListCustomCheckbox)
+                foreach (var checkbox in ListCustomCheckbox)
                 {
-                    if (VARIABLE.IsChecked)
+                    if (checkbox.IsChecked)
                     {
                         showGray = false;
                         break;
@@ -343,11 +343,11 @@ namespace KostenberechnungWPF.Controls
 
             private void BtResetFilter_MouseDown(object sender, MouseButtonEventArgs e)
             {
-                foreach (var VARIABLE1 in ListCustomCheckbox)
+                foreach (var checkbox in ListCustomCheckbox)
                 {
-                    if (VARIABLE1.IsChecked)
+                    if (checkbox.IsChecked)
                     {
-                        VARIABLE1.IsChecked = false;
+                        checkbox.IsChecked = false;
                     }
                 }
 
@@ -475,9 +475,9 @@ namespace KostenberechnungWPF.Controls
             // key. It gets no row_$ID.
             JObject newRow = new JObject();
 
-            foreach (var VARIABLE in columnData)
+            foreach (var column in columnData)
             {
-                newRow.Add(VARIABLE.Binder, "");
+                newRow.Add(column.Binder, "");
             }
 
             e.NewItem = newRow;
@@ -599,13 +599,13 @@ namespace KostenberechnungWPF.Controls
         {
             // This works as a toggle. Any open popup is closed, and if it belonged to the clicked
             // column, nothing is reopened.
-            foreach (var VARIABLE in listeFilter)
+            foreach (var filter in listeFilter)
             {
-                if (VARIABLE.isCurrentlyShown)
+                if (filter.isCurrentlyShown)
                 {
-                    ParentGrid.Children.Remove(VARIABLE.ListeElemente);
-                    VARIABLE.isCurrentlyShown = false;
-                    if (VARIABLE.Column == col)
+                    ParentGrid.Children.Remove(filter.ListeElemente);
+                    filter.isCurrentlyShown = false;
+                    if (filter.Column == col)
                         return;
                 }
             }
@@ -632,11 +632,11 @@ namespace KostenberechnungWPF.Controls
                 // 150 and 200 and the third column clicked, topo is 300. With a control width of
                 // 450 and a popup of 200, it becomes 240.
                 double topo = 0;
-                foreach (var VARIABLE in dataGridList.Columns)
+                foreach (var gridColumn in dataGridList.Columns)
                 {
-                    if (VARIABLE == col)
+                    if (gridColumn == col)
                         break;
-                    topo += VARIABLE.ActualWidth;
+                    topo += gridColumn.ActualWidth;
                 }
 
                 if (topo + liste.ListeElemente.Width > this.ActualWidth)
@@ -670,12 +670,12 @@ namespace KostenberechnungWPF.Controls
                 MultiSelectionClick.Visibility = Visibility.Visible;
             }
 
-            foreach (var VARIABLE in listeFilter)
+            foreach (var filter in listeFilter)
             {
-                if (VARIABLE.isCurrentlyShown)
+                if (filter.isCurrentlyShown)
                 {
-                    ParentGrid.Children.Remove(VARIABLE.ListeElemente);
-                    VARIABLE.isCurrentlyShown = false;
+                    ParentGrid.Children.Remove(filter.ListeElemente);
+                    filter.isCurrentlyShown = false;
                 }
             }
 
@@ -691,21 +691,21 @@ namespace KostenberechnungWPF.Controls
                 dataGridList.Columns.Clear();
                 HasFilter = false;
                 NeedsReboundFilter = false;
-                foreach (var VARIABLE in columnData)
+                foreach (var column in columnData)
                 {
                     DataGridTextColumn nl = new DataGridTextColumn();
-                    if (VARIABLE.Filter)
+                    if (column.Filter)
                     {
                         nl.HeaderStyle = FindResource("DatagridFilterTextColumn") as Style;
                         HasFilter = true;
                         NeedsReboundFilter = true;
                     }
 
-                    if (VARIABLE.StyleName == DataGridContentStyle.DataContent_DataImage)
+                    if (column.StyleName == DataGridContentStyle.DataContent_DataImage)
                     {
                         DataGridTemplateColumn myTemp = new DataGridTemplateColumn();
-                        myTemp.Header = VARIABLE.Header;
-                        Binding myB = new Binding(VARIABLE.Binder);
+                        myTemp.Header = column.Header;
+                        Binding myB = new Binding(column.Binder);
                         myB.Converter = new VerortungConverter();
                         DataTemplate dbj = new DataTemplate();
 
@@ -717,38 +717,38 @@ namespace KostenberechnungWPF.Controls
                         myTemp.CellTemplate = dbj;
                         myTemp.CellStyle = FindResource("DataContent_DataGrid_Center") as Style;
 
-                        if (VARIABLE.ColW > 0)
+                        if (column.ColW > 0)
                         {
-                            myTemp.Width = VARIABLE.ColW;
+                            myTemp.Width = column.ColW;
                         }
 
                         dataGridList.Columns.Add(myTemp);
                     }
-                    else if (VARIABLE.IsCheckbox == true)
+                    else if (column.IsCheckbox == true)
                     {
                         DataGridCheckBoxColumn chkcol = new DataGridCheckBoxColumn();
                         // Checkbox columns always get the filter header style, whether or not
                         // Filter is set.
                         chkcol.HeaderStyle = FindResource("DatagridFilterTextColumn") as Style;
-                        chkcol.Header = VARIABLE.Header;
+                        chkcol.Header = column.Header;
                         chkcol.CellStyle = FindResource("DatagridCell_Checkbox") as Style;
-                        Binding ngds = new Binding(VARIABLE.Binder);
+                        Binding ngds = new Binding(column.Binder);
                         ngds.Converter = new CheckBoxConverter();
                         ngds.UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged;
                         ngds.Mode = BindingMode.TwoWay;
                         ngds.NotifyOnTargetUpdated = true;
                         ngds.NotifyOnSourceUpdated = true;
                         chkcol.Binding = ngds;
-                        if (VARIABLE.ColW > 0)
+                        if (column.ColW > 0)
                         {
-                            chkcol.Width = VARIABLE.ColW;
+                            chkcol.Width = column.ColW;
                         }
 
                         dataGridList.Columns.Add(chkcol);
                     }
                     else
                     {
-                        nl.Header = VARIABLE.Header;
+                        nl.Header = column.Header;
                         if (ColumnHorizontalScrollbarsVisible)
                         {
                             dataGridList.ColumnWidth = DataGridLength.SizeToCells;
@@ -756,17 +756,17 @@ namespace KostenberechnungWPF.Controls
 
                         // "None" means no cell style. Any other StyleName needs a Style resource
                         // with exactly that name, since FindResource throws when it is missing.
-                        if (VARIABLE.StyleName.ToString() != "None")
+                        if (column.StyleName.ToString() != "None")
                         {
-                            Style chkTestBox = FindResource(VARIABLE.StyleName.ToString()) as Style;
+                            Style chkTestBox = FindResource(column.StyleName.ToString()) as Style;
                             nl.CellStyle = chkTestBox;
                         }
 
-                        nl.Binding = new Binding(VARIABLE.Binder);
+                        nl.Binding = new Binding(column.Binder);
 
-                        if (VARIABLE.ColW > 0)
+                        if (column.ColW > 0)
                         {
-                            nl.Width = VARIABLE.ColW;
+                            nl.Width = column.ColW;
                         }
                         else
                         {
@@ -793,13 +793,13 @@ namespace KostenberechnungWPF.Controls
                         if (mySavedColumns != null)
                         {
                             int index = 0;
-                            foreach (var VARIABLE in mySavedColumns.Width)
+                            foreach (var width in mySavedColumns.Width)
                             {
                                 if (index >= dataGridList.Columns.Count)
                                     break;
                                 // Saved widths are applied by collection index, and extra saved
                                 // entries are ignored.
-                                dataGridList.Columns[index].Width = VARIABLE;
+                                dataGridList.Columns[index].Width = width;
                                 index++;
                             }
 
@@ -810,7 +810,7 @@ namespace KostenberechnungWPF.Controls
                             if (mySavedColumns.Reorder != null &&
                                 dataGridList.Columns.Count == mySavedColumns.Reorder.Count)
                             {
-                                foreach (var VARIABLE in mySavedColumns.Reorder)
+                                foreach (var savedDisplayIndex in mySavedColumns.Reorder)
                                 {
                                     if (index >= dataGridList.Columns.Count)
                                         break;
@@ -917,21 +917,21 @@ namespace KostenberechnungWPF.Controls
         {
             Globals.MeasureTimeFromString("Filter");
             var scheduler = TaskScheduler.FromCurrentSynchronizationContext();
-            foreach (var VARIABLE in columnData)
+            foreach (var column in columnData)
             {
                 FilterClass cl = new FilterClass();
 
-                int index = columnData.IndexOf(VARIABLE);
+                int index = columnData.IndexOf(column);
                 cl.Column = dataGridList.Columns[index];
                 cl.onFilterChange += Cl_onFilterChange;
 
                 // Distinct values are grouped by their trimmed text, so "x" and "x " give one
                 // checkbox. Every row must contain the Binder key, or ToString on the missing
                 // token throws.
-                itms.GroupBy(x => x[VARIABLE.Binder].ToString().Trim()).Select(x => x.First()).OrderBy(x => x[VARIABLE.Binder].ToString().Trim()).ToList().ForEach(async x =>
+                itms.GroupBy(x => x[column.Binder].ToString().Trim()).Select(x => x.First()).OrderBy(x => x[column.Binder].ToString().Trim()).ToList().ForEach(async x =>
                 {
                     var task = Task.Factory.StartNew(() =>
-                        x[VARIABLE.Binder].ToString());
+                        x[column.Binder].ToString());
                     // The continuation runs on the UI scheduler, so each CustomCheckbox is created
                     // on the UI thread. The boxes arrive after SetupFilter has already returned.
                     await task.ContinueWith((r) =>
@@ -950,12 +950,12 @@ namespace KostenberechnungWPF.Controls
                     // height 0 makes InitBox fall back to 200. A ColW below 200, zero or negative
                     // included, becomes 200: a ColW of 150 gives 200, and 260 stays 260.
                     cl.InitBox(this.ActualHeight - 70,
-                        VARIABLE.ColW <= 0 || VARIABLE.ColW < 200 ? 200 : VARIABLE.ColW);
+                        column.ColW <= 0 || column.ColW < 200 ? 200 : column.ColW);
                 }
                 else
                 {
                     cl.InitBox(this.ActualHeight,
-                        VARIABLE.ColW <= 0 || VARIABLE.ColW < 200 ? 200 : VARIABLE.ColW);
+                        column.ColW <= 0 || column.ColW < 200 ? 200 : column.ColW);
                 }
 
                 listeFilter.Add(cl);
@@ -1159,18 +1159,18 @@ namespace KostenberechnungWPF.Controls
         {
             if (columnGridAdvanced.Children.Count < 1)
                 return;
-            foreach (var VARIABLE in columnGridAdvanced.Children)
+            foreach (var border in columnGridAdvanced.Children)
             {
-                var stack = VARIABLE as Border;
+                var stack = border as Border;
                 // The child index equals the column index, because SetupColumnAdvanced adds one
                 // Border per column in Columns order.
                 int colInd = columnGridAdvanced.Children.IndexOf(stack);
                 var st = stack.Child as StackPanel;
-                foreach (var VARIABLE1 in st.Children)
+                foreach (var stackChild in st.Children)
                 {
-                    if (VARIABLE1.GetType() == typeof(CustomCheckbox))
+                    if (stackChild.GetType() == typeof(CustomCheckbox))
                     {
-                        CustomCheckbox cc = (CustomCheckbox) VARIABLE1;
+                        CustomCheckbox cc = (CustomCheckbox) stackChild;
                         if (cc.IsChecked)
                         {
                             var tag = cc.Tag as ExtendedColFunctionClassItem;
@@ -1186,16 +1186,16 @@ namespace KostenberechnungWPF.Controls
             columnGridAdvanced.Children.Clear();
             columnGridAdvanced.ColumnDefinitions.Clear();
 
-            foreach (var VARIABLE in dataGridList.Columns)
+            foreach (var gridColumn in dataGridList.Columns)
             {
                 ColumnDefinition defin = new ColumnDefinition();
-                defin.Width = new GridLength(VARIABLE.ActualWidth);
+                defin.Width = new GridLength(gridColumn.ActualWidth);
                 columnGridAdvanced.ColumnDefinitions.Add(defin);
 
                 // setupStackExtended returns the inner StackPanel, and its Border parent is what
                 // goes into the grid.
                 var st = setupStackExtended();
-                Grid.SetColumn(st.Parent as Border, dataGridList.Columns.IndexOf(VARIABLE));
+                Grid.SetColumn(st.Parent as Border, dataGridList.Columns.IndexOf(gridColumn));
                 st.Margin = new Thickness(2);
 
                 CustomCheckbox cbHeader = new CustomCheckbox();
@@ -1206,7 +1206,7 @@ namespace KostenberechnungWPF.Controls
                 // and the recalculation can find them.
                 cbHeader.Tag = new ExtendedColFunctionClassItem()
                 {
-                    cbx = cbHeader, st = st, txt = tbxVal, ColIndex = dataGridList.Columns.IndexOf(VARIABLE),
+                    cbx = cbHeader, st = st, txt = tbxVal, ColIndex = dataGridList.Columns.IndexOf(gridColumn),
                     typ = ExtendedColumnFuntionTyp.Summe
                 };
 
@@ -1259,9 +1259,9 @@ namespace KostenberechnungWPF.Controls
                 return;
             bool error = false;
             double summe = 0;
-            foreach (var VARIABLE in lastFiltered)
+            foreach (var row in lastFiltered)
             {
-                string value = VARIABLE[colorgdata.Binder].ToString();
+                string value = row[colorgdata.Binder].ToString();
                 double resul = 0;
                 if (double.TryParse(value.Replace(".", ","), out resul))
                 {
