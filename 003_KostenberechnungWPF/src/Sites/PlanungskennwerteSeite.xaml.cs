@@ -693,10 +693,10 @@ namespace KostenberechnungWPF.Sites
                             string einheit = ((xlRange.Cells[i, 6] as Range).get_Value() ?? "").ToString();
                             string ep = ((xlRange.Cells[i, 7] as Range).get_Value() ?? "").ToString() == "" ? "0" : (xlRange.Cells[i, 7] as Range).get_Value().ToString();
                             string gp = ((xlRange.Cells[i, 8] as Range).get_Value() ?? "").ToString() == "" ? "0" : (xlRange.Cells[i, 8] as Range).get_Value().ToString();
-                            string bool1 = ((xlRange.Cells[i, 9] as Range).get_Value() ?? false).ToString();
-                            string bool2 = ((xlRange.Cells[i, 10] as Range).get_Value() ?? false).ToString();
-                            string bool3 = ((xlRange.Cells[i, 11] as Range).get_Value() ?? "").ToString();
-                            string bool4 = ((xlRange.Cells[i, 12] as Range).get_Value() ?? "").ToString();
+                            string alternativFlag = ((xlRange.Cells[i, 9] as Range).get_Value() ?? false).ToString();
+                            string bedarfFlag = ((xlRange.Cells[i, 10] as Range).get_Value() ?? false).ToString();
+                            string alternative = ((xlRange.Cells[i, 11] as Range).get_Value() ?? "").ToString();
+                            string typ = ((xlRange.Cells[i, 12] as Range).get_Value() ?? "").ToString();
                             Globals.KostenListe.Add(new Globals.Kostenliste
                             {
                                 Norm = normpos,
@@ -707,10 +707,10 @@ namespace KostenberechnungWPF.Sites
                                 Einheit = einheit,
                                 EP = decimal.Parse(ep),
                                 GP = decimal.Parse(gp),
-                                istAlternativ = bool.Parse(bool1),
-                                istBedarf = bool.Parse(bool2),
-                                Alternative = bool3,
-                                Typ = bool4
+                                istAlternativ = bool.Parse(alternativFlag),
+                                istBedarf = bool.Parse(bedarfFlag),
+                                Alternative = alternative,
+                                Typ = typ
                             });
                         }
                         catch (Exception i1)
