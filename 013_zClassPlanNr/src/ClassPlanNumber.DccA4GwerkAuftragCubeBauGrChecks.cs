@@ -92,23 +92,23 @@ namespace zClassPlanNr
         }
         private static bool fktIsBimGwerk(object dbConnect, String restTxt)
         {
-            String selCub = "SELECT *  FROM tblBimGwerk ";
+            String selBGw = "SELECT *  FROM tblBimGwerk ";
             // Leading zeros are dropped before matching, so "007" is looked up as "7"; an all-zero
             // input becomes an empty string.
-            String restCub = "ID_BGwrk = '" + QuotedFilterValue(restTxt.TrimStart(new char[] { '0'})) + "'";
+            String restBGw = "ID_BGwrk = '" + QuotedFilterValue(restTxt.TrimStart(new char[] { '0'})) + "'";
             // The fixed key "BGw" shares one cached copy of tblBimGwerk across all assignments.
-            DataTable Cub = fktCheckCache(dbConnect, selCub, "BGw", "allBGwerk");
-            return fktCacheContainsEntry(Cub, restCub);
+            DataTable BGw = fktCheckCache(dbConnect, selBGw, "BGw", "allBGwerk");
+            return fktCacheContainsEntry(BGw, restBGw);
         }
 
         private static bool CheckAufGwBauGr(object dbConnect, String restTxt, String aufGwId)
         {
 
-            String selCub = "SELECT *  FROM tblBauGr " +
+            String selBauGr = "SELECT *  FROM tblBauGr " +
                             " where AufGw_ID = " + NumericSqlId(aufGwId);
-            String restCub = "Nr= '" + QuotedFilterValue(restTxt) + "'";
-            DataTable Cub = fktCheckCache(dbConnect, selCub, aufGwId, "agBauGr");
-            return fktCacheContainsEntry(Cub, restCub);
+            String restBauGr = "Nr= '" + QuotedFilterValue(restTxt) + "'";
+            DataTable BauGr = fktCheckCache(dbConnect, selBauGr, aufGwId, "agBauGr");
+            return fktCacheContainsEntry(BauGr, restBauGr);
 
         }
     }

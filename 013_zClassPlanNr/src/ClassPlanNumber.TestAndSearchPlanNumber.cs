@@ -280,13 +280,13 @@ namespace zClassPlanNr
 
                 for (int iLoop = 0; iLoop < planValuesList.Count; iLoop++)
                 {
-                    string Testnummer = planValuesList[iLoop].eeExtractRegex;
+                    string extractRegex = planValuesList[iLoop].eeExtractRegex;
                     string structureRegex = planValuesList[iLoop].eeStuctureRegex;
 
-                    if (Regex.IsMatch(planNumber, Testnummer))
+                    if (Regex.IsMatch(planNumber, extractRegex))
                     {
 
-                        string eeExtract = System.Text.RegularExpressions.Regex.Match(planNumber, Testnummer).Value;
+                        string eeExtract = System.Text.RegularExpressions.Regex.Match(planNumber, extractRegex).Value;
                         // The structure check is made against the whole input text, not against
                         // the extracted part.
                         if (eeExtract != "" && Regex.IsMatch(planNumber, structureRegex))
