@@ -39,7 +39,7 @@ namespace zClassPlanNr
                             " left join tblCuben c on st.Cuben_ID = c.ID_Cuben " +
                             " where st.ID_StkLs = " + StklID;
             // The cache key is the parts-list ID, so the query is not repeated for the same list.
-            zGetDTbl = (DataTable)fktCheckCache(dbConnect, zsel, StklID.ToString(), "stkLsData");
+            zGetDTbl = fktCheckCache(dbConnect, zsel, StklID.ToString(), "stkLsData");
 
             if (zGetDTbl.Rows.Count > 0)
             {
@@ -104,7 +104,7 @@ namespace zClassPlanNr
 
             // The newest revision comes first, with revisions compared as text.
             zsel += " order by dc.Revision desc";
-            DataTable zGet = (DataTable)dbConnect.zFktGetDataFromSQL(zsel);
+            DataTable zGet = dbConnect.zFktGetDataFromSQL(zsel);
 
             if (zGet.Rows.Count > 0)
             {
