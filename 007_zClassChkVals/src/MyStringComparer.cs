@@ -160,12 +160,7 @@ namespace zClassChkVals
             pbv = 0;
             for (int i = 0; i < _lastmatrix.Length; i++)
             {
-                char zeichenI;
-                char zeichenJ;
-
-                zeichenI = var1[i];
                 // j is kept below var2.Length.
-                zeichenJ = var2[j];
                 if (var1[i] == var2[j])
                 {
                     _lastmatrix[i] = 1;
