@@ -24,10 +24,9 @@ namespace zClassPlanNr
             return (txt ?? string.Empty).Replace("'", "''");
         }
 
-        // 4.1.34.5 added_uses, 
         private static bool fktIsAufGwHierarchy(dynamic dbConnect, string restTxt, string aufGwId, int entryHiearchyTypId, int entryHiearchyLevel)
         {
-            string tabString = "SELECT *  FROM tblPNHir  left outer join tblPNHTy on ID_PNHTy = PNHTy_ID  where AufGw_ID = " + fktSqlId(aufGwId);  //z107b
+            string tabString = "SELECT *  FROM tblPNHir  left outer join tblPNHTy on ID_PNHTy = PNHTy_ID  where AufGw_ID = " + fktSqlId(aufGwId);
             string findString = "Nummer = '" + fktFilterText(restTxt) + "' and PNHTy_ID = " + entryHiearchyTypId + " and [Level] = " + entryHiearchyLevel;
 
             // The hierarchy table is cached per order under "hierAufGw", so repeated checks for
@@ -37,17 +36,17 @@ namespace zClassPlanNr
 
         private static bool fktIsAufGwDcArt(dynamic dbConnect, string restTxt, string aufGwId)
         {
-            string tabString = "SELECT *  FROM tblDcArt  where AufGw_ID = " + fktSqlId(aufGwId);  //z107b
+            string tabString = "SELECT *  FROM tblDcArt  where AufGw_ID = " + fktSqlId(aufGwId);
             string findString = "Nr = '" + fktFilterText(restTxt) + "'";
 
             return fktCacheContainsEntry((DataTable)fktCheckCache(dbConnect, tabString, aufGwId, "dcArtAufGw"), findString);
         }
 
         private static bool fktIsAufGwDCCA1(dynamic dbConnect, string testA1Txt, string aufGwId)
-        {   //35.2.1
+        {
             bool isCached;
             // Rows for the order are cached under "allAgDat" and shared with the A2 check.
-            string tabStr2 = "SELECT * FROM tblAuftrGwerk where ID_AufGw = " + fktSqlId(aufGwId);  //z107b
+            string tabStr2 = "SELECT * FROM tblAuftrGwerk where ID_AufGw = " + fktSqlId(aufGwId);
             string findString2 = "reduceDCCA1 = 1";
 
             DataTable allAgDat = fktCheckCache(dbConnect, tabStr2, aufGwId, "allAgDat");
@@ -88,7 +87,7 @@ namespace zClassPlanNr
 
 
         private static bool fktIsAufGwDCCA2(dynamic dbConnect, string testA2Txt, string aufGwId)
-        {   //35.2.1
+        {
             string tabStr2 = "SELECT * FROM tblAuftrGwerk where ID_AufGw = " + fktSqlId(aufGwId);
             string findString2 = "reduceDCCA2 = 1";
 
