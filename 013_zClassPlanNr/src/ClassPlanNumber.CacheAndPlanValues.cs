@@ -119,7 +119,7 @@ namespace zClassPlanNr
         public static planValues fktGetPlanValues(DataRow[] strEntrys)
         {
             planValues pPlanValues = new planValues();
-            DataRow[] trennZeich = null;
+            DataRow[] entryPoint = null;
             // CopyToDataTable throws on an empty array, so an empty input is replaced by an empty
             // table. That empty table gives an empty result.
             DataTable safDetails = strEntrys.Length > 0 ? strEntrys.CopyToDataTable() : new DataTable();
@@ -127,35 +127,35 @@ namespace zClassPlanNr
             {
                 // The root segment is the row without a parent. If several rows qualify, only the
                 // first one is used.
-                trennZeich = safDetails.Select("PNEin_ID_parent is null");
+                entryPoint = safDetails.Select("PNEin_ID_parent is null");
                 try
                 {
-                    if (trennZeich != null && trennZeich.Length > 0)
+                    if (entryPoint != null && entryPoint.Length > 0)
                     {
                         planValue firstEntry = new planValue();
-                        firstEntry.setDef(fktGetEntryDef(trennZeich[0]));
-                        firstEntry.entryID = trennZeich[0]["ID_PNEin"];
-                        firstEntry.entryLength = fktGetIntEntry(trennZeich[0]["Laenge"], 0);
-                        firstEntry.entryEmptyChar = fktGetStringEntry(trennZeich[0]["leerZeichen"], false, "0");
-                        firstEntry.entryName = fktGetStringEntry(trennZeich[0]["Name"], false, "ohneName");
-                        firstEntry.entryRegex = fktGetStringEntry(trennZeich[0]["Regex"], false, "[0-9]");
-                        firstEntry.entryStartPosition = fktGetBool(trennZeich[0]["startPosition"], false);
+                        firstEntry.setDef(fktGetEntryDef(entryPoint[0]));
+                        firstEntry.entryID = entryPoint[0]["ID_PNEin"];
+                        firstEntry.entryLength = fktGetIntEntry(entryPoint[0]["Laenge"], 0);
+                        firstEntry.entryEmptyChar = fktGetStringEntry(entryPoint[0]["leerZeichen"], false, "0");
+                        firstEntry.entryName = fktGetStringEntry(entryPoint[0]["Name"], false, "ohneName");
+                        firstEntry.entryRegex = fktGetStringEntry(entryPoint[0]["Regex"], false, "[0-9]");
+                        firstEntry.entryStartPosition = fktGetBool(entryPoint[0]["startPosition"], false);
                         // Enum.Parse throws when WsKatTyp holds a name that planWsKatTyp does not
                         // define. The catch below then returns the segments collected so far.
-                        firstEntry.entryWebStatusTyp = (planWsKatTyp)Enum.Parse(typeof(planWsKatTyp), fktGetStringEntry(trennZeich[0]["WsKatTyp"], false, "Empty"));
+                        firstEntry.entryWebStatusTyp = (planWsKatTyp)Enum.Parse(typeof(planWsKatTyp), fktGetStringEntry(entryPoint[0]["WsKatTyp"], false, "Empty"));
                         // The sub cube length applies only to Cube segments. Every other segment
                         // gets -1.
-                        firstEntry.entryDetailCubeLength = firstEntry.entryDefinition == planDefinitions.Cube ? fktGetIntEntry(trennZeich[0]["teilCubeLaenge"], 0) : -1;
+                        firstEntry.entryDetailCubeLength = firstEntry.entryDefinition == planDefinitions.Cube ? fktGetIntEntry(entryPoint[0]["teilCubeLaenge"], 0) : -1;
                         // DataRow returns DBNull, not null, for an empty column, so the ?? 0 only
                         // applies when the value is truly null.
-                        firstEntry.entryWebStatusKatId = trennZeich[0]["WSKat_ID"] ?? 0;
+                        firstEntry.entryWebStatusKatId = entryPoint[0]["WSKat_ID"] ?? 0;
                         // Hierarchy type and level are read only for Hierarchy segments. Other
                         // segments get type 0 and level -1.
-                        firstEntry.entryHiearchyTypId = firstEntry.entryDefinition == planDefinitions.Hierarchy ? fktGetIntEntry(trennZeich[0]["PNHTy_ID"], 0) : 0;
-                        firstEntry.entryHiearchyLevel = firstEntry.entryDefinition == planDefinitions.Hierarchy ? fktGetIntEntry(trennZeich[0]["PNHirLevel"], 0) : -1; // -1 ist der StandardWert für den Knotenlevel
+                        firstEntry.entryHiearchyTypId = firstEntry.entryDefinition == planDefinitions.Hierarchy ? fktGetIntEntry(entryPoint[0]["PNHTy_ID"], 0) : 0;
+                        firstEntry.entryHiearchyLevel = firstEntry.entryDefinition == planDefinitions.Hierarchy ? fktGetIntEntry(entryPoint[0]["PNHirLevel"], 0) : -1; // -1 ist der StandardWert für den Knotenlevel
 
-                        bool istRevision = fktGetBool(trennZeich[0]["istRevision"], false);
-                        string trennChar = fktGetStringEntry(trennZeich[0]["Trennzeichen"], false, "_");
+                        bool istRevision = fktGetBool(entryPoint[0]["istRevision"], false);
+                        string trennChar = fktGetStringEntry(entryPoint[0]["Trennzeichen"], false, "_");
                         // A revision segment stores the first character of its separator as the
                         // first revision character. Example: the separator "_A" gives "_".
                         if (istRevision && trennChar.Length > 0)
@@ -163,12 +163,12 @@ namespace zClassPlanNr
                             firstEntry.entryFirstRevisionChar = trennChar[0].ToString();
                         }
 
-                        string entryText = fktGetStringEntry(trennZeich[0]["Text"].ToString(), true, "");
+                        string entryText = fktGetStringEntry(entryPoint[0]["Text"].ToString(), true, "");
                         // For separator segments the separator character replaces the text, with
                         // "_" as the default.
                         if (firstEntry.entryDefinition == planDefinitions.Splitter)
                         {
-                            entryText = fktGetStringEntry(trennZeich[0]["Trennzeichen"], false, "_");
+                            entryText = fktGetStringEntry(entryPoint[0]["Trennzeichen"], false, "_");
                         }
                         firstEntry.entryText = entryText;
 
