@@ -267,8 +267,8 @@ namespace renviNo
 
             // The first emitted col and refr statements declare their variable, and later ones
             // reuse it. Without this, the generated code would declare the same local twice.
-            bool isFirst = false;
-            bool isFirstRef = false;
+            bool isColDeclared = false;
+            bool isRefDeclared = false;
 
             string TxtLoop = "\t\t\t#region " + TableName + "\r\n\r\n";
 
@@ -296,8 +296,8 @@ namespace renviNo
                 bool isPrimaryKey = fktGetBool(columnsDataTable.Rows[c]["isPK"], false);
                 object PKname = columnsDataTable.Rows[c]["PKname"];
 
-                string TxtCol = isFirst ? "\t\t\t" : "\t\t\tDataRow ";
-                isFirst = true;
+                string TxtCol = isColDeclared ? "\t\t\t" : "\t\t\tDataRow ";
+                isColDeclared = true;
                 TxtCol += "col = tables.Tables[\"Col\"].NewRow(); \r\n" +
                 "\t\t\tcol[\"ColumnName\"] = \"" + colName + "\"; \r\n";
                 if (isPrimaryKey)
@@ -330,8 +330,8 @@ namespace renviNo
                 // This collects each referenced table only once, for eeListReferenceTables.
                 if (!referenceTable.Contains(refTable)) referenceTable.Add(refTable);
 
-                string TxtRefTable = isFirstRef ? "\t\t\t" : "\t\t\tDataRow ";
-                isFirstRef = true;
+                string TxtRefTable = isRefDeclared ? "\t\t\t" : "\t\t\tDataRow ";
+                isRefDeclared = true;
                 TxtRefTable += "refr = tables.Tables[\"Ref\"].NewRow(); \r\n" +
                     "\t\t\trefr[\"Tables_ID\"] = tr[\"ID_Tables\"]; \r\n" +
                     "\t\t\trefr[\"ConstraintName\"] = \"" + conName + "\"; \r\n" +
