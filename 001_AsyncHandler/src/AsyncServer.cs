@@ -171,7 +171,6 @@ namespace AsyncHandler
             string fileName = "";
             long length = 0;
             string md5 = "";
-            byte[] new_bytes = new byte[MessageLength];
             var tempPath = "";
             try
             {

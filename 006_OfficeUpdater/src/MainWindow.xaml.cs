@@ -348,7 +348,6 @@ namespace Office_Updater
 
                 string[] items = line.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
                 string name = items[1];
-                string lastwrite = items[2];
                 string md = items[3];
                 string lgt = items[4];
 
