@@ -427,35 +427,23 @@ namespace RenbeZa.norviRia
 
         public DataTable zFktGetDataFromSQL(ref SqlDataAdapter paSqlDataAdapter, int paTimeout, SqlTransaction paTrans, bool paUseFillSchema)
         {
-            int i= 0;
             try
             {
-                i++;
                 DataTable dtbl = new DataTable("Table1");
-                i++;
                 paSqlDataAdapter.SelectCommand.Connection = con;
-                i++;
                 paSqlDataAdapter.SelectCommand.CommandTimeout = paTimeout;
-                i++;
                 this.zFktVerbindungOeffnen();
-                i++;
                 if (paTrans != null)
                 {
-                    i++;
                     paSqlDataAdapter.SelectCommand.Transaction = paTrans;
                 }
-                i++;
                 if (paUseFillSchema)
                 {
-                    i++;
                     paSqlDataAdapter.FillSchema(dtbl, SchemaType.Mapped);
                 }
-                i++;
                 paSqlDataAdapter.Fill(dtbl);
-                i++;
 
                 this.iDeadlockCounterGet = 0;
-                i++;
                 return dtbl;
             }
             catch (SqlException e)
