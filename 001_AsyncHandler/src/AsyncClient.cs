@@ -75,8 +75,7 @@ namespace AsyncHandler
                     try
                     {
 
-                        var url = ip;
-                        var http = (HttpWebRequest)WebRequest.Create(url);
+                        var http = (HttpWebRequest)WebRequest.Create(ip);
                         http.Method = "GET";
 
                         var response = (HttpWebResponse)http.GetResponse();

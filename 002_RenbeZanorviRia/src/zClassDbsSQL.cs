@@ -123,8 +123,7 @@ namespace RenbeZa.norviRia
                     }
                     else
                     {
-                        Exception ex = new System.IO.FileNotFoundException(zClassDbsSecValues.FileName + " not found in path: " + t.DirectoryName.ToString());
-                        throw ex;
+                        throw new System.IO.FileNotFoundException(zClassDbsSecValues.FileName + " not found in path: " + t.DirectoryName.ToString());
                     }
                     return szRead;
                 }
