@@ -40,7 +40,6 @@ namespace RenbeZa.norviRia
         {
             try
             {
-                connect = new string[7];
                 connect = zInsConnectSQL.Connect(paPfadConnectFile);
 
                 conString = new SqlConnectionStringBuilder();
