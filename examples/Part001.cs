@@ -11,7 +11,7 @@ using Newtonsoft.Json.Linq;
 namespace Examples
 {
     /// <summary>
-    /// 001_AsyncHandler: starts an AsyncServer on 127.0.0.1 and the given port, uploads the given file
+    /// AsyncHandler: starts an AsyncServer on 127.0.0.1 and the given port, uploads the given file
     /// with AsyncClient the way 003's Globals.SendToServerClass does, and prints the IDs the client saw
     /// and the archive path. Arguments: &lt;port&gt; &lt;file&gt; [archive folder].
     /// </summary>

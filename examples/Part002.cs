@@ -5,7 +5,7 @@ using RenbeZa.norviRia;
 namespace Examples
 {
     /// <summary>
-    /// 002_RenbeZanorviRia (zClassDbsSQL) on the SQL Server stand-in, itself on a MariaDB server on
+    /// RenbeZa.norviRia (zClassDbsSQL) on the SQL Server stand-in, itself on a MariaDB server on
     /// 127.0.0.1:&lt;port&gt;: connection test and server time, then for each share name given one row in
     /// tblCnfigCnect (inserted ID back), a count raised in a named transaction, a select, and a procedure
     /// with parameters and its return status.   Usage: 002 &lt;MariaDB port&gt; &lt;share&gt; [&lt;share&gt; ...]

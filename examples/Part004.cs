@@ -13,7 +13,7 @@ using RenbeZa.norviRia;
 namespace Examples
 {
     /// <summary>
-    /// 004_jalveLor (zClassJALVELOR, the document archive) on the archive stand-in (stubs/Archive: its
+    /// jalveLor (zClassJALVELOR, the document archive) on the archive stand-in (stubs/Archive: its
     /// procedures on the SQL Server stand-in, itself on a MariaDB server on 127.0.0.1:&lt;port&gt;, and its web
     /// service on 127.0.0.1). setup makes the tables (011's definitions), the procedures and one person with
     /// login, archive (a folder of this machine), project/order/trade, mask, code and status category; each

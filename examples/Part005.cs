@@ -6,7 +6,7 @@ using valriRex;
 namespace Examples
 {
     /// <summary>
-    /// 005_valriRex (zClassLogError) on the SQL Server stand-in, itself on a MariaDB server on
+    /// valriRex (zClassLogError) on the SQL Server stand-in, itself on a MariaDB server on
     /// 127.0.0.1:&lt;port&gt;: writes the message into tblLogError under the category Doxis4 (602) and reads
     /// the row back.   Usage: 005 &lt;MariaDB port&gt; &lt;message&gt; [&lt;Zusatz&gt; [&lt;Schweregrad&gt;]]
     /// </summary>

@@ -6,7 +6,7 @@ using zClassChkVals;
 namespace Examples
 {
     /// <summary>
-    /// 007_zClassChkVals: compares two strings with MyStringComparer.IsEqual (default settings) and
+    /// zClassChkVals: compares two strings with MyStringComparer.IsEqual (default settings) and
     /// prints the score and the per-character matrix. Arguments: &lt;first&gt; &lt;second&gt;.
     /// </summary>
     public static class Part007

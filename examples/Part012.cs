@@ -10,7 +10,7 @@ using zClassPDFExport;
 namespace Examples
 {
     /// <summary>
-    /// 012_zClassPDFExport: the jobs that run without WPF, through the iText 7 stand-in.
+    /// zClassPDFExport: the jobs that run without WPF, through the iText 7 stand-in.
     ///   bemassung &lt;plan.pdf&gt; &lt;ziel.pdf&gt; &lt;overlays&gt;: draws the marks (zGetPdfBemassung); overlays is a
     ///     JSON array or a file holding one, items {Typ: RECT|CIRC|TEXT, Farbe, PosX1, PosY1, PosX2, PosY2,
     ///     FontSize, Text}, positions in points from the top left.

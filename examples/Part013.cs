@@ -7,7 +7,7 @@ using zClassPlanNr;
 namespace Examples
 {
     /// <summary>
-    /// 013_zClassPlanNr: plan numbers on 002's zClassDbsSQL, the connection 003 hands in, on the SQL Server
+    /// zClassPlanNr: plan numbers on 002's zClassDbsSQL, the connection 003 hands in, on the SQL Server
     /// stand-in, itself on a MariaDB server on 127.0.0.1:&lt;port&gt;, database beispiel013 (002's connection
     /// file is written for it). "setup" builds the tables 013 reads from 011's definitions and fills one
     /// order (100200, trade 32) with the numbering scheme

@@ -6,7 +6,7 @@ using zClassUNCConnect;
 namespace Examples
 {
     /// <summary>
-    /// 015_zClassUNCConnect (UNCConnect) on the SQL Server stand-in, itself on a MariaDB server on
+    /// zClassUNCConnect (UNCConnect) on the SQL Server stand-in, itself on a MariaDB server on
     /// 127.0.0.1:&lt;port&gt;: opens the share twice and closes it twice by its ConnID, with the count in
     /// tblCnfigCnect; UNCAccess calls netapi32 NetUseAdd/NetUseDel (here the stand-in stubs/netapi32).
     /// Usage: 015 &lt;MariaDB port&gt; &lt;\\server\share&gt; &lt;user&gt; &lt;domain&gt; &lt;password&gt;

@@ -10,7 +10,7 @@ using SP = iTextSharp.text.pdf;
 
 namespace Tests
 {
-    /// <summary>012_zClassPDFExport: marks drawn onto a plan and a form filled, read back from the PDF; the form
+    /// <summary>zClassPDFExport: marks drawn onto a plan and a form filled, read back from the PDF; the form
     /// values read from the SQL Server stand-in.</summary>
     public class Part012Tests
     {

@@ -1,5 +1,5 @@
 -- Stand-in for the document archive's procedures and function on the database server (the archive's
--- server side, which cannot be had here), as 004_jalveLor's zClassJALVELOR calls them: in MariaDB's
+-- server side, which cannot be had here), as jalveLor's zClassJALVELOR calls them: in MariaDB's
 -- dialect, installed through the SQL Server stand-in (ArchivStandIn.Install, one statement per GO), on
 -- 011's tables. Parameters by position as 004 passes them (their names are free); RETURN is not used.
 -- {Feldwerte} stands for the field values v00..v19 (a mask's fields in order), {FeldwerteJson} for

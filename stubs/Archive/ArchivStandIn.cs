@@ -1,4 +1,4 @@
-// Stand-in for the document archive's server side that 004_jalveLor (zClassJALVELOR) works with and that
+// Stand-in for the document archive's server side that jalveLor (zClassJALVELOR) works with and that
 // cannot be had here: ArchivDatenbank.Install puts the archive's procedures (Archiv.sql) into a database
 // through the SQL Server stand-in; ArchivWebService is the archive's web service (GetData, UploadData,
 // DeleteFile under nsddvservice/ and nsdservice/Service.asmx) on 127.0.0.1, on the files of the archive

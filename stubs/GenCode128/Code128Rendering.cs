@@ -1,5 +1,5 @@
 // Stand-in for GenCode128 (not served here): Code128Rendering.MakeBarcodeImage, the one member
-// 012_zClassPDFExport and 003 call. ZXing.Net encodes the text as Code 128; the bars are drawn
+// zClassPDFExport and 003 call. ZXing.Net encodes the text as Code 128; the bars are drawn
 // into a System.Drawing bitmap (which .NET draws on Windows only).
 using System.Drawing;
 

@@ -1,5 +1,5 @@
 // Stand-in for PdfiumViewer (not served here): PdfDocument.Load and Render, the members
-// 012_zClassPDFExport calls. PDFtoImage (PDFium and SkiaSharp) renders the page; the picture is
+// zClassPDFExport calls. PDFtoImage (PDFium and SkiaSharp) renders the page; the picture is
 // handed back as a System.Drawing image (which .NET makes on Windows only).
 using System;
 using System.IO;

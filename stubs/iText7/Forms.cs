@@ -1,5 +1,5 @@
 // Stand-in for iText 7 (not served here): image data, font programs, the AcroForm of an opened
-// document and the HTML conversion, with just the members that 012_zClassPDFExport and 003 call.
+// document and the HTML conversion, with just the members that zClassPDFExport and 003 call.
 // iTextSharp.LGPLv2.Core reads the images, fills the fields and parses the HTML.
 using System.Collections.Generic;
 using System.IO;

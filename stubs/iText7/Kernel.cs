@@ -1,5 +1,5 @@
 // Stand-in for iText 7 (not served here), kernel part: documents, pages, page canvas, colours,
-// fonts and PDF objects, with just the members that 012_zClassPDFExport and 003 call. The work
+// fonts and PDF objects, with just the members that zClassPDFExport and 003 call. The work
 // is done by iTextSharp.LGPLv2.Core: a new document draws each page into its own template and
 // writes the pages in order on Close; an opened document (reader and writer) is stamped.
 using System;

@@ -1,6 +1,6 @@
 // Stand-in for iText 7 (not served here), layout part: Document, Canvas, Paragraph, Text, Image,
 // Div, borders, alignments and the renderer calls that measure a paragraph, with just the members
-// that 012_zClassPDFExport and 003 call. Text is set with iTextSharp's ColumnText, images and
+// that zClassPDFExport and 003 call. Text is set with iTextSharp's ColumnText, images and
 // lines are drawn on the page's content.
 using System;
 using System.Collections.Generic;

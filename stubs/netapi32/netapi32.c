@@ -1,6 +1,6 @@
 /*
  * Stand-in for Windows' netapi32.dll, share connections only: NetUseAdd (level 2) and NetUseDel, as
- * 015_zClassUNCConnect's UNCAccess calls them. Windows networking cannot be had here; this library keeps
+ * zClassUNCConnect's UNCAccess calls them. Windows networking cannot be had here; this library keeps
  * the connections of the process in a table instead of connecting anything. Built by netapi32.targets
  * (gcc) as netapi32.dll.so beside the program: on Linux .NET tries <name>.so first for DllImport("netapi32.dll").
  *
