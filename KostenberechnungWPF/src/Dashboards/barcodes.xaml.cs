@@ -397,10 +397,10 @@ namespace KostenberechnungWPF.Dashboards
                     {
                         List<string> Remover = new List<string>();
                         sql = "select Firma_ID, IndexIntern from tblFiKat join tblFirmaFiKat on tblFirmaFiKat.FiKat_ID = tblFiKat.ID_FiKat where tblFirmaFiKat.Firma_ID in (" + stb.ToString() +")";
-                        DataTable asd = zInsDB.zFktGetDataFromSQL(sql);
+                        DataTable firmaKategorien = zInsDB.zFktGetDataFromSQL(sql);
                         foreach (string item in stb.ToString().Split(','))
                         {
-                            var row = asd.Select("Firma_ID=" + item);
+                            var row = firmaKategorien.Select("Firma_ID=" + item);
                             // A company is removed only when it has exactly one category row and
                             // that row's IndexIntern is "9". The id list can repeat company ids,
                             // so Remover keeps each id once.

@@ -137,8 +137,8 @@ namespace KostenberechnungWPF.Sites
             {
                 StaticRechnungsObjct = new RechnungsExcelWriteObject();
                 JObject ser = JObject.Parse(JsonConvert.SerializeObject(StaticRechnungsObjct));
-                string test = JsonConvert.SerializeObject(DatabaseHandler.GetPDFCreatorVorlageByID(window.VorlageID));
-                zpVorlage vor = JsonConvert.DeserializeObject<zpVorlage>(test);
+                string vorlageJson = JsonConvert.SerializeObject(DatabaseHandler.GetPDFCreatorVorlageByID(window.VorlageID));
+                zpVorlage vor = JsonConvert.DeserializeObject<zpVorlage>(vorlageJson);
                 System.Threading.Thread th = new System.Threading.Thread(() =>
                 {
                     LoadingScreen(true, 1, 2, "Lade Vorlage");

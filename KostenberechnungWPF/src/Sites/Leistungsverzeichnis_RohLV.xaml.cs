@@ -825,8 +825,8 @@ namespace KostenberechnungWPF.Sites
                                                         default:
                                                             break;
                                                     }
-                                                    var test = jo["AllplanText"].ToString();
-                                                    if (x[chk].ToString() != test)
+                                                    var allplanText = jo["AllplanText"].ToString();
+                                                    if (x[chk].ToString() != allplanText)
                                                     {
                                                         isOk = false;
                                                     }
@@ -937,8 +937,8 @@ namespace KostenberechnungWPF.Sites
                                                 default:
                                                     break;
                                             }
-                                            var test = jo["AllplanText"].ToString();
-                                            if (x[chk].ToString() != test)
+                                            var allplanText = jo["AllplanText"].ToString();
+                                            if (x[chk].ToString() != allplanText)
                                             {
                                                 isOk = false;
                                             }
@@ -1210,8 +1210,8 @@ namespace KostenberechnungWPF.Sites
                                 default:
                                     break;
                             }
-                            var test = jo["AllplanText"].ToString();
-                            if (x[chk].ToString() != test)
+                            var allplanText = jo["AllplanText"].ToString();
+                            if (x[chk].ToString() != allplanText)
                             {
                                 isOk = false;
                             }

@@ -215,8 +215,8 @@ namespace KostenberechnungWPF.Windows
                     // This delete is written at once, independent of the save button.
                     DatabaseHandler.DeleteTicketFromKolli(first["ID_Mngel"].ToString(), KolliID);
 
-                    var asd = items.Find(x => x["ID_Mngel"].ToString() == row["ID_Mngel"].ToString());
-                    items.Remove(asd);
+                    var ticket = items.Find(x => x["ID_Mngel"].ToString() == row["ID_Mngel"].ToString());
+                    items.Remove(ticket);
 
                     this.tblTicketKolli.SetData(items, true);
                 }
@@ -225,8 +225,8 @@ namespace KostenberechnungWPF.Windows
             else
             {
                 // Tickets added in this session and not yet stored are only removed from the list.
-                var asd = items.Find(x => x["ID_Mngel"].ToString() == row["ID_Mngel"].ToString());
-                items.Remove(asd);
+                var ticket = items.Find(x => x["ID_Mngel"].ToString() == row["ID_Mngel"].ToString());
+                items.Remove(ticket);
 
                 this.tblTicketKolli.SetData(items, true);
 
