@@ -426,21 +426,21 @@ namespace jalveLor
                             pfad += (pfad == null ? "" : TZ) + dir.Length;
                             if (a == 3 && Directory.GetFiles(Archiv + TZ + pfad).Length > 10000)
                             {
-                                int ff = -2;
-                                int ttta = 3;
-                                while (ff != -1)
+                                int lastSeparator = -2;
+                                int depth = 3;
+                                while (lastSeparator != -1)
                                 {
-                                    ff = pfad.LastIndexOf(TZ);
-                                    pfad = ff != -1 ? pfad.Substring(0, ff) : "";
-                                    ttta--;
+                                    lastSeparator = pfad.LastIndexOf(TZ);
+                                    pfad = lastSeparator != -1 ? pfad.Substring(0, lastSeparator) : "";
+                                    depth--;
                                     dir = Directory.GetDirectories(Archiv + TZ + pfad);
                                     if (dir.Length <= 10000)
                                     {
                                         pfad += TZ + (dir.Length + 1);
                                         Directory.CreateDirectory(Archiv + TZ + pfad);
-                                        ttta++;
+                                        depth++;
                                         // Pfad ergänzen
-                                        for (int i = ttta; i < 3; i++)
+                                        for (int i = depth; i < 3; i++)
                                         {
                                             pfad += TZ + 1;
                                             Directory.CreateDirectory(Archiv + TZ + pfad);
@@ -448,7 +448,7 @@ namespace jalveLor
                                         break;
                                     }
                                 }
-                                if (ff == -1 && pfad.Equals("")) throw new Exception("Das Archiv ist voll.");
+                                if (lastSeparator == -1 && pfad.Equals("")) throw new Exception("Das Archiv ist voll.");
                             }
                         }
                         else

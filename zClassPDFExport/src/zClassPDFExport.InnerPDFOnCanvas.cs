@@ -136,10 +136,10 @@ namespace zClassPDFExport
                                 {
                                     try
                                     {
-                                        string test22 = ObjektInhalt[Element.Variable].ToString();
+                                        string variableValue = ObjektInhalt[Element.Variable].ToString();
                                         // Only the token "$" plus the name is replaced, so fixed
                                         // text around the placeholder in Element.Text is kept.
-                                        content = content.Replace("$" + Element.Variable, test22);
+                                        content = content.Replace("$" + Element.Variable, variableValue);
                                     }
                                     catch (Exception ex2)
                                     {
@@ -307,8 +307,8 @@ namespace zClassPDFExport
                                             {
                                                 try
                                                 {
-                                                    string test22 = ObjektInhalt[InnerElement.Variable].ToString();
-                                                    content = content.Replace("$" + InnerElement.Variable, test22);
+                                                    string variableValue = ObjektInhalt[InnerElement.Variable].ToString();
+                                                    content = content.Replace("$" + InnerElement.Variable, variableValue);
                                                 }
                                                 catch (Exception ex2)
                                                 {

@@ -157,12 +157,12 @@ namespace zClassPlanNr
                     DataRow[] resUpLi = upLiFeldr.Select("Feld = '" + fldName + "' or Uebersetzung = '" + fldName + "'");
                     if (resUpLi.Length == 0)
                     {
-                        DataTable tmp = dbConnect.zFktGetDataFromSQL("SELECT ID_WSKat, Bezeichnung FROM tblWebStatuKateg where ID_WSKat = " + wsKateg);
-                        if (tmp !=null && tmp.Rows.Count > 0)
+                        DataTable wsKategTable = dbConnect.zFktGetDataFromSQL("SELECT ID_WSKat, Bezeichnung FROM tblWebStatuKateg where ID_WSKat = " + wsKateg);
+                        if (wsKategTable !=null && wsKategTable.Rows.Count > 0)
                         {
                             // fldName is passed as the fallback text, so a null designation leaves
                             // the name unchanged.
-                            string skBez = zClassChkVals.zClassCheckValues.fktGetText(tmp.Rows[0]["Bezeichnung"], fldName);
+                            string skBez = zClassChkVals.zClassCheckValues.fktGetText(wsKategTable.Rows[0]["Bezeichnung"], fldName);
                             resUpLi = upLiFeldr.Select("Feld = '" + skBez + "' or Uebersetzung = '" + skBez + "'");
                             if (resUpLi.Length != 0)
                             {
