@@ -127,23 +127,23 @@ namespace KostenberechnungWPF
 
         private static void SetMagnifi(int index, bool animated = true)
         {
-            List<HelperConfig.HelperPos> rys = new List<HelperConfig.HelperPos>();
+            List<HelperConfig.HelperPos> allPositions = new List<HelperConfig.HelperPos>();
             // All positions of every loaded screen are flattened into one sequence, and the index
             // counts across that whole sequence. The order follows listHelpers, which is filled in
             // tab order in Init.
-            listHelpers.ForEach(li => li.Positions.ForEach(po => rys.Add(po)));
+            listHelpers.ForEach(li => li.Positions.ForEach(po => allPositions.Add(po)));
             // An index past the end leaves the current tip and LastIndex unchanged. A negative
             // index is clamped to the first tip. With no positions at all, every index returns
             // here.
-            if (index > rys.Count -1 || rys.Count == 0)
+            if (index > allPositions.Count -1 || allPositions.Count == 0)
             {
                 return;
             }
             if(index < 0) { index = 0; }
             LastIndex = index;
-            currentPos = rys[index];
+            currentPos = allPositions[index];
             helperText.helperSiteStart.Text = (index+1) + "";
-            helperText.helperSiteEnd.Text = rys.Count + "";
+            helperText.helperSiteEnd.Text = allPositions.Count + "";
 
 
             helperText.Headline = currentPos.Headliner;

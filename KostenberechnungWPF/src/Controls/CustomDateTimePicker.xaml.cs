@@ -32,8 +32,8 @@ namespace KostenberechnungWPF.Controls
             }
             set {
                 if(value == "") { SetDateTime = null;  return; }
-                DateTime foo = DateTime.Parse(value);
-                SetDateTime = foo; }
+                DateTime parsed = DateTime.Parse(value);
+                SetDateTime = parsed; }
         }
 
         public DateTime? SetDateTime

@@ -1451,7 +1451,7 @@ namespace KostenberechnungWPF.Dashboards
             // Columns start 10 right of the element's X.
             float imageHeight = (float)retType.pdfele.Position.X + 10;
             Paragraph borderPg = new Paragraph("");
-            float possy = posX;
+            float currentY = posX;
             // An empty list draws "Keine" in a 22-high frame and moves on by one 20-unit row.
             if (tagesbericht.TicketListe.Count == 0)
             {
@@ -1460,7 +1460,7 @@ namespace KostenberechnungWPF.Dashboards
                 pg2.SetMarginTop(0f);
                 pg2.SetHeight(20f);
                 pg2.SetWidth(100f);
-                float posy1 = ParentGridH - possy - (float)pg2.GetHeight().GetValue();
+                float posy1 = ParentGridH - currentY - (float)pg2.GetHeight().GetValue();
                 float size1 = (float)retType.pdfele.Size.X;
                 pg2.SetFixedPosition(retType.PageIndex, imageHeight + 20, posy1, size1);
                 retType.canvas.Add(pg2);
@@ -1469,11 +1469,11 @@ namespace KostenberechnungWPF.Dashboards
                 borderPg.SetMarginTop(0f);
                 borderPg.SetHeight(22f);
                 borderPg.SetWidth((float)retType.pdfele.Size.X);
-                posy1 = ParentGridH - possy - (float)borderPg.GetHeight().GetValue();
+                posy1 = ParentGridH - currentY - (float)borderPg.GetHeight().GetValue();
                 size1 = (float)borderPg.GetWidth().GetValue();
                 borderPg.SetFixedPosition(retType.PageIndex, (float)retType.pdfele.Position.X, posy1, size1);
                 retType.canvas.Add(borderPg);
-                possy += 20;
+                currentY += 20;
             }
             else
             {
@@ -1485,32 +1485,32 @@ namespace KostenberechnungWPF.Dashboards
                     // type, short code, number, status and date at X + 10, 40, 140, 240, 360 and
                     // 440.
                     Paragraph pg = SetHandleText(i.ToString(), false);
-                    pg.SetFixedPosition(retType.PageIndex, imageHeight, ParentGridH - possy - (float)pg.GetHeight().GetValue(), 100f);
+                    pg.SetFixedPosition(retType.PageIndex, imageHeight, ParentGridH - currentY - (float)pg.GetHeight().GetValue(), 100f);
                     retType.canvas.Add(pg);
                     imageHeight += 30f;
 
                     pg = SetHandleText(item.Typ, false);
-                    pg.SetFixedPosition(retType.PageIndex, imageHeight, ParentGridH - possy - (float)pg.GetHeight().GetValue(), 100f);
+                    pg.SetFixedPosition(retType.PageIndex, imageHeight, ParentGridH - currentY - (float)pg.GetHeight().GetValue(), 100f);
                     retType.canvas.Add(pg);
                     imageHeight += 100f;
 
                     pg = SetHandleText(GetKürzelTyp(item.Typ), false);
-                    pg.SetFixedPosition(retType.PageIndex, imageHeight, ParentGridH - possy - (float)pg.GetHeight().GetValue(), 100f);
+                    pg.SetFixedPosition(retType.PageIndex, imageHeight, ParentGridH - currentY - (float)pg.GetHeight().GetValue(), 100f);
                     retType.canvas.Add(pg);
                     imageHeight += 100f;
 
                     pg = SetHandleText(item.Nummer, false);
-                    pg.SetFixedPosition(retType.PageIndex, imageHeight, ParentGridH - possy - (float)pg.GetHeight().GetValue(), 100f);
+                    pg.SetFixedPosition(retType.PageIndex, imageHeight, ParentGridH - currentY - (float)pg.GetHeight().GetValue(), 100f);
                     retType.canvas.Add(pg);
                     imageHeight += 120f;
 
                     pg = SetHandleText("Neu", true);
-                    pg.SetFixedPosition(retType.PageIndex, imageHeight, ParentGridH - possy - (float)pg.GetHeight().GetValue(), 100f);
+                    pg.SetFixedPosition(retType.PageIndex, imageHeight, ParentGridH - currentY - (float)pg.GetHeight().GetValue(), 100f);
                     retType.canvas.Add(pg);
                     imageHeight += 80f;
                     
                     pg = SetHandleText(item.Aufnahmedatum, false);
-                    pg.SetFixedPosition(retType.PageIndex, imageHeight, ParentGridH - possy - (float)pg.GetHeight().GetValue(), 100f);
+                    pg.SetFixedPosition(retType.PageIndex, imageHeight, ParentGridH - currentY - (float)pg.GetHeight().GetValue(), 100f);
                     retType.canvas.Add(pg);
                     // The column position resets for the next row. Rows are 20 units apart.
                     imageHeight = (float)retType.pdfele.Position.X + 10;
@@ -1518,33 +1518,33 @@ namespace KostenberechnungWPF.Dashboards
                     // When the next row would reach the bottom 80 units, the frame for the rows so
                     // far is closed and the table continues on a new page, with both frame and
                     // rows starting at 60.
-                    if(ParentGridH - 80 < possy + 20)
+                    if(ParentGridH - 80 < currentY + 20)
                     {
-                        possy += 20;
+                        currentY += 20;
                         borderPg.SetBorder(new SolidBorder(1));
                         borderPg.SetMarginTop(0f);
                         // The frame spans from the table start to the current row. A start of 200
                         // with five rows, ending at 300, gives a frame height of 100.
-                        borderPg.SetHeight(possy - posX);
+                        borderPg.SetHeight(currentY - posX);
                         borderPg.SetWidth((float)retType.pdfele.Size.X);
                         float postrpy = ParentGridH - posX - (float)borderPg.GetHeight().GetValue();
                         float sizetrpy = (float)borderPg.GetWidth().GetValue();
                         borderPg.SetFixedPosition(retType.pdfele.Page, (float)retType.pdfele.Position.X, postrpy, sizetrpy);
                         retType.canvas.Add(borderPg);
-                        possy = 40;
+                        currentY = 40;
                         posX = 60;
                         retType.pdf.AddNewPage();
                         retType.PageIndex++;
                         retType.canvas.Close();
-                        retType.LastPositionY = (int)possy;
+                        retType.LastPositionY = (int)currentY;
                         retType.canvas = new Canvas(new PdfCanvas(retType.pdf.GetPage(retType.PageIndex)), retType.document.GetPageEffectiveArea(iText.Kernel.Geom.PageSize.A4));
                     }
-                    possy += 20;
+                    currentY += 20;
                 }
 
                 borderPg.SetBorder(new SolidBorder(1));
                 borderPg.SetMarginTop(0f);
-                borderPg.SetHeight(possy - posX);
+                borderPg.SetHeight(currentY - posX);
                 borderPg.SetWidth((float)retType.pdfele.Size.X);
                 float posy = ParentGridH - posX - (float)borderPg.GetHeight().GetValue();
                 float size = (float)borderPg.GetWidth().GetValue();
@@ -1552,19 +1552,19 @@ namespace KostenberechnungWPF.Dashboards
                 retType.canvas.Add(borderPg);
                 // If fewer than 140 units are left below the table, the next content starts on a
                 // new page at offset 40.
-                if(ParentGridH - 100 < possy + 40)
+                if(ParentGridH - 100 < currentY + 40)
                 {
 
-                    possy = 40;
+                    currentY = 40;
                     retType.pdf.AddNewPage();
                     retType.PageIndex++;
                     retType.canvas.Close();
-                    retType.LastPositionY = (int)possy;
+                    retType.LastPositionY = (int)currentY;
                     retType.canvas = new Canvas(new PdfCanvas(retType.pdf.GetPage(retType.PageIndex)), retType.document.GetPageEffectiveArea(iText.Kernel.Geom.PageSize.A4));
                 }
             }
             // Callers pass this end offset on as the start offset of the next list.
-            retType.LastPositionY = (int)possy;
+            retType.LastPositionY = (int)currentY;
             return retType;
         }
 

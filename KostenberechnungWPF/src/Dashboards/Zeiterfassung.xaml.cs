@@ -414,15 +414,15 @@ namespace KostenberechnungWPF.Dashboards
                 {
                     tblData.Add(new TableArbeitszeit( zeit.ID_Arbeit, zeit.ArbeitsZeitBeginn.Replace(currentDate, ""), zeit.ArbeitsZeitEnde.Replace(currentDate, ""), zeit.Taetigkeit, zeit.Projekt, zeit.ArbeitsZeitMinuten));
                     realeTime += double.Parse(zeit.ArbeitsZeitMinuten) / 60 / 60;
-                    string olZ = "";
+                    string letzterPauseBeginn = "";
                     foreach (UserData.ArbeitsZeit userData in user.listeArbeitszeit)
                     {
                         if ( userData.ArbeitsZeitBeginn.Contains(currentDate) ) 
                         {
-                            if (userData.PauseBeginn != null && olZ != userData.PauseBeginn)
+                            if (userData.PauseBeginn != null && letzterPauseBeginn != userData.PauseBeginn)
                             {
                                 tblData.Add(new TableArbeitszeit(zeit.ID_Arbeit, userData.PauseBeginn.Replace(currentDate, ""), userData.PauseEnde.Replace(currentDate, ""), "Pause", "-", (DateTime.Parse(userData.PauseEnde) - DateTime.Parse(userData.PauseBeginn)).TotalSeconds.ToString()));
-                                olZ = userData.PauseBeginn;
+                                letzterPauseBeginn = userData.PauseBeginn;
                             }
                         } 
                     }

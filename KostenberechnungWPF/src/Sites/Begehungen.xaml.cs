@@ -998,7 +998,7 @@ namespace KostenberechnungWPF.Sites
             if (tblMngl.GetSelectedRow == null)
                 return;
             var rw = tblMngl.GetSelectedRow;
-            var rwb = tblBeghg.GetSelectedRow;
+            var beghg = tblBeghg.GetSelectedRow;
             LoadingScreen(true);
             Thread thr = new Thread(() =>
             {
@@ -1014,7 +1014,7 @@ namespace KostenberechnungWPF.Sites
                 {
                     // The copy is linked to the inspection currently selected, which may differ
                     // from the inspection of the original.
-                    DatabaseHandler.SetTicketBegehung(newMangel["ID_Mngel"].ToString(), rwb["ID_Beghg"].ToString(), false);
+                    DatabaseHandler.SetTicketBegehung(newMangel["ID_Mngel"].ToString(), beghg["ID_Beghg"].ToString(), false);
                     // The new ticket goes into the filtered list only if that list already has
                     // entries. It is also added to itemsSource if it is not there yet.
                     if (!tblMngl.GetFilteredItems().Contains(newMangel) && tblMngl.GetFilteredItems().Count > 0)

@@ -153,10 +153,10 @@ namespace KostenberechnungWPF.Sites
                                 foreach (DataRow r in rws)
                                 {
                                     var code = r.RowStringByColumnName("TeilleistungsNr");
-                                    var cound = r.RowStringByColumnName("Anzahl");
+                                    var anzahl = r.RowStringByColumnName("Anzahl");
                                     var it = listeEntry.FindAll(x => x["Codetext"].ToString() == code);
 
-                                    it.ForEach(x => x["Found"] = cound);
+                                    it.ForEach(x => x["Found"] = anzahl);
                                     it.ForEach(x => listeEntry[listeEntry.IndexOf(x)] = x);
                                 }
 
@@ -165,10 +165,10 @@ namespace KostenberechnungWPF.Sites
                                 foreach (DataRow r in rws2)
                                 {
                                     var code = r.RowStringByColumnName("AllplanText");
-                                    var cound = r.RowStringByColumnName("Anzahl");
+                                    var anzahl = r.RowStringByColumnName("Anzahl");
                                     var it = listeEntry.FindAll(x => x["Codetext"].ToString() == code);
 
-                                    it.ForEach(x => x["ZuOr"] = cound);
+                                    it.ForEach(x => x["ZuOr"] = anzahl);
                                     it.ForEach(x => listeEntry[listeEntry.IndexOf(x)] = x);
                                 }
 
@@ -207,10 +207,10 @@ namespace KostenberechnungWPF.Sites
                         foreach (DataRow r in rws)
                         {
                             var code = r.RowStringByColumnName("TeilleistungsNr");
-                            var cound = r.RowStringByColumnName("Anzahl");
+                            var anzahl = r.RowStringByColumnName("Anzahl");
                             var it = listeEntry.FindAll(x => x["Codetext"].ToString() == code);
 
-                            it.ForEach(x => x["Found"] = cound);
+                            it.ForEach(x => x["Found"] = anzahl);
                             it.ForEach(x => listeEntry[listeEntry.IndexOf(x)] = x);
                         }
 
@@ -219,10 +219,10 @@ namespace KostenberechnungWPF.Sites
                         foreach (DataRow r in rws2)
                         {
                             var code = r.RowStringByColumnName("AllplanText");
-                            var cound = r.RowStringByColumnName("Anzahl");
+                            var anzahl = r.RowStringByColumnName("Anzahl");
                             var it = listeEntry.FindAll(x => x["Codetext"].ToString() == code);
 
-                            it.ForEach(x => x["ZuOr"] = cound);
+                            it.ForEach(x => x["ZuOr"] = anzahl);
                             it.ForEach(x => listeEntry[listeEntry.IndexOf(x)] = x);
                         }
                         // An Hand der Allright Bauteil Liste herussuchen welcher Prefix dazu gehört 

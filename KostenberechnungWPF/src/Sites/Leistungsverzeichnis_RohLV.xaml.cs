@@ -1077,7 +1077,7 @@ namespace KostenberechnungWPF.Sites
         {
             if (rohLvZuorTbl.GetSelectedRow == null) return;
             if (prjLvTable.GetSelectedRow == null) return;
-            var gvr = rohLvZuorTbl.GetSelectedRow;
+            var rohlv = rohLvZuorTbl.GetSelectedRow;
             var rw = prjLvTable.GetSelectedRow["ID_LvPLv"].ToString();
             var cr = rohlvImportTbl.GetSelectedRow;
             if (cr == null) return;
@@ -1101,7 +1101,7 @@ namespace KostenberechnungWPF.Sites
 
             var posZuordnung = new LeistungsverzeichnisPosEintrag();
             posZuordnung.ReloadSetupTree(rw);
-            posZuordnung.ImportAusRohLV(gvr, cr);
+            posZuordnung.ImportAusRohLV(rohlv, cr);
 
             posZuordnung.ShowDialog();
 

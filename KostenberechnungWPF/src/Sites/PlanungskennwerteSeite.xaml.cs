@@ -347,8 +347,8 @@ namespace KostenberechnungWPF.Sites
                                     // at least one digit 1–9 anywhere in Norm. For v = 3, z = 1
                                     // the Norm "312" matches and "310" does not, since 0 is
                                     // outside [1-9].
-                                    string ptt = v + "" + z + "[1-9]+$*";
-                                    if (Regex.Matches(gruppe.Norm, ptt).Count > 0)
+                                    string pattern = v + "" + z + "[1-9]+$*";
+                                    if (Regex.Matches(gruppe.Norm, pattern).Count > 0)
                                     {
                                         // The third-level number is the whole Norm, parsed. A Norm
                                         // that is not a plain integer throws FormatException out
