@@ -280,13 +280,13 @@ namespace Office_Updater
                     using (Stream ftpStream = request.GetResponse().GetResponseStream())
                     {
                         byte[] buffy = new byte[10240];
-                        int byter;
-                        while ((byter = ftpStream.Read(buffy, 0, buffy.Length)) > 0)
+                        int bytesRead;
+                        while ((bytesRead = ftpStream.Read(buffy, 0, buffy.Length)) > 0)
                         {
                             if (!isWorking)
                                 return;
 
-                            fileStream.Write(buffy, 0, byter);
+                            fileStream.Write(buffy, 0, bytesRead);
                         }
                     }
                 }
@@ -413,21 +413,21 @@ namespace Office_Updater
                                 if (bytecur > byteinfo)
                                     bytecur = byteinfo;
 
-                                int byter;
-                                while ((byter = ftpStream.Read(buffy, 0, buffy.Length)) > 0)
+                                int bytesRead;
+                                while ((bytesRead = ftpStream.Read(buffy, 0, buffy.Length)) > 0)
                                 {
                                     if (!isWorking)
                                         return;
                                     try
                                     {
-                                        bytecur += byter;
+                                        bytecur += bytesRead;
                                         SetProgressCur(curr, i, "Downloade " + item + " ...", bytecur, byteinfo);
                                     }
                                     catch (Exception ex)
                                     {
                                         Console.WriteLine(ex.Message);
                                     }
-                                    fileStream.Write(buffy, 0, byter);
+                                    fileStream.Write(buffy, 0, bytesRead);
                                 }
                             }
                         }
@@ -497,14 +497,14 @@ namespace Office_Updater
                     using (Stream ftpStream = request.GetResponse().GetResponseStream())
                     {
                         byte[] buffy = new byte[10240];
-                        int byter;
-                        while ((byter = ftpStream.Read(buffy, 0, buffy.Length)) > 0)
+                        int bytesRead;
+                        while ((bytesRead = ftpStream.Read(buffy, 0, buffy.Length)) > 0)
                         {
                             if (!isWorking)
                                 return;
 
                             int progress = (int)(((fileStream.Position + 1) * 100) / bytes);
-                            fileStream.Write(buffy, 0, byter);
+                            fileStream.Write(buffy, 0, bytesRead);
                             SetProgressCur(progress, 100, "Lade Datei herunter...", 1, 1);
                         }
                     }
