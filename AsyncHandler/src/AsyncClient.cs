@@ -51,7 +51,7 @@ namespace AsyncHandler
 
         public bool InitClient(string ip, int port)
         {
-            var iip = "";
+            var resolvedIp = "";
 
             // Kein Dev Server, Name prüfen
             if (ip != "192.168.33.11")
@@ -63,13 +63,13 @@ namespace AsyncHandler
                 Uri myUri = new Uri(ip);
                 try
                 {
-                    iip = Dns.GetHostAddresses(myUri.Host)[0].ToString();
+                    resolvedIp = Dns.GetHostAddresses(myUri.Host)[0].ToString();
                 }
                 catch (Exception e)
                 {
                     System.Console.WriteLine(e.Message);
                 }
-                if (iip == "")
+                if (resolvedIp == "")
                 {
                     // Nochmal prüfen
                     try
@@ -88,7 +88,7 @@ namespace AsyncHandler
                         myUri = new Uri(ip);
                         try
                         {
-                            iip = Dns.GetHostAddresses(myUri.Host)[0].ToString();
+                            resolvedIp = Dns.GetHostAddresses(myUri.Host)[0].ToString();
                         }
                         catch (Exception e)
                         {
@@ -105,10 +105,10 @@ namespace AsyncHandler
             }
             else
             {
-                iip = ip;
+                resolvedIp = ip;
             }
 
-            IPAddress serverip = IPAddress.Parse(iip);
+            IPAddress serverip = IPAddress.Parse(resolvedIp);
             client = new TcpClient();
             client.Client.ReceiveBufferSize = 9999999;
 

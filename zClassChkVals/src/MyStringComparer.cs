@@ -122,7 +122,7 @@ namespace zClassChkVals
 
             int j;
             float gestimmt;
-            int pbv;
+            int missCount;
 
             // Unless SortVars is on, the first string decides the loop length and the second is
             // only searched, so swapping the arguments can change the score.
@@ -157,7 +157,7 @@ namespace zClassChkVals
                 return var1.Length == var2.Length ? 1.0f : 0.0f;
             j = 0;
             gestimmt = 0.0f;
-            pbv = 0;
+            missCount = 0;
             for (int i = 0; i < _lastmatrix.Length; i++)
             {
                 // j is kept below var2.Length.
@@ -165,7 +165,7 @@ namespace zClassChkVals
                 {
                     _lastmatrix[i] = 1;
                     if (_putBack)
-                        pbv = 0;
+                        missCount = 0;
                 }
                 else
                 {
@@ -219,8 +219,8 @@ namespace zClassChkVals
 
                         // When several characters in a row miss, the run length is used instead.
                         // Two misses in a string of length 10 score 0.8 on the third.
-                        if (pbv > 0)
-                            faktorF = (float)(1.0 - (float)pbv / (float)var1.Length);
+                        if (missCount > 0)
+                            faktorF = (float)(1.0 - (float)missCount / (float)var1.Length);
 
                         // Near-matches below MaxAway count as nothing, so the default of 0.9 keeps
                         // only very close hits.
@@ -237,8 +237,8 @@ namespace zClassChkVals
                     {
                         float faktorF = (float)(1.0 - (float)faktorB / (float)var2.Length);
 
-                        if (pbv > 0)
-                            faktorF = (float)(1.0 - (float)pbv / (float)var1.Length);
+                        if (missCount > 0)
+                            faktorF = (float)(1.0 - (float)missCount / (float)var1.Length);
 
                         if (faktorF < _maxAway)
                             faktorF = 0.0f;
@@ -251,8 +251,8 @@ namespace zClassChkVals
                     {
                         float faktorF = (float)(1.0 - (float)faktor / (float)var2.Length);
 
-                        if (pbv > 0)
-                            faktorF = (float)(1.0 - (float)pbv / (float)var1.Length);
+                        if (missCount > 0)
+                            faktorF = (float)(1.0 - (float)missCount / (float)var1.Length);
 
                         if (faktorF < _maxAway)
                             faktorF = 0.0f;
@@ -265,8 +265,8 @@ namespace zClassChkVals
                     {
                         float faktorF = (float)(1.0 - (float)faktorB / (float)var2.Length);
 
-                        if (pbv > 0)
-                            faktorF = (float)(1.0 - (float)pbv / (float)var1.Length);
+                        if (missCount > 0)
+                            faktorF = (float)(1.0 - (float)missCount / (float)var1.Length);
 
                         if (faktorF < _maxAway)
                             faktorF = 0.0f;
@@ -278,8 +278,8 @@ namespace zClassChkVals
                     {
                         float faktorF = (float)(1.0 - (float)faktor / (float)var2.Length);
 
-                        if (pbv > 0)
-                            faktorF = (float)(1.0 - (float)pbv / (float)var1.Length);
+                        if (missCount > 0)
+                            faktorF = (float)(1.0 - (float)missCount / (float)var1.Length);
 
                         if (faktorF < _maxAway)
                             faktorF = 0.0f;
@@ -289,7 +289,7 @@ namespace zClassChkVals
                     }
                     // The run of misses keeps growing. PutBack resets it only when characters
                     // match directly.
-                    pbv++;
+                    missCount++;
                 }
                 gestimmt = gestimmt + _lastmatrix[i];
                 // j stops at the last index, so once the second string runs out, every remaining

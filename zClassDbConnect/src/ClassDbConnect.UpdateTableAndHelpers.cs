@@ -867,12 +867,12 @@ namespace zClassDbConnect
             if (value != null && value.ToString() != "") ret = value.ToString();
             if (ret != null && maxLength > 0 && ret.Length > maxLength)
             {
-                string pmp = partMaxLengthPostfix != null ? partMaxLengthPostfix : "";
-                int x = pmp.Length;
+                string postfix = partMaxLengthPostfix != null ? partMaxLengthPostfix : "";
+                int x = postfix.Length;
                 // The result keeps exactly maxLength characters including the postfix. For
                 // example, "abcdefgh" with 5 and ".." gives "abc..". A postfix longer than
                 // maxLength makes Substring throw ArgumentOutOfRangeException.
-                ret = (ret.Substring(0, (maxLength - x))) + pmp;
+                ret = (ret.Substring(0, (maxLength - x))) + postfix;
             }
             return ret;
         }

@@ -380,9 +380,9 @@ namespace zClassPDFExport
             DataTable table = sqlClass.zFktGetDataFromSQL(sql);
             if (table.Rows.Count > 0)
             {
-                string ows = table.Rows[0]["Person"].ToString();
+                string bauleiter = table.Rows[0]["Person"].ToString();
 
-                results.Add(zPDFVariable.Bauleiter.ToString(), ows);
+                results.Add(zPDFVariable.Bauleiter.ToString(), bauleiter);
             }
         }
 

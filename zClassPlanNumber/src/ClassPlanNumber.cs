@@ -2211,76 +2211,76 @@ namespace zClassPlanNumber
             {
                 if (!dccA1ad)
                 {
-                    DataTable tu0 = zInsSqlCon.zFktGetDataFromSQL(zInsSqlCon.sqlA1.Replace(zInsSqlCon.sqlDccAufGwPlaceHolder, fktSqlId(AufGwId)));
-                    if (tu0 != null)
+                    DataTable dccTable = zInsSqlCon.zFktGetDataFromSQL(zInsSqlCon.sqlA1.Replace(zInsSqlCon.sqlDccAufGwPlaceHolder, fktSqlId(AufGwId)));
+                    if (dccTable != null)
                     {
                         planValue val = new planValue();
                         val.setDef(planDefinitions.DCCA1);
                         val.isPlanEntry = false;
                         val.entryName = "DccA1";
-                        tu0.TableName = val.entryDefinition.ToString();
-                        if (!ds.Tables.Contains(tu0.TableName))
-                            ds.Tables.Add(tu0);
+                        dccTable.TableName = val.entryDefinition.ToString();
+                        if (!ds.Tables.Contains(dccTable.TableName))
+                            ds.Tables.Add(dccTable);
                         planVal.Add(val);
                     }
                 }
                 if (!dccA2ad)
                 {
-                    DataTable tu0 = zInsSqlCon.zFktGetDataFromSQL(zInsSqlCon.sqlA2.Replace(zInsSqlCon.sqlDccAufGwPlaceHolder, fktSqlId(AufGwId)));
-                    if (tu0 != null)
+                    DataTable dccTable = zInsSqlCon.zFktGetDataFromSQL(zInsSqlCon.sqlA2.Replace(zInsSqlCon.sqlDccAufGwPlaceHolder, fktSqlId(AufGwId)));
+                    if (dccTable != null)
                     {
                         planValue val = new planValue();
                         val.setDef(planDefinitions.DCCA2);
                         val.isPlanEntry = false;
                         val.entryName = "DccA2";
-                        tu0.TableName = val.entryDefinition.ToString();
-                        if (!ds.Tables.Contains(tu0.TableName))
-                            ds.Tables.Add(tu0);
+                        dccTable.TableName = val.entryDefinition.ToString();
+                        if (!ds.Tables.Contains(dccTable.TableName))
+                            ds.Tables.Add(dccTable);
                         planVal.Add(val);
                     }
                 }
                 if (!dccA3ad)
                 {
-                    DataTable tu0 = zInsSqlCon.zFktGetDataFromSQL(zInsSqlCon.sqlA3.Replace(zInsSqlCon.sqlDccAufGwPlaceHolder, fktSqlId(AufGwId)));
-                    if (tu0 != null)
+                    DataTable dccTable = zInsSqlCon.zFktGetDataFromSQL(zInsSqlCon.sqlA3.Replace(zInsSqlCon.sqlDccAufGwPlaceHolder, fktSqlId(AufGwId)));
+                    if (dccTable != null)
                     {
                         planValue val = new planValue();
                         val.setDef(planDefinitions.DCCA3);
                         val.isPlanEntry = false;
                         val.entryName = "DccA3";
-                        tu0.TableName = val.entryDefinition.ToString();
-                        if (!ds.Tables.Contains(tu0.TableName))
-                            ds.Tables.Add(tu0);
+                        dccTable.TableName = val.entryDefinition.ToString();
+                        if (!ds.Tables.Contains(dccTable.TableName))
+                            ds.Tables.Add(dccTable);
                         planVal.Add(val);
                     }
                 }
                 if (!dccN1ad)
                 {
-                    DataTable tu0 = zInsSqlCon.zFktGetDataFromSQL(zInsSqlCon.sqlN1.Replace(zInsSqlCon.sqlDccAufGwPlaceHolder, fktSqlId(AufGwId)));
-                    if (tu0 != null)
+                    DataTable dccTable = zInsSqlCon.zFktGetDataFromSQL(zInsSqlCon.sqlN1.Replace(zInsSqlCon.sqlDccAufGwPlaceHolder, fktSqlId(AufGwId)));
+                    if (dccTable != null)
                     {
                         planValue val = new planValue();
                         val.setDef(planDefinitions.DCCN1);
                         val.isPlanEntry = false;
                         val.entryName = "DccN1";
-                        tu0.TableName = val.entryDefinition.ToString();
-                        if (!ds.Tables.Contains(tu0.TableName))
-                            ds.Tables.Add(tu0);
+                        dccTable.TableName = val.entryDefinition.ToString();
+                        if (!ds.Tables.Contains(dccTable.TableName))
+                            ds.Tables.Add(dccTable);
                         planVal.Add(val);
                     }
                 }
                 if (!dccA4ad)
                 {
-                    DataTable tu0 = zInsSqlCon.zFktGetDataFromSQL(zInsSqlCon.sqlA4.Replace(zInsSqlCon.sqlDccAufGwPlaceHolder, fktSqlId(AufGwId)));
-                    if (tu0 != null)
+                    DataTable dccTable = zInsSqlCon.zFktGetDataFromSQL(zInsSqlCon.sqlA4.Replace(zInsSqlCon.sqlDccAufGwPlaceHolder, fktSqlId(AufGwId)));
+                    if (dccTable != null)
                     {
                         planValue val = new planValue();
                         val.setDef(planDefinitions.DCCA4);
                         val.isPlanEntry = false;
                         val.entryName = "DccA4";
-                        tu0.TableName = val.entryDefinition.ToString();
-                        if (!ds.Tables.Contains(tu0.TableName))
-                            ds.Tables.Add(tu0);
+                        dccTable.TableName = val.entryDefinition.ToString();
+                        if (!ds.Tables.Contains(dccTable.TableName))
+                            ds.Tables.Add(dccTable);
                         planVal.Add(val);
                     }
                 }
