@@ -1447,11 +1447,11 @@ namespace KostenberechnungWPF.Dashboards
 
             // A following list starts 40 below the previous list's end. A start of 300 gives 340.
             // The first list uses the element's Y.
-            float posX = posStart > 0 ? posStart + 40f : (float)retType.pdfele.Position.Y;
+            float startY = posStart > 0 ? posStart + 40f : (float)retType.pdfele.Position.Y;
             // Columns start 10 right of the element's X.
-            float imageHeight = (float)retType.pdfele.Position.X + 10;
+            float columnX = (float)retType.pdfele.Position.X + 10;
             Paragraph borderPg = new Paragraph("");
-            float currentY = posX;
+            float currentY = startY;
             // An empty list draws "Keine" in a 22-high frame and moves on by one 20-unit row.
             if (tagesbericht.TicketListe.Count == 0)
             {
@@ -1462,7 +1462,7 @@ namespace KostenberechnungWPF.Dashboards
                 pg2.SetWidth(100f);
                 float posy1 = ParentGridH - currentY - (float)pg2.GetHeight().GetValue();
                 float size1 = (float)retType.pdfele.Size.X;
-                pg2.SetFixedPosition(retType.PageIndex, imageHeight + 20, posy1, size1);
+                pg2.SetFixedPosition(retType.PageIndex, columnX + 20, posy1, size1);
                 retType.canvas.Add(pg2);
 
                 borderPg.SetBorder(new SolidBorder(1));
@@ -1478,42 +1478,42 @@ namespace KostenberechnungWPF.Dashboards
             else
             {
                 int i = 1;
-                imageHeight = (float)retType.pdfele.Position.X + 10;
+                columnX = (float)retType.pdfele.Position.X + 10;
                 foreach (var item in tagesbericht.TicketListe)
                 {
                     // The column steps are 30, 100, 100, 120 and 80. From X + 10 this puts index,
                     // type, short code, number, status and date at X + 10, 40, 140, 240, 360 and
                     // 440.
                     Paragraph pg = SetHandleText(i.ToString(), false);
-                    pg.SetFixedPosition(retType.PageIndex, imageHeight, ParentGridH - currentY - (float)pg.GetHeight().GetValue(), 100f);
+                    pg.SetFixedPosition(retType.PageIndex, columnX, ParentGridH - currentY - (float)pg.GetHeight().GetValue(), 100f);
                     retType.canvas.Add(pg);
-                    imageHeight += 30f;
+                    columnX += 30f;
 
                     pg = SetHandleText(item.Typ, false);
-                    pg.SetFixedPosition(retType.PageIndex, imageHeight, ParentGridH - currentY - (float)pg.GetHeight().GetValue(), 100f);
+                    pg.SetFixedPosition(retType.PageIndex, columnX, ParentGridH - currentY - (float)pg.GetHeight().GetValue(), 100f);
                     retType.canvas.Add(pg);
-                    imageHeight += 100f;
+                    columnX += 100f;
 
                     pg = SetHandleText(GetKürzelTyp(item.Typ), false);
-                    pg.SetFixedPosition(retType.PageIndex, imageHeight, ParentGridH - currentY - (float)pg.GetHeight().GetValue(), 100f);
+                    pg.SetFixedPosition(retType.PageIndex, columnX, ParentGridH - currentY - (float)pg.GetHeight().GetValue(), 100f);
                     retType.canvas.Add(pg);
-                    imageHeight += 100f;
+                    columnX += 100f;
 
                     pg = SetHandleText(item.Nummer, false);
-                    pg.SetFixedPosition(retType.PageIndex, imageHeight, ParentGridH - currentY - (float)pg.GetHeight().GetValue(), 100f);
+                    pg.SetFixedPosition(retType.PageIndex, columnX, ParentGridH - currentY - (float)pg.GetHeight().GetValue(), 100f);
                     retType.canvas.Add(pg);
-                    imageHeight += 120f;
+                    columnX += 120f;
 
                     pg = SetHandleText("Neu", true);
-                    pg.SetFixedPosition(retType.PageIndex, imageHeight, ParentGridH - currentY - (float)pg.GetHeight().GetValue(), 100f);
+                    pg.SetFixedPosition(retType.PageIndex, columnX, ParentGridH - currentY - (float)pg.GetHeight().GetValue(), 100f);
                     retType.canvas.Add(pg);
-                    imageHeight += 80f;
+                    columnX += 80f;
                     
                     pg = SetHandleText(item.Aufnahmedatum, false);
-                    pg.SetFixedPosition(retType.PageIndex, imageHeight, ParentGridH - currentY - (float)pg.GetHeight().GetValue(), 100f);
+                    pg.SetFixedPosition(retType.PageIndex, columnX, ParentGridH - currentY - (float)pg.GetHeight().GetValue(), 100f);
                     retType.canvas.Add(pg);
                     // The column position resets for the next row. Rows are 20 units apart.
-                    imageHeight = (float)retType.pdfele.Position.X + 10;
+                    columnX = (float)retType.pdfele.Position.X + 10;
                     i++;
                     // When the next row would reach the bottom 80 units, the frame for the rows so
                     // far is closed and the table continues on a new page, with both frame and
@@ -1525,14 +1525,14 @@ namespace KostenberechnungWPF.Dashboards
                         borderPg.SetMarginTop(0f);
                         // The frame spans from the table start to the current row. A start of 200
                         // with five rows, ending at 300, gives a frame height of 100.
-                        borderPg.SetHeight(currentY - posX);
+                        borderPg.SetHeight(currentY - startY);
                         borderPg.SetWidth((float)retType.pdfele.Size.X);
-                        float postrpy = ParentGridH - posX - (float)borderPg.GetHeight().GetValue();
+                        float postrpy = ParentGridH - startY - (float)borderPg.GetHeight().GetValue();
                         float sizetrpy = (float)borderPg.GetWidth().GetValue();
                         borderPg.SetFixedPosition(retType.pdfele.Page, (float)retType.pdfele.Position.X, postrpy, sizetrpy);
                         retType.canvas.Add(borderPg);
                         currentY = 40;
-                        posX = 60;
+                        startY = 60;
                         retType.pdf.AddNewPage();
                         retType.PageIndex++;
                         retType.canvas.Close();
@@ -1544,9 +1544,9 @@ namespace KostenberechnungWPF.Dashboards
 
                 borderPg.SetBorder(new SolidBorder(1));
                 borderPg.SetMarginTop(0f);
-                borderPg.SetHeight(currentY - posX);
+                borderPg.SetHeight(currentY - startY);
                 borderPg.SetWidth((float)retType.pdfele.Size.X);
-                float posy = ParentGridH - posX - (float)borderPg.GetHeight().GetValue();
+                float posy = ParentGridH - startY - (float)borderPg.GetHeight().GetValue();
                 float size = (float)borderPg.GetWidth().GetValue();
                 borderPg.SetFixedPosition(retType.pdfele.Page, (float)retType.pdfele.Position.X, posy, size);
                 retType.canvas.Add(borderPg);

@@ -743,11 +743,11 @@ namespace KostenberechnungWPF.Sites
                                 foreach (DataRow dr in database1.Rows)
                                 {
                                     var code = dr.RowStringByColumnName("TeilleistungsNr");
-                                    var cound = dr.RowIntByColumnName("Anzahl");
+                                    var anzahl = dr.RowIntByColumnName("Anzahl");
                                     // FindAll scans every entry read so far, not only the lines of
                                     // the current batch.
                                     var list = LastReadFileEntries.FindAll(x => x["Codetext"].ToString() == code);
-                                    list.ForEach(x => x["Found"] = cound);
+                                    list.ForEach(x => x["Found"] = anzahl);
                                     list.ForEach(x => LastReadFileEntries[LastReadFileEntries.IndexOf(x)] = x);
 
                                 }
@@ -779,13 +779,13 @@ namespace KostenberechnungWPF.Sites
                                     if (js != null)
                                     {
                                         var assign = js["assignID"].ToString();
-                                        var cound = ls_database2.FindAll(x => x["assignID"].ToString() == assign).ToList();
+                                        var zuordnungen = ls_database2.FindAll(x => x["assignID"].ToString() == assign).ToList();
                                         // A single row with this assignID is a code-text-only
                                         // assignment and applies to every entry with the code.
                                         // More rows are extra conditions, and an entry qualifies
                                         // only if every one of them, the Codetext row included,
                                         // equals the entry's field exactly.
-                                        if (cound.Count == 1)
+                                        if (zuordnungen.Count == 1)
                                         {
                                             var list = LastReadFileEntries.FindAll(x => x["Codetext"].ToString() == codetex);
                                             // The three arrays grow together, and ZuOrArr always
@@ -802,7 +802,7 @@ namespace KostenberechnungWPF.Sites
                                             ids.ForEach(x =>
                                             {
                                                 var isOk = true;
-                                                foreach (JObject jo in cound)
+                                                foreach (JObject jo in zuordnungen)
                                                 {
                                                     var chk = jo["AllplanSpalte"].ToString();
                                                     // Maps database column names to the file's header
@@ -875,9 +875,9 @@ namespace KostenberechnungWPF.Sites
                         foreach (DataRow dr in database1.Rows)
                         {
                             var code = dr.RowStringByColumnName("TeilleistungsNr");
-                            var cound = dr.RowIntByColumnName("Anzahl");
+                            var anzahl = dr.RowIntByColumnName("Anzahl");
                             var list = LastReadFileEntries.FindAll(x => x["Codetext"].ToString() == code);
-                            list.ForEach(x => x["Found"] = cound);
+                            list.ForEach(x => x["Found"] = anzahl);
                             list.ForEach(x => LastReadFileEntries[LastReadFileEntries.IndexOf(x)] = x);
 
                         }
@@ -903,8 +903,8 @@ namespace KostenberechnungWPF.Sites
                             if (js != null)
                             {
                                 var assign = js["assignID"].ToString();
-                                var cound = ls_database2.FindAll(x => x["assignID"].ToString() == assign).ToList();
-                                if (cound.Count == 1)
+                                var zuordnungen = ls_database2.FindAll(x => x["assignID"].ToString() == assign).ToList();
+                                if (zuordnungen.Count == 1)
                                 {
                                     var list = LastReadFileEntries.FindAll(x => x["Codetext"].ToString() == codetex);
                                     list.ForEach(x => ((JArray)x["ZuOrArr"]).Add(1));
@@ -920,7 +920,7 @@ namespace KostenberechnungWPF.Sites
                                     ids.ForEach(x =>
                                     {
                                         var isOk = true;
-                                        foreach (JObject jo in cound)
+                                        foreach (JObject jo in zuordnungen)
                                         {
                                             var chk = jo["AllplanSpalte"].ToString();
                                             switch (chk)
@@ -1177,8 +1177,8 @@ namespace KostenberechnungWPF.Sites
                 var js = ls_database2.Find(x => x["AllplanSpalte"].ToString() == "Codetext" && x["AllplanText"].ToString() == codetex);
                 if (js == null) return;
                 var assign = js["assignID"].ToString();
-                var cound = ls_database2.FindAll(x => x["assignID"].ToString() == assign).ToList();
-                if (cound.Count == 1)
+                var zuordnungen = ls_database2.FindAll(x => x["assignID"].ToString() == assign).ToList();
+                if (zuordnungen.Count == 1)
                 {
                     var list = LastReadFileEntries.FindAll(x => x["Codetext"].ToString() == codetex);
                     list.ForEach(x => ((JArray)x["ZuOrArr"]).Add(1));
@@ -1193,7 +1193,7 @@ namespace KostenberechnungWPF.Sites
                     ids.ForEach(x =>
                     {
                         var isOk = true;
-                        foreach (JObject jo in cound)
+                        foreach (JObject jo in zuordnungen)
                         {
                             var chk = jo["AllplanSpalte"].ToString();
                             switch (chk)

@@ -458,8 +458,8 @@ namespace KostenberechnungWPF.Sites
             // The tree is reloaded before the stored locations are selected again below.
             treeViewGeb.ReloadTree();
 
-            List<string> HBaAbs = result[5] as List<string>;
-            List<string> HBaUts = result[6] as List<string>;
+            List<string> Gebaeude = result[5] as List<string>;
+            List<string> Abschnitte = result[6] as List<string>;
             List<string> Etagen = result[7] as List<string>;
             List<string> Räume = result[8] as List<string>;
             List<string> Geb = result[9] as List<string>;
@@ -483,14 +483,14 @@ namespace KostenberechnungWPF.Sites
 
 
             // The stored IDs are selected level by level: buildings, sections, floors, rooms.
-            foreach (string s in HBaAbs)
+            foreach (string s in Gebaeude)
             {
                 var t = treeViewGeb.GetTreePartFromID(s);
                 treeViewGeb.SetSelected(t);
             }
 
 
-            foreach (string s in HBaUts)
+            foreach (string s in Abschnitte)
             {
                 var t = treeViewGeb.GetTreePartFromID(s);
                 treeViewGeb.SetSelected(t);
@@ -539,14 +539,14 @@ namespace KostenberechnungWPF.Sites
             List<JObject> personen = DatabaseHandler.GetPersoZuFirma(Mangel["Firma_ID"].ToString(), false, false).toListJObject();
             result[4] = personen;
 
-            List<JObject> HBaAbs = DatabaseHandler.GetMangelLokationFromID(selected["ID_Mngel"].ToString());
+            List<JObject> lokationen = DatabaseHandler.GetMangelLokationFromID(selected["ID_Mngel"].ToString());
 
             List<JObject> kollis = DatabaseHandler.GetKollisFromMangel(selected["ID_Mngel"].ToString());
 
             List<string> hab = new List<string>();
             List<string> hbg = new List<string>();
-            List<string> heta = new List<string>();
-            List<string> hroom = new List<string>();
+            List<string> hbab = new List<string>();
+            List<string> hetag = new List<string>();
             List<string> hraum = new List<string>();
 
             List<string> geb = new List<string>();
@@ -555,7 +555,7 @@ namespace KostenberechnungWPF.Sites
             List<string> raum = new List<string>();
             // Each location row can name a building, section, floor and room. Empty IDs are
             // skipped.
-            foreach (var item in HBaAbs)
+            foreach (var item in lokationen)
             {
                 string hraumid = item["HRaum_ID"].ToString();
                 string hetagid = item["HEtag_ID"].ToString();
@@ -579,13 +579,13 @@ namespace KostenberechnungWPF.Sites
                 if (hbaabid.Length > 0 && hab.Contains(hbaabid) == false)
                 {
                     hab.Add(hbaabid);
-                    heta.Add(hbaabid);
+                    hbab.Add(hbaabid);
                     bab.Add(babname);
                 }
                 if (hetagid.Length > 0 && hab.Contains(hetagid) == false)
                 {
                     hab.Add(hetagid);
-                    hroom.Add(hetagid);
+                    hetag.Add(hetagid);
                     eta.Add(etaname);
                 }
                 if (hraumid.Length > 0 && hab.Contains(hraumid) == false)
@@ -597,8 +597,8 @@ namespace KostenberechnungWPF.Sites
             }
 
             result[5] = hbg;
-            result[6] = heta;
-            result[7] = hroom;
+            result[6] = hbab;
+            result[7] = hetag;
             result[8] = hraum;
             result[9] = geb;
             result[10] = bab;
