@@ -25,6 +25,7 @@ namespace Tests
             Assert.True(unc.zFktOpenConn(connid));
             Assert.True(unc.zFktOpenConn(connid));
             Assert.Equal(2, unc.zFktGetUsage(connid));
+            Assert.Equal(0, Zeilen("tblCnfigCnect", "ConnID LIKE '%geh''eim%'"));   // the password is not stored
             Assert.True(unc.zFktCloseConn(connid));
             Assert.True(unc.zFktConnIsOpen(connid));
             Assert.Equal(1, unc.zFktGetUsage(connid));

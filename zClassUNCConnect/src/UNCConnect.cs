@@ -38,6 +38,12 @@ namespace zClassUNCConnect
             return connid;
         }
 
+        // tblCnfigCnect keeps the ConnID without its password.
+        private static string zFktSqlConnID(string connid)
+        {
+            return zFktSqlText(zFktConnIDForLog(connid));
+        }
+
         private string[] zFktGetConnIDParts(string connid)
         {
             try
@@ -73,7 +79,7 @@ namespace zClassUNCConnect
         public bool zFktConnIsOpen(string connid)
         {
             var zInsDataTable = zInsDB.zFktGetDataFromSQL(
-                "select Zähler from tblCnfigCnect where ConnID = '" + zFktSqlText(connid) + 
+                "select Zähler from tblCnfigCnect where ConnID = '" + zFktSqlConnID(connid) + 
                 "' and ClientPC = '" + zFktSqlText(clientpc) + "' and ClientUser = '" + zFktSqlText(clientuser) + "'");
             if (zInsDataTable.Rows.Count > 0)
             {
@@ -85,7 +91,7 @@ namespace zClassUNCConnect
         public int zFktGetUsage(string connid)
         {
             var zInsDataTable = zInsDB.zFktGetDataFromSQL(
-                "select Zähler from tblCnfigCnect where ConnID = '" + zFktSqlText(connid) +
+                "select Zähler from tblCnfigCnect where ConnID = '" + zFktSqlConnID(connid) +
                 "' and ClientPC = '" + zFktSqlText(clientpc) + "' and ClientUser = '" + zFktSqlText(clientuser) + "'");
             if (zInsDataTable.Rows.Count > 0)
             {
@@ -117,13 +123,13 @@ namespace zClassUNCConnect
                         if (iCount != -99)
                         {
                             zInsLog.zFktLogError("Unerwarteter Zähler-Wert einer Verbindung (connect)", 3, zFktConnIDForLog(connid) + ":"+ iCount);
-                            zInsDB.zFktSetData("update tblCnfigCnect set Zähler = Zähler + 1 where ConnID = '" + zFktSqlText(connid) + 
+                            zInsDB.zFktSetData("update tblCnfigCnect set Zähler = Zähler + 1 where ConnID = '" + zFktSqlConnID(connid) + 
                                 "' and ClientPC = '" + zFktSqlText(clientpc) + "' and ClientUser = '" + zFktSqlText(clientuser) + "'");
                         }
                         else
                         {
                             zInsDB.zFktSetData("insert into tblCnfigCnect(ConnID, Zähler, ClientPC, ClientUser) values ('" +
-                                zFktSqlText(connid) + "',1,'" + zFktSqlText(clientpc) + "','" + zFktSqlText(clientuser) + "')");
+                                zFktSqlConnID(connid) + "',1,'" + zFktSqlText(clientpc) + "','" + zFktSqlText(clientuser) + "')");
                         }
                         return true;
                     }
@@ -135,7 +141,7 @@ namespace zClassUNCConnect
                 }
                 else
                 {
-                    zInsDB.zFktSetData("update tblCnfigCnect set Zähler = Zähler + 1 where ConnID = '" + zFktSqlText(connid) +
+                    zInsDB.zFktSetData("update tblCnfigCnect set Zähler = Zähler + 1 where ConnID = '" + zFktSqlConnID(connid) +
                                "' and ClientPC = '" + zFktSqlText(clientpc) + "' and ClientUser = '" + zFktSqlText(clientuser) + "'");
                     return true;
                 }
@@ -166,13 +172,13 @@ namespace zClassUNCConnect
                         if (oAccess.NetUseDelete(aParts[0]) || oAccess.iLastError == 2250)
                         {
                             zInsDB.zFktSetData(
-                                "delete from tblCnfigCnect where ConnID = '" + zFktSqlText(connid) + 
+                                "delete from tblCnfigCnect where ConnID = '" + zFktSqlConnID(connid) + 
                                 "' and ClientPC = '" + zFktSqlText(clientpc) + "' and ClientUser = '" + zFktSqlText(clientuser) + "'");
                         }
                         else
                         {
                             zInsLog.zFktLogError("UNC-Logout endete unerwartet mit dem Returncode: " + oAccess.iLastError);
-                            zInsDB.zFktSetData("update tblCnfigCnect set Zähler = Zähler - 1 where ConnID = '" + zFktSqlText(connid) + 
+                            zInsDB.zFktSetData("update tblCnfigCnect set Zähler = Zähler - 1 where ConnID = '" + zFktSqlConnID(connid) + 
                                 "' and ClientPC = '" + zFktSqlText(clientpc) + "' and ClientUser = '" + zFktSqlText(clientuser) + "'");
                         }
                     }
@@ -186,7 +192,7 @@ namespace zClassUNCConnect
             }
             else if (iCount > 1)
             {
-                zInsDB.zFktSetData("update tblCnfigCnect set Zähler = Zähler - 1 where ConnID = '" + zFktSqlText(connid) +
+                zInsDB.zFktSetData("update tblCnfigCnect set Zähler = Zähler - 1 where ConnID = '" + zFktSqlConnID(connid) +
                                 "' and ClientPC = '" + zFktSqlText(clientpc) + "' and ClientUser = '" + zFktSqlText(clientuser) + "'");
             }
             else
@@ -194,7 +200,7 @@ namespace zClassUNCConnect
                 zInsLog.zFktLogError("Unerwarteter Zähler-Wert einer Verbindung (disconnect)", 3, zFktConnIDForLog(connid) + ":" + iCount);
                 if (iCount != -99)
                 {
-                    zInsDB.zFktSetData("delete from tblCnfigCnect where ConnID = '" + zFktSqlText(connid) +
+                    zInsDB.zFktSetData("delete from tblCnfigCnect where ConnID = '" + zFktSqlConnID(connid) +
                         "' and ClientPC = '" + zFktSqlText(clientpc) + "' and ClientUser = '" + zFktSqlText(clientuser) + "'");
                 }
             }
