@@ -142,24 +142,24 @@ namespace KostenberechnungWPF.Sites
                 System.Threading.Thread th = new System.Threading.Thread(() =>
                 {
                     LoadingScreen(true, 1, 2, "Lade Vorlage");
-                    // Restricted to the current order's AufGw_ID. The column aliases become the
-                    // keys of each entry in ListeObjects.
-                    string sql = string.Format(@"SELECT Barcode, KolliNr as Kolli_KolliNr, (tblLagerKlasse.Nummer + '-' + tblLagerKlasse.Bezeichnung) as Kolli_LagerKlasse, KolliNr as Ticket_Nummer ,tblVerpTyp.Bezeichnung as Kolli_Verpackungseinheit  from tblKolli
-                    left join tblLagerKlasse on ID_LagKl = LagKl_ID
-                    left join tblVerpTyp on VerpTyp_ID = ID_VerpTyp
-                    WHERE AufGw_ID = '{0}' and ID_Kolli in({1})
-                    ",(auftragSettings.AufGw_ID + "").Replace("'", "''"), mangelIDs);
-                    if (needsOrder)
-                    {
-                        sql += ordering;
-                    }
-                    List<JObject> Mangels = DatabaseHandler.sqlClass.zFktGetDataFromSQL(sql).toListJObject();
-                    // The rows go into the serialized invoice object under "ListeObjects",
-                    // alongside its own fields.
-                    ser.Add("ListeObjects", JArray.FromObject(Mangels));
-                    LoadingScreen(true, 0, 1, "Erstelle PDF");                    
                     try
                     {
+                        // Restricted to the current order's AufGw_ID. The column aliases become the
+                        // keys of each entry in ListeObjects.
+                        string sql = string.Format(@"SELECT Barcode, KolliNr as Kolli_KolliNr, (tblLagerKlasse.Nummer + '-' + tblLagerKlasse.Bezeichnung) as Kolli_LagerKlasse, KolliNr as Ticket_Nummer ,tblVerpTyp.Bezeichnung as Kolli_Verpackungseinheit  from tblKolli
+                        left join tblLagerKlasse on ID_LagKl = LagKl_ID
+                        left join tblVerpTyp on VerpTyp_ID = ID_VerpTyp
+                        WHERE AufGw_ID = '{0}' and ID_Kolli in({1})
+                        ",(auftragSettings.AufGw_ID + "").Replace("'", "''"), mangelIDs);
+                        if (needsOrder)
+                        {
+                            sql += ordering;
+                        }
+                        List<JObject> Mangels = DatabaseHandler.sqlClass.zFktGetDataFromSQL(sql).toListJObject();
+                        // The rows go into the serialized invoice object under "ListeObjects",
+                        // alongside its own fields.
+                        ser.Add("ListeObjects", JArray.FromObject(Mangels));
+                        LoadingScreen(true, 0, 1, "Erstelle PDF");                    
                         zClassPDFExport.zClassPDFExport zPDFExport = new zClassPDFExport.zClassPDFExport();
                         zPDFExport.zOnProgressChanged += Exp_zOnProgressChanged;
                         byte[] buffer = zPDFExport.zGetPDFStream(new zpAuftragGlobalSettings(), vor, ser);
