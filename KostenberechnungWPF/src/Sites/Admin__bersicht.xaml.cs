@@ -66,7 +66,7 @@ namespace KostenberechnungWPF.Sites
             // records the matching branch and UNION drops duplicate rows.
             string checkSQL = string.Format(@"declare @dataId int; 
                                      set @dataId = '{0}';
-                                     select GaebBase_ID, tblVerEi.VeNr + '_' + tblGaebBase.Name as VerEiGaeb ,'VerEi' as Typ 
+                                     select ID_GaebBase as GaebBase_ID, tblVerEi.VeNr + '_' + tblGaebBase.Name as VerEiGaeb ,'VerEi' as Typ 
                                      from tblGaebBase 
                                      join tblVerEi on ID_VerEi = VerEi_ID 
                                      where isBid = 0 and VerEi_ID = @dataId 
