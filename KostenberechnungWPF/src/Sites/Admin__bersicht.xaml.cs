@@ -174,7 +174,7 @@ namespace KostenberechnungWPF.Sites
                     res2.Add(index + "|" + (index + 2));
                 }
 
-                ExcelExportClass.ExportExcel(IronXL.ExcelFileFormat.XLSX, "testFile.xlsx", columns, res, colorList, freezePan: titleColSpan, grouping: res2, mergeList: mergeList);
+                ExcelExportClass.ExportExcel(IronXL.ExcelFileFormat.XLSX, "testFile_" + gaeb + ".xlsx", columns, res, colorList, freezePan: titleColSpan, grouping: res2, mergeList: mergeList);
             }
         }
 
