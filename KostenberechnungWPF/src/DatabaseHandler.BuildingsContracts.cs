@@ -59,7 +59,7 @@ select tblHobBaute.ID_Hbaut, tblHobBaute.Bez Gebaeude, tblHobBaute.Barcode GebBa
                          select top 1 ZeitwertSoll
                          from tblTrmin
                          join tblTrminHstry on tblTrminHstry.Trmin_ID = tblTrmin.ID_Trmin
-                         where tblTrmin.HauTe_ID = tblHauTe.ID_HauTe and tblTrmin.AufGw_ID = tblEinTe.AufGw_ID
+                         where tblTrmin.HauTe_ID = tblHauTe.ID_HauTe and tblTrmin.AufGw_ID = tblEinTe.AufGw_ID and tblTrminHstry.aktuell = 1 order by tblTrminHstry.DatumErstellung desc
                          ) ZeitwertSoll
                          from tblEinTe
                          join tblBarCo on tblBarCo.EinTe_ID = tblEinTe.ID_EinTe
@@ -117,7 +117,7 @@ select tblHobBaute.ID_Hbaut, tblHobBaute.Bez Gebaeude, tblHobBaute.Barcode GebBa
                          (select top 1 ZeitwertSoll
                          from tblTrmin
                          join tblTrminHstry on tblTrminHstry.Trmin_ID = tblTrmin.ID_Trmin
-                         where tblTrmin.HauTe_ID = tblHauTe.ID_HauTe and tblTrmin.AufGw_ID = tblEinTe.AufGw_ID
+                         where tblTrmin.HauTe_ID = tblHauTe.ID_HauTe and tblTrmin.AufGw_ID = tblEinTe.AufGw_ID and tblTrminHstry.aktuell = 1 order by tblTrminHstry.DatumErstellung desc
                          ) ZeitwertSoll
                          from tblEinTe
                          join tblBarCo on tblBarCo.EinTe_ID = tblEinTe.ID_EinTe
@@ -171,7 +171,7 @@ select tblHobBaute.ID_Hbaut, tblHobBaute.Bez Gebaeude, tblHobBaute.Barcode GebBa
                          (select top 1 ZeitwertSoll
                          from tblTrmin
                          join tblTrminHstry on tblTrminHstry.Trmin_ID = tblTrmin.ID_Trmin
-                         where tblTrmin.HauTe_ID = tblHauTe.ID_HauTe and tblTrmin.AufGw_ID = tblEinTe.AufGw_ID
+                         where tblTrmin.HauTe_ID = tblHauTe.ID_HauTe and tblTrmin.AufGw_ID = tblEinTe.AufGw_ID and tblTrminHstry.aktuell = 1 order by tblTrminHstry.DatumErstellung desc
                          ) ZeitwertSoll
                          from tblEinTe
                          join tblBarCo on tblBarCo.EinTe_ID = tblEinTe.ID_EinTe
