@@ -609,7 +609,15 @@ namespace KostenberechnungWPF.Sites
             Thread loopThread = new Thread(() =>
             {
                 Globals.LoadingScreen(show: true);
-                GetVergabe();
+                try
+                {
+                    GetVergabe();
+                }
+                catch (Exception ex)
+                {
+                    Globals.WriteToLog(ex, "GetVergabe");
+                    MessageBox.Show("Es wurde ein Fehler festgestellt, der Preisspiegel konnte nicht exportiert werden. Der Fehler wurde protokolliert!", "Fehler Preisspiegel");
+                }
                 Globals.LoadingScreen(show: false);
             });
             loopThread.Start();
