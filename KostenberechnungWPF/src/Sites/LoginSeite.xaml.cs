@@ -159,7 +159,7 @@ namespace KostenberechnungWPF.Sites
                             {
                                 DashboardSeite.dash.lastProjStack.Visibility = Visibility.Visible;
                                 DashboardSeite.dash.btnLastprj.Visibility = Visibility.Visible;
-                                string pp = Globals.AlleProjekte.Find(x => x.ID_CProj == proj).Projekt;
+                                string pp = Globals.AlleProjekte.Find(x => x.ID_CProj == proj)?.Projekt;
                                 DashboardSeite.dash.gotProj.Text = pp ?? "";
                             }
                             else
