@@ -22,7 +22,9 @@ namespace Tests
                 Assert.Equal(ClassDbConnect.ConnectType.MySql, server.defaultConnectionTyp);
                 foreach (string sql in new[] { "CREATE DATABASE quelle008", "CREATE DATABASE ziel008",
                     "CREATE TABLE quelle008.tblLogError (ID_ErrLo INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Datum DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP, ErKat_ID INT NOT NULL, Notiz VARCHAR(20) NULL)",
-                    "CREATE TABLE quelle008.tblTest (ID_Test INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Name VARCHAR(50) NULL)" })
+                    "CREATE TABLE quelle008.tblTest (ID_Test INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Name VARCHAR(50) NULL, Schluessel CHAR(36) NULL)",
+                    "CREATE TABLE quelle008.tblStatuExter (ID_StaEx INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Statu_ID INT NOT NULL, Firma_ID INT NOT NULL)",
+                    "CREATE TABLE quelle008.tblBtbStnAuf (ID_StnAu CHAR(36) NOT NULL PRIMARY KEY)" })
                     server.zFktSetData(sql);
             }
             using ClassDbConnect quelle = Connect(file, "quelle008");
@@ -49,6 +51,8 @@ namespace Tests
 
             Assert.Contains("Msg", quelle.fktGetTableColumnInformation("tblLogError").Rows.Cast<DataRow>().Select(r => r["COLUMN_NAME"].ToString()));
             Assert.Equal(1, quelle.zFktSetData("INSERT INTO tblLogError (ErKat_ID, Msg) VALUES (602, 'ohne Datum')"));
+            Assert.Equal(1, quelle.zFktSetData("INSERT INTO tblStatuExter (Statu_ID, Firma_ID, Bezeichnung) VALUES (1, 1, 'extern')"));
+            Assert.Equal(1, quelle.zFktSetData("INSERT INTO tblBtbStnAuf (Aufbau) VALUES ('Aufbau')"));
             Assert.Equal(new[] { "tblTest" }, ziel.fktGetTables());
             Assert.Equal(1, ziel.zFktSetData("INSERT INTO tblTest (Name) VALUES ('ohne ID')"));
             Assert.Equal(1, ziel.zFktGetDataFromSQL("SELECT ID_Test FROM tblTest").Rows[0][0]);

@@ -443,10 +443,10 @@ namespace zClassDbConnect
         private string fktGetDbTyp(string CTyp, int CLen, bool isMySql)
         {
             string CTypSql = CTyp;
-            if (CTypSql == "VARCHAR" && CLen < 1 & isMySql) CTypSql = "TEXT";
+            if ((CTypSql == "VARCHAR" || CTypSql == "NVARCHAR") && CLen < 1 & isMySql) CTypSql = "TEXT";
             else if (CTypSql == "VARCHAR" && CLen < 1 && !isMySql) CTypSql += @"(max)";
             else if (CTypSql == "NVARCHAR" && CLen < 1 && !isMySql) CTypSql += @"(max)";
-            else if (CTypSql == "VARCHAR" || CTypSql == "INT" & isMySql) CTypSql = CTypSql + "(" + CLen.ToString() + ")";
+            else if (CTypSql == "VARCHAR" || CTypSql == "NVARCHAR" || CTypSql == "CHAR" || CTypSql == "INT" & isMySql) CTypSql = CTypSql + "(" + CLen.ToString() + ")";
             else if (CTypSql == "BIT" & isMySql) CTypSql = "TINYINT(1)";
             else if (CTypSql == "smalldatetime".ToUpper() & isMySql) CTypSql = "DATETIME";
             else if (CTypSql == "uniqueidentifier".ToUpper() & isMySql) CTypSql = "CHAR(36)";
