@@ -47,6 +47,8 @@ namespace Tests
             Assert.False(wrongKey.connectionIsOpen);
             using MySqlHdl unknown = new MySqlHdl(new MySqlValues() { ConnectFile = file, Key = Key, InitVector = InitVector, ConnectionName = "anders" });
             Assert.False(unknown.connectionIsOpen);
+            Assert.Empty(unknown.fktGetTables());
+            Assert.Empty(unknown.fktGetDatabases());
         }
     }
 }

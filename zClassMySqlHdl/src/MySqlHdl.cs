@@ -40,7 +40,7 @@ namespace zClassMySqlHdl
                     conFile = Path.Combine(Path.GetDirectoryName(AppDomain.CurrentDomain.BaseDirectory), "connect.nsb");
                 }
                 // If neither file exists, conn stays null and foundConFile stays false;
-                // fktGetTables then fails on conn.State.
+                // the methods then skip the server call.
                 if (File.Exists(conFile))
                 {
                     foundConFile = true;
@@ -56,22 +56,25 @@ namespace zClassMySqlHdl
             MySqlDataReader dataReader = null;
             List<string> dbNames = new List<string>();
             lastMessage = "";
-            MySqlCommand dbCmd = new MySqlCommand("SHOW DATABASES", conn);
-            try
+            if (conn != null)
             {
-                dataReader = dbCmd.ExecuteReader();
-                while (dataReader.Read())
+                MySqlCommand dbCmd = new MySqlCommand("SHOW DATABASES", conn);
+                try
                 {
-                    dbNames.Add(dataReader.GetString(0));
+                    dataReader = dbCmd.ExecuteReader();
+                    while (dataReader.Read())
+                    {
+                        dbNames.Add(dataReader.GetString(0));
+                    }
                 }
-            }
-            catch (MySqlException ex)
-            {
-                lastMessage = "Failed to populate database list: " + ex.Message; 
-            }
-            finally
-            {
-                if (dataReader != null) { dataReader.Close(); }
+                catch (MySqlException ex)
+                {
+                    lastMessage = "Failed to populate database list: " + ex.Message; 
+                }
+                finally
+                {
+                    if (dataReader != null) { dataReader.Close(); }
+                }
             }
 
             return dbNames;
@@ -100,23 +103,26 @@ namespace zClassMySqlHdl
             MySqlDataReader dataReader = null;
             List<string> dbNames = new List<string>();
             // Unlike fktGetDatabases, this reopens a closed connection first.
-            if (conn.State == ConnectionState.Closed) { conn.Open(); }
-            MySqlCommand dbCmd = new MySqlCommand("SHOW TABLES", conn);
-            try
+            if (conn != null)
             {
-                dataReader = dbCmd.ExecuteReader();
-                while (dataReader.Read())
+                if (conn.State == ConnectionState.Closed) { conn.Open(); }
+                MySqlCommand dbCmd = new MySqlCommand("SHOW TABLES", conn);
+                try
                 {
-                    dbNames.Add(dataReader.GetString(0));
+                    dataReader = dbCmd.ExecuteReader();
+                    while (dataReader.Read())
+                    {
+                        dbNames.Add(dataReader.GetString(0));
+                    }
                 }
-            }
-            catch (MySqlException ex)
-            {
-                lastMessage = "Failed to populate table list: " + ex.Message;
-            }
-            finally
-            {
-                if (dataReader != null) { dataReader.Close(); }
+                catch (MySqlException ex)
+                {
+                    lastMessage = "Failed to populate table list: " + ex.Message;
+                }
+                finally
+                {
+                    if (dataReader != null) { dataReader.Close(); }
+                }
             }
 
             return dbNames;
