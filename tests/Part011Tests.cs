@@ -117,6 +117,14 @@ namespace Tests
             Assert.Equal(0, db.zFktGetDataFromSQL(renviNo.renviNo.fktGetTableSqlQuery("tblVerLsFremd", false)).Rows.Count);
         }
 
+        /// <summary>A column named by a reserved word (tblWebCtrlLog.index) is bracketed in the select, as SQL Server needs it.</summary>
+        [Fact]
+        public void ReservedColumnNamesAreBracketedInTheSelect()
+        {
+            Assert.Contains("tblWebCtrlLog.[index]", renviNo.renviNo.fktGetTableSqlQuery("tblWebCtrlLog", false));
+            Assert.Contains("tblWebCtrlLog.[index]", renviNo.renviNo.fktGetTableAlternateSqlQuery("tblWebCtrlLog", false));
+        }
+
         [Fact]
         public void GeneratorWritesADefinitionFileOnlyForATableWithoutOne()
         {

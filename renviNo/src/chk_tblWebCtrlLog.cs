@@ -47,9 +47,9 @@ namespace renviNo
                 }
             }
             
-            // Every column is prefixed with the table name, so "index", a reserved word in SQL
-            // Server, appears as tblWebCtrlLog.index. It is not bracketed.
-            sql = $"Select tblWebCtrlLog." + string.Join(", tblWebCtrlLog.", columns);
+            // Every column is prefixed with the table name and bracketed, so "index", a reserved
+            // word in SQL Server, appears as tblWebCtrlLog.[index].
+            sql = $"Select tblWebCtrlLog.[" + string.Join("], tblWebCtrlLog.[", columns) + "]";
             sql = $"{sql}";
 
             sql = $"{sql} from tblWebCtrlLog ";
@@ -77,7 +77,7 @@ namespace renviNo
             }
             
 
-            sql = $"Select tblWebCtrlLog." + string.Join(", tblWebCtrlLog.", columns);
+            sql = $"Select tblWebCtrlLog.[" + string.Join("], tblWebCtrlLog.[", columns) + "]";
             sql = $"{sql}";
 
             sql = $"{sql} from tblWebCtrlLog ";
