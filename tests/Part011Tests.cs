@@ -117,6 +117,18 @@ namespace Tests
             Assert.Equal(0, db.zFktGetDataFromSQL(renviNo.renviNo.fktGetTableSqlQuery("tblVerLsFremd", false)).Rows.Count);
         }
 
+        /// <summary>Tables with their own AufGw_ID: the flag adds the filter on it with the placeholder, both queries.</summary>
+        [Fact]
+        public void TheAufGwFlagFiltersTheTablesThatHoldAnAufGwId()
+        {
+            foreach (string table in new[] { "tblFirmaFiKat" })
+            {
+                Assert.EndsWith(" where " + table + ".AufGw_ID = @AufGwID", renviNo.renviNo.fktGetTableSqlQuery(table));
+                Assert.EndsWith(" where " + table + ".AufGw_ID = @AufGwID", renviNo.renviNo.fktGetTableAlternateSqlQuery(table));
+                Assert.DoesNotContain("where", renviNo.renviNo.fktGetTableSqlQuery(table, false) + renviNo.renviNo.fktGetTableAlternateSqlQuery(table, false));
+            }
+        }
+
         /// <summary>A column named by a reserved word (tblWebCtrlLog.index) is bracketed in the select, as SQL Server needs it.</summary>
         [Fact]
         public void ReservedColumnNamesAreBracketedInTheSelect()

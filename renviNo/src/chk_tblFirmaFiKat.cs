@@ -35,9 +35,9 @@ namespace renviNo
             strT = "Select tblFirmaFiKat." + string.Join(", tblFirmaFiKat.", cols);
 
 
-            // No where clause is added even though the table has AufGw_ID, so addAufGwWhere and
-            // param have no effect and rows of every order trade are returned.
+            // With addAufGwWhere only the rows of the order trade in the placeholder are returned.
             strT += " from tblFirmaFiKat ";
+            if (addAufGwWhere) strT += " where tblFirmaFiKat.AufGw_ID = " + eeAufGwPlaceholder;
 
             return strT;
 
@@ -68,6 +68,7 @@ namespace renviNo
 
 
             strT += " from tblFirmaFiKat ";
+            if (addAufGwWhere) strT += " where tblFirmaFiKat.AufGw_ID = " + eeAufGwPlaceholder;
 
             return strT;
 
