@@ -18,8 +18,8 @@ namespace renviNo
         public static string fktGetSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
         {
 
-            // Neither parameter is read, so no filter on @AufGwID is ever added, even though this
-            // table has AufGw_ID.
+            // addAufGwWhere adds the filter on AufGw_ID with the placeholder @AufGwID; param is not
+            // read.
             string sqlQuery_return = "";
             DataSet dsDef = fktGetTableDef();
 
@@ -37,7 +37,7 @@ namespace renviNo
             }
 
             // This gives "Select tblPrJob.ID_PrJob, tblPrJob.AufGw_ID, …, tblPrJob.PrMed_ID from
-            // tblPrJob ", with twelve columns.
+            // tblPrJob ", with twelve columns, and the where clause when addAufGwWhere is set.
             sqlQuery_return =
                 "Select tblPrJob."
                 + string.Join(", tblPrJob.", lstAttributNames)
@@ -46,6 +46,7 @@ namespace renviNo
             sqlQuery_return = sqlQuery_return ?? "";
             sqlQuery_return += "" + " from tblPrJob "
                ;
+            if (addAufGwWhere) sqlQuery_return += " where tblPrJob.AufGw_ID = " + eeAufGwPlaceholder;
 
             sqlQuery_return = sqlQuery_return ?? "";
             return sqlQuery_return;
@@ -81,6 +82,7 @@ namespace renviNo
             sqlQuery_return = sqlQuery_return ?? "";
             sqlQuery_return += "" + " from tblPrJob "
                ;
+            if (addAufGwWhere) sqlQuery_return += " where tblPrJob.AufGw_ID = " + eeAufGwPlaceholder;
 
             sqlQuery_return = sqlQuery_return ?? "";
             return sqlQuery_return;
