@@ -19,8 +19,8 @@ namespace renviNo
 	{
 		#region SQL-Abfrage
 		/// <summary>
-		/// Plain select of all columns. It has no site filter, although the table has an AufGw_ID;
-		/// addAufGwWhere and param are not read.
+		/// Plain select of all columns. addAufGwWhere adds the site filter on AufGw_ID; param is not
+		/// read.
 		/// </summary>
 		public static String fktGetSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null) {
 			String strSql = "";
@@ -44,6 +44,7 @@ namespace renviNo
 			strSql = "Select tblPrint."+ String.Join(", tblPrint.", lstSelectFields);
 
 			strSql += " from tblPrint ";
+			if (addAufGwWhere) strSql += " where tblPrint.AufGw_ID = " + eeAufGwPlaceholder;
 
 			return strSql;
 		}
@@ -74,6 +75,7 @@ namespace renviNo
 			strSql = "Select tblPrint."+ String.Join(", tblPrint.", lstSelectFields);
 
 			strSql += " from tblPrint ";
+			if (addAufGwWhere) strSql += " where tblPrint.AufGw_ID = " + eeAufGwPlaceholder;
 
 			return strSql;
 		}
@@ -276,7 +278,7 @@ namespace renviNo
 		};
 
 		/// <summary>
-		/// Not used by this class's queries.
+		/// Stands for the AufGw_ID in the site filter of this class's queries.
 		/// </summary>
 		public static String eeAufGwPlaceholder = "@AufGwID";
 		public static String eeTableNameUserDescription = null;
