@@ -59,12 +59,14 @@ namespace renviNo
       strout = strout ?? "" ;
       #endregion select_addon for references
 
-      // No join and no order filter are added, so the statement returns the tasks of every order.
+      // No join is added; with addAufGwWhere only the tasks of the order in the placeholder are
+      // returned.
       strout += " from tblReprtTasks ";
       #region joins for references
  strout = strout ?? "" ;
  
       #endregion joins for references
+      if (addAufGwWhere) strout += " where tblReprtTasks.AufGw_ID = " + eeAufGwPlaceholder;
       #region optionaler alternativer Zuschnitt 
       #endregion optionaler alternativer Zuschnitt 
 
@@ -103,6 +105,7 @@ namespace renviNo
  strout = strout ?? "" ;
  
       #endregion joins for references
+      if (addAufGwWhere) strout += " where tblReprtTasks.AufGw_ID = " + eeAufGwPlaceholder;
       #region optionaler alternativer Zuschnitt 
       #endregion optionaler alternativer Zuschnitt 
 
