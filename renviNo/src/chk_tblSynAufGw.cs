@@ -19,8 +19,8 @@ namespace renviNo
         public static string eeColumnDefinition = null;
 
         /// <summary>
-        /// Returns all defined columns without any where clause; although the table has AufGw_ID,
-        /// addAufGwWhere is not read and the result is never filtered by order trade.
+        /// Returns all defined columns; with addAufGwWhere only the rows of the order trade in the
+        /// placeholder.
         /// </summary>
         public static string fktGetSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
         {
@@ -41,11 +41,13 @@ namespace renviNo
             }
 
             // With the three columns this gives "Select tblSynAufGw.ID_SynAG,
-            // tblSynAufGw.AufGw_ID, tblSynAufGw.Zeit from tblSynAufGw ".
+            // tblSynAufGw.AufGw_ID, tblSynAufGw.Zeit from tblSynAufGw ", and the where clause
+            // when addAufGwWhere is set.
             strSql = "Select tblSynAufGw." + string.Join(", tblSynAufGw.", lstColNames);
             strSql = strSql ?? "";
 
             strSql += " from tblSynAufGw ";
+            if (addAufGwWhere) strSql += " where tblSynAufGw.AufGw_ID = " + eeAufGwPlaceholder;
             strSql = strSql ?? "";
 
             return strSql;
@@ -75,6 +77,7 @@ namespace renviNo
             strSql = strSql ?? "";
 
             strSql += " from tblSynAufGw ";
+            if (addAufGwWhere) strSql += " where tblSynAufGw.AufGw_ID = " + eeAufGwPlaceholder;
             strSql = strSql ?? "";
 
             return strSql;
