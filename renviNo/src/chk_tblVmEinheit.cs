@@ -35,10 +35,11 @@ namespace renviNo {
             }
          }
      // Example result: "Select tblVmEinheit.ID_VmEinheit, tblVmEinheit.AufGw_ID, ... from
-     // tblVmEinheit ".
+     // tblVmEinheit ", and the where clause on AufGw_ID when addAufGwWhere is set.
      cmdText = $@"Select tblVmEinheit.{String.Join(", tblVmEinheit.", colLst)}";
          cmdText = cmdText ?? "";
       cmdText += $@" from tblVmEinheit ";
+      if (addAufGwWhere) cmdText += $@" where tblVmEinheit.AufGw_ID = {eeAufGwPlaceholder}";
          cmdText = cmdText ?? "";
          return cmdText;
       }
@@ -61,6 +62,7 @@ namespace renviNo {
      cmdText = $@"Select tblVmEinheit.{String.Join(", tblVmEinheit.", colLst)}";
          cmdText = cmdText ?? "";
       cmdText += $@" from tblVmEinheit ";
+      if (addAufGwWhere) cmdText += $@" where tblVmEinheit.AufGw_ID = {eeAufGwPlaceholder}";
          cmdText = cmdText ?? "";
 
          return cmdText;
