@@ -27,8 +27,8 @@ namespace renviNo
 
 
         /// <summary>
-        /// Builds a plain select over the described columns. No contract filter is added even when
-        /// addAufGwWhere is true, although the table has an AufGw_ID column.
+        /// Builds a plain select over the described columns. addAufGwWhere adds the contract filter
+        /// on the AufGw_ID column.
         /// </summary>
         public static string fktGetSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
         {
@@ -51,6 +51,7 @@ namespace renviNo
             sql = $"{sql}";
 
             sql = $"{sql} from tblWebCntrlAdmin ";
+            if (addAufGwWhere) sql = $"{sql} where tblWebCntrlAdmin.AufGw_ID = {eeAufGwPlaceholder}";
             sql = $"{sql}";
             return sql;
         }
@@ -79,6 +80,7 @@ namespace renviNo
             sql = $"{sql}";
 
             sql = $"{sql} from tblWebCntrlAdmin ";
+            if (addAufGwWhere) sql = $"{sql} where tblWebCntrlAdmin.AufGw_ID = {eeAufGwPlaceholder}";
             sql = $"{sql}";
             return sql;
         }
