@@ -121,7 +121,7 @@ namespace Tests
         [Fact]
         public void TheAufGwFlagFiltersTheTablesThatHoldAnAufGwId()
         {
-            foreach (string table in new[] { "tblFirmaFiKat", "tblPrJob", "tblPrint", "tblReprtTasks", "tblSynAufGw", "tblVmEinheit", "tblWebCntrlAdmin" })
+            foreach (string table in new[] { "tblFirmaFiKat", "tblPrJob", "tblPrint", "tblReprtTasks", "tblSynAufGw", "tblVmEinheit", "tblWebCntrlAdmin", "tblWebCtrlLog" })
             {
                 Assert.EndsWith(" where " + table + ".AufGw_ID = @AufGwID", renviNo.renviNo.fktGetTableSqlQuery(table));
                 Assert.EndsWith(" where " + table + ".AufGw_ID = @AufGwID", renviNo.renviNo.fktGetTableAlternateSqlQuery(table));

@@ -27,8 +27,8 @@ namespace renviNo
 
 
         /// <summary>
-        /// Builds a plain select over the described columns. No contract filter is added even when
-        /// addAufGwWhere is true, although the table has an AufGw_ID column.
+        /// Builds a plain select over the described columns. addAufGwWhere adds the contract filter
+        /// on the AufGw_ID column.
         /// </summary>
         public static string fktGetSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
         {
@@ -53,6 +53,7 @@ namespace renviNo
             sql = $"{sql}";
 
             sql = $"{sql} from tblWebCtrlLog ";
+            if (addAufGwWhere) sql = $"{sql} where tblWebCtrlLog.AufGw_ID = {eeAufGwPlaceholder}";
             sql = $"{sql}";
             return sql;
         }
@@ -81,6 +82,7 @@ namespace renviNo
             sql = $"{sql}";
 
             sql = $"{sql} from tblWebCtrlLog ";
+            if (addAufGwWhere) sql = $"{sql} where tblWebCtrlLog.AufGw_ID = {eeAufGwPlaceholder}";
             sql = $"{sql}";
             return sql;
         }
