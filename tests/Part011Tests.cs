@@ -129,6 +129,21 @@ namespace Tests
             }
         }
 
+        /// <summary>A folder whose own UI category and navigation entry lie under different management categories is one row, under its own category's.</summary>
+        [Fact]
+        public void AFolderIsOneRowUnderTheManagementCategoryOfItsOwnUiCategory()
+        {
+            zClassDbsSQL db = new zClassDbsSQL(PrivateSqlServer.WriteConnectionFile("part011"));
+            StandIn.CreateTables(db, false, true, new[] { "tblFoldr", "tblWebUIKat", "tblWebNavig", "tblPerso", "tblFirma" }.Select(t => renviNo.renviNo.fktGetCheckDataSet(t)).ToArray());
+            db.zFktSetData("INSERT INTO tblFoldr (ID_Foldr, Name) VALUES (1, 'Plaene')");
+            db.zFktSetData("INSERT INTO tblWebUIKat (ID_UIKat, UIKat_ID, Name, Foldr_ID) VALUES (10, NULL, 'Verwaltung', NULL), (20, NULL, 'Technik', NULL), (11, 10, 'Plaene', 1)");
+            db.zFktSetData("INSERT INTO tblWebNavig (ID_Navig, UIKat_ID, Foldr_ID) VALUES (1, 20, 1)");
+
+            DataTable rows = db.zFktGetDataFromSQL(renviNo.renviNo.fktGetTableSqlQuery("tblFoldr", false));
+
+            Assert.Equal("Verwaltung", rows.Rows.Cast<DataRow>().Single()["mngmnt"]);
+        }
+
         /// <summary>A column named by a reserved word (tblWebCtrlLog.index) is bracketed in the select, as SQL Server needs it.</summary>
         [Fact]
         public void ReservedColumnNamesAreBracketedInTheSelect()

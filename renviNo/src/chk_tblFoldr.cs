@@ -57,12 +57,11 @@ namespace renviNo
             strReturn += " from tblFoldr ";
             if (DataIdTyp != "FldTree")
             {
-                // mui matches either the parent category of the folder's own UI category or the
-                // category of its navigation entry. The OR can match several rows, which the
-                // DISTINCT above absorbs.
+                // mui is the parent category of the folder's own UI category or, where that is
+                // missing, the category of its navigation entry: one mui, not two, per fui and nav.
                 strReturn += " left join tblWebUIKat fui on ID_Foldr = fui.Foldr_ID " +
                     "    left join tblWebNavig nav on ID_Foldr = nav.Foldr_ID " +
-                    "   left join tblWebUIKat mui on fui.UIKat_ID = mui.ID_UIKat or nav.UIKat_ID = mui.ID_UIKat " +
+                    "   left join tblWebUIKat mui on mui.ID_UIKat = coalesce(fui.UIKat_ID, nav.UIKat_ID) " +
                     "";
             }
 
