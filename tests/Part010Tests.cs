@@ -49,6 +49,10 @@ namespace Tests
             Assert.False(unknown.connectionIsOpen);
             Assert.Empty(unknown.fktGetTables());
             Assert.Empty(unknown.fktGetDatabases());
+            using MySqlHdl down = new MySqlHdl(new MySqlValues() { ConnectFile = Examples.Part010.WriteConnectFile(Path.GetDirectoryName(file), "1", "server"), Key = Key, InitVector = InitVector, ConnectionName = "server" });
+            Assert.False(down.connectionIsOpen);
+            Assert.Empty(down.fktGetDatabases());
+            Assert.Empty(down.fktGetTables());
         }
     }
 }

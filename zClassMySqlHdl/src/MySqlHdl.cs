@@ -61,6 +61,7 @@ namespace zClassMySqlHdl
                 MySqlCommand dbCmd = new MySqlCommand("SHOW DATABASES", conn);
                 try
                 {
+                    if (conn.State == ConnectionState.Closed) { conn.Open(); }
                     dataReader = dbCmd.ExecuteReader();
                     while (dataReader.Read())
                     {
@@ -102,13 +103,12 @@ namespace zClassMySqlHdl
         {
             MySqlDataReader dataReader = null;
             List<string> dbNames = new List<string>();
-            // Unlike fktGetDatabases, this reopens a closed connection first.
             if (conn != null)
             {
-                if (conn.State == ConnectionState.Closed) { conn.Open(); }
                 MySqlCommand dbCmd = new MySqlCommand("SHOW TABLES", conn);
                 try
                 {
+                    if (conn.State == ConnectionState.Closed) { conn.Open(); }
                     dataReader = dbCmd.ExecuteReader();
                     while (dataReader.Read())
                     {
