@@ -127,6 +127,7 @@ namespace Tests
                 Assert.EndsWith(" where " + table + ".AufGw_ID = @AufGwID", renviNo.renviNo.fktGetTableAlternateSqlQuery(table));
                 Assert.DoesNotContain("where", renviNo.renviNo.fktGetTableSqlQuery(table, false) + renviNo.renviNo.fktGetTableAlternateSqlQuery(table, false));
             }
+            Assert.Equal(renviNo.renviNo.fktGetTableSqlQuery("tblEventKategorie"), renviNo.renviNo.fktGetTableAlternateSqlQuery("tblEventKategorie"));
         }
 
         /// <summary>A folder whose own UI category and navigation entry lie under different management categories is one row, under its own category's.</summary>

@@ -55,7 +55,7 @@ namespace renviNo
         }
 
         /// <summary>
-        /// Produces the same select list as fktGetSqlQuery without a filter and ignores its parameters.
+        /// Produces the same query as fktGetSqlQuery; param is ignored.
         /// </summary>
         public static String fktGetAlternateSqlQuery(bool addAufGwWhere = true, sqlQueryParameter param = null)
         {
@@ -86,6 +86,8 @@ namespace renviNo
             mySql += " from tblEventKategorie ";
             
             mySql = mySql ?? "";
+            
+            if (addAufGwWhere) mySql += " where tblEventKategorie.AufGw_ID = " + eeAufGwPlaceholder + " ";
             return mySql;
         }
 
