@@ -59,6 +59,8 @@ namespace KostenberechnungWPF.Sites
         private List<JObject> fikategList = new List<JObject>();
         private List<JObject> fiVereiList = new List<JObject>();
         private bool Init = false;
+        // Project the setup below last loaded; another project reruns the setup on the next show.
+        private int InitAufGw = 0;
         public FirmenPersoSeite()
         {
             InitializeComponent();
@@ -103,8 +105,10 @@ namespace KostenberechnungWPF.Sites
             // NewValue is the boxed visibility bool, so its text is "True" or "False".
             if (e.NewValue.ToString() == "True")
             {
-                if (!Init)
+                if (!Init || InitAufGw != Globals.auftragSettings.AufGw_ID)
                 {
+                    Init = true;
+                    InitAufGw = Globals.auftragSettings.AufGw_ID;
                     // Events Registrieren
                     ResetTexts();
                     TreeFirmaPerson.SetupTreeView(new List<CustomTreeView.TreePart>(), false);
