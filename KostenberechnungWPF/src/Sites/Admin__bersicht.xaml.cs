@@ -399,8 +399,9 @@ namespace KostenberechnungWPF.Sites
 
                     if (empty != null)
                     {
-                        double gp = double.Parse(empty["grossSum"].ToString());
-                        double ep = double.Parse(empty["unitPrice"].ToString());
+                        // An empty (NULL) total or unit price counts as 0.
+                        double gp = empty["grossSum"].ToString() == "" ? 0 : double.Parse(empty["grossSum"].ToString());
+                        double ep = empty["unitPrice"].ToString() == "" ? 0 : double.Parse(empty["unitPrice"].ToString());
 
                         double sum = 0;
                         // The total is grossSum if positive, else unit price times quantity, e.g.
