@@ -379,8 +379,8 @@ namespace KostenberechnungWPF.Sites
                 int indexBand1 = -1, indexBand2 = -1;
                 // This expects the table sorted by ascending AnrechenbareKosten. The first row at
                 // or above ges is the upper band and the row before it is the lower band. If ges
-                // is at or below the first row, or above the last, the fields for the missing band
-                // keep their earlier values.
+                // is at or below the first row the first two rows are the bands, and if it is above
+                // the last row the last two, so the fee follows the nearest band outside the table.
                 foreach (var band in Globals.HonorarTafelListeTGA)
                 {
                     if (band.AnrechenbareKosten >= ges)
@@ -390,6 +390,9 @@ namespace KostenberechnungWPF.Sites
                         break;
                     }
                 }
+                if (indexBand2 < 0) { indexBand2 = Globals.HonorarTafelListeTGA.Count - 1; }
+                if (indexBand2 == 0) { indexBand2 = 1; }
+                indexBand1 = indexBand2 - 1;
 
                 if (indexBand1 >= 0)
                 {
