@@ -125,14 +125,19 @@ namespace KostenberechnungWPF.Windows
           
         }
 
+        /// <summary>
+        /// Builds the tree for the firm named firma (its "Firma" text in the sheets) only, and
+        /// saving then inserts only its new persons.
+        /// </summary>
         public void InitPersoTree(string firma)
         {
 
+            isPersoOnly = true;
             savebt.SetEnabled = false;
             var worker = new System.ComponentModel.BackgroundWorker();
             worker.DoWork += Worker_DoWork;
             worker.RunWorkerCompleted += Worker_RunWorkerCompleted;
-            worker.RunWorkerAsync();
+            worker.RunWorkerAsync(firma);
         }
 
         /// <summary>
@@ -209,6 +214,8 @@ namespace KostenberechnungWPF.Windows
             // matched.
             foreach (var firma in firmen)
             {
+                // InitPersoTree passes its firm's name; InitFirmTree passes none and gets every firm.
+                if (e.Argument != null && (firma["Firma"]?.ToString() ?? "") != e.Argument.ToString()) { continue; }
                 Controls.CustomTreeView.TreePart firm = new Controls.CustomTreeView.TreePart();
                 firm.Name = firma["Firma"]?.ToString() ?? "";
                 firm.useColorRects = true;
