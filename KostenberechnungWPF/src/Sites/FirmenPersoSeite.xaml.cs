@@ -83,12 +83,12 @@ namespace KostenberechnungWPF.Sites
             var firmCollection = DatabaseHandler.GetFirmenZuProjekt(proj.ToString(), checkbox_value).toListJObject();
             foreach (JObject obj in firmCollection)
             {
-                // An empty SubFiID marks a main company. A sub company's parent must be in the
-                // same result, because the name lookup has no fallback when Find returns null.
+                // An empty SubFiID marks a main company. A sub company whose parent is not in the
+                // same result (e.g. a hidden bidder) shows an empty parent name.
                 if (obj["SubFiID"].ToString() != "")
                 {
                     // Subfirma - Es soll der Name der Mutterfirma dargestellt werden
-                    string subfirName = firmCollection.Find(x => x["ID_Firma"].ToString() == obj["SubFiID"].ToString())["Name"].ToString();
+                    string subfirName = firmCollection.Find(x => x["ID_Firma"].ToString() == obj["SubFiID"].ToString())?["Name"].ToString() ?? "";
                     obj["SubFirmaVon"] = subfirName;
                 }
             }
