@@ -29,6 +29,9 @@ namespace Tests
             Assert.Equal("Bagger", sql.zFktGetDataFromProc("prcTest009", new object[] { 3 }).Rows[0]["Name"]);
             Assert.Equal(7, sql.zFktGetReturnFromProc("prcTest009", new object[] { 3 }));
             Assert.Equal(2, Convert.ToInt32(sql.zFktGetSkalarFromSQL("SELECT COUNT(*) FROM tblTest009")));
+            sql.zFktSetData("CREATE PROCEDURE prcTest009Neu(IN NameNeu VARCHAR(50)) BEGIN INSERT INTO tblTest009 (Name) VALUES (NameNeu); END");
+            Assert.Equal(1, sql.zFktSetData("prcTest009Neu", new object[] { "Walze" }, "neu"));
+            Assert.Equal(3, Convert.ToInt32(sql.zFktGetSkalarFromSQL("SELECT COUNT(*) FROM tblTest009")));
         }
     }
 }

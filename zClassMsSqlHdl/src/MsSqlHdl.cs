@@ -1398,6 +1398,7 @@ namespace zClassMsSqlHdl
                 DataTable dt = new DataTable();
                 SqlDataAdapter daParam = new SqlDataAdapter("SELECT PARAMETER_NAME FROM INFORMATION_SCHEMA.PARAMETERS WHERE SPECIFIC_NAME like @SpecificName ORDER BY ORDINAL_POSITION", con);
                 daParam.SelectCommand.Parameters.AddWithValue("@SpecificName", paProzedur);
+                daParam.SelectCommand.Transaction = paTrans;
                 daParam.Fill(dt);
 
                 SqlCommand sqlComm = new SqlCommand(paProzedur, con);
