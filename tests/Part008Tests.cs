@@ -92,6 +92,9 @@ namespace Tests
             Assert.Equal(new[] { "tblTest", "tblTestArt" }, ziel.fktGetTables());
             Assert.Equal("FK_tblTest_tblTestArt", ziel.fktGetTableReference("tblTest").Rows.Cast<DataRow>().Single()["CONSTRAINT_NAME"]);
             Assert.Equal(1, ziel.zFktSetData("INSERT INTO tblTest (Name) VALUES ('ohne ID')"));
+            // A second run creates tblTest in ziel again; the server refuses it and the caller learns so.
+            DataSet again = quelle.fktGetChangeTablesFromClass(quelle.fktGetBaseTableDefinition(quelle, null), quelle, false);
+            Assert.ThrowsAny<Exception>(() => quelle.fktUpdateTable(ref again, again.Tables["Tab"].Select("TableName = 'tblTest'").Single(), -1, false, ziel, false));
         }
     }
 }

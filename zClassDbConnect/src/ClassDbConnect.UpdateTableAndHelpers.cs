@@ -351,9 +351,9 @@ namespace zClassDbConnect
                         string complSql = sbSql.ToString();
                         if (!isMySql) complSql = complSql.Replace(",ALTER TABLE", ";ALTER TABLE");
 
-                        // Set before anything runs. Because the catch at the end swallows
-                        // failures, a table whose statements fail stays marked and is not tried
-                        // again in this pass.
+                        // Set before anything runs, so a table whose statements fail stays
+                        // marked and is not tried again in this pass; the failure goes on to the
+                        // caller.
                         tabRow["BEARBEITET"] = "X";
                         try
                         {
@@ -429,7 +429,7 @@ namespace zClassDbConnect
                             }
                             
                         }
-                        catch { }
+                        catch (Exception e) { throw e; }
 
                     }
                 }
