@@ -124,7 +124,7 @@ namespace Tests
             zClassDbsSQL db = new zClassDbsSQL(PrivateSqlServer.WriteConnectionFile("part012"));
             Examples.Part012.Setup(db);
             List<JObject> variablen = new List<JObject>();
-            foreach (string v in new[] { "Firma", "Temperatur", "Baustelle", "Bauleiter", "ArAnzahl1", "BegehungErsteller", "DatumErstell", "Polier", "Unbekannt" })
+            foreach (string v in new[] { "Firma", "Temperatur", "Baustelle", "Bauleiter", "ArAnzahl1", "BegehungErsteller", "DatumErstell", "Polier", "Unbekannt", "Polier", "Firma" })
                 variablen.Add(new JObject { ["Variable"] = v });
 
             JObject werte = zClassPDFExport.zClassPDFVariablen.zFillVariables(variablen, "Variable", db, 7, 1, Examples.Part012.Begehung);
@@ -142,6 +142,7 @@ namespace Tests
             Assert.Equal("Elektro Kaya KG", werte["SubFirma1"].ToString());
             Assert.StartsWith(DateTime.Now.ToString("dd.MM.yyyy"), werte["DatumErstell"].ToString());
             Assert.Equal("", werte["Polier"].ToString());
+            // Polier and Firma listed twice are written once
             Assert.Equal(23, werte.Count);
         }
     }

@@ -211,12 +211,12 @@ namespace zClassPDFExport
                     case zPDFVariable.DatumErstell:
                         // This is the local time of generation, not the report day. All the other
                         // daily data refers to yesterday.
-                        results.Add(zPDFVariable.DatumErstell.ToString(), DateTime.Now.ToString("dd.MM.yyyy HH:mm:ss"));
+                        results[zPDFVariable.DatumErstell.ToString()] = DateTime.Now.ToString("dd.MM.yyyy HH:mm:ss");
                         break;
                     case zPDFVariable.Polier:
                     case zPDFVariable.BauherrU:
                     case zPDFVariable.BauleiterU:
-                        results.Add(variable.ToString(), "");
+                        results[variable.ToString()] = "";
                         break;
                     case zPDFVariable.Bauleiter:
                         GetBauleiter(sqlClass, results, firma, aufgw);
@@ -225,10 +225,10 @@ namespace zClassPDFExport
                         GetFirma(sqlClass, results, firma);
                         break;
                     case zPDFVariable.Leistungsergebnis:
-                        results.Add(zPDFVariable.Leistungsergebnis.ToString(), "");
+                        results[zPDFVariable.Leistungsergebnis.ToString()] = "";
                         break;
                     case zPDFVariable.Bemerkungen:
-                        results.Add(zPDFVariable.Bemerkungen.ToString(), "Automatisch erstellter Bericht. Bitte Vollständig ausfüllen und Unterschreiben.");
+                        results[zPDFVariable.Bemerkungen.ToString()] = "Automatisch erstellter Bericht. Bitte Vollständig ausfüllen und Unterschreiben.";
                         break;
                     case zPDFVariable.ArAnzahl1:
                     case zPDFVariable.ArAnzahl2:
@@ -382,7 +382,7 @@ namespace zClassPDFExport
             {
                 string bauleiter = table.Rows[0]["Person"].ToString();
 
-                results.Add(zPDFVariable.Bauleiter.ToString(), bauleiter);
+                results[zPDFVariable.Bauleiter.ToString()] = bauleiter;
             }
         }
 
@@ -400,7 +400,7 @@ namespace zClassPDFExport
             {
                 string logo = table.Rows[0]["ID_DvDok"].ToString();
 
-                results.Add(zPDFVariable.LogoFirma.ToString(), logo);
+                results[zPDFVariable.LogoFirma.ToString()] = logo;
             }
         }
 
@@ -503,7 +503,7 @@ namespace zClassPDFExport
             string sql = string.Format(@"SELECT Name from tblFirma WHERE ID_Firma = '{0}'", firma);
 
             DataTable table = sqlClass.zFktGetDataFromSQL(sql);
-            results.Add(zPDFVariable.Firma.ToString(), table.Rows[0]["Name"].ToString());
+            results[zPDFVariable.Firma.ToString()] = table.Rows[0]["Name"].ToString();
 
         }
 
@@ -519,7 +519,7 @@ namespace zClassPDFExport
                 where ID_AufGw = '{0}'", aufgw);
 
             DataTable table = sqlClass.zFktGetDataFromSQL(sql);
-            results.Add(zPDFVariable.Baustelle.ToString(), table.Rows[0]["Projekt"].ToString());
+            results[zPDFVariable.Baustelle.ToString()] = table.Rows[0]["Projekt"].ToString();
         }
 
         private static void GetWitterung(zClassDbsSQL sqlClass, JObject results, int aufgw)
