@@ -124,7 +124,7 @@ namespace Tests
             zClassDbsSQL db = new zClassDbsSQL(PrivateSqlServer.WriteConnectionFile("part012"));
             Examples.Part012.Setup(db);
             List<JObject> variablen = new List<JObject>();
-            foreach (string v in new[] { "Firma", "Temperatur", "Baustelle", "Bauleiter", "ArAnzahl1", "BegehungErsteller", "DatumErstell", "Polier", "Unbekannt", "Polier", "Firma" })
+            foreach (string v in new[] { "TemperaturMin", "Firma", "Temperatur", "Baustelle", "Bauleiter", "ArAnzahl1", "BegehungErsteller", "DatumErstell", "Polier", "Unbekannt", "Polier", "Firma" })
                 variablen.Add(new JObject { ["Variable"] = v });
 
             JObject werte = zClassPDFExport.zClassPDFVariablen.zFillVariables(variablen, "Variable", db, 7, 1, Examples.Part012.Begehung);
@@ -132,6 +132,7 @@ namespace Tests
             Assert.Equal("Muster Bau GmbH", werte["Firma"].ToString());
             // yesterday's readings, and the last one of the inspection from 13:00 to 16:00
             Assert.Equal("-2 bis 8", werte["Temperatur"].ToString());
+            Assert.Equal("-2", werte["TemperaturMin"].ToString());
             Assert.Equal("True", werte["Regen"].ToString());
             Assert.Equal("bewölkt", werte["BegehungWetter2"].ToString());
             Assert.Equal("2026-014 - Neubau Halle 4", werte["Baustelle"].ToString());

@@ -200,6 +200,8 @@ namespace zClassPDFExport
                 {
                     case zPDFVariable.Regen:
                     case zPDFVariable.Temperatur:
+                    case zPDFVariable.TemperaturMin:
+                    case zPDFVariable.TemperaturMax:
                     case zPDFVariable.Frost:
                     case zPDFVariable.Wind:
                     case zPDFVariable.Schnee:
@@ -234,14 +236,20 @@ namespace zClassPDFExport
                     case zPDFVariable.ArAnzahl2:
                     case zPDFVariable.ArAnzahl3:
                     case zPDFVariable.ArAnzahl4:
+                    case zPDFVariable.ArAnzahl5:
+                    case zPDFVariable.ArAnzahl6:
                     case zPDFVariable.SubFirma1:
                     case zPDFVariable.SubFirma2:
                     case zPDFVariable.SubFirma3:
                     case zPDFVariable.SubFirma4:
+                    case zPDFVariable.SubFirma5:
+                    case zPDFVariable.SubFirma6:
                     case zPDFVariable.ArBezeichnung1:
                     case zPDFVariable.ArBezeichnung2:
                     case zPDFVariable.ArBezeichnung3:
                     case zPDFVariable.ArBezeichnung4:
+                    case zPDFVariable.ArBezeichnung5:
+                    case zPDFVariable.ArBezeichnung6:
                         GetAnwesende(sqlClass, results, aufgw, firma);
                         break;
                     case zPDFVariable.LogoFirma:
@@ -258,7 +266,7 @@ namespace zClassPDFExport
                         GetBegehung(sqlClass, results, firma, aufgw, begehungID);
                         break;
                     default:
-                        // This covers variables with no loader, such as ArAnzahl5 or SubFirma6. If
+                        // This covers variables with no loader, such as Witterung1 or Witterung2. If
                         // a shared loader already wrote the key, the existing value is kept.
                         if (!results.ContainsKey(variable.ToString())) { results.Add(variable.ToString(), ""); }
                         break;
