@@ -235,7 +235,7 @@ namespace zClassPDFExport
                                             // else is drawn for this element.
                                             if (Paratext == "$Barcode")
                                             {
-                                                iText.Layout.Element.Image image = new iText.Layout.Element.Image(iText.IO.Image.ImageDataFactory.Create(GetBarcodeFromPerso("PE5Q1N5P9T1O9F")));
+                                                iText.Layout.Element.Image image = new iText.Layout.Element.Image(iText.IO.Image.ImageDataFactory.Create(GetBarcodeFromPerso(serialized["Barcode"].ToString())));
 
                                                 image.SetMarginTop(0);
                                                 image.SetHeight((float)element.Size.Y);
