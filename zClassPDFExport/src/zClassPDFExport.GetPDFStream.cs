@@ -231,9 +231,10 @@ namespace zClassPDFExport
                                         if (Paratext.Replace("$", "") == NewKonstVar)
                                         {
                                             // The placeholder $Barcode is rendered as an image of
-                                            // the element's size instead of as text, and nothing
-                                            // else is drawn for this element.
-                                            if (Paratext == "$Barcode")
+                                            // the data's Barcode value, at the element's size,
+                                            // instead of as text, and nothing else is drawn for
+                                            // this element. Without that key it stays raw text.
+                                            if (Paratext == "$Barcode" && serialized.ContainsKey("Barcode"))
                                             {
                                                 iText.Layout.Element.Image image = new iText.Layout.Element.Image(iText.IO.Image.ImageDataFactory.Create(GetBarcodeFromPerso(serialized["Barcode"].ToString())));
 

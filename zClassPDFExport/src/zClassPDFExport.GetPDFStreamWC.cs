@@ -213,15 +213,14 @@ namespace zClassPDFExport
                                     if (text.Replace("$", "") == textPreK)
                                     {
 
-                                        // "$Barcode" is drawn as an image at the element's box
-                                        // rather than as text. The element then skips the
-                                        // paragraph path.
-                                        if (text == "$Barcode")
+                                        // "$Barcode" is drawn as an image of the data's Barcode
+                                        // value at the element's box rather than as text. The
+                                        // element then skips the paragraph path; without that
+                                        // key it stays raw text.
+                                        if (text == "$Barcode" && serialized.ContainsKey("Barcode"))
                                         {
 
-                                            // The barcode content here is a fixed string, not a
-                                            // value from the order data.
-                                            var elementItem = new iText.Layout.Element.Image(ImageDataFactory.Create(GetBarcodeFromPerso("PE5Q1N5P9T1O9F")));
+                                            var elementItem = new iText.Layout.Element.Image(ImageDataFactory.Create(GetBarcodeFromPerso(serialized["Barcode"].ToString())));
 
                                             elementItem.SetMarginTop(0);
                                             elementItem.SetHeight((float)eleSingle.Size.Y);
