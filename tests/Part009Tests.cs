@@ -28,6 +28,10 @@ namespace Tests
             Assert.Equal(new object[] { 2, "Bagger", 5 }, sql.zFktGetDataFromSQL("SELECT ID, Name, Menge FROM tblTest009 ORDER BY ID").Rows[1].ItemArray);
             Assert.Equal("Bagger", sql.zFktGetDataFromProc("prcTest009", new object[] { 3 }).Rows[0]["Name"]);
             Assert.Equal(7, sql.zFktGetReturnFromProc("prcTest009", new object[] { 3 }));
+            // The parameter lookup takes the name without schema and brackets, and an underscore in it is no wildcard.
+            sql.zFktSetData("CREATE PROCEDURE prcTest009AB(IN Falsch INT) BEGIN SELECT 0; END");
+            sql.zFktSetData("CREATE PROCEDURE prcTest009_B(IN Mindestens INT) BEGIN SELECT COUNT(*) FROM tblTest009 WHERE Menge >= Mindestens; END");
+            Assert.Equal(1, Convert.ToInt32(sql.zFktGetSkalarFromProc("[dbo].[prcTest009_B]", new object[] { 3 })));
             Assert.Equal(2, Convert.ToInt32(sql.zFktGetSkalarFromSQL("SELECT COUNT(*) FROM tblTest009")));
             sql.zFktSetData("CREATE PROCEDURE prcTest009Neu(IN NameNeu VARCHAR(50)) BEGIN INSERT INTO tblTest009 (Name) VALUES (NameNeu); END");
             Assert.Equal(1, sql.zFktSetData("prcTest009Neu", new object[] { "Walze" }, "neu"));

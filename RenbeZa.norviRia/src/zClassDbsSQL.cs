@@ -335,9 +335,9 @@ namespace RenbeZa.norviRia
                 DataTable dta = new DataTable();
                 SqlDataAdapter paramdata;
 
-                string getparams = "SELECT PARAMETER_NAME FROM INFORMATION_SCHEMA.PARAMETERS WHERE SPECIFIC_NAME like @SpecificName ORDER BY ORDINAL_POSITION";
+                string getparams = "SELECT PARAMETER_NAME FROM INFORMATION_SCHEMA.PARAMETERS WHERE SPECIFIC_NAME = @SpecificName ORDER BY ORDINAL_POSITION";
                 paramdata = new SqlDataAdapter(getparams, con);
-                paramdata.SelectCommand.Parameters.AddWithValue("@SpecificName", paProzedur.TrimStart(new char[] { '[' }).TrimEnd(new char[] { ']' }));
+                paramdata.SelectCommand.Parameters.AddWithValue("@SpecificName", paProzedur.Substring(paProzedur.LastIndexOf('.') + 1).TrimStart(new char[] { '[' }).TrimEnd(new char[] { ']' }));
                 paramdata.Fill(dta);
 
                 DataTable res = new DataTable();
@@ -587,9 +587,9 @@ namespace RenbeZa.norviRia
                 DataTable dta = new DataTable();
                 SqlDataAdapter paramdata;
 
-                string getparams = "SELECT PARAMETER_NAME FROM INFORMATION_SCHEMA.PARAMETERS WHERE SPECIFIC_NAME like @SpecificName ORDER BY ORDINAL_POSITION";
+                string getparams = "SELECT PARAMETER_NAME FROM INFORMATION_SCHEMA.PARAMETERS WHERE SPECIFIC_NAME = @SpecificName ORDER BY ORDINAL_POSITION";
                 paramdata = new SqlDataAdapter(getparams, con);
-                paramdata.SelectCommand.Parameters.AddWithValue("@SpecificName", paProzedur);
+                paramdata.SelectCommand.Parameters.AddWithValue("@SpecificName", paProzedur.Substring(paProzedur.LastIndexOf('.') + 1).TrimStart(new char[] { '[' }).TrimEnd(new char[] { ']' }));
                 paramdata.Fill(dta);
 
                 SqlCommand cmd = new SqlCommand(paProzedur, con);
@@ -668,9 +668,9 @@ namespace RenbeZa.norviRia
                 DataTable dta = new DataTable();
                 SqlDataAdapter paramdata;
 
-                string getparams = "SELECT PARAMETER_NAME FROM INFORMATION_SCHEMA.PARAMETERS WHERE SPECIFIC_NAME like @SpecificName ORDER BY ORDINAL_POSITION";
+                string getparams = "SELECT PARAMETER_NAME FROM INFORMATION_SCHEMA.PARAMETERS WHERE SPECIFIC_NAME = @SpecificName ORDER BY ORDINAL_POSITION";
                 paramdata = new SqlDataAdapter(getparams, con);
-                paramdata.SelectCommand.Parameters.AddWithValue("@SpecificName", paProzedur);
+                paramdata.SelectCommand.Parameters.AddWithValue("@SpecificName", paProzedur.Substring(paProzedur.LastIndexOf('.') + 1).TrimStart(new char[] { '[' }).TrimEnd(new char[] { ']' }));
                 paramdata.Fill(dta);
 
                 SqlCommand cmd = new SqlCommand(paProzedur, con);
@@ -746,9 +746,9 @@ namespace RenbeZa.norviRia
                 DataTable dta = new DataTable();
                 SqlDataAdapter paramdata;
 
-                string getparams = "SELECT PARAMETER_NAME FROM INFORMATION_SCHEMA.PARAMETERS WHERE SPECIFIC_NAME like @SpecificName ORDER BY ORDINAL_POSITION";
+                string getparams = "SELECT PARAMETER_NAME FROM INFORMATION_SCHEMA.PARAMETERS WHERE SPECIFIC_NAME = @SpecificName ORDER BY ORDINAL_POSITION";
                 paramdata = new SqlDataAdapter(getparams, con);
-                paramdata.SelectCommand.Parameters.AddWithValue("@SpecificName", paProzedur);
+                paramdata.SelectCommand.Parameters.AddWithValue("@SpecificName", paProzedur.Substring(paProzedur.LastIndexOf('.') + 1).TrimStart(new char[] { '[' }).TrimEnd(new char[] { ']' }));
                 paramdata.SelectCommand.Transaction = paTrans;
                 paramdata.Fill(dta);
 
@@ -1172,9 +1172,9 @@ namespace RenbeZa.norviRia
                 DataTable dt = new DataTable();
                 SqlDataAdapter paramdata;
                 int szreturn = 0;
-                string getparams = "SELECT PARAMETER_NAME FROM INFORMATION_SCHEMA.PARAMETERS WHERE SPECIFIC_NAME like @SpecificName ORDER BY ORDINAL_POSITION";
+                string getparams = "SELECT PARAMETER_NAME FROM INFORMATION_SCHEMA.PARAMETERS WHERE SPECIFIC_NAME = @SpecificName ORDER BY ORDINAL_POSITION";
                 paramdata = new SqlDataAdapter(getparams, con);
-                paramdata.SelectCommand.Parameters.AddWithValue("@SpecificName", paProzedur);
+                paramdata.SelectCommand.Parameters.AddWithValue("@SpecificName", paProzedur.Substring(paProzedur.LastIndexOf('.') + 1).TrimStart(new char[] { '[' }).TrimEnd(new char[] { ']' }));
                 paramdata.SelectCommand.Transaction = paTrans;
                 paramdata.Fill(dt);
 

@@ -461,8 +461,8 @@ namespace zClassMsSqlHdl
             {
                 DataTable dt = new DataTable();
 
-                SqlDataAdapter daParam = new SqlDataAdapter("SELECT PARAMETER_NAME FROM INFORMATION_SCHEMA.PARAMETERS WHERE SPECIFIC_NAME like @SpecificName ORDER BY ORDINAL_POSITION", con);
-                daParam.SelectCommand.Parameters.AddWithValue("@SpecificName", paProzedur.TrimStart('[').TrimEnd(']'));
+                SqlDataAdapter daParam = new SqlDataAdapter("SELECT PARAMETER_NAME FROM INFORMATION_SCHEMA.PARAMETERS WHERE SPECIFIC_NAME = @SpecificName ORDER BY ORDINAL_POSITION", con);
+                daParam.SelectCommand.Parameters.AddWithValue("@SpecificName", paProzedur.Substring(paProzedur.LastIndexOf('.') + 1).TrimStart('[').TrimEnd(']'));
                 daParam.Fill(dt);
 
                 DataTable dtReturn = new DataTable();
@@ -742,8 +742,8 @@ namespace zClassMsSqlHdl
             try
             {
                 DataTable dt = new DataTable();
-                SqlDataAdapter daParam = new SqlDataAdapter("SELECT PARAMETER_NAME FROM INFORMATION_SCHEMA.PARAMETERS WHERE SPECIFIC_NAME like @SpecificName ORDER BY ORDINAL_POSITION", con);
-                daParam.SelectCommand.Parameters.AddWithValue("@SpecificName", paProzedur);
+                SqlDataAdapter daParam = new SqlDataAdapter("SELECT PARAMETER_NAME FROM INFORMATION_SCHEMA.PARAMETERS WHERE SPECIFIC_NAME = @SpecificName ORDER BY ORDINAL_POSITION", con);
+                daParam.SelectCommand.Parameters.AddWithValue("@SpecificName", paProzedur.Substring(paProzedur.LastIndexOf('.') + 1).TrimStart('[').TrimEnd(']'));
                 daParam.Fill(dt);
 
                 SqlCommand sqlComm = new SqlCommand(paProzedur, con);
@@ -833,8 +833,8 @@ namespace zClassMsSqlHdl
             try
             {
                 DataTable dt = new DataTable();
-                SqlDataAdapter daParam = new SqlDataAdapter("SELECT PARAMETER_NAME FROM INFORMATION_SCHEMA.PARAMETERS WHERE SPECIFIC_NAME like @SpecificName ORDER BY ORDINAL_POSITION", con);
-                daParam.SelectCommand.Parameters.AddWithValue("@SpecificName", paProzedur);
+                SqlDataAdapter daParam = new SqlDataAdapter("SELECT PARAMETER_NAME FROM INFORMATION_SCHEMA.PARAMETERS WHERE SPECIFIC_NAME = @SpecificName ORDER BY ORDINAL_POSITION", con);
+                daParam.SelectCommand.Parameters.AddWithValue("@SpecificName", paProzedur.Substring(paProzedur.LastIndexOf('.') + 1).TrimStart('[').TrimEnd(']'));
                 daParam.Fill(dt);
 
                 SqlCommand sqlComm = new SqlCommand(paProzedur, con);
@@ -918,8 +918,8 @@ namespace zClassMsSqlHdl
             try
             {
                 DataTable dt = new DataTable();
-                SqlDataAdapter daParam = new SqlDataAdapter("SELECT PARAMETER_NAME FROM INFORMATION_SCHEMA.PARAMETERS WHERE SPECIFIC_NAME like @SpecificName ORDER BY ORDINAL_POSITION", con);
-                daParam.SelectCommand.Parameters.AddWithValue("@SpecificName", paProzedur);
+                SqlDataAdapter daParam = new SqlDataAdapter("SELECT PARAMETER_NAME FROM INFORMATION_SCHEMA.PARAMETERS WHERE SPECIFIC_NAME = @SpecificName ORDER BY ORDINAL_POSITION", con);
+                daParam.SelectCommand.Parameters.AddWithValue("@SpecificName", paProzedur.Substring(paProzedur.LastIndexOf('.') + 1).TrimStart('[').TrimEnd(']'));
                 daParam.SelectCommand.Transaction = paTrans;
                 daParam.Fill(dt);
 
@@ -1396,8 +1396,8 @@ namespace zClassMsSqlHdl
             try
             {
                 DataTable dt = new DataTable();
-                SqlDataAdapter daParam = new SqlDataAdapter("SELECT PARAMETER_NAME FROM INFORMATION_SCHEMA.PARAMETERS WHERE SPECIFIC_NAME like @SpecificName ORDER BY ORDINAL_POSITION", con);
-                daParam.SelectCommand.Parameters.AddWithValue("@SpecificName", paProzedur);
+                SqlDataAdapter daParam = new SqlDataAdapter("SELECT PARAMETER_NAME FROM INFORMATION_SCHEMA.PARAMETERS WHERE SPECIFIC_NAME = @SpecificName ORDER BY ORDINAL_POSITION", con);
+                daParam.SelectCommand.Parameters.AddWithValue("@SpecificName", paProzedur.Substring(paProzedur.LastIndexOf('.') + 1).TrimStart('[').TrimEnd(']'));
                 daParam.SelectCommand.Transaction = paTrans;
                 daParam.Fill(dt);
 
