@@ -228,6 +228,9 @@ namespace KostenberechnungWPF.Sites {
             SetzeLeistungsphasen();
             SummeLeistungsphasen();
             SummeNachlasse();
+            // The billed base sum follows the new fee and shares, then the surcharge is taken from it.
+            Rechnungsgrundlage.rechnungsgrundlage.BerechneOffen();
+            SummeAngebot();
 
             // Runs after SummeNachlasse, so the other pages are refreshed only after every field
             // on this page holds its new value.
@@ -445,8 +448,8 @@ namespace KostenberechnungWPF.Sites {
             zHoBesLei.Text = besGesamt.ToString();
 
             // The surcharge percentage applies to PreisSumErbracht plus the special services, not
-            // to the discounted offer total. PreisSumErbracht is read here before BerechneAlles
-            // calls RechneGrundlage, so it holds the value from the preceding calculation.
+            // to the discounted offer total. BerechneAlles runs this once more after BerechneOffen,
+            // so PreisSumErbracht then holds the billed sum for the current fee.
             zZuZuschlag.Text = (hOAIRechnerSeite.zHozusch.GetDecimal / 100M * (Rechnungsgrundlage.rechnungsgrundlage.PreisSumErbracht + zZuBesonLei.GetDecimal)).ToString();
             zZuZeiHon.Text = zHoZeit.Text;
             zZuZusätzlLeist.Text = zHoZusLei.Text;
