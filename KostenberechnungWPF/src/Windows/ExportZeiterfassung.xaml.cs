@@ -434,8 +434,9 @@ namespace KostenberechnungWPF.Windows
                 doc.SetFont(Isbandfont);
 
                 // OrderBy keeps the file order of elements on the same page, which sets the
-                // drawing order and the order in which the totals are used.
-                List<PDFElementJson> elementsByPage = chosenVorlageJson.ListeElements.OrderBy(x => x.Page).ToList();
+                // drawing order. The time table comes first, so the totals it sets are this
+                // employee's when a text element uses them.
+                List<PDFElementJson> elementsByPage = chosenVorlageJson.ListeElements.OrderBy(x => x.Variable != "ZeiterfassungProjektTabelle").ThenBy(x => x.Page).ToList();
                 int countPages = chosenVorlageJson.ListeElements.Max(x => x.Page);
                 int cur_page = 1;
                 foreach (UserData userData in listToExport)
@@ -736,11 +737,10 @@ namespace KostenberechnungWPF.Windows
                                 HeightRunner += 20;
                                 WidthRunner = 0;
                             }
-                            // The totals go into serialized only after the table has been drawn. A
-                            // text element that uses ZeiterfassungStdGesamt or
-                            // ZeiterfassungATGesamt shows this employee's value only if it comes
-                            // after the table in the element order. An earlier element shows the
-                            // previous employee's total.
+                            // The totals go into serialized once the table has been drawn. The
+                            // table is drawn before every other element, so a text element that
+                            // uses ZeiterfassungStdGesamt or ZeiterfassungATGesamt shows this
+                            // employee's value.
                             serialized["ZeiterfassungStdGesamt"] = Math.Round(totalhours, 2);
                             // Working days are counted at 8 hours each. For example, 150 h gives
                             // 18.75.
